@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using BRARENEX.Common.Provisioning.Dtos.Domains;
+
+namespace BRARENEX.Common.Provisioning.Dtos.Exchange
+{
+    /// <summary>
+    /// Sync policy list returned together with the inherited status fields.
+    /// </summary>
+    public class ActiveSyncPolicyListPDto :StatusPDto
+    {
+        public IList<ActiveSyncPolicyPDto> ActiveSyncPolicies { get; set; }
+
+    }
+}

@@ -1,0 +1,16 @@
+using Newtonsoft.Json;
+using BRARENEX.Common.Provisioning.Dtos.Basic; 
+
+namespace BRARENEX.Common.Provisioning.Dtos.Exchange
+{
+    /// <summary>
+    /// PolicyName is the value the Logging attribute tags.
+    /// </summary>
+    public class ExchangePolicySettingPDto :ExchangeSettingsPDto
+    {
+        [Logging("PolicyName")]
+        public string PolicyName { get; set; }
+
+        public ExchangePolicySettingPDto() { }
+    }
+}

@@ -1,0 +1,15 @@
+namespace BRARENEX.Common.Provisioning.Dtos.Exchange
+{
+    public class ExgMbImportReqStatPDto : ExchangeSettingsPDto
+    {
+        public string TargetAlias { get; set; }
+        public string Name { get; set; }
+        public string StatusDetail { get; set; }
+        /// <summary>
+        /// Being an int, this reads 0 until set, the same as a request at zero progress.
+        /// </summary>
+        public int PercentComplete { get; set; }
+
+
+    }
+}

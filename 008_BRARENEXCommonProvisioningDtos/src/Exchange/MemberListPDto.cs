@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+namespace BRARENEX.Common.Provisioning.Dtos.Exchange
+{
+    [Serializable]
+    public class MemberListPDto : StatusPDto
+    {
+        /// <summary>
+        /// Null until assigned, so an empty member list and an unset one are different states.
+        /// </summary>
+        public List<string> Members
+        {
+            get;
+            set;
+        }
+    }
+}

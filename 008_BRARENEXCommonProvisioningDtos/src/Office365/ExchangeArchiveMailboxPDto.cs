@@ -1,0 +1,23 @@
+using BRARENEX.Common.Provisioning.Common.Enums;
+using Newtonsoft.Json;
+
+namespace BRARENEX.Common.Provisioning.Dtos.Office365
+{
+    public class ExchangeArchiveMailboxPDto : ExchangeMailboxSettingsPDto
+    {
+        public string ArchiveDatabase { get; set; }
+
+        public string ArchiveName { get; set; }
+
+        public string ArchiveQuota { get; set; }
+
+        public string ArchiveWarningQuota { get; set; }
+
+        public string ArchiveMailboxSize { get; set; }
+
+        /// <summary>
+        /// Held as text rather than a bool, like the quota and size fields above.
+        /// </summary>
+        public string IsDisabledArchiveMailbox { get; set; }
+    }
+}

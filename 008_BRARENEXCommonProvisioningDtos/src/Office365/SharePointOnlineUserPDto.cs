@@ -1,0 +1,18 @@
+namespace BRARENEX.Common.Provisioning.Dtos.Office365
+{
+    /// <summary>
+    /// Carries the settings from SharePointOnlineSettingsPDto plus the user to add, group and
+    /// target site.
+    /// </summary>
+    public class SharePointOnlineUserPDto : SharePointOnlineSettingsPDto
+    {
+        public string UserName { get; set; }
+        public string GroupName { get; set; }
+        /// <summary>
+        /// The URL of the SharePoint Online Site this User should be added to
+        /// </summary>
+        public string SiteUrl { get; set; }
+
+        public string DisplayName { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace BRARENEX.Common.Provisioning.Dtos.Office365
+{
+    /// <summary>
+    /// Names one user and the policy to assign, using the inherited admin credentials.
+    /// </summary>
+    public class SkypeOnlineUserPolicyPDto : SkypeOnlineSettingsPDto
+    {
+        public string UserName { get; set; }
+        public string PolicyName { get; set; }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using BRARENEX.Common.Provisioning.Dtos.Exchange;
+using BRARENEX.Common.Constants;
+
+namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
+{
+    public class SharePointServerSettingsPDto : ActiveDirectory.ActiveDirectoryOrganizationPDto
+    {
+        [Logging("HostName")]
+        public string HostName { get; set; }
+
+        [Logging("AdminUserName")]
+        public string AdminUserName { get; set; }
+        /// <summary>
+        /// This is the only credential field without a Logging attribute.
+        /// </summary>
+        public string AdminUserPassword { get; set; }
+
+        public string WebApplication { get; set; }
+        public int Lcid { get; set; }
+
+        [Logging("SharePointServerType")]
+        public string SharePointServerType { get; set; }
+
+        /// <summary>
+        /// Derived on every read from SharePointServerType and never stored, so changing the type
+        /// string changes this result.
+        /// </summary>
+        public SharePointServerVersion ServerVersion
+        {
+            get
+            {
+                // Any value other than "ONPREMISE" maps to Cloud, and so do null, empty and
+                // unknown strings. The match ignores case and surrounding spaces, so " onPremise "
+                // counts as OnPremise.
+                switch ((this.SharePointServerType ?? string.Empty)
+                    .Trim()
+                    .ToUpperInvariant())
+                {
+                    case "ONPREMISE":
+                        return SharePointServerVersion.OnPremise;
+                    default:
+                        return SharePointServerVersion.Cloud;
+                }
+            }
+        }
+    }
+}

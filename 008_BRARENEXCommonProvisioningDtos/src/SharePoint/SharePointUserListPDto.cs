@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
+{
+    /// <summary>
+    /// Status result carrying site users; also used as the Users list on a site.
+    /// </summary>
+    public class SharePointUserListPDto : StatusPDto
+    {
+        public IList<SharePointUserPDto> SharePointUsers { get; set; }
+    }
+}

@@ -1,0 +1,33 @@
+using BRARENEX.Common.Provisioning.Dtos.Exchange;
+
+namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
+{
+    /// <summary>
+    /// Site user and the roles to grant on SiteUrl.
+    /// </summary>
+    public class SharePointUserPDto : SharePointServerSettingsPDto
+    {
+        [Logging("DisplayName")]
+        public string DisplayName { get; set; }
+
+        [Logging("UserName")]
+        public string UserName { get; set; }
+        
+        [Logging("Email")]
+        public string Email { get; set; }
+
+        [Logging("UserLogin")]
+        public string UserLogin { get; set; }
+
+        public string Dn { get; set; }
+
+        /// <summary>
+        /// Password and Dn carry no Logging attribute, so they stay out of logged fields.
+        /// </summary>
+        public string Password { get; set; }
+
+        public string SiteUrl { get; set; }
+
+        public SharePointRoleListPDto Roles { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
+{
+    public class SharePointWebApplicationPDto
+    {
+        /// <summary>
+        /// Holds only the address and name of the web application, with no connection settings.
+        /// </summary>
+        public string Url { get; set; }
+        public string Name { get; set; }
+    }
+}

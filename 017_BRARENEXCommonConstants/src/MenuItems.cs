@@ -1,0 +1,10 @@
+namespace BRARENEX.Common.Constants
+{
+    /// <summary>
+    /// Lowercase menu key.
+    /// </summary>
+    public class MenuItems
+    {
+        public const string Help = "helpheading";
+    }
+}
