@@ -201,6 +201,87 @@ namespace BRARENEX.Common.Helpers
             objAttribute.InnerXml = szAttributeValue.ToString();
             return objAttribute;
         }
+
+        /// <summary>
+        /// The node added last by AddToXML.
+        /// </summary>
+        public XmlNode ActiveNode { get; private set; }
+
+        /// <summary>
+        /// Creates an element with the value as its text and the attributes given as name, value
+        /// pairs, and inserts it under the parent before refNode (at the end when refNode is
+        /// null). With a null parent the element stays detached.
+        /// </summary>
+        public XmlNode AddToXML(string szNodeName, object objNodeValue, XmlNode ParentNode, XmlNode RefNode, params object[] attrNameValuePairs)
+        {
+            XmlElement objNode = this.CreateElement(szNodeName);
+            string szValue = objNodeValue == null ? "" : objNodeValue.ToString();
+            if (szValue.Length > 0)
+            {
+                objNode.AppendChild(this.CreateTextNode(szValue));
+            }
+            for (int i = 0; i + 1 < attrNameValuePairs.Length; i += 2)
+            {
+                SetXMLAttribute(attrNameValuePairs[i].ToString(), attrNameValuePairs[i + 1] == null ? "" : attrNameValuePairs[i + 1].ToString(), objNode);
+            }
+            if (ParentNode != null)
+            {
+                ParentNode.InsertBefore(objNode, RefNode);
+            }
+            ActiveNode = objNode;
+            return objNode;
+        }
+
+        public XmlNode AddToXML(string szNodeName, object objNodeValue, XmlNode ParentNode, string szAttributeName, object objAttributeValue)
+        {
+            return AddToXML(szNodeName, objNodeValue, ParentNode, null, szAttributeName, objAttributeValue);
+        }
+
+        /// <summary>
+        /// Makes the new element the root of this document, replacing the previous root, and
+        /// returns this document with it.
+        /// </summary>
+        public XmlNode AddToXML(string szNodeName, object objNodeValue, XmlNode ParentNode, out XmlDocument oDocument, XmlNode RefNode, out XmlNode oRoot, params object[] attrNameValuePairs)
+        {
+            oRoot = AddToXML(szNodeName, objNodeValue, ParentNode, RefNode, attrNameValuePairs);
+            if (this.DocumentElement != null)
+            {
+                this.RemoveChild(this.DocumentElement);
+            }
+            this.AppendChild(oRoot);
+            oDocument = this;
+            return oRoot;
+        }
+
+        public void SetXMLAttribute(string szAttributeName, string szAttributeValue, XmlNode ParentNode)
+        {
+            ((XmlElement)ParentNode).SetAttribute(szAttributeName, szAttributeValue);
+        }
+
+        /// <summary>
+        /// Writes the document to szPath, creating its folder. With bAppend the document is
+        /// added as one more line to the file. Returns false when the file cannot be written.
+        /// </summary>
+        public bool SaveXML(string szPath, XmlDocument oDocument, bool bAppend)
+        {
+            try
+            {
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(szPath));
+                if (bAppend)
+                {
+                    System.IO.File.AppendAllText(szPath, oDocument.OuterXml + Environment.NewLine);
+                }
+                else
+                {
+                    oDocument.Save(szPath);
+                }
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
         #endregion
     }
 }

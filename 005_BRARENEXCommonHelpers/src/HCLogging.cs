@@ -29,6 +29,7 @@ namespace BRARENEX.Common.Helpers
         public HCLogging(string moduleName)
         {
             LoggingDetails = new HCLoggingDetails(moduleName);
+            m_LogEnabled = string.Equals(HCRegistry.ReadKey(BRARENEX.Common.Logging.HcLogger.LoggingKey, "LoggingStatus"), "On", StringComparison.OrdinalIgnoreCase);
             InitializeLog();
         }
 
@@ -43,7 +44,9 @@ namespace BRARENEX.Common.Helpers
             {
                 return;
             }
-            LoggingDetails.szLogFilePath = Path.GetDirectoryName(HCConstants.AppDataDirectory) + "\\Logs";
+            m_enableLogger = true;
+            m_XMLEngine = new HCXMLEngine();
+            LoggingDetails.szLogFilePath = HCRegistry.ReadKey(BRARENEX.Common.Logging.HcLogger.LoggingKey, "LogFilePath") ?? Path.Combine(Path.GetDirectoryName(HCConstants.AppDataDirectory), "Logs");
             m_DayofYear = DateTime.Now.DayOfYear;
             // Keeps the last two digits of the year, so a four-digit year yields its final two
             // characters for the file name prefix.
@@ -284,7 +287,7 @@ namespace BRARENEX.Common.Helpers
 
             // The file name is the two-digit year stamp plus the UTC day of year, for example
             // "-45.xml" on day 45. Entries for one day therefore share a file.
-            String szLogFilePath = LoggingDetails.szLogFilePath + "\\" + m_SzYear + "-" + DateTime.UtcNow.DayOfYear + ".xml";
+            String szLogFilePath = Path.Combine(LoggingDetails.szLogFilePath, m_SzYear + "-" + DateTime.UtcNow.DayOfYear + ".xml");
 
             if (!m_XMLEngine.SaveXML(szLogFilePath, oXLoggingDocument, true))
             {
