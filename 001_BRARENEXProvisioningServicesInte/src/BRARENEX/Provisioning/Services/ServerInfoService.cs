@@ -10,6 +10,7 @@ using System.Threading;
 using Microsoft.VisualBasic.Devices;
 using BRARENEX.Common.Constants;
 using BRARENEX.Common.Helpers;
+using BRARENEX.Common.Logging;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.ServerInfo;
 using BRARENEX.Provisioning.Services.Interfaces;
@@ -26,6 +27,7 @@ namespace BRARENEX.Provisioning.Services
     {
         const long MB = 1024 * 1024;
         static readonly string[] ScStartWords = { "boot", "system", "auto", "demand", "disabled" };
+        private readonly HcLogger _log = HcLoggerManager.GetInstance().Logger(HcLoggerManager.HclogTypes.ServerInfo);
 
         static string ScPath { get { return ConfigurationManager.AppSettings["ScPath"] ?? "sc.exe"; } }
         static string ShutdownPath { get { return ConfigurationManager.AppSettings["ShutdownPath"] ?? "shutdown.exe"; } }
@@ -121,9 +123,9 @@ namespace BRARENEX.Provisioning.Services
         }
 
         /// <summary>
-        /// Summarises a Roundbox backup: backupPath is a HCBackup-&lt;date&gt; folder, or a backup root whose
-        /// newest HCBackup-* folder is taken. The web part is the web role folder (one folder per website),
-        /// the database part the database role folder (one dump file per database).
+        /// Summarises a Roundbox backup (the IO job's layout, HCBackup-&lt;yyyy-MM-dd&gt;/&lt;role&gt;): backupPath is a
+        /// HCBackup-* folder, or a backup root whose newest HCBackup-* folder is taken. For the web and the
+        /// database role, when enabled: whether its folder is there, its file count and size in bytes.
         /// </summary>
         public RbxServerSummaryPDto RbxAnalyzeWebServer(string backupPath, bool webEnabled, bool databaseEnabled)
         {
@@ -131,21 +133,21 @@ namespace BRARENEX.Provisioning.Services
             try
             {
                 var latest = Directory.GetDirectories(backupPath, Rbx.HcBackupDirectory + "*").OrderBy(d => d).LastOrDefault();
-                if (latest != null && !Directory.Exists(Path.Combine(backupPath, ServerRoles.Web)) && !Directory.Exists(Path.Combine(backupPath, ServerRoles.Database)))
+                if (latest != null)
                     result.BackupPath = latest;
-                if (webEnabled)
+                var web = new DirectoryInfo(Path.Combine(result.BackupPath, ServerRoles.Web));
+                if (webEnabled && (result.WebDirectoryFound = web.Exists))
                 {
-                    var web = new DirectoryInfo(Path.Combine(result.BackupPath, ServerRoles.Web));
                     var files = web.GetFiles("*", SearchOption.AllDirectories);
-                    result.WebsitesCount = web.GetDirectories().Length;
                     result.WebFilesCount = files.Length;
                     result.WebSize = files.Sum(f => f.Length);
                 }
-                if (databaseEnabled)
+                var database = new DirectoryInfo(Path.Combine(result.BackupPath, ServerRoles.Database));
+                if (databaseEnabled && (result.DatabaseDirectoryFound = database.Exists))
                 {
-                    var database = new DirectoryInfo(Path.Combine(result.BackupPath, ServerRoles.Database));
-                    result.DatabasesCount = database.GetFiles().Length;
-                    result.DatabaseSize = database.GetFiles("*", SearchOption.AllDirectories).Sum(f => f.Length);
+                    var files = database.GetFiles("*", SearchOption.AllDirectories);
+                    result.DatabaseFilesCount = files.Length;
+                    result.DatabaseSize = files.Sum(f => f.Length);
                 }
             }
             catch (Exception ex)
@@ -274,7 +276,7 @@ namespace BRARENEX.Provisioning.Services
         /// Runs sc with the arguments and returns what it prints, or null with the status set when sc cannot
         /// be run or reports "[SC] ... FAILED code:" followed by the reason.
         /// </summary>
-        static string RunSc(string arguments, StatusPDto status)
+        string RunSc(string arguments, StatusPDto status)
         {
             string output;
             try
@@ -289,6 +291,7 @@ namespace BRARENEX.Provisioning.Services
             {
                 status.ErrorCode = "ServiceControl";
                 status.ErrorDesc = ScPath + ": " + ex.Message;
+                _log.LogError(status.ErrorDesc, ex.StackTrace);
                 return null;
             }
             var failed = Regex.Match(output, @"FAILED (\d+):\s*(.*)");
@@ -296,6 +299,7 @@ namespace BRARENEX.Provisioning.Services
             {
                 status.ErrorCode = failed.Groups[1].Value;
                 status.ErrorDesc = failed.Groups[2].Value.Trim();
+                _log.Error("sc " + arguments + ": " + status.ErrorCode + " " + status.ErrorDesc);
                 return null;
             }
             return output;
@@ -320,7 +324,7 @@ namespace BRARENEX.Provisioning.Services
         /// <summary>
         /// Fills start type and display name from sc qc.
         /// </summary>
-        static void RunScConfig(SystemServicePDto service)
+        void RunScConfig(SystemServicePDto service)
         {
             string output = RunSc("qc \"" + service.ServiceName + "\"", service);
             if (output == null)
@@ -336,7 +340,7 @@ namespace BRARENEX.Provisioning.Services
         /// <summary>
         /// The service as sc query shows it, once it has left a pending state (at most 30 seconds).
         /// </summary>
-        static SystemServicePDto QueryService(string serviceName)
+        SystemServicePDto QueryService(string serviceName)
         {
             var result = new SystemServicePDto { ServiceName = serviceName };
             for (int i = 0; i < 60; i++)
@@ -353,7 +357,7 @@ namespace BRARENEX.Provisioning.Services
             return result;
         }
 
-        static SystemServicePDto ControlService(SystemServicePDto service, string command)
+        SystemServicePDto ControlService(SystemServicePDto service, string command)
         {
             var result = new SystemServicePDto { ServiceName = service.ServiceName };
             if (RunSc(command + " \"" + service.ServiceName + "\"", result) == null)
