@@ -2,7 +2,6 @@ using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.FtpServer;
 using BRARENEX.Common.Provisioning.Dtos.Rbx;
 using BRARENEX.Common.Provisioning.Dtos.WebServer;
-using BRARENEX.Common.Provisioning.Dtos.WebServer.Stats;
 using System.ServiceModel;
 
 namespace BRARENEX.Provisioning.Services.Interfaces

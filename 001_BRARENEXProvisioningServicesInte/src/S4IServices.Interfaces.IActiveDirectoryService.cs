@@ -3,6 +3,8 @@ using System.ServiceModel;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.ActiveDirectory;
 using BRARENEX.Common.Provisioning.Dtos.Exchange;
+using OrganizationalUnitListPDto = BRARENEX.Common.Provisioning.Dtos.ActiveDirectory.OrganizationalUnitListPDto;
+using DomainControllerListPDto = BRARENEX.Common.Provisioning.Dtos.ActiveDirectory.DomainControllerListPDto;
 namespace BRARENEX.Provisioning.Services.Interfaces
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using BRARENEX.Common.Dtos;
 
 namespace BRARENEX.Common.Provisioning.Dtos
 {

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Microsoft.Win32;
 
 namespace BRARENEX.Common.Constants
@@ -22,6 +24,10 @@ namespace BRARENEX.Common.Constants
         public const string HCIPHeader = "HTTP_HC_FORWARDED_IP";
         public const string HCLanguageHeader = "HC_LANGUAGE";
         public static string TaskSchedulerRoot;
+        /// <summary>
+        /// The program's data folder (under CommonApplicationData), ending with a separator.
+        /// </summary>
+        public static string AppDataDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Brivodor", "WebServerManager") + Path.DirectorySeparatorChar;
         public const string HCPortalAppPool = "HCPortalAppPool";
         public const string HCAPIAppPool = "HCAPIAppPool";
         /// <summary>
@@ -35,7 +41,7 @@ namespace BRARENEX.Common.Constants
         static HCConstants()
         {
             RegistryPath = "";
-            TaskSchedulerRoot = (string)Registry.LocalMachine.OpenSubKey(@"SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders\\").GetValue("Common Administrative Tools");
+            TaskSchedulerRoot = (string)Registry.LocalMachine.OpenSubKey(@"SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders\\")?.GetValue("Common Administrative Tools");
             TaskSchedulerRoot = "";
         }
     }

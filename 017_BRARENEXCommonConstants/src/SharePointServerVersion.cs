@@ -11,6 +11,8 @@ namespace BRARENEX.Common.Constants
 		SharePointFoundation2013,
 		SharePointServer2016,
 		SharePointFoundation2016,
-		SharePointServer2019
+		SharePointServer2019,
+		OnPremise,
+		Cloud
 	}
 }

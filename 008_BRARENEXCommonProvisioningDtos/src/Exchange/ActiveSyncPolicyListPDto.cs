@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BRARENEX.Common.Provisioning.Dtos.Domains;
 
 namespace BRARENEX.Common.Provisioning.Dtos.Exchange
 {

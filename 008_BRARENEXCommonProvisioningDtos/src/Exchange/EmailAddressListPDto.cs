@@ -5,7 +5,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.Exchange
     /// <summary>
     /// Address list result; OrganizationName is stored without spaces and the list starts empty.
     /// </summary>
-    public class EmailAddressListPDto : StatusPDto
+    public class EmailAddressListPDto : ExchangeOrganizationPDto
     {
         public EmailAddressListPDto()
         {

@@ -1,6 +1,7 @@
 using BRARENEX.Common.Constants;
+using BRARENEX.Common.Provisioning.Dtos.Exchange;
 
-namespace BRARENEX.Common.Provisioning.Dtos.Exchange
+namespace BRARENEX.Common.Provisioning.Dtos
 {
     public class ExchangeMailDomainPDto : ExchangeOrganizationPDto
     {

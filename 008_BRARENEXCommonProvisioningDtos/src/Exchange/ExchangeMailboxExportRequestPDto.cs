@@ -1,4 +1,3 @@
-using BRARENEX.Common.Runtime.Validation;
 
 namespace BRARENEX.Common.Provisioning.Dtos.Exchange
 {

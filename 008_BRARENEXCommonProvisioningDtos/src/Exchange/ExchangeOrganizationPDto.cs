@@ -1,7 +1,8 @@
 using BRARENEX.Common.Constants;
+using BRARENEX.Common.Provisioning.Dtos.Exchange;
 using System;
 
-namespace BRARENEX.Common.Provisioning.Dtos.Exchange
+namespace BRARENEX.Common.Provisioning.Dtos
 {
     /// <summary>
     /// Tenant location in the directory; other provisioning carriers derive from this.

@@ -6,7 +6,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.Exchange
     /// Public folder user list result; the inherited OrganizationName is rewritten without spaces
     /// when the object is built.
     /// </summary>
-    public class ExchangePFUsersListPDto : StatusPDto
+    public class ExchangePFUsersListPDto : ExchangeOrganizationPDto
     {
         public string TotalCount { get; set; }
 

@@ -6,7 +6,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.Exchange
     /// Permission user list result; OrganizationOU is stored without spaces and the list starts
     /// empty.
     /// </summary>
-    public class ExchangePermissionUserListPDto : StatusPDto
+    public class ExchangePermissionUserListPDto : ExchangeOrganizationPDto
     {
         public ExchangePermissionUserListPDto()
         {

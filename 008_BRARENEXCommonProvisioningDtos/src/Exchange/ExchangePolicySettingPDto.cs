@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using BRARENEX.Common.Provisioning.Dtos.Basic; 
 
 namespace BRARENEX.Common.Provisioning.Dtos.Exchange
 {

@@ -6,7 +6,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.Exchange
     /// Public folder list result; OrganizationName hides the base one, so it holds the copy with
     /// spaces removed, or empty when the base is blank.
     /// </summary>
-    public class ExchangePublicFoldersListPDto : StatusPDto
+    public class ExchangePublicFoldersListPDto : ExchangeOrganizationPDto
     {
         public string TotalCount { get; set; }
 

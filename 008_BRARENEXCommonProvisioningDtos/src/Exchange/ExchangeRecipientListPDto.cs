@@ -5,7 +5,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.Exchange
     /// <summary>
     /// Recipient list result; OrganizationOU hides the base one and holds it without spaces.
     /// </summary>
-    public class ExchangeRecipientListPDto : StatusPDto
+    public class ExchangeRecipientListPDto : ExchangeOrganizationPDto
     {
         public ExchangeRecipientListPDto()
         {

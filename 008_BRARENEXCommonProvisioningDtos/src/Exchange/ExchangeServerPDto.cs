@@ -13,6 +13,8 @@ namespace BRARENEX.Common.Provisioning.Dtos.Exchange
         public string IsMailboxServer { get; set; }
         public string AdminDisplayVersion { get; set; }
         public string Edition { get; set; }
+        public string ExtranetUrl { get; set; }
+        public string IntranetUrl { get; set; }
         /// <summary>
         /// Derived only: true exactly when both ExtranetUrl and IntranetUrl are non-empty; either
         /// one null or empty gives false.

@@ -1,4 +1,3 @@
-using BRARENEX.Common.Provisioning.Dtos.LoggingAttribute;
 using Newtonsoft.Json;
 using System;
 

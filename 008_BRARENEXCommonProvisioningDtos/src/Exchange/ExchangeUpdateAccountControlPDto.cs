@@ -1,4 +1,4 @@
-using BRARENEX.Common.Runtime.Validation;
+using BRARENEX.Common.Constants.ActiveDirectory;
 
 namespace BRARENEX.Common.Provisioning.Dtos.Exchange
 {

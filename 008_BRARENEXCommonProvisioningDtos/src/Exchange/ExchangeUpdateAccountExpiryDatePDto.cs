@@ -1,5 +1,4 @@
 using System;
-using BRARENEX.Common.Runtime.Validation;
 
 namespace BRARENEX.Common.Provisioning.Dtos.Exchange
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BRARENEX.Common.Provisioning.Dtos.Exchange
+namespace BRARENEX.Common.Provisioning.Dtos
 {
 	/// <summary>
 	/// Sync settings list for one mailbox owner; Username identifies whose settings

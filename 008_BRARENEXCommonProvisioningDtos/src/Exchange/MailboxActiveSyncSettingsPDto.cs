@@ -1,6 +1,7 @@
 using BRARENEX.Common;
+using BRARENEX.Common.Provisioning.Dtos.Exchange;
 
-namespace BRARENEX.Common.Provisioning.Dtos.Exchange
+namespace BRARENEX.Common.Provisioning.Dtos
 {
 	/// <summary>
 	/// Per-mailbox mobile-sync settings; ActivesyncEnabled and IsDefault are strings, not bools, so

@@ -1,6 +1,3 @@
-using BRARENEX.Common.Enums.Discrete.UIFilters;
-using BRARENEX.Common.Enums.Discrete.UIFilters.Options;
-using BRARENEX.Common.Provisioning.Enums;
 
 
 namespace BRARENEX.Common.Provisioning.Dtos.Exchange

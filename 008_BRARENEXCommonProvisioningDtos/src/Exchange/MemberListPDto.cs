@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace BRARENEX.Common.Provisioning.Dtos.Exchange
+namespace BRARENEX.Common.Provisioning.Dtos
 {
     [Serializable]
     public class MemberListPDto : StatusPDto

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using BRARENEX.Common.Enums.Discrete.UIFilters;
-using BRARENEX.Common.Enums.Discrete.UIFilters.Options;
-using BRARENEX.Common.Provisioning.Enums;
 
 
 namespace BRARENEX.Common.Provisioning.Dtos.Exchange

@@ -5,7 +5,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.Exchange
     /// <summary>
     /// Forwarding list result; each item is an ExchangeMailboxForwardingPDto.
     /// </summary>
-    public class PfForwardingListPDto : StatusPDto
+    public class PfForwardingListPDto : ExchangeOrganizationPDto
     {
         public string TotalCount { get; set; }
 

@@ -1,8 +1,4 @@
 using System;
-using BRARENEX.Common.Enums.Discrete.UIFilters;
-using BRARENEX.Common.Enums.Discrete.UIFilters.Options;
-using BRARENEX.Common.Provisioning.Enums;
-using BRARENEX.Common.Provisioning.Enums.Exchange;
 
 
 namespace BRARENEX.Common.Provisioning.Dtos.Exchange

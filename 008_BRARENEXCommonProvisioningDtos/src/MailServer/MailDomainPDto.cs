@@ -1,4 +1,3 @@
-using BRARENEX.Common.HcSoftware;
 
 namespace BRARENEX.Common.Provisioning.Dtos.MailServer
 {

@@ -1,7 +1,7 @@
 using BRARENEX.Common.Constants;
 using Newtonsoft.Json;
 
-namespace BRARENEX.Common.Provisioning.Dtos.Office365
+namespace BRARENEX.Common.Provisioning.Dtos
 {
     /// <summary>
     /// Each value is paired with an m_b...Updated flag that starts false. Json.NET serializes these

@@ -2,7 +2,7 @@ using BRARENEX.Common.Constants;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 
-namespace BRARENEX.Common.Provisioning.Dtos.Office365
+namespace BRARENEX.Common.Provisioning.Dtos
 {
     public class ExchangeArchiveMailboxListPDto : StatusPDto
     {

@@ -1,9 +1,8 @@
-using BRARENEX.Common.Provisioning.Common.Enums;
 using Newtonsoft.Json;
 
-namespace BRARENEX.Common.Provisioning.Dtos.Office365
+namespace BRARENEX.Common.Provisioning.Dtos
 {
-    public class ExchangeArchiveMailboxPDto : ExchangeMailboxSettingsPDto
+    public class ExchangeArchiveMailboxPDto : Office365.ExchangeMailboxSettingsPDto
     {
         public string ArchiveDatabase { get; set; }
 

@@ -1,4 +1,3 @@
-using BRARENEX.Common.Provisioning.Dtos.Core;
 
 namespace BRARENEX.Common.Provisioning.Dtos.Office365
 {

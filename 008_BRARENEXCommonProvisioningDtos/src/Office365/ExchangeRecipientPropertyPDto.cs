@@ -1,4 +1,3 @@
-using BRARENEX.Common.Provisioning.Common.Enums;
 using Newtonsoft.Json;
 
 namespace BRARENEX.Common.Provisioning.Dtos.Office365

@@ -1,7 +1,7 @@
 using BRARENEX.Common.Constants;
 using Newtonsoft.Json;
 
-namespace BRARENEX.Common.Provisioning.Dtos.Office365
+namespace BRARENEX.Common.Provisioning.Dtos
 {
     public class LitigationHoldSettingsPDto : StatusPDto
     {

@@ -1,4 +1,3 @@
-using BRARENEX.Common.Provisioning.Dtos.Core;
 using System.Collections.Generic;
 
 namespace BRARENEX.Common.Provisioning.Dtos.Office365

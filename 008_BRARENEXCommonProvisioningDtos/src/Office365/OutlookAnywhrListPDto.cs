@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BRARENEX.Common.Provisioning.Dtos.Office365;
+using BRARENEX.Common.Provisioning.Dtos.Exchange;
 
 namespace BRARENEX.Common.Provisioning.Dtos.Office365
 {

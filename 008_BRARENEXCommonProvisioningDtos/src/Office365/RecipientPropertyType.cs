@@ -1,4 +1,4 @@
-namespace BRARENEX.Common.Provisioning.Dtos.Office365
+namespace BRARENEX.Common.Provisioning.Dtos
 {
     /// <summary>
     /// Values are fixed explicitly, so members must never be renumbered.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BRARENEX.Common.HcSoftware;
 
 namespace BRARENEX.Common.Provisioning.Dtos.ServerInfo
 {

@@ -74,14 +74,14 @@ namespace BRARENEX.Common.Provisioning.Dtos.Skype
 				{
 					return default(SkypeServerVersion);
 				}
-				// Prefix match ignores case, so "lync server" also maps to S2013.
+				// Prefix match ignores case, so "lync server" also maps to LyncServer2013.
 				if (_skypeServerType.StartsWith("Lync", StringComparison.OrdinalIgnoreCase))
 				{
-					return SkypeServerVersion.S2013;
+					return SkypeServerVersion.LyncServer2013;
 				}
 				if (_skypeServerType.StartsWith("Skype", StringComparison.OrdinalIgnoreCase))
 				{
-					return SkypeServerVersion.S2015;
+					return SkypeServerVersion.SkypeForBusiness2015;
 				}
 				// Any other prefix falls back to the enum default, the same as an empty type.
 				return default(SkypeServerVersion);

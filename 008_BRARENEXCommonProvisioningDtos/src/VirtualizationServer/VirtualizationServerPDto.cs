@@ -1,8 +1,6 @@
-using BRARENEX.Common.Constants.Virtualization;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using static BRARENEX.Common.Constants.Virtualization.VirtualizationJobConstants;
 
 namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
 {

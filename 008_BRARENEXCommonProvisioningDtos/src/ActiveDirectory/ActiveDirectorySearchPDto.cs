@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Provisioning.Dtos.ActiveDirectory
+{
+    public class ActiveDirectorySearchPDto : ActiveDirectoryOrganizationPDto
+    {
+    }
+}

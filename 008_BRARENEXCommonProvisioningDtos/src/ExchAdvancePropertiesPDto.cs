@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Provisioning.Dtos
+{
+    public class ExchAdvancePropertiesPDto : StatusPDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Provisioning.Dtos.Exchange
+{
+    public class ExchangeMailboxDetailsPDto : StatusPDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Provisioning.Dtos.MailServer
+{
+    public class MailboxPDto : StatusPDto
+    {
+    }
+}

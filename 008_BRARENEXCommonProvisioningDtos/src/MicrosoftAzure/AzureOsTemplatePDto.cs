@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Provisioning.Dtos.MicrosoftAzure
+{
+    public class AzureOsTemplatePDto : AzureSettingsPDto
+    {
+    }
+}

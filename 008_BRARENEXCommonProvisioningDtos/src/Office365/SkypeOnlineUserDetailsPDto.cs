@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Provisioning.Dtos.Office365
+{
+    public class SkypeOnlineUserDetailsPDto : SkypeOnlineSettingsPDto
+    {
+    }
+}

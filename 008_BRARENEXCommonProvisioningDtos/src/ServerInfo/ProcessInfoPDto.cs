@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Provisioning.Dtos.ServerInfo
+{
+    public class ProcessInfoPDto : ApplicationPoolProcessInfoPDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Provisioning.Dtos.Skype
+{
+    public class MobilityPolicyListPDto : StatusPDto
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
+{
+    public class IpInformationsPDto
+    {
+        public DeviceIp Device { get; set; }
+        public string Gateway { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
+{
+    public enum PlatformWindowsLinux
+    {
+        Windows,
+        Linux
+    }
+}

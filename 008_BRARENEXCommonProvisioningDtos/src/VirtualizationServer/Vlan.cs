@@ -1,0 +1,7 @@
+namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
+{
+    public class Vlan
+    {
+        public int VlamId { get; set; }
+    }
+}
