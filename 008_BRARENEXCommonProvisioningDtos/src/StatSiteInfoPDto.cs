@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos
 {
@@ -9,6 +10,13 @@ namespace BRARENEX.Common.Provisioning.Dtos
 	{
 		public string LogPath { get; set; }
 		public Int64 StatsSiteId { get; set; }
+		public string StatConfigFilePath { get; set; }
+		public string StatConfigFolderPath { get; set; }
+		/// <summary>
+		/// The stats workers' name for StatsSiteId.
+		/// </summary>
+		[IgnoreDataMember]
+		public Int64 StatsSiteRemoteId { get { return StatsSiteId; } set { StatsSiteId = value; } }
 	
 	}
 }

@@ -70,6 +70,31 @@ namespace BRARENEX.Common.Provisioning.Dtos.ActiveDirectory
         /// <value>The type of the object.</value>
         public AdObjectType ObjectType { get; set; }
 
+        /// <summary>
+        ///     Values read from a directory entry when users are listed.
+        /// </summary>
+        public string MacLoginName { get; set; }
+        public string MacLoginEmailAddress { get; set; }
+        public string AdObjectIdentity { get; set; }
+        public string ExcchangeMailboxName { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string ObjectCanonicalName { get; set; }
+        public string InternetEmailAddress { get; set; }
+        public string ProxyAddress { get; set; }
+        public bool AccountDisabled { get; set; }
+        public int UserAccountControlValue { get; set; }
+
         #endregion
+
+        /// <summary>
+        ///     Fills the login properties from the values read from the directory entry.
+        /// </summary>
+        public void UpdateProperties()
+        {
+            UserName = MacLoginName;
+            UserLogin = MacLoginName;
+            UserPrincipalName = MacLoginEmailAddress;
+        }
     }
 }
