@@ -1,4 +1,5 @@
 using BRARENEX.Common.Provisioning.Dtos.Exchange;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos.Office365
 {
@@ -54,6 +55,15 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
 		public string CspTenantId { get; set; }
 
 		public string RefreshToken { get; set; }
+		[IgnoreDataMember]
+		public string ApplicationPartnerUserId { get { return UserApplicationId; } set { UserApplicationId = value; } }
+		[IgnoreDataMember]
+		public string prinmaryDomain { get { return ApplicationDomain; } set { ApplicationDomain = value; } }
+		[IgnoreDataMember]
+		public string AuthenticationUrn { get { return Authority; } set { Authority = value; } }
+		public string ConnectQuavovexConnectionClientId { get; set; }
+		public string ConnectQuavovexConnectionClientSecret { get; set; }
+		public string ConnectQuavovexConnectionEndPoint { get; set; }
 
     }
 }

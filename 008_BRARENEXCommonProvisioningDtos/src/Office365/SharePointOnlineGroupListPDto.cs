@@ -6,8 +6,8 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
     public class SharePointOnlineGroupListPDto : StatusPDto
     {
         /// <summary>
-        /// Public field that stays null when no groups are assigned.
+        /// Public field that starts as an empty list.
         /// </summary>
-        public IList<SharePointOnlineGroupPDto> Groups; 
+        public IList<SharePointOnlineGroupPDto> Groups = new List<SharePointOnlineGroupPDto>(); 
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos.Office365
 {
@@ -14,6 +15,10 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
         public IList<SharePointOnlineUserPDto> Users { get; set; }
         public string Url { get; set; }
         public string GroupName { get; set; }
+        [IgnoreDataMember]
+        public string Name { get { return GroupName; } set { GroupName = value; } }
+        public string RoleName { get; set; }
+        public string DisplayName { get; set; }
         public string LoginName { get; set; }   
     }
 }

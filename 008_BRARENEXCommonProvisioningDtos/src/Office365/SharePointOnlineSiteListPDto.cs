@@ -5,8 +5,8 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
     public class SharePointOnlineSiteListPDto : StatusPDto
     {
         /// <summary>
-        /// Public field, not a property; stays null unless assigned.
+        /// Public field, not a property; starts as an empty list.
         /// </summary>
-        public IList<SharePointOnlineSiteDetails> Sites;
+        public IList<SharePointOnlineSiteDetails> Sites = new List<SharePointOnlineSiteDetails>();
     }
 }

@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 namespace BRARENEX.Common.Provisioning.Dtos.Office365
 {
     /// <summary>
@@ -19,5 +20,12 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
         public int StorageQuotaWarningLevel { get; set; }
         public int ResourceQuota { get; set; }
         public int ResourceQuotaWarningLevel { get; set; }
+        public string SiteType { get; set; }
+        [IgnoreDataMember]
+        public int StorageQuotaMB { get { return StorageQuota; } set { StorageQuota = value; } }
+        [IgnoreDataMember]
+        public int ResourceQuotaMB { get { return ResourceQuota; } set { ResourceQuota = value; } }
+        [IgnoreDataMember]
+        public string Template { get { return TemplateId; } set { TemplateId = value; } }
     }
 }

@@ -11,5 +11,12 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
         public int ResourceQuota { get; set; }
         public int ResourceQuotaAllocated { get; set; }
         public int OneDriveStorageQuota { get; set; }
+        public int IdleSessionSignOut { get; set; }
+        public int OrphanedPersonalSitesRetentionPeriod { get; set; }
+        public string SiteCreationEmailAlternateAddresses { get; set; }
+        public int SiteCreationWarningNotificationDays { get; set; }
+        public int SiteCreationWarningNotificationMaximumTenantStorageMB { get; set; }
+        public int SiteCreationDeniedNotificationMaximumTenantStorageMB { get; set; }
+        public int SiteCreationCriticalNotificationMaximumTenantStorageMB { get; set; }
     }
 }

@@ -7,6 +7,6 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
     /// </summary>
     public class SharePointOnlineWebTemplateListPDto : StatusPDto
     {
-        public IList<SharePointOnlineWebTemplatePDto> SharePointWebTemplates { get; set; }
+        public IList<SharePointOnlineWebTemplatePDto> SharePointWebTemplates { get; set; } = new List<SharePointOnlineWebTemplatePDto>();
     }
 }

@@ -8,5 +8,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
         public string TemplateId { get; set; }
         public string Name { get; set; }
         public string Lcid { get; set; }
+        public bool IsHidden { get; set; }
+        public int CompatibilityLevel { get; set; }
     }
 }

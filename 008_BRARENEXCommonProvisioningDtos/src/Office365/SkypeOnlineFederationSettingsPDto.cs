@@ -34,5 +34,8 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
         // Value:
         //     true if [shared sip address space]; otherwise, false.
         public bool SharedSipAddressSpace { get; set; }
+        public bool IsEnabled { get; set; }
+        public bool IsPartnerDiscoveryEnabled { get; set; }
+        public string AllowedDomainMode { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
         public bool AutoInitiateContacts { get; set; }
         public bool PublishLocationDataDefault { get; set; }
         public bool DisplayPublishedPhotoDefault { get; set; }
+        public bool AllowSameDomainContactability { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 namespace BRARENEX.Common.Provisioning.Dtos.Office365
 {
     /// <summary>
@@ -16,5 +17,8 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
         /// The password of an Office365 Admin account
         /// </summary>
         public string AdminUserPassword { get; set; }
+        [IgnoreDataMember]
+        public string AdminPassword { get { return AdminUserPassword; } set { AdminUserPassword = value; } }
+        public string Identity { get; set; }
     }
 }

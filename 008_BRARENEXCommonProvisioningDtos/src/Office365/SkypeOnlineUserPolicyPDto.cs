@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 namespace BRARENEX.Common.Provisioning.Dtos.Office365
 {
     /// <summary>
@@ -7,5 +8,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
     {
         public string UserName { get; set; }
         public string PolicyName { get; set; }
+        [IgnoreDataMember]
+        public string UserId { get { return UserName; } set { UserName = value; } }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
 {
@@ -8,5 +9,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
     public class SharePointGroupListPDto : StatusPDto
     {
         public IList<SharePointGroupPDto> SharePointGroups { get; set; }
+        [IgnoreDataMember]
+        public IList<SharePointGroupPDto> SPGroups { get { return SharePointGroups; } set { SharePointGroups = value; } }
     }
 }

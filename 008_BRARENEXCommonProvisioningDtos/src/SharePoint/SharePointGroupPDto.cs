@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using BRARENEX.Common.Provisioning.Dtos.Exchange;
+using System.Runtime.Serialization;
 namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
 {
     /// <summary>
@@ -14,6 +16,17 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
         [Logging("GroupLogin")]
         public string GroupLogin { get; set; }
         public string Description { get; set; }
+        [IgnoreDataMember]
+        public string GroupDescription { get { return Description; } set { Description = value; } }
+        public string FriendlyName { get; set; }
+        public string OwnerLogin { get; set; }
+        public string OwnerName { get; set; }
+        public string OwnerEmail { get; set; }
+        public int UserCount { get; set; }
+        public string Url { get; set; }
+        public List<SharePointUserPDto> AssociatedUsers { get; set; }
+        public List<SharePointRolePDto> ExistingRoles { get; set; }
+        public List<SharePointRolePDto> NewRoles { get; set; }
         public string Dn { get; set; }
         [Logging("SiteUrl")]
         public string SiteUrl { get; set; }

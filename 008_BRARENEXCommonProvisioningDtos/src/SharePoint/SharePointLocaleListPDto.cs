@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
 {
@@ -8,5 +9,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
     public class SharePointLocaleListPDto : StatusPDto
     {
         public IList<SharePointLocalePDto> SharePointLocales { get; set; }
+        [IgnoreDataMember]
+        public IList<SharePointLocalePDto> Locales { get { return SharePointLocales; } set { SharePointLocales = value; } }
     }
 }

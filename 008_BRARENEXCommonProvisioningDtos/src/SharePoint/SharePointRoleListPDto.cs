@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
 {
@@ -8,5 +9,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
     public class SharePointRoleListPDto : StatusPDto
     {
         public IList<SharePointRolePDto> SharePointRoles { get; set; }
+        [IgnoreDataMember]
+        public IList<SharePointRolePDto> Roles { get { return SharePointRoles; } set { SharePointRoles = value; } }
     }
 }

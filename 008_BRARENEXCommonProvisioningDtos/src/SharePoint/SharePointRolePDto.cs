@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
 {
     /// <summary>
@@ -7,5 +8,8 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
     {
         public string RoleName { get; set; }
         public string Description { get; set; }
+        public string RoleType { get; set; }
+        [IgnoreDataMember]
+        public string Name { get { return RoleName; } set { RoleName = value; } }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using BRARENEX.Common.Provisioning.Dtos.Exchange;
 using BRARENEX.Common.Constants;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
 {
@@ -15,6 +16,12 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
         /// This is the only credential field without a Logging attribute.
         /// </summary>
         public string AdminUserPassword { get; set; }
+        [IgnoreDataMember]
+        public string AdminPassword { get { return AdminUserPassword; } set { AdminUserPassword = value; } }
+        [IgnoreDataMember]
+        public string AdAdminName { get { return ADAdmin; } set { ADAdmin = value; } }
+        [IgnoreDataMember]
+        public string AdAdminPassword { get { return ADAdminPassword; } set { ADAdminPassword = value; } }
 
         public string WebApplication { get; set; }
         public int Lcid { get; set; }

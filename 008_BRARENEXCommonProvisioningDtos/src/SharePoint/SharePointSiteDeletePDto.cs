@@ -11,5 +11,8 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
         public string Url { get; set; }
 
         public SharePointSiteUrlListPDto Sites { get; set; }
+        public string Name { get; set; }
+        public string Realm { get; set; }
+        public bool IsActiveDirectoryDeleted { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using BRARENEX.Common.Provisioning.Dtos.Exchange;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
 {
@@ -53,5 +54,16 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
         public SharePointUserListPDto Users { get; set; }
 
         public string HttpProtocol { get; set; }
+        public string OwnerName { get; set; }
+        public string OwnerEmail { get; set; }
+        public string ContentDatabaseName { get; set; }
+        public long StorageMaximumLevel { get; set; }
+        public long StorageWarningLevel { get; set; }
+        public string StorageMaximumLevelDescription { get; set; }
+        public System.Guid WebApplicationID { get; set; }
+        [IgnoreDataMember]
+        public string TemplateName { get { return SiteTemplateId; } set { SiteTemplateId = value; } }
+        [IgnoreDataMember]
+        public int LCID { get { return Lcid; } set { Lcid = value; } }
     }
 }

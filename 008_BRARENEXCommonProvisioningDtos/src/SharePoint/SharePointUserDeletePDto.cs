@@ -16,5 +16,6 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
         /// List of site addresses, alongside the single SiteUrl.
         /// </summary>
         public SharePointSiteUrlListPDto Sites { get; set; }
+        public bool IsActiveDirectoryDeleted { get; set; }
     }
 }

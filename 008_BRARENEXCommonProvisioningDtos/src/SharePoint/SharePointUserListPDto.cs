@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
 {
@@ -8,5 +9,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
     public class SharePointUserListPDto : StatusPDto
     {
         public IList<SharePointUserPDto> SharePointUsers { get; set; }
+        [IgnoreDataMember]
+        public IList<SharePointUserPDto> SPUsers { get { return SharePointUsers; } set { SharePointUsers = value; } }
     }
 }

@@ -29,5 +29,8 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
         public string SiteUrl { get; set; }
 
         public SharePointRoleListPDto Roles { get; set; }
+        public string[] ExistingRoles { get; set; }
+        public string[] NewRoles { get; set; }
+        public string[] RolesToDelete { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
 {
@@ -9,5 +10,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
     public class SharePointWebApplicationListPDto : StatusPDto
     {
         public IList<SharePointWebApplicationPDto> SharePointWebApplications { get; set; }
+        [IgnoreDataMember]
+        public IList<SharePointWebApplicationPDto> WebApplications { get { return SharePointWebApplications; } set { SharePointWebApplications = value; } }
     }
 }

@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
 {
     public class SharePointWebApplicationPDto
@@ -7,5 +8,9 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
         /// </summary>
         public string Url { get; set; }
         public string Name { get; set; }
+        public System.Guid ID { get; set; }
+        public bool IsHttps { get; set; }
+        [IgnoreDataMember]
+        public string DisplayName { get { return Name; } set { Name = value; } }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
 {
@@ -8,5 +9,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
     public class SharePointWebTemplateListPDto : StatusPDto
     {
         public IList<SharePointWebTemplatePDto> SharePointWebTemplates { get; set; }
+        [IgnoreDataMember]
+        public IList<SharePointWebTemplatePDto> WebTemplates { get { return SharePointWebTemplates; } set { SharePointWebTemplates = value; } }
     }
 }

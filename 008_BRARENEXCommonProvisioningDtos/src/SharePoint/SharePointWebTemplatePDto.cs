@@ -11,5 +11,10 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
         /// Kept as a string here, unlike the integer LanguageId on a site.
         /// </summary>
         public string Lcid { get; set; }
+        public int ID { get; set; }
+        public string Title { get; set; }
+        public string Description { get; set; }
+        public string DisplayCategory { get; set; }
+        public bool IsHidden { get; set; }
     }
 }

@@ -19,6 +19,8 @@ namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
         /// Defaults to true, so a sender omitting this field gets caching enabled.
         /// </summary>
         public bool CacheEnabled { get; set; } = true;
+        public string OsVersion { get; set; }
+        public VirtualizationServerPDto VhdServerPDto { get; set; }
 
         #endregion
 

@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
 {
     public class VirtualMachineGuestOS : StatusPDto
@@ -23,5 +24,13 @@ namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
         /// </summary>
         public string PublicNetworkName { get; set; }
         public string PrivateNetworkName { get; set; }
+        [IgnoreDataMember]
+        public string MachineName { get { return VirtualMachineName; } set { VirtualMachineName = value; } }
+        [IgnoreDataMember]
+        public PlatformWindowsLinux Platform
+        {
+            get { return IsWindows ? PlatformWindowsLinux.Windows : PlatformWindowsLinux.Linux; }
+            set { IsWindows = value == PlatformWindowsLinux.Windows; }
+        }
     }
 }

@@ -11,5 +11,6 @@ namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
         public string MachineGuid { get; set; }
 
         public string TargetVhdPath { get; set; }
+        public System.Collections.Generic.List<string> JobIds { get; set; }
     }
 }

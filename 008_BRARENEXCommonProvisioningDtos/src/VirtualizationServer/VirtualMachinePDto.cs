@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
 {
@@ -117,5 +118,24 @@ namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
         public string DiskType { get; set; }
 
         public bool GetOnlyGuid { get; set; }
+        public string SapId { get; set; }
+        public string OsVersion { get; set; }
+        public string OsVhdVersion { get; set; }
+        public decimal OsDriveSize { get; set; }
+        public decimal OsWimSize { get; set; }
+        public decimal OsWimFeatureSize { get; set; }
+        public decimal OsVhdSize { get; set; }
+        public decimal OsMinVhdSize { get; set; }
+        public int DataDiskSizeGB { get; set; }
+        public IpInformationsPDto IpInformations { get; set; }
+        public List<string> JobIds { get; set; }
+        public ActionStatus VmActionState { get; set; }
+        public VirtualMachineSnapshot VmSnapshot { get; set; }
+        [IgnoreDataMember]
+        public VirtualizationServerPDto Vsphere { get { return VirtualizationServer; } set { VirtualizationServer = value; } }
+        [IgnoreDataMember]
+        public string MachineName { get { return Name; } set { Name = value; } }
+        [IgnoreDataMember]
+        public VirtualMachineGuestOS GuestOs { get { return GuestOSInfo; } set { GuestOSInfo = value; } }
     }
 }

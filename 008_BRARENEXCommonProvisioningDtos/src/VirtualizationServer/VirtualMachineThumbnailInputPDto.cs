@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
 {
     /// <summary>
@@ -9,5 +10,10 @@ namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
         public int Height { get; set; }
         public int Width { get; set; }
         public string Name { get; set; }
+        public VirtualMachinePDto VirtualMachine { get; set; }
+        [IgnoreDataMember]
+        public int PreviewHeight { get { return Height; } set { Height = value; } }
+        [IgnoreDataMember]
+        public int PreviewWidth { get { return Width; } set { Width = value; } }
     }
 }

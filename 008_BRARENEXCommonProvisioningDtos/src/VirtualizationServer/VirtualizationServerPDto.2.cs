@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
 {
@@ -34,5 +35,14 @@ namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
         public string FingerPrints { get; set; }
 
         public string CacheLocation { get; set; }
+
+        [IgnoreDataMember]
+        public string ServerName { get { return ServerAddress; } set { ServerAddress = value; } }
+
+        /// <summary>
+        /// AuthUser and AuthPass as one credential.
+        /// </summary>
+        [IgnoreDataMember]
+        public System.Net.NetworkCredential Credentials { get { return new System.Net.NetworkCredential(AuthUser, AuthPass); } }
     }
 }

@@ -112,6 +112,19 @@ namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
         public string DataStoreName { get; set; }
         public string SubFolderPath { get; set; }
         public double SubFolderSize { get; set; }
+        public string FolderInformation { get; set; }
+        public string NasStoreParams { get; set; }
+        public decimal VmSize { get; set; }
+        public decimal WimSize { get; set; }
+        public decimal WimFeatureSize { get; set; }
+        public bool VMContainsSapCar { get; set; }
+        public bool VMContainsSapInst { get; set; }
+        public bool VMContainsPreRterEvo { get; set; }
+        public bool VMContainsPreRterSlz { get; set; }
+        public bool VMContainsPreRterNativo { get; set; }
+        public bool VMContainsRurupuVersion { get; set; }
+        public bool VMContainsPasSpineVersion { get; set; }
+        public bool VMContainsMom { get; set; }
     }
 
     #region Snapshot
@@ -134,6 +147,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
         public bool IsCurrent { get; set; }
         public string Name { get; set; }
         public string ParentId { get; set; }
+        public bool Ok { get; set; }
     }
     #endregion
 

@@ -8,5 +8,10 @@ namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
 	public class VmIpAddressesPDto : StatusPDto
 	{
 		public IList<VMIPAddressPDto> IpAddresses { get; set; }
+		public string IpAddress { get; set; }
+		public string IpAddressMask { get; set; }
+		public string IpAddressGateway { get; set; }
+		public string VmMacAddress { get; set; }
+		public Vlan Vlan { get; set; }
 	}
 }

@@ -23,5 +23,17 @@ namespace BRARENEX.Common.Provisioning.Dtos.VirtualizationServer
             get;
             set;
         }
+
+        public VirtualMachinePDto VirtualMachine
+        {
+            get;
+            set;
+        }
+
+        public VirtualizationServerPDto VirtualizationServer
+        {
+            get;
+            set;
+        }
     }
 }
