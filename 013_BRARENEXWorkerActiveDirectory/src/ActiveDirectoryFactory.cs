@@ -7,14 +7,14 @@ namespace BRARENEX.Worker.ActiveDirectory
     public static class ActiveDirectoryFactory
     {
         /// <summary>
-        /// Always returns null whatever the settings or logger, so callers must null-check before
-        /// using the manager.
+        /// A manager for the domain controller, root OU and admin account of the settings.
         /// </summary>
         public static ActiveDirectoryManager CreateActiveDirectoryObject(ActiveDirectorySettingsPDto settings, HCLogging _logger)
         {
             ActiveDirectoryManager activeDirectoryManager;
 
-            activeDirectoryManager = null;
+            activeDirectoryManager = new ActiveDirectoryManager(settings.DomainController,
+                settings.RootOrganizationalUnitPath, settings.ADAdmin, settings.ADAdminPassword, _logger);
 
             return activeDirectoryManager;
         }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.DirectoryServices;
 using System.Security;
+using System.Security.AccessControl;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
@@ -14,13 +15,17 @@ using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.ActiveDirectory;
 using BRARENEX.Common.Provisioning.Dtos.Exchange;
 using System.Xml;
+using DomainControllerListPDto = BRARENEX.Common.Provisioning.Dtos.ActiveDirectory.DomainControllerListPDto;
+using DomainControllerPDto = BRARENEX.Common.Provisioning.Dtos.ActiveDirectory.DomainControllerPDto;
+using OrganizationalUnitListPDto = BRARENEX.Common.Provisioning.Dtos.ActiveDirectory.OrganizationalUnitListPDto;
+using OrganizationalUnitPDto = BRARENEX.Common.Provisioning.Dtos.ActiveDirectory.OrganizationalUnitPDto;
 
 
 namespace BRARENEX.Worker.ActiveDirectory
 {
     public partial class ActiveDirectoryManager
     {
-        protected HcLogger _log;
+        protected HcLogger _log = HcLoggerManager.GetInstance().Logger(HcLoggerManager.HclogTypes.ActiveDirectory);
 
         protected string AdServer;
         protected string AdAdmin;
@@ -208,13 +213,18 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public string ErrorReason
         {
-            get { return null; }
+            get { return _error; }
         }
 
         public string RootDomainDN
         {
-            get { return null; }
-            set { }
+            get
+            {
+                if (_rootDomainDn == null)
+                    _rootDomainDn = Convert.ToString(BuildDirectoryEntry().Properties["defaultNamingContext"].Value);
+                return _rootDomainDn;
+            }
+            set { _rootDomainDn = value; }
         }
 
         /// <summary>
@@ -248,20 +258,39 @@ namespace BRARENEX.Worker.ActiveDirectory
         #region Manage Active Directory Connection
         public StatusPDto Connect(string adServer, string rootOuDn, string adAdmin, string adAdminPassword)
         {
-            return null;
+            AdServer = adServer;
+            RootOUDN = rootOuDn;
+            AdAdmin = adAdmin;
+            AdAdminPassword = adAdminPassword;
+            _rootDomainDn = null;
+            return CheckAdConnectivity();
         }
 
         public StatusPDto CheckAdConnectivity()
         {
-            return null;
+            try
+            {
+                OpenDirectoryEntry(RootDomainDN).Close();
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
         #endregion
 
         #region MOVE OBJECT
         public ActiveDirectoryUserPDto CheckObjectExistsInAd(string szObjectName, string ouDn,
-     objectClass objectCls = objectClass.user)
+     objectClass objectCls = objectClass.USER)
         {
-            return null;
+            string classFilter = objectCls == objectClass.OrganizationalUnit ? "(objectClass=organizationalUnit)"
+                : ObjectClassFilter(objectCls == objectClass.GROUP ? AdObjectType.GROUP
+                    : objectCls == objectClass.CONTACT ? AdObjectType.CONTACT : AdObjectType.USER);
+            string name = EscapeFilter(szObjectName);
+            SearchResultCollection results = Search(string.IsNullOrEmpty(ouDn) ? RootDomainDN : StripLdapPrefix(ouDn),
+                "(&" + classFilter + "(|(sAMAccountName=" + name + ")(name=" + name + ")))", SearchScope.Subtree);
+            return results.Count == 0 ? null : ToUserPDto(results[0]);
         }
 
         internal bool ObjectTypeExists(AdObjectType objectType, string sSource, string sGroup)
@@ -288,22 +317,34 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public StatusPDto CreateUpnSuffix(string szUpnSuffixName, string organizationalUnitPath)
         {
-            return null;
+            return CreateUpnSuffix(new List<string> { szUpnSuffixName }, organizationalUnitPath);
         }
 
         public StatusPDto CreateUpnSuffix(IList<string> upnSuffixes, string organizationalUnitPath)
         {
-            return null;
+            return UpdateUpnSuffixes(upnSuffixes, organizationalUnitPath, true);
         }
 
         public StatusPDto DeleteUpnSuffix(IList<string> upnSuffixes, string organizationalUnitPath)
         {
-            return null;
+            return UpdateUpnSuffixes(upnSuffixes, organizationalUnitPath, false);
         }
 
         public OrganizationSuffixesPDto GetUpnSuffixes(string organizationalUnitPath)
         {
-            return null;
+            try
+            {
+                DirectoryEntry entry = OpenDirectoryEntry(string.IsNullOrEmpty(organizationalUnitPath)
+                    ? PartitionsDn : organizationalUnitPath);
+                List<string> suffixes = new List<string>();
+                foreach (object suffix in entry.Properties[UpnSuffixes])
+                    suffixes.Add(suffix.ToString());
+                return new OrganizationSuffixesPDto { OrganizationSuffixes = suffixes, Count = suffixes.Count };
+            }
+            catch (Exception e)
+            {
+                return Failed(new OrganizationSuffixesPDto(), e);
+            }
         }
 
         internal bool IsValidUpnSuffix(string upnSuffix)
@@ -314,45 +355,83 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public StatusPDto UpdateUserUpnSuffix(ADUserUpnSuffixPDto input)
         {
-            return null;
+            return SetObjectProperty(input.UserDN, UserPrincipalName, input.UserUPN);
         }
         #endregion
 
         #region Manage Active Directory OUs
         public DomainControllerListPDto GetDomainControllers()
         {
-            return null;
+            try
+            {
+                DomainControllerListPDto result = new DomainControllerListPDto { DomainControllers = new List<DomainControllerPDto>() };
+                foreach (SearchResult dc in Search("OU=Domain Controllers," + RootDomainDN, "(objectCategory=computer)",
+                    SearchScope.OneLevel, Cn, "dNSHostName"))
+                    result.DomainControllers.Add(new DomainControllerPDto { Name = ResultValue(dc, Cn), Fqdn = ResultValue(dc, "dNSHostName") });
+                result.Count = result.DomainControllers.Count;
+                return result;
+            }
+            catch (Exception e)
+            {
+                return Failed(new DomainControllerListPDto(), e);
+            }
         }
 
 
         public StatusPDto CreateActiveDirectoryOrganization(
             ActiveDirectoryOrganizationPDto organization)
         {
-            return null;
+            try
+            {
+                string ouDn = ResolveOrganization(organization).OrganizationOuDn;
+                if (ObjectExists(ouDn))
+                    return Failed(new StatusPDto(), EntryAlreadyExists, "The organization " + organization.OrganizationName + " already exists");
+                AddChild(ParentDn(ouDn), ouDn.Split(',')[0], "organizationalUnit").CommitChanges();
+                if (organization.OrganizationSuffixes != null && organization.OrganizationSuffixes.Count > 0)
+                    return CreateUpnSuffix(organization.OrganizationSuffixes, ouDn);
+                if (!string.IsNullOrEmpty(organization.OrganizationSuffix))
+                    return CreateUpnSuffix(organization.OrganizationSuffix, ouDn);
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
 
         public StatusPDto DeleteActiveDirectoryOrganization(ActiveDirectoryOrganizationPDto organization)
         {
-            return null;
+            return Result(DeleteObject(ResolveOrganization(organization).OrganizationOuDn, true));
         }
 
 
         public StatusPDto CheckOrganizationExists(ActiveDirectoryOrganizationPDto organization)
         {
-            return null;
+            try
+            {
+                return new StatusPDto { Count = ObjectExists(ResolveOrganization(organization).OrganizationOuDn) ? 1 : 0 };
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
         public ActiveDirectoryUsersListPDto GetOrganizationUsers(ActiveDirectoryOrganizationPDto orgInfo)
         {
-            return null;
+            return ListOrganizationUsers(ResolveOrganization(orgInfo));
         }
         #endregion
         #region Manage Active Directory OUs
 
         internal ActiveDirectoryOrganizationPDto ResolveOrganization(ActiveDirectoryOrganizationPDto organization)
         {
-            return null;
+            if (string.IsNullOrEmpty(organization.OrganizationOuDn))
+                organization.OrganizationOuDn = "OU=" + organization.OrganizationName + "," +
+                    (string.IsNullOrEmpty(organization.RootOU) ? OrganizationsRootDn : StripLdapPrefix(organization.RootOU));
+            organization.OrganizationOuDn = StripLdapPrefix(organization.OrganizationOuDn);
+            return organization;
         }
 
 
@@ -387,7 +466,7 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         internal int CountUsersInOu(string ouPath)
         {
-            return 0;
+            return Search(StripLdapPrefix(ouPath), ObjectClassFilter(AdObjectType.USER), SearchScope.Subtree, DistinguishedName).Count;
         }
 
         internal bool IsValidAlias(string alias)
@@ -399,28 +478,83 @@ namespace BRARENEX.Worker.ActiveDirectory
         #region Manage Active Directory Users
         public ActiveDirectoryUserPDto CreateActiveDirectoryUser(ActiveDirectoryUserPDto adUser)
         {
-            return null;
+            try
+            {
+                string ouDn = ResolveOrganization(adUser).OrganizationOuDn;
+                if (CheckObjectExistsInAd(adUser.UserName, RootDomainDN) != null)
+                    return Failed(adUser, EntryAlreadyExists, "The user " + adUser.UserName + " already exists");
+                string name = string.IsNullOrEmpty(adUser.DisplayName) ? adUser.UserName : adUser.DisplayName;
+                if (string.IsNullOrEmpty(adUser.UserPrincipalName))
+                    adUser.UserPrincipalName = adUser.UserName + "@" + (adUser.OrganizationSuffix ?? adUser.DomainName ?? GetDomainFromDn(RootDomainDN));
+                DirectoryEntry user = AddChild(ouDn, "CN=" + name, "user");
+                user.Properties[SAMAccountName].Value = adUser.UserName;
+                user.Properties[UserPrincipalName].Value = adUser.UserPrincipalName;
+                user.Properties[DisplayName].Value = name;
+                user.CommitChanges();
+                adUser.UserDn = adUser.UserDistinguishedName = "CN=" + name + "," + ouDn;
+                if (!string.IsNullOrEmpty(adUser.Password))
+                {
+                    SetPasswordValue(adUser.UserDn, adUser.Password);
+                    SetAccountDisabled(adUser.UserDn, false);
+                }
+                return adUser;
+            }
+            catch (Exception e)
+            {
+                return Failed(adUser, e);
+            }
         }
 
         public StatusPDto DeleteActiveDirectoryUser(ActiveDirectoryUserPDto userPDto)
         {
-            return null;
+            try
+            {
+                return Result(DeleteObject(UserDnOf(userPDto)));
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
 
         public StatusPDto SetUserPassword(ActiveDirectoryUserPDto adUser)
         {
-            return null;
+            try
+            {
+                SetPasswordValue(UserDnOf(adUser), adUser.Password);
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
         public StatusPDto DisableUserAccount(ActiveDirectoryUserPDto adUser)
         {
-            return null;
+            try
+            {
+                SetAccountDisabled(UserDnOf(adUser), true);
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
         public StatusPDto EnableUserAccount(ActiveDirectoryUserPDto adUser)
         {
-            return null;
+            try
+            {
+                SetAccountDisabled(UserDnOf(adUser), false);
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
         #endregion
@@ -430,7 +564,22 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public StatusPDto UpdatePasswordSettings(ActiveDirectoryPasswordPropertiesPDto passwordPDto)
         {
-            return null;
+            try
+            {
+                DirectoryEntry domain = OpenDirectoryEntry(RootDomainDN);
+                int properties = Convert.ToInt32(domain.Properties["pwdProperties"].Value);
+                domain.Properties["minPwdLength"].Value = passwordPDto.MinPasswordLength.ToString();
+                domain.Properties["pwdHistoryLength"].Value = passwordPDto.PasswordHistoryCount.ToString();
+                domain.Properties["maxPwdAge"].Value = (passwordPDto.MaxPasswordAgeDays > 0
+                    ? -TimeSpan.FromDays(passwordPDto.MaxPasswordAgeDays).Ticks : long.MinValue).ToString();
+                domain.Properties["pwdProperties"].Value = (passwordPDto.ComplexityEnabled ? properties | 1 : properties & ~1).ToString();
+                domain.CommitChanges();
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
         #endregion
 
@@ -578,7 +727,19 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public ActiveDirectoryUsersListPDto GetObjectsByProperty(ActiveDirectorySearchPDto search)
         {
-            return null;
+            try
+            {
+                ActiveDirectoryUsersListPDto result = new ActiveDirectoryUsersListPDto();
+                foreach (SearchResult found in Search(ResolveOrganization(search).OrganizationOuDn, "(&" + ObjectClassFilter(search.ObjectType) +
+                    "(" + search.SearchCriteria + "=" + EscapeFilter(search.SearchCriteriaValue) + "))", SearchScope.Subtree))
+                    result.List.Add(ToUserPDto(found));
+                result.Count = result.List.Count;
+                return result;
+            }
+            catch (Exception e)
+            {
+                return Failed(new ActiveDirectoryUsersListPDto(), e);
+            }
         }
 
         public ActiveDirectoryUsersListPDto GetObjectByProperty(ActiveDirectorySearchPDto search)
@@ -594,12 +755,51 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public ActiveDirectoryObjectPDto CreateActiveDirectoryObject(ActiveDirectoryObjectPDto adObject)
         {
-            return null;
+            try
+            {
+                string ouDn = StripLdapPrefix(adObject.OrgOuPath) ?? ResolveOrganization(adObject).OrganizationOuDn;
+                string name = string.IsNullOrEmpty(adObject.ObjectName) ? adObject.DisplayName : adObject.ObjectName;
+                string schemaClass = adObject.ObjectType == AdObjectType.GROUP ? "group"
+                    : adObject.ObjectType == AdObjectType.CONTACT ? "contact" : "user";
+                DirectoryEntry entry = AddChild(ouDn, "CN=" + name, schemaClass);
+                if (!string.IsNullOrEmpty(adObject.DisplayName))
+                    entry.Properties[DisplayName].Value = adObject.DisplayName;
+                if (adObject.ObjectType == AdObjectType.GROUP)
+                {
+                    entry.Properties[SAMAccountName].Value = name;
+                    entry.Properties[GroupType].Value = ((int)GROUPTYPE.GLOBAL_GROUP |
+                        (adObject.GroupType == AdGroupType.SECURITY ? (int)GROUPTYPE.SECURITY_ENABLED : 0)).ToString();
+                    if (!string.IsNullOrEmpty(adObject.ManagedBy))
+                        entry.Properties[ManagedBy].Value = adObject.ManagedBy;
+                }
+                else if (adObject.ObjectType != AdObjectType.CONTACT)
+                {
+                    entry.Properties[SAMAccountName].Value = adObject.Login;
+                    entry.Properties[UserPrincipalName].Value = adObject.UserPrincipalName = string.IsNullOrEmpty(adObject.UserPrincipalName)
+                        ? adObject.Login + "@" + (adObject.OrganizationSuffix ?? adObject.DomainName ?? GetDomainFromDn(RootDomainDN))
+                        : adObject.UserPrincipalName;
+                }
+                entry.CommitChanges();
+                adObject.ObjectDn = "CN=" + name + "," + ouDn;
+                if (schemaClass == "user" && !string.IsNullOrEmpty(adObject.Password))
+                {
+                    SetPasswordValue(adObject.ObjectDn, adObject.Password);
+                    SetAccountDisabled(adObject.ObjectDn, false);
+                    if (adObject.RequirePasswordOnNextLogon)
+                        SetObjectProperty(adObject.ObjectDn, PwdLastSet, "0");
+                }
+                adObject.UserDistinguishedName = schemaClass == "user" ? adObject.ObjectDn : null;
+                return adObject;
+            }
+            catch (Exception e)
+            {
+                return Failed(adObject, e);
+            }
         }
 
         public StatusPDto DeleteActiveDirectoryObject(ActiveDirectoryObjectPDto adPDto)
         {
-            return null;
+            return Result(DeleteObject(adPDto.ObjectDn));
         }
 
 
@@ -621,12 +821,12 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public bool AddMemberToGroup(string szGroupDN, string szMemberDN)
         {
-            return true;
+            return ChangeGroupMember(szGroupDN, szMemberDN, true);
         }
 
         public bool RemoveMemberFromGroup(string szGroupDN, string szMemberDN)
         {
-            return true;
+            return ChangeGroupMember(szGroupDN, szMemberDN, false);
         }
 
         #endregion
@@ -640,7 +840,14 @@ namespace BRARENEX.Worker.ActiveDirectory
         #region Discover Active Directory
         public OrganizationUnitDnPDto GetActiveDirectoryDomainDN()
         {
-            return null;
+            try
+            {
+                return new OrganizationUnitDnPDto { OUDN = RootDomainDN };
+            }
+            catch (Exception e)
+            {
+                return Failed(new OrganizationUnitDnPDto(), e);
+            }
         }
 
         public string GetADDomainDN(string szDomainController)
@@ -664,7 +871,20 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public bool DeleteObject(string objectDn, bool isOU = false)
         {
-            return true;
+            try
+            {
+                DirectoryEntry entry = OpenDirectoryEntry(objectDn);
+                if (isOU)
+                    DeleteSubtree(objectDn);
+                else
+                    entry.Parent.Children.Remove(entry);
+                return true;
+            }
+            catch (Exception e)
+            {
+                Failed(new StatusPDto(), e);
+                return false;
+            }
         }
 
         #endregion
@@ -703,12 +923,24 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public string GetNetbiosFromDnsDomainName(string szDnsDomainName)
         {
-            return null;
+            SearchResultCollection crossRefs = Search(PartitionsDn, "(&(objectClass=crossRef)(dnsRoot=" + EscapeFilter(szDnsDomainName) +
+                ")(nETBIOSName=*))", SearchScope.OneLevel, "nETBIOSName");
+            return crossRefs.Count == 0 ? null : ResultValue(crossRefs[0], "nETBIOSName");
         }
 
         public static string TranslateDNToCanonical(string szDn)
         {
-            return null;
+            List<string> domain = new List<string>();
+            List<string> path = new List<string>();
+            foreach (string part in StripLdapPrefix(szDn).Split(','))
+            {
+                string rdn = part.Trim();
+                if (rdn.StartsWith("DC=", StringComparison.OrdinalIgnoreCase))
+                    domain.Add(RdnValue(rdn));
+                else
+                    path.Insert(0, RdnValue(rdn));
+            }
+            return string.Join(".", domain) + "/" + string.Join("/", path);
         }
         #endregion
         #region USER ACTION BASED ON OU o
@@ -784,7 +1016,7 @@ namespace BRARENEX.Worker.ActiveDirectory
             }
             catch (Exception ex)
             {
-                m_Logger.LogError(ex.Message);
+                _log.LogError(ex.Message, ex.StackTrace);
                 return null;
             }
         }
@@ -825,7 +1057,7 @@ namespace BRARENEX.Worker.ActiveDirectory
         #endregion
         #region Contact Base Function
 
-        public int GetMailDisabledContacts(string szOUPath, ref XmlNode contactsNode, ref XMLEngine xmlEngine)
+        public int GetMailDisabledContacts(string szOUPath, ref XmlNode contactsNode, ref HCXMLEngine xmlEngine)
         {
             return 0;
         }
@@ -833,7 +1065,19 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public OrganizationalUnitListPDto GetChildOUs(string parentOU, bool includeDn = true)
         {
-            return null;
+            try
+            {
+                OrganizationalUnitListPDto result = new OrganizationalUnitListPDto { OrganizationalUnits = new List<OrganizationalUnitPDto>() };
+                foreach (SearchResult ou in Search(string.IsNullOrEmpty(parentOU) ? OrganizationsRootDn : StripLdapPrefix(parentOU),
+                    "(objectClass=organizationalUnit)", SearchScope.OneLevel, Ou, DistinguishedName))
+                    result.OrganizationalUnits.Add(new OrganizationalUnitPDto(ResultValue(ou, Ou), includeDn ? ResultValue(ou, DistinguishedName) : null));
+                result.Count = result.OrganizationalUnits.Count;
+                return result;
+            }
+            catch (Exception e)
+            {
+                return Failed(new OrganizationalUnitListPDto(), e);
+            }
         }
 
         public ActiveDirectoryPropertyPDto GetObjectPropertyValue(string objectDn, string szPropertyName)
@@ -843,32 +1087,55 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public Guid GetObjectGuid(string objectDn)
         {
-            return Guid.Empty;
+            byte[] guid = ReadBinaryAttribute(objectDn, ObjectGUID);
+            return guid == null ? Guid.Empty : new Guid(guid);
         }
 
         public StatusPDto SetObjectProperty(string objectDn, string propertyName, object propertyValue)
         {
-            return null;
+            try
+            {
+                DirectoryEntry entry = OpenDirectoryEntry(objectDn);
+                entry.Properties[propertyName].Value = propertyValue == null ? null : propertyValue.ToString();
+                entry.CommitChanges();
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
         public StatusPDto ClearObjectProperty(string objectDn, string propertyName)
         {
-            return null;
+            return SetObjectProperty(objectDn, propertyName, null);
         }
 
         internal string GetDomainFromDn(string objectDn)
         {
-            return null;
+            string canonical = TranslateDNToCanonical(objectDn);
+            return canonical.Substring(0, canonical.IndexOf('/'));
         }
 
         internal bool IsSameDn(string firstDn, string secondDn)
         {
-            return true;
+            return string.Equals(StripLdapPrefix(firstDn), StripLdapPrefix(secondDn), StringComparison.OrdinalIgnoreCase);
         }
 
         internal ActiveDirectoryUsersListPDto ListOrganizationUsers(ActiveDirectoryOrganizationPDto organization)
         {
-            return null;
+            try
+            {
+                ActiveDirectoryUsersListPDto result = new ActiveDirectoryUsersListPDto();
+                foreach (SearchResult user in Search(organization.OrganizationOuDn, ObjectClassFilter(AdObjectType.USER), SearchScope.Subtree))
+                    result.List.Add(ToUserPDto(user));
+                result.Count = result.List.Count;
+                return result;
+            }
+            catch (Exception e)
+            {
+                return Failed(new ActiveDirectoryUsersListPDto(), e);
+            }
         }
 
         public ActiveDirectoryUsersListPDto GetSkypeSipDomainUsers(string orgOU, string domain)
@@ -879,20 +1146,25 @@ namespace BRARENEX.Worker.ActiveDirectory
         public ExchangeRecipientListPDto GetOrganizationADUsers
             (ActiveDirectoryOrganizationPDto orgInfo)
         {
-            return null;
+            return ListRecipients(ResolveOrganization(orgInfo).OrganizationOuDn, ObjectClassFilter(AdObjectType.USER), Properties.ObjectTypeUser);
         }
 
 
         public ExchangeRecipientListPDto GetOrganizationAdGroups(ActiveDirectoryOrganizationPDto
             orgInfo, string szListType)
         {
-            return null;
+            string securityBit = "(groupType:1.2.840.113556.1.4.803:=2147483648)";
+            return ListRecipients(ResolveOrganization(orgInfo).OrganizationOuDn, szListType == Properties.GroupTypeSecurity
+                ? "(&(objectClass=group)" + securityBit + ")" : szListType == Properties.GroupTypeDistribution
+                ? "(&(objectClass=group)(!" + securityBit + "))" : "(objectClass=group)", Properties.ObjectTypeGroup);
         }
 
         public ActiveDirectoryUsersListPDto GetExistingOrganizationUsers
             (ExistingUsersPDto orgInfo)
         {
-            return null;
+            ActiveDirectoryOrganizationPDto organization = ResolveOrganization(new ActiveDirectoryOrganizationPDto { OrganizationName = orgInfo.OrganizationName });
+            return string.Equals(orgInfo.ServiceName, Providers.Exchange, StringComparison.OrdinalIgnoreCase)
+                ? GetExchangeUsers(organization.OrganizationOuDn) : ListOrganizationUsers(organization);
         }
        
 
@@ -905,12 +1177,35 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public ADOrganizationListObjectModePDto IsListObjectModeEnabled(string objectDN)
         {
-            return null;
+            try
+            {
+                return new ADOrganizationListObjectModePDto { ObjectDn = objectDN,
+                    EnableMode = FindAce(ReadSecurityDescriptor(objectDN), AceQualifier.AccessAllowed, AuthenticatedUsers, ListObjectRight) >= 0 };
+            }
+            catch (Exception e)
+            {
+                return Failed(new ADOrganizationListObjectModePDto { ObjectDn = objectDN }, e);
+            }
         }
 
         public StatusPDto ToggleListObjectMode(string objectDN, bool enableMode)
         {
-            return null;
+            try
+            {
+                if (enableMode && !IsListObjectModeEnabledOnServer(AdServer).EnableMode)
+                {
+                    DirectoryEntry service = OpenDirectoryEntry(ListObjectDN + ConfigurationDn.Substring("CN=Configuration,".Length));
+                    string heuristics = (Common.GetProperty(ref service, "dSHeuristics") ?? "").PadRight(3, '0');
+                    service.Properties["dSHeuristics"].Value = heuristics.Substring(0, 2) + "1" + heuristics.Substring(3);
+                    service.CommitChanges();
+                }
+                SetAce(objectDN, AceQualifier.AccessAllowed, AuthenticatedUsers, ListObjectRight, enableMode);
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
         #endregion
@@ -920,22 +1215,84 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         protected string GetExceptionMessage(Exception e)
         {
-            return null;
+            return e.InnerException == null ? e.Message : e.Message + " " + GetExceptionMessage(e.InnerException);
         }
 
         public OrganizationObjectsPDto GetOrganizationObjects(OrganizationObjectSearchPDto input)
         {
-            return null;
+            try
+            {
+                string filter = input.ObjectType == Properties.ObjectTypeUser ? ObjectClassFilter(AdObjectType.USER)
+                    : input.ObjectType == Properties.ObjectTypeGroup ? ObjectClassFilter(AdObjectType.GROUP)
+                    : input.ObjectType == Properties.ObjectTypeContact ? ObjectClassFilter(AdObjectType.CONTACT)
+                    : input.ObjectType == Properties.ObjectTypeOU ? "(objectClass=organizationalUnit)" : ObjectClassFilter(AdObjectType.DEFAULt);
+                if (!string.IsNullOrEmpty(input.ObjectName))
+                    filter = "(&" + filter + "(name=*" + EscapeFilter(input.ObjectName) + "*))";
+                DirectorySearcher searcher = new DirectorySearcher(BuildDirectoryEntry(input.OuPath), filter);
+                searcher.SearchScope = SearchScope.Subtree;
+                searcher.SizeLimit = input.PageSize;
+                OrganizationObjectsPDto result = new OrganizationObjectsPDto { OrganizationObjects = new List<OrganizationObjectPDto>() };
+                foreach (SearchResult found in searcher.FindAll())
+                {
+                    string dn = ResultValue(found, DistinguishedName);
+                    if (string.Equals(dn, StripLdapPrefix(input.OuPath), StringComparison.OrdinalIgnoreCase))
+                        continue;
+                    string type = ObjectTypeOf(found);
+                    int control = Convert.ToInt32(ResultValue(found, UserAccountControl) ?? "0");
+                    result.OrganizationObjects.Add(new OrganizationObjectPDto
+                    {
+                        Name = ResultValue(found, Name), DistinguishedName = dn, EmailAddress = ResultValue(found, Mail),
+                        Description = ResultValue(found, Description), Enabled = (control & AccountDisable) == 0, ObjectType = type,
+                        ObjectDetailedType = type == Properties.ObjectTypeGroup ? GroupTypeName(Convert.ToInt32(ResultValue(found, GroupType))) : type
+                    });
+                }
+                result.Count = result.OrganizationObjects.Count;
+                return result;
+            }
+            catch (Exception e)
+            {
+                return Failed(new OrganizationObjectsPDto(), e);
+            }
         }
 
         public OrganizationStatsPDto GetOrganizationStats(string orgOuPath, bool onlyTotalCount)
         {
-            return null;
+            try
+            {
+                string ouDn = StripLdapPrefix(orgOuPath);
+                OrganizationStatsPDto stats = new OrganizationStatsPDto();
+                if (onlyTotalCount)
+                {
+                    stats.TotalCount = Search(ouDn, "(|" + ObjectClassFilter(AdObjectType.DEFAULt) + "(objectClass=organizationalUnit))",
+                        SearchScope.Subtree, DistinguishedName).Count - 1;
+                    return stats;
+                }
+                stats.TotalUsers = CountUsersInOu(ouDn);
+                stats.TotalGroups = Search(ouDn, ObjectClassFilter(AdObjectType.GROUP), SearchScope.Subtree, DistinguishedName).Count;
+                stats.TotalContacts = Search(ouDn, ObjectClassFilter(AdObjectType.CONTACT), SearchScope.Subtree, DistinguishedName).Count;
+                stats.TotalSubOus = Search(ouDn, "(objectClass=organizationalUnit)", SearchScope.Subtree, DistinguishedName).Count - 1;
+                stats.TotalCount = stats.TotalUsers + stats.TotalGroups + stats.TotalContacts + stats.TotalSubOus;
+                return stats;
+            }
+            catch (Exception e)
+            {
+                return Failed(new OrganizationStatsPDto(), e);
+            }
         }
 
         public StatusPDto CreateAdSubOu(OrganizationSubOuPDto input)
         {
-            return null;
+            try
+            {
+                string ouDn = "OU=" + input.OrganizationName + "," + StripLdapPrefix(input.OrgOuPath);
+                AddChild(StripLdapPrefix(input.OrgOuPath), "OU=" + input.OrganizationName, "organizationalUnit").CommitChanges();
+                return input.OrganizationSuffixes != null && input.OrganizationSuffixes.Count > 0
+                    ? CreateUpnSuffix(input.OrganizationSuffixes, ouDn) : new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
         #endregion
 
@@ -943,13 +1300,18 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public StatusPDto DeleteMultipleObjects(AdObjectsPDto input)
         {
-            return null;
+            return ForEachObject(input, dn => DeleteObject(dn, input.ObjectType == Properties.ObjectTypeOU));
         }
 
 
         public StatusPDto ToggleUserState(AdObjectsPDto input)
         {
-            return null;
+            return ForEachObject(input, dn =>
+            {
+                DirectoryEntry user = OpenDirectoryEntry(dn);
+                SetAccountDisabled(dn, IsUserAccountActive(user, Logger));
+                return true;
+            });
         }
         #endregion
 
@@ -957,30 +1319,126 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public StatusPDto ChangePassword(AdUserPasswordPDto input)
         {
-            return null;
+            try
+            {
+                string userDn = string.IsNullOrEmpty(input.UserDn) ? CheckObjectExistsInAd(input.UserName, input.OuPath).UserDn : input.UserDn;
+                SetPasswordValue(userDn, input.Password);
+                return SetObjectProperty(userDn, PwdLastSet, input.RequirePasswordOnNextLogon ? "0" : "-1");
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
         #endregion
         #region USER PROPERTIES
 
         public ActiveDirectoryUserPropertiesPDto GetUserProperties(ActiveDirectoryUserPDto userPDto)
         {
-            return null;
+            ActiveDirectoryUserPropertiesPDto properties = new ActiveDirectoryUserPropertiesPDto();
+            try
+            {
+                DirectoryEntry user = OpenDirectoryEntry(UserDnOf(userPDto));
+                properties.DistinguishedName = Common.GetProperty(ref user, DistinguishedName);
+                properties.SamAccName = Common.GetProperty(ref user, SAMAccountName);
+                properties.FirstName = Common.GetProperty(ref user, GivenName);
+                properties.LastName = Common.GetProperty(ref user, Sn);
+                properties.Initials = Common.GetProperty(ref user, Initials);
+                properties.DisplayName = Common.GetProperty(ref user, DisplayName);
+                properties.OfficeLocation = Common.GetProperty(ref user, PhysicalDeliveryOfficeName);
+                properties.StreetAddress = Common.GetProperty(ref user, StreetAddress);
+                properties.City = Common.GetProperty(ref user, LocalityAttribute);
+                properties.State = Common.GetProperty(ref user, St);
+                properties.ZipCode = Common.GetProperty(ref user, PostalCode);
+                properties.Country = Common.GetProperty(ref user, Co);
+                properties.Notes = Common.GetProperty(ref user, Info);
+                properties.JobTitle = Common.GetProperty(ref user, Title);
+                properties.Company = Common.GetProperty(ref user, Company);
+                properties.Department = Common.GetProperty(ref user, Department);
+                properties.BusinessPhone = Common.GetProperty(ref user, TelephoneNumber);
+                properties.Fax = Common.GetProperty(ref user, FacsimileTelephoneNumber);
+                properties.HomePhone = Common.GetProperty(ref user, HomePhone);
+                properties.MobilePhone = Common.GetProperty(ref user, Mobile);
+                properties.WebPage = Common.GetProperty(ref user, WwwHomePage);
+                properties.EmailID = Common.GetProperty(ref user, Mail);
+                return properties;
+            }
+            catch (Exception e)
+            {
+                return Failed(properties, e);
+            }
         }
 
         public StatusPDto UpdateUserProperties(ActiveDirectoryUserPropertiesPDto userSettings)
         {
-            return null;
+            try
+            {
+                DirectoryEntry user = OpenDirectoryEntry(string.IsNullOrEmpty(userSettings.DistinguishedName)
+                    ? CheckObjectExistsInAd(userSettings.SamAccName, null).UserDn : userSettings.DistinguishedName);
+                string[,] values =
+                {
+                    { GivenName, userSettings.FirstName }, { Sn, userSettings.LastName }, { Initials, userSettings.Initials },
+                    { DisplayName, userSettings.DisplayName }, { PhysicalDeliveryOfficeName, userSettings.OfficeLocation },
+                    { StreetAddress, userSettings.StreetAddress }, { LocalityAttribute, userSettings.City }, { St, userSettings.State },
+                    { PostalCode, userSettings.ZipCode }, { Co, userSettings.Country }, { Info, userSettings.Notes },
+                    { Title, userSettings.JobTitle }, { Company, userSettings.Company }, { Department, userSettings.Department },
+                    { TelephoneNumber, userSettings.BusinessPhone }, { FacsimileTelephoneNumber, userSettings.Fax },
+                    { HomePhone, userSettings.HomePhone }, { Mobile, userSettings.MobilePhone }, { WwwHomePage, userSettings.WebPage },
+                    { Mail, userSettings.EmailID }
+                };
+                for (int i = 0; i < values.GetLength(0); i++)
+                    if (values[i, 1] != null)
+                        user.Properties[values[i, 0]].Value = values[i, 1].Length == 0 ? null : values[i, 1];
+                user.CommitChanges();
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
         public ADUpdateAccountExpiryDatePDto GetAdAccountExpiryDate(
             AdObjectPDto input)
         {
-            return null;
+            ADUpdateAccountExpiryDatePDto result = new ADUpdateAccountExpiryDatePDto { ObjectDn = input.ObjectDn };
+            try
+            {
+                DirectoryEntry user = OpenDirectoryEntry(input.ObjectDn);
+                long expires = Convert.ToInt64(Common.GetProperty(ref user, AccountExpires) ?? "0");
+                result.SetToNeverExpire = expires == 0 || expires == long.MaxValue;
+                result.ExpiryDateTime = result.SetToNeverExpire ? DateTime.MaxValue : DateTime.FromFileTimeUtc(expires);
+                result.RequirePasswordOnNextLogon = Common.GetProperty(ref user, PwdLastSet) == "0";
+                result.SmtpAddress = Common.GetProperty(ref user, Mail);
+                return result;
+            }
+            catch (Exception e)
+            {
+                return Failed(result, e);
+            }
         }
 
         public StatusPDto SetAccountExpiryDate(ADUpdateAccountExpiryDatePDto input)
         {
-            return null;
+            try
+            {
+                string userDn = input.ObjectDn;
+                if (string.IsNullOrEmpty(userDn))
+                {
+                    SearchResultCollection found = Search(StripLdapPrefix(input.OU), "(&" + ObjectClassFilter(AdObjectType.USER) + "(mail=" +
+                        EscapeFilter(input.SmtpAddress) + "))", SearchScope.Subtree, DistinguishedName);
+                    userDn = ResultValue(found[0], DistinguishedName);
+                }
+                DirectoryEntry user = OpenDirectoryEntry(userDn);
+                user.Properties[AccountExpires].Value = (input.SetToNeverExpire ? 0 : input.ExpiryDateTime.ToFileTimeUtc()).ToString();
+                user.Properties[PwdLastSet].Value = input.RequirePasswordOnNextLogon ? "0" : "-1";
+                user.CommitChanges();
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
         #endregion
 
@@ -988,12 +1446,46 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public AdObjectDetailsPDto GetObjectDetails(AdObjectPDto input)
         {
-            return null;
+            try
+            {
+                DirectoryEntry entry = BuildDirectoryEntry(input.ObjectDn);
+                entry.RefreshCache(new[] { "canonicalName", ObjectClass, "whenCreated", WhenChanged, "uSNCreated", "uSNChanged" });
+                PropertyValueCollection classes = entry.Properties[ObjectClass];
+                return new AdObjectDetailsPDto
+                {
+                    CanonicalName = Common.GetProperty(ref entry, "canonicalName"),
+                    Class = classes[classes.Count - 1].ToString(),
+                    Created = GeneralizedTime(Common.GetProperty(ref entry, "whenCreated")),
+                    Modified = GeneralizedTime(Common.GetProperty(ref entry, WhenChanged)),
+                    Protection = FindAce(ReadSecurityDescriptor(input.ObjectDn), AceQualifier.AccessDenied, Everyone, DeleteRights) >= 0,
+                    SequenceNumbers = new UpdateSequenceNumbers
+                    {
+                        Current = Convert.ToInt64(Common.GetProperty(ref entry, "uSNChanged")),
+                        Original = Convert.ToInt64(Common.GetProperty(ref entry, "uSNCreated"))
+                    }
+                };
+            }
+            catch (Exception e)
+            {
+                return Failed(new AdObjectDetailsPDto(), e);
+            }
         }
 
         public StatusPDto SetObjectDetails(AdObjectPDto input)
         {
-            return null;
+            try
+            {
+                DirectoryEntry entry = OpenDirectoryEntry(input.ObjectDn);
+                foreach (PropertyNameValue property in input.PropertiesToLoad ?? new List<PropertyNameValue>())
+                    entry.Properties[property.PropertyName].Value = string.IsNullOrEmpty(property.PropertyValue) ? null : property.PropertyValue;
+                entry.CommitChanges();
+                SetAce(input.ObjectDn, AceQualifier.AccessDenied, Everyone, DeleteRights, input.Protection);
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
         #endregion
@@ -1002,37 +1494,93 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public StatusPDto UpdateGroupMembers(AdObjectsListPDto input)
         {
-            return null;
+            try
+            {
+                DirectoryEntry group = OpenDirectoryEntry(input.ObjectDn);
+                List<string> wanted = ObjectDns(input.Objects);
+                List<string> current = new List<string>();
+                foreach (object member in group.Properties[Members])
+                    current.Add(member.ToString());
+                foreach (string member in current)
+                    if (!wanted.Exists(dn => IsSameDn(dn, member)))
+                        group.Properties[Members].Remove(member);
+                foreach (string member in wanted)
+                    if (!current.Exists(dn => IsSameDn(dn, member)))
+                        group.Properties[Members].Add(member);
+                group.CommitChanges();
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
         public StatusPDto UpdateGroupAdmin(GroupMangaedByPDto input)
         {
-            return null;
+            return SetObjectProperty(input.ObjectDn, ManagedBy, string.IsNullOrEmpty(input.ManagedBy) ? null : input.ManagedBy);
         }
 
         public AdObjectsListPDto GetGroupMembers(AdObjectPDto input)
         {
-            return null;
+            return ListObjects(input.ObjectDn, "(memberOf=" + EscapeFilter(StripLdapPrefix(input.ObjectDn)) + ")");
         }
 
         public GroupMangaedByPDto GetGroupAdmin(AdObjectPDto input)
         {
-            return null;
+            GroupMangaedByPDto result = new GroupMangaedByPDto { ObjectDn = input.ObjectDn };
+            try
+            {
+                DirectoryEntry group = OpenDirectoryEntry(input.ObjectDn);
+                result.ObjectName = Common.GetProperty(ref group, Name);
+                result.ManagedBy = Common.GetProperty(ref group, ManagedBy);
+                return result;
+            }
+            catch (Exception e)
+            {
+                return Failed(result, e);
+            }
         }
 
         public AdObjectsListPDto GetObjectMemberOf(AdObjectPDto input)
         {
-            return null;
+            return ListObjects(input.ObjectDn, "(&(objectClass=group)(member=" + EscapeFilter(StripLdapPrefix(input.ObjectDn)) + "))");
         }
 
         public StatusPDto UpdateObjectMemberOf(AdObjectsListPDto input)
         {
-            return null;
+            try
+            {
+                List<string> wanted = ObjectDns(input.Objects);
+                List<string> current = ObjectDns(GetObjectMemberOf(new AdObjectPDto { ObjectDn = input.ObjectDn }).Objects);
+                bool success = true;
+                foreach (string group in current)
+                    if (!wanted.Exists(dn => IsSameDn(dn, group)))
+                        success &= RemoveMemberFromGroup(group, StripLdapPrefix(input.ObjectDn));
+                foreach (string group in wanted)
+                    if (!current.Exists(dn => IsSameDn(dn, group)))
+                        success &= AddMemberToGroup(group, StripLdapPrefix(input.ObjectDn));
+                return Result(success);
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
         public StatusPDto MoveObjectToOu(AdObjectsListPDto input)
         {
-            return null;
+            try
+            {
+                DirectoryEntry target = OpenDirectoryEntry(input.ObjectDn);
+                foreach (string dn in ObjectDns(input.Objects))
+                    OpenDirectoryEntry(dn).MoveTo(target);
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
         #endregion
 
@@ -1040,35 +1588,48 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         public ADOrganizationListObjectModePDto IsListObjectModeEnabledOnServer(string domainController)
         {
-            return null;
+            try
+            {
+                DirectoryEntry service = BuildDirectoryEntry(ListObjectDN + RootDomainDN, domainController);
+                string heuristics = Common.GetProperty(ref service, "dSHeuristics");
+                return new ADOrganizationListObjectModePDto { EnableMode = heuristics != null && heuristics.Length > 2 && heuristics[2] == '1' };
+            }
+            catch (Exception e)
+            {
+                return Failed(new ADOrganizationListObjectModePDto(), e);
+            }
         }
 
         #endregion
 
         internal DirectoryEntry OpenDirectoryEntry(string objectDn)
         {
-            return null;
+            DirectoryEntry entry = BuildDirectoryEntry(objectDn);
+            entry.RefreshCache();
+            return entry;
         }
 
         protected DirectoryEntry BuildDirectoryEntry()
         {
-            return null;
+            return BuildDirectoryEntry(null);
         }
 
         protected DirectoryEntry BuildDirectoryEntry(string szDN)
         {
-            return null;
+            return BuildDirectoryEntry(szDN, AdServer);
         }
 
         protected DirectoryEntry BuildDirectoryEntry(string szDN, string szADServer)
         {
-            return null;
+            return BuildDirectoryEntry(szDN, szADServer, AdAdmin, AdAdminPassword);
         }
 
         protected DirectoryEntry BuildDirectoryEntry(string szDN, string szADServer, string szADAdmin,
             string szADPassword)
         {
-            return null;
+            string dn = StripLdapPrefix(szDN);
+            return new DirectoryEntry("LDAP://" + szADServer + (string.IsNullOrEmpty(dn) ? "" : "/" + dn), szADAdmin, szADPassword,
+                AuthenticationTypes.Secure);
         }
     }
 }
