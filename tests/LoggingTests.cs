@@ -89,3 +89,27 @@ namespace BRARENEX.Tests
         }
     }
 }
+
+namespace BRARENEX.Tests
+{
+    [Collection("registry")]
+    public class LoggingServiceTests
+    {
+        [Fact]
+        public void ReadsAndEmptiesTheLogThatHcLoggerWrote()
+        {
+            var service = new BRARENEX.Provisioning.Services.LoggingService();
+            var dir = Path.Combine(Path.GetTempPath(), "brarenex-logsvc-" + Guid.NewGuid().ToString("N"));
+            Assert.True(service.SetLoggingValues(new BRARENEX.Common.Provisioning.Dtos.Logging.LoggingValuesPdto { LoggingStatus = "On", LogFilePath = dir, LogVerbosityLevel = "Task" }).IsSuccess);
+            new HcLogger("test", "Databases").LogError("disk full", "at X");
+            var file = new BRARENEX.Common.Provisioning.Dtos.Logging.LogFilePDto { ModuleName = "Databases" };
+            Assert.Contains("disk full", service.GetLogFileContents(file));
+            Assert.Equal(0, service.DeleteLogFileContents(file));
+            Assert.Equal(string.Empty, service.GetLogFileContents(file));
+
+            var missing = new BRARENEX.Common.Provisioning.Dtos.Logging.LogFilePDto { ModuleName = "Skype" };
+            Assert.Null(service.GetLogFileContents(missing));
+            Assert.Equal(1, service.DeleteLogFileContents(missing));
+        }
+    }
+}

@@ -25,7 +25,7 @@ namespace BRARENEX.Provisioning.Services.Interfaces
 
         public void Dispose()
         {
-
+            FileByteStream?.Dispose();
         }
     }
 }

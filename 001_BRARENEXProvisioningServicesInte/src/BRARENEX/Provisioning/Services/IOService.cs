@@ -1,5 +1,4 @@
 using System.IO;
-using BRARENEX.Worker.Databases;
 using BRARENEX.Common.Provisioning.Dtos.IO.VirtualizationIO;
 using System.Management;
 using BRARENEX.Common.Provisioning.Dtos.IO;
@@ -8,7 +7,6 @@ using BRARENEX.Common.Provisioning.Dtos.Rbx;
 using BRARENEX.Worker.IO;
 using BRARENEX.Common.Constants;
 using BRARENEX.Common.Provisioning.Dtos.VirtualizationServer;
-using BRARENEX.Worker.Dns;
 using BRARENEX.Provisioning.Services.Interfaces;
 
 namespace BRARENEX.Provisioning.Services
