@@ -24,6 +24,7 @@ namespace BRARENEX.Worker.ActiveDirectory
         private const int LdapPort = 389;
         private const string FailedCode = "1001";
         private const int EntryAlreadyExists = LdapException.ENTRY_ALREADY_EXISTS;
+        private const int NoSuchObject = LdapException.NO_SUCH_OBJECT;
         private const string UnicodePwd = "unicodePwd";
         private const string TreeDeleteControl = "1.2.840.113556.1.4.805";
         private const string NtSecurityDescriptor = "nTSecurityDescriptor";
@@ -358,9 +359,17 @@ namespace BRARENEX.Worker.ActiveDirectory
                 return user.UserDn;
             if (!string.IsNullOrEmpty(user.UserDistinguishedName))
                 return user.UserDistinguishedName;
-            ActiveDirectoryUserPDto found = CheckObjectExistsInAd(user.UserName, ResolveOrganization(user).OrganizationOuDn);
+            return FindDn(user.UserName, ResolveOrganization(user).OrganizationOuDn, objectClass.USER);
+        }
+
+        /// <summary>
+        /// The DN of the object with that name or login under the OU (the domain when empty).
+        /// </summary>
+        private string FindDn(string objectName, string ouDn, objectClass objectCls)
+        {
+            ActiveDirectoryUserPDto found = CheckObjectExistsInAd(objectName, ouDn, objectCls);
             if (found == null)
-                throw new LdapException("The user " + user.UserName + " does not exist", LdapException.NO_SUCH_OBJECT, null);
+                throw new LdapException(objectName + " does not exist", NoSuchObject, objectName + " does not exist");
             return found.UserDn;
         }
 
@@ -421,8 +430,10 @@ namespace BRARENEX.Worker.ActiveDirectory
             {
                 try
                 {
-                    string dn = string.IsNullOrEmpty(item.ObjectDn) ? CheckObjectExistsInAd(item.ObjectName, input.OuPath,
-                        input.ObjectType == Properties.ObjectTypeOU ? objectClass.OrganizationalUnit : objectClass.USER).UserDn : item.ObjectDn;
+                    string dn = string.IsNullOrEmpty(item.ObjectDn) ? FindDn(item.ObjectName, input.OuPath,
+                        input.ObjectType == Properties.ObjectTypeOU ? objectClass.OrganizationalUnit
+                        : input.ObjectType == Properties.ObjectTypeGroup ? objectClass.GROUP
+                        : input.ObjectType == Properties.ObjectTypeContact ? objectClass.CONTACT : objectClass.USER) : item.ObjectDn;
                     if (!action(dn))
                         failed.Add((item.ObjectDn ?? item.ObjectName) + ": " + _error);
                 }

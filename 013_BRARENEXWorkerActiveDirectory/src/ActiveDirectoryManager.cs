@@ -1215,7 +1215,10 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         protected string GetExceptionMessage(Exception e)
         {
-            return e.InnerException == null ? e.Message : e.Message + " " + GetExceptionMessage(e.InnerException);
+            Novell.Directory.Ldap.LdapException ldapException = e as Novell.Directory.Ldap.LdapException;
+            string message = ldapException != null && !string.IsNullOrEmpty(ldapException.LdapErrorMessage)
+                ? e.Message + ": " + ldapException.LdapErrorMessage : e.Message;
+            return e.InnerException == null ? message : message + " " + GetExceptionMessage(e.InnerException);
         }
 
         public OrganizationObjectsPDto GetOrganizationObjects(OrganizationObjectSearchPDto input)
@@ -1321,7 +1324,7 @@ namespace BRARENEX.Worker.ActiveDirectory
         {
             try
             {
-                string userDn = string.IsNullOrEmpty(input.UserDn) ? CheckObjectExistsInAd(input.UserName, input.OuPath).UserDn : input.UserDn;
+                string userDn = string.IsNullOrEmpty(input.UserDn) ? FindDn(input.UserName, input.OuPath, objectClass.USER) : input.UserDn;
                 SetPasswordValue(userDn, input.Password);
                 return SetObjectProperty(userDn, PwdLastSet, input.RequirePasswordOnNextLogon ? "0" : "-1");
             }
@@ -1374,7 +1377,7 @@ namespace BRARENEX.Worker.ActiveDirectory
             try
             {
                 DirectoryEntry user = OpenDirectoryEntry(string.IsNullOrEmpty(userSettings.DistinguishedName)
-                    ? CheckObjectExistsInAd(userSettings.SamAccName, null).UserDn : userSettings.DistinguishedName);
+                    ? FindDn(userSettings.SamAccName, null, objectClass.USER) : userSettings.DistinguishedName);
                 string[,] values =
                 {
                     { GivenName, userSettings.FirstName }, { Sn, userSettings.LastName }, { Initials, userSettings.Initials },
@@ -1427,6 +1430,8 @@ namespace BRARENEX.Worker.ActiveDirectory
                 {
                     SearchResultCollection found = Search(StripLdapPrefix(input.OU), "(&" + ObjectClassFilter(AdObjectType.USER) + "(mail=" +
                         EscapeFilter(input.SmtpAddress) + "))", SearchScope.Subtree, DistinguishedName);
+                    if (found.Count == 0)
+                        return Failed(new StatusPDto(), NoSuchObject, input.SmtpAddress + " does not exist");
                     userDn = ResultValue(found[0], DistinguishedName);
                 }
                 DirectoryEntry user = OpenDirectoryEntry(userDn);
