@@ -240,6 +240,7 @@ namespace BRARENEX.Worker.WebServer
         #region SSL
         public abstract StatusPDto InstallCertificate(DedicatedSslPDto dedicatedSsl);
         public abstract StatusPDto UnInstallCertificate(DedicatedSslPDto sslHelper);
+        public abstract GenerateCsrPDto CreateCsr(GenerateCsrPDto sslHelper);
 
         #endregion
 
@@ -462,9 +463,9 @@ namespace BRARENEX.Worker.WebServer
                             OsType = dc.OSVersion
                         })).ToList();
 
-                // DomainControllers and Error are used without creating them here, so
-                // DomainControllersPDto must create them itself.
-                domainControllers.DomainControllers.AddRange(dcpDtos);
+                // Error is used without creating it here, so DomainControllersPDto must create it
+                // itself.
+                domainControllers.DomainControllersList = dcpDtos;
                 domainControllers.Success = true;
             }
             catch (Exception ex)

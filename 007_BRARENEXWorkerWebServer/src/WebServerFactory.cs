@@ -5,8 +5,6 @@ using System.Management;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
 using BRARENEX.Common.Provisioning.Dtos;
-using BRARENEX.Worker.ActiveDirectory;
-using BRARENEX.Worker.FtpServer;
 using BRARENEX.Worker.IO;
 using BRARENEX.Worker.Shared;
 using Microsoft.Web.Administration;
@@ -20,7 +18,7 @@ namespace BRARENEX.Worker.WebServer
             switch (type)
             {
                 case 1:
-                    return new IISServer();
+                    return new IIS60();
                 case 2:
                     return new NginxServer();
                 default:
