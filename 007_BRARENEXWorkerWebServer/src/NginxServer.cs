@@ -4,8 +4,6 @@ using System.Configuration;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Net.NetworkInformation;
-using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using BRARENEX.Common.Constants;
 using BRARENEX.Common.Provisioning.Dtos;
@@ -97,15 +95,15 @@ namespace BRARENEX.Worker.WebServer
         /// <summary>Tests the configuration, reloads nginx and waits (up to 5 s) for its new worker processes.</summary>
         private StatusPDto Reload()
         {
-            var output = SystemAccounts.Run(_nginx, "-t -c \"" + _confFile + "\"", null, out int exitCode);
+            var output = LocalSystem.Run(_nginx, "-t -c \"" + _confFile + "\"", null, out int exitCode);
             var workers = Workers();
             if (exitCode == 0)
-                output = SystemAccounts.Run(_nginx, "-s reload -c \"" + _confFile + "\"", null, out exitCode);
+                output = LocalSystem.Run(_nginx, "-s reload -c \"" + _confFile + "\"", null, out exitCode);
             for (var i = 0; exitCode == 0 && i < 50 && !Workers().Except(workers).Any(); i++)
                 System.Threading.Thread.Sleep(100);
             if (exitCode != 0)
                 _log.Error("nginx: " + output);
-            return exitCode == 0 ? new StatusPDto() : SystemAccounts.Fail(new StatusPDto(), exitCode.ToString(), output);
+            return exitCode == 0 ? new StatusPDto() : LocalSystem.Fail(new StatusPDto(), exitCode.ToString(), output);
         }
 
         /// <summary>The processes whose parent is the nginx master (pid file named in the configuration).</summary>
@@ -131,12 +129,12 @@ namespace BRARENEX.Worker.WebServer
 
         private static T SiteNotFound<T>(T status, string websiteName) where T : StatusPDto
         {
-            return SystemAccounts.Fail(status, NotFound, "The website " + websiteName + " does not exist.");
+            return LocalSystem.Fail(status, NotFound, "The website " + websiteName + " does not exist.");
         }
 
         private static T NoNginxMeaning<T>(T status, string what) where T : StatusPDto
         {
-            return SystemAccounts.Fail(status, NotSupported, what + " have no meaning for nginx.");
+            return LocalSystem.Fail(status, NotSupported, what + " have no meaning for nginx.");
         }
 
         private static string Listen(string ipAddress, uint port)
@@ -164,12 +162,6 @@ namespace BRARENEX.Worker.WebServer
             return "access_log " + Path.Combine(folder, website.WebsiteName + ".access.log") + ";";
         }
 
-        private static void WriteDefaultPage(string folder, string websiteName, string content)
-        {
-            File.WriteAllText(Path.Combine(folder, "index.html"), content ?? "<html><head><title>" + websiteName +
-                "</title></head><body><h1>" + websiteName + "</h1><p>This website is under construction.</p></body></html>\n");
-        }
-
         #endregion
 
         #region Create/Delete Websites
@@ -186,7 +178,7 @@ namespace BRARENEX.Worker.WebServer
             creation.State = "Started";
             if (!string.IsNullOrEmpty(input.ParkingPageData))
             {
-                WriteDefaultPage(DocumentRoot(website), website.WebsiteName, input.ParkingPageData);
+                LocalSystem.WriteDefaultPage(DocumentRoot(website), website.WebsiteName, input.ParkingPageData);
                 creation.ParkingPageCreated = true;
             }
             if (input.CreateFtpUser)
@@ -210,28 +202,28 @@ namespace BRARENEX.Worker.WebServer
             var lines = ReadSite(website.WebsiteName);
             if (lines == null)
                 return SiteNotFound(new StatusPDto(), website.WebsiteName);
-            WriteDefaultPage(Value(lines, "root"), website.WebsiteName, null);
+            LocalSystem.WriteDefaultPage(Value(lines, "root"), website.WebsiteName, null);
             return new StatusPDto();
         }
 
         public override UserPermissionsPDto GetAclPermissions(string folderPath)
         {
-            return SystemAccounts.GetPermissions(folderPath);
+            return LocalSystem.GetPermissions(folderPath);
         }
 
         public override SystemUsersPDto ListSystemUsers(string dcName)
         {
-            return new SystemUsersPDto { SystemUsers = SystemAccounts.ListUsers() };
+            return new SystemUsersPDto { SystemUsers = LocalSystem.ListUsers() };
         }
 
         public override StatusPDto CreateWebsite(WebsitePDto websitePDto, bool isCaIApp = false)
         {
             if (FindSite(websitePDto.WebsiteName) != null)
-                return SystemAccounts.Fail(new StatusPDto(), Exists, "The website " + websitePDto.WebsiteName + " already exists.");
+                return LocalSystem.Fail(new StatusPDto(), Exists, "The website " + websitePDto.WebsiteName + " already exists.");
             var root = DocumentRoot(websitePDto);
             Directory.CreateDirectory(root);
             if (!Directory.EnumerateFiles(root, "index.*").Any())
-                WriteDefaultPage(root, websitePDto.WebsiteName, null);
+                LocalSystem.WriteDefaultPage(root, websitePDto.WebsiteName, null);
             Directory.CreateDirectory(_sitesFolder);
             var lines = new List<string>
             {
@@ -262,24 +254,24 @@ namespace BRARENEX.Worker.WebServer
 
         public override AnonymousUserExistencePDto CheckAnonymousUserExistence(AnonymousUserExistencePDto inputPDto)
         {
-            inputPDto.Exists = SystemAccounts.UserExists(inputPDto.UserName);
+            inputPDto.Exists = LocalSystem.UserExists(inputPDto.UserName);
             return inputPDto;
         }
 
         public override AnonymousUserPDto CreateSiteAnonymousUser(AnonymousUserPDto anonymousUserPDto)
         {
-            var status = SystemAccounts.CreateUser(anonymousUserPDto.UserName, anonymousUserPDto.UserPassword);
-            return SystemAccounts.Fail(anonymousUserPDto, status.ErrorCode, status.ErrorDesc);
+            var status = LocalSystem.CreateUser(anonymousUserPDto.UserName, anonymousUserPDto.UserPassword);
+            return LocalSystem.Fail(anonymousUserPDto, status.ErrorCode, status.ErrorDesc);
         }
 
         public override StatusPDto ChangeUserPassword(AnonymousUserPDto anonymousUserPDto)
         {
-            return SystemAccounts.ChangePassword(anonymousUserPDto.UserName, anonymousUserPDto.UserPassword);
+            return LocalSystem.ChangePassword(anonymousUserPDto.UserName, anonymousUserPDto.UserPassword);
         }
 
         public override StatusPDto DeleteAnonymousUser(AnonymousUserPDto anonymousUserPDto)
         {
-            return SystemAccounts.DeleteUser(anonymousUserPDto.UserName);
+            return LocalSystem.DeleteUser(anonymousUserPDto.UserName);
         }
 
         #endregion
@@ -309,7 +301,7 @@ namespace BRARENEX.Worker.WebServer
             return SetServerNames(hostHeaderPDto, names =>
             {
                 if (names.Contains(hostHeaderPDto.HostHeaderName))
-                    return SystemAccounts.Fail(new StatusPDto(), Exists, "The host header " + hostHeaderPDto.HostHeaderName + " already exists.");
+                    return LocalSystem.Fail(new StatusPDto(), Exists, "The host header " + hostHeaderPDto.HostHeaderName + " already exists.");
                 names.Add(hostHeaderPDto.HostHeaderName);
                 return new StatusPDto();
             });
@@ -318,7 +310,7 @@ namespace BRARENEX.Worker.WebServer
         public override StatusPDto RemoveHostHeader(HostHeaderPDto hostHeaderPDto)
         {
             return SetServerNames(hostHeaderPDto, names => names.Remove(hostHeaderPDto.HostHeaderName) ? new StatusPDto()
-                : SystemAccounts.Fail(new StatusPDto(), NotFound, "The host header " + hostHeaderPDto.HostHeaderName + " does not exist."));
+                : LocalSystem.Fail(new StatusPDto(), NotFound, "The host header " + hostHeaderPDto.HostHeaderName + " does not exist."));
         }
 
         public override HostHeadersPDto GetHostHeaders(HostHeaderPDto hostHeaderPDto)
@@ -502,7 +494,7 @@ namespace BRARENEX.Worker.WebServer
         {
             var lines = ReadSite(virtualDirectory.WebsiteName);
             if (lines != null && AliasOf(lines, virtualDirectory.VirtualDirectoryName) != null)
-                return SystemAccounts.Fail(new StatusPDto(), Exists, "The virtual directory " + virtualDirectory.VirtualDirectoryName + " already exists.");
+                return LocalSystem.Fail(new StatusPDto(), Exists, "The virtual directory " + virtualDirectory.VirtualDirectoryName + " already exists.");
             return SetVirtualDirectoryInfo(virtualDirectory);
         }
 
@@ -526,7 +518,7 @@ namespace BRARENEX.Worker.WebServer
             virtualDirectory.PhysicalPath = AliasOf(lines, virtualDirectory.VirtualDirectoryName);
             virtualDirectory.Exists = virtualDirectory.PhysicalPath != null;
             return virtualDirectory.Exists ? virtualDirectory
-                : SystemAccounts.Fail(virtualDirectory, NotFound, "The virtual directory " + virtualDirectory.VirtualDirectoryName + " does not exist.");
+                : LocalSystem.Fail(virtualDirectory, NotFound, "The virtual directory " + virtualDirectory.VirtualDirectoryName + " does not exist.");
         }
 
         public override StatusPDto SetVirtualDirectoryInfo(VirtualDirectoryPDto virtualDirectory)
@@ -576,7 +568,7 @@ namespace BRARENEX.Worker.WebServer
         private StatusPDto SetScripting(ScriptingPDto scriptingPDto, string location, string handler)
         {
             if (handler != null && string.IsNullOrEmpty(handler))
-                return SystemAccounts.Fail(new StatusPDto(), NotFound, "No FastCGI address is given for " + location + ".");
+                return LocalSystem.Fail(new StatusPDto(), NotFound, "No FastCGI address is given for " + location + ".");
             return EditSite(scriptingPDto.WebsiteName, lines => SetLine(lines, location, handler == null ? null : location +
                 " { include fastcgi_params; fastcgi_param SCRIPT_FILENAME $request_filename; fastcgi_pass " + handler + "; }"));
         }
@@ -647,7 +639,7 @@ namespace BRARENEX.Worker.WebServer
 
         public override StatusPDto SetPermissions(FolderSecurityPDto folderSecurity)
         {
-            return SystemAccounts.SetPermissions(folderSecurity);
+            return LocalSystem.SetPermissions(folderSecurity);
         }
 
         /// <summary>
@@ -699,12 +691,7 @@ namespace BRARENEX.Worker.WebServer
 
         public override ServerIpsPDto GetServerIpList(ServerIpPDto serverIpPDto)
         {
-            return new ServerIpsPDto
-            {
-                ServerIpsList = NetworkInterface.GetAllNetworkInterfaces().SelectMany(adapter => adapter.GetIPProperties().UnicastAddresses)
-                    .Where(address => address.Address.AddressFamily == AddressFamily.InterNetwork)
-                    .Select(address => new ServerIpPDto { IpAddress = address.Address.ToString() }).ToList()
-            };
+            return LocalSystem.ServerIps();
         }
 
         public override ServerWebsitesPDto GetServerWebsites()
@@ -748,7 +735,7 @@ namespace BRARENEX.Worker.WebServer
 
         public override GenerateCsrPDto CreateCsr(GenerateCsrPDto sslHelper)
         {
-            return SystemAccounts.CreateCsr(sslHelper);
+            return LocalSystem.CreateCsr(sslHelper);
         }
 
         #endregion

@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using BRARENEX.Common.Provisioning.Dtos.WebServer;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -9,11 +12,11 @@ using BRARENEX.Common.Provisioning.Dtos.FtpServer;
 namespace BRARENEX.Worker.WebServer
 {
     /// <summary>
-    /// Accounts and folder permissions of this machine for both web server workers: Linux users
-    /// (useradd, chpasswd, userdel) where IIS uses Windows accounts, POSIX ACLs (setfacl, getfacl)
-    /// where IIS uses NTFS ACLs.
+    /// What both web server workers do on this machine itself: accounts and folder permissions as Linux
+    /// users (useradd, chpasswd, userdel) where IIS uses Windows accounts and POSIX ACLs (setfacl,
+    /// getfacl) where IIS uses NTFS ACLs; certificate requests with openssl; addresses; default pages.
     /// </summary>
-    internal static class SystemAccounts
+    internal static class LocalSystem
     {
         /// <summary>
         /// Runs a program and returns its output (stdout and stderr); exitCode is its exit code.
@@ -140,6 +143,23 @@ namespace BRARENEX.Worker.WebServer
                 return Fail(sslHelper, exitCode.ToString(), output);
             sslHelper.FileContent = File.ReadAllText(file + ".csr");
             return sslHelper;
+        }
+
+        public static ServerIpsPDto ServerIps()
+        {
+            return new ServerIpsPDto
+            {
+                ServerIpsList = NetworkInterface.GetAllNetworkInterfaces().SelectMany(adapter => adapter.GetIPProperties().UnicastAddresses)
+                    .Where(address => address.Address.AddressFamily == AddressFamily.InterNetwork)
+                    .Select(address => new ServerIpPDto { IpAddress = address.Address.ToString() }).ToList()
+            };
+        }
+
+        /// <summary>Writes index.html into the folder: content, or a page that names the site.</summary>
+        public static void WriteDefaultPage(string folder, string websiteName, string content)
+        {
+            File.WriteAllText(Path.Combine(folder, "index.html"), content ?? "<html><head><title>" + websiteName +
+                "</title></head><body><h1>" + websiteName + "</h1><p>This website is under construction.</p></body></html>\n");
         }
 
         private static string ToMode(string permissions)
