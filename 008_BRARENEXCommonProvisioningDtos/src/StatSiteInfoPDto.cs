@@ -9,6 +9,8 @@ namespace BRARENEX.Common.Provisioning.Dtos
 	{
 		public string LogPath { get; set; }
 		public Int64 StatsSiteId { get; set; }
+		public string StatConfigFilePath { get; set; }
+		public string StatConfigFolderPath { get; set; }
 	
 	}
 }

@@ -29,6 +29,14 @@ namespace BRARENEX.Common.Provisioning.Dtos
         public string WebserverConfigFile { get; set; }
 		public string DcName { get; set; }
 		public string SourceAwstatsPath { get; set; }
+        public long InstanceSiteRemoteId { get; set; }
+        public long RemoteId { get; set; }
+        public string SiteDomainName { get; set; }
+        public string DomainName { get; set; }
+        public string DomainDirectory { get; set; }
+        public string SiteDirectory { get; set; }
+        public string HostWebAPIConstants { get; set; }
+        public StatusPDto OperationMessage { get; set; }
 
 	}
 }

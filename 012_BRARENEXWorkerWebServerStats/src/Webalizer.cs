@@ -50,7 +50,7 @@ namespace BRARENEX.Worker.WebServer.Stats
                 {
                     string confFile = statsSiteInfoPDto.StatConfigFilePath;
                     string confFolder = statsSiteInfoPDto.StatConfigFolderPath;
-                    long remoteId = statsSiteInfoPDto.StatsSiteRemoteId;
+                    long remoteId = statsSiteInfoPDto.StatsSiteId;
                     
                     // CreateDirectory does nothing if the folder already exists, so repeating a
                     // create does not fail at this step.
@@ -207,7 +207,7 @@ namespace BRARENEX.Worker.WebServer.Stats
             {
                 StatConfigFilePath = confFile,
                 StatConfigFolderPath = statConfDirectory,
-                StatsSiteRemoteId = remoteId
+                StatsSiteId = remoteId
             };
 
             return response;
@@ -311,6 +311,24 @@ namespace BRARENEX.Worker.WebServer.Stats
             return statsPDto.OperationMessage;
         }
 
+        /// <summary>
+        /// Writes the site's webalizer configuration before giving its path: the log (LogPath), the
+        /// site name and the report folder statConfs/&lt;SiteDomainName&gt;, which DeleteStatsSite removes.
+        /// </summary>
+        protected override string GetSiteParams(WebStatPDto statsPDto)
+        {
+            var statsSiteInfoPDto = GetStatsSiteInfo(statsPDto);
+            if (statsSiteInfoPDto != null && !String.IsNullOrWhiteSpace(statsPDto.LogPath))
+            {
+                string outputDirectory = Path.Combine(statsSiteInfoPDto.StatConfigFolderPath.Replace("\\", "/"), statsPDto.SiteDomainName);
+                Directory.CreateDirectory(outputDirectory);
+                Directory.CreateDirectory(Path.GetDirectoryName(statsSiteInfoPDto.StatConfigFilePath));
+                File.WriteAllText(statsSiteInfoPDto.StatConfigFilePath, "LogFile " + statsPDto.LogPath + "\nOutputDir " + outputDirectory +
+                    "\nHostName " + statsPDto.SiteDomainName + "\nQuiet yes\n");
+            }
+            return base.GetSiteParams(statsPDto);
+        }
+
         #endregion IHCProcessExecutor Members
 
         #endregion
@@ -319,7 +337,7 @@ namespace BRARENEX.Worker.WebServer.Stats
 
         public Webalizer()
         {
-
+            _log = HcLoggerManager.GetInstance().Logger(HcLoggerManager.HclogTypes.WebStats);
         }
 
         #endregion

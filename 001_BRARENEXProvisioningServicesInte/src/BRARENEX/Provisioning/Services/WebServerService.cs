@@ -7,6 +7,7 @@ using BRARENEX.Common.Provisioning.Dtos.Rbx;
 using BRARENEX.Common.Provisioning.Dtos.WebServer;
 using BRARENEX.Provisioning.Services.Interfaces;
 using BRARENEX.Worker.WebServer;
+using BRARENEX.Worker.WebServer.Stats;
 
 namespace BRARENEX.Provisioning.Services
 {
@@ -20,17 +21,6 @@ namespace BRARENEX.Provisioning.Services
         internal static WebServerBase Server
         {
             get { return WebServerFactory.Create(Convert.ToInt16(ConfigurationManager.AppSettings["WebServerType"])); }
-        }
-
-        /// <summary>
-        /// The web statistics operations go to WebStatsFactory.Create(statsPDto.StatsServerType) of
-        /// 012, which is not in the build yet; until then they answer this failure.
-        /// </summary>
-        private static T StatsNotInBuild<T>(T status) where T : StatusPDto
-        {
-            status.ErrorCode = "NotAvailable";
-            status.ErrorDesc = "The web statistics worker (012, WebStatsFactory) is not in the build yet.";
-            return status;
         }
 
         public UserPermissionsPDto GetAclPermissions(string folderPath)
@@ -285,22 +275,22 @@ namespace BRARENEX.Provisioning.Services
 
         public StatusPDto CreateStatsSite(WebStatPDto statsPDto)
         {
-            return StatsNotInBuild(new StatusPDto());
+            return WebStatsFactory.Create(statsPDto.StatsServerType).CreateStatsSite(statsPDto);
         }
 
         public StatusPDto UpdateSiteStats(WebStatPDto statsPDto)
         {
-            return StatsNotInBuild(new StatusPDto());
+            return WebStatsFactory.Create(statsPDto.StatsServerType).UpdateSiteStats(statsPDto);
         }
 
         public StatusPDto DeleteStatsSite(WebStatPDto statsPDto)
         {
-            return StatsNotInBuild(new StatusPDto());
+            return WebStatsFactory.Create(statsPDto.StatsServerType).DeleteStatsSite(statsPDto);
         }
 
         public StatSiteInfoPDto GetStatsSiteInfo(WebStatPDto statsPDto)
         {
-            return StatsNotInBuild(new StatSiteInfoPDto());
+            return WebStatsFactory.Create(statsPDto.StatsServerType).GetStatsSiteInfo(statsPDto);
         }
 
         public BandwidthFolerManagerPDto ParseForUsedBandwidthEx(BandwidthFolerManagerPDto folderManager)
