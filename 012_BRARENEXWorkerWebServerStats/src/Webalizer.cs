@@ -214,8 +214,8 @@ namespace BRARENEX.Worker.WebServer.Stats
         }
 
         /// <summary>
-        /// Loops until the analyzer run succeeds; nothing in this method ends the loop on failure,
-        /// so a run that keeps failing keeps retrying.
+        /// Loops until the analyzer run succeeds; after 11 failed runs Execute starts no new process
+        /// and throws, which ends the loop as a failure.
         /// </summary>
         public override StatusPDto UpdateSiteStats(WebStatPDto statsPDto)
         {
@@ -261,7 +261,7 @@ namespace BRARENEX.Worker.WebServer.Stats
                             status = Status.Fail;
                             Output os = Execute(execArgs);
                             ThreadLogger.Log("Process failed for " + ((int)execArgs.RetryCount).ToString() + " time");
-                            // The value 11 only selects the log text; it does not stop the loop.
+                            // At 11 failed runs Execute starts no more processes: the next call throws.
                             ThreadLogger.Log((int)execArgs.RetryCount == 11 ? "webalizer process failed no more process started" : "Trying to run new process instance");
                             if (os != null && !os.IsResponseError())
                             {
