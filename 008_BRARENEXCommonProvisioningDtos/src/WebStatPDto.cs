@@ -36,6 +36,9 @@ namespace BRARENEX.Common.Provisioning.Dtos
         public string DomainDirectory { get; set; }
         public string SiteDirectory { get; set; }
         public string HostWebAPIConstants { get; set; }
+        /// <summary>
+        /// Outcome of the last operation run with these settings.
+        /// </summary>
         public StatusPDto OperationMessage { get; set; }
 
 	}
