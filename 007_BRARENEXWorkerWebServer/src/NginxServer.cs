@@ -92,14 +92,14 @@ namespace BRARENEX.Worker.WebServer
             return status;
         }
 
-        /// <summary>Tests the configuration, reloads nginx and waits (up to 5 s) for its new worker processes.</summary>
+        /// <summary>Tests the configuration, reloads nginx and waits (up to 5 s) until its old worker processes are gone.</summary>
         private StatusPDto Reload()
         {
             var output = LocalSystem.Run(_nginx, "-t -c \"" + _confFile + "\"", null, out int exitCode);
             var workers = Workers();
             if (exitCode == 0)
                 output = LocalSystem.Run(_nginx, "-s reload -c \"" + _confFile + "\"", null, out exitCode);
-            for (var i = 0; exitCode == 0 && i < 50 && !Workers().Except(workers).Any(); i++)
+            for (var i = 0; exitCode == 0 && i < 50 && Workers().Intersect(workers).Any(); i++)
                 System.Threading.Thread.Sleep(100);
             if (exitCode != 0)
                 _log.Error("nginx: " + output);
