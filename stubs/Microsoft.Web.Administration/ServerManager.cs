@@ -1,8 +1,8 @@
 // Stand-in for Microsoft.Web.Administration (IIS's configuration API), which is not served as a package
 // and has no IIS to drive here. Only the members IIS60 calls. The state is an applicationHost-style XML
 // file (appSetting ApplicationHostConfig); CommitChanges writes it, so what one call writes the next
-// reads. Site.Start/Stop and ApplicationPool.Start/Stop/Recycle take effect at once, as in IIS (they
-// write the file too). Worker processes are the processes of this machine started as IIS starts them,
+// reads. Site.Start/Stop take effect at once, as in IIS (they write the file too); a pool's
+// Recycle ends its worker processes. Worker processes are the processes of this machine started as IIS starts them,
 // with "-ap <pool name>" on their command line.
 using System;
 using System.Collections;
@@ -31,7 +31,7 @@ namespace Microsoft.Web.Administration
         public ServerManager()
             : this(ConfigurationManager.AppSettings["ApplicationHostConfig"] ?? "/var/lib/brarenex/iis/applicationHost.config") { }
 
-        public ServerManager(string applicationHostConfigurationPath)
+        private ServerManager(string applicationHostConfigurationPath)
         {
             _path = applicationHostConfigurationPath;
             Document = File.Exists(_path) ? XDocument.Load(_path)
@@ -86,19 +86,9 @@ namespace Microsoft.Web.Administration
             Element.SetAttributeValue(attributeName, value is bool ? value.ToString().ToLower() : value?.ToString());
         }
 
-        public ConfigurationElement GetChildElement(string elementName)
-        {
-            return new ConfigurationElement(Manager, Child(elementName));
-        }
-
         public ConfigurationElementCollection GetCollection()
         {
             return new ConfigurationElementCollection(Manager, Element);
-        }
-
-        public ConfigurationElementCollection GetCollection(string collectionName)
-        {
-            return new ConfigurationElementCollection(Manager, Child(collectionName));
         }
 
         internal XElement Child(string name)
@@ -115,27 +105,15 @@ namespace Microsoft.Web.Administration
         }
     }
 
-    /// <summary>The &lt;add&gt; elements of a collection element (or the given element name).</summary>
+    /// <summary>The child elements of a collection element (add, error, filter, ...).</summary>
     public class ConfigurationElementCollection : ConfigurationElement, IEnumerable<ConfigurationElement>
     {
-        private readonly string _itemName;
-
-        internal ConfigurationElementCollection(ServerManager manager, XElement element, string itemName = "add")
-            : base(manager, element)
-        {
-            _itemName = itemName;
-        }
-
-        public int Count => Element.Elements(_itemName).Count();
+        internal ConfigurationElementCollection(ServerManager manager, XElement element)
+            : base(manager, element) { }
 
         public ConfigurationElement CreateElement(string elementName)
         {
             return new ConfigurationElement(Manager, new XElement(elementName));
-        }
-
-        public ConfigurationElement CreateElement()
-        {
-            return CreateElement(_itemName);
         }
 
         public void Add(ConfigurationElement element)
@@ -148,14 +126,9 @@ namespace Microsoft.Web.Administration
             element.Element.Remove();
         }
 
-        public void Clear()
-        {
-            Element.Elements(_itemName).Remove();
-        }
-
         public IEnumerator<ConfigurationElement> GetEnumerator()
         {
-            return Element.Elements(_itemName).Select(e => new ConfigurationElement(Manager, e)).ToList().GetEnumerator();
+            return Element.Elements().Select(e => new ConfigurationElement(Manager, e)).ToList().GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -176,9 +149,9 @@ namespace Microsoft.Web.Administration
             _manager = manager;
         }
 
-        public ConfigurationSection GetSection(string sectionPath)
+        public void RemoveLocationPath(string locationPath)
         {
-            return GetSection(sectionPath, null);
+            _manager.Document.Root.Elements("location").Where(e => (string)e.Attribute("path") == locationPath).Remove();
         }
 
         public ConfigurationSection GetSection(string sectionPath, string locationPath)
@@ -220,8 +193,6 @@ namespace Microsoft.Web.Administration
                 return element == null ? null : Wrap(element);
             }
         }
-
-        public int Count => Element.Elements(_itemName).Count();
 
         internal T AddNew(params object[] content)
         {
@@ -386,7 +357,7 @@ namespace Microsoft.Web.Administration
 
         public ApplicationPool Add(string name)
         {
-            return AddNew(new XAttribute("name", name), new XAttribute("state", ObjectState.Started));
+            return AddNew(new XAttribute("name", name));
         }
     }
 
@@ -412,10 +383,6 @@ namespace Microsoft.Web.Administration
 
         public ObjectState State => (ObjectState)Enum.Parse(typeof(ObjectState), Text("state", "Started"));
 
-        public ObjectState Start() => SetState(ObjectState.Started);
-
-        public ObjectState Stop() => SetState(ObjectState.Stopped);
-
         /// <summary>Ends the pool's worker processes (IIS starts new ones on the next request).</summary>
         public ObjectState Recycle()
         {
@@ -423,19 +390,10 @@ namespace Microsoft.Web.Administration
                 throw new InvalidOperationException("The application pool " + Name + " is not started.");
             foreach (var worker in WorkerProcesses)
                 Process.GetProcessById(worker.ProcessId).Kill();
-            SetAttributeValue("recycled", DateTime.UtcNow.ToString("o"));
-            Manager.CommitChanges();
             return State;
         }
 
         public WorkerProcessCollection WorkerProcesses => new WorkerProcessCollection(Name);
-
-        private ObjectState SetState(ObjectState state)
-        {
-            SetAttributeValue("state", state);
-            Manager.CommitChanges();
-            return state;
-        }
     }
 
     public class ApplicationPoolProcessModel : ConfigurationElement
@@ -522,7 +480,5 @@ namespace Microsoft.Web.Administration
         public int ProcessId { get; }
 
         public string AppPoolName { get; }
-
-        public ObjectState State => ObjectState.Started;
     }
 }
