@@ -127,3 +127,92 @@ namespace BRARENEX.Tests
         }
     }
 }
+
+namespace BRARENEX.Tests
+{
+    public class IisFixture : IDisposable
+    {
+        public string Config { get; } = Path.Combine(Path.GetTempPath(), "iis-" + Guid.NewGuid().ToString("N"), "applicationHost.config");
+        public ProgramHost Host { get; }
+
+        public IisFixture()
+        {
+            Host = ProgramHost.Start(new System.Collections.Generic.Dictionary<string, string> { { "WebServerType", "1" }, { "ApplicationHostConfig", Config } });
+        }
+
+        public void Dispose()
+        {
+            Host.Dispose();
+            Directory.Delete(Path.GetDirectoryName(Config), true);
+        }
+    }
+
+    /// <summary>The web server job with WebServerType 1: IIS60 through the Microsoft.Web.Administration stand-in.</summary>
+    public class IisWebServerTests : IClassFixture<IisFixture>
+    {
+        private readonly IisFixture _fx;
+        private readonly IWebServerService _web;
+        private readonly string _name = Guid.NewGuid().ToString("N") + ".test";
+
+        public IisWebServerTests(IisFixture fx)
+        {
+            _fx = fx;
+            _web = fx.Host.Open<IWebServerService>("WebServerService");
+        }
+
+        private WebsitePDto Site() => new WebsitePDto { WebsiteName = _name, RootFolderPath = Path.Combine(Path.GetDirectoryName(_fx.Config), _name), IpAddress = "127.0.0.1", Port = 18080 };
+
+        private System.Xml.Linq.XElement SiteElement() =>
+            System.Xml.Linq.XDocument.Load(_fx.Config).Descendants("site").SingleOrDefault(s => (string)s.Attribute("name") == _name);
+
+        private string[] Bindings() => SiteElement().Descendants("binding").Select(b => (string)b.Attribute("protocol") + " " + (string)b.Attribute("bindingInformation")).ToArray();
+
+        [Fact]
+        public void IisSiteIsHeldByTheConfiguration()
+        {
+            Assert.True(_web.CreateWebsite(Site()).IsSuccess);
+            Assert.Equal(new[] { "http 127.0.0.1:18080:" + _name }, Bindings());
+            Assert.Equal(Site().RootFolderPath, (string)SiteElement().Element("application").Element("virtualDirectory").Attribute("physicalPath"));
+
+            Assert.True(_web.AddHostHeader(new HostHeaderPDto { WebsiteName = _name, HostHeaderName = "www." + _name }).IsSuccess);
+            Assert.Contains("http 127.0.0.1:18080:www." + _name, Bindings());
+
+            Assert.True(_web.StopSite(Site()).IsSuccess);
+            Assert.Equal("Stopped", (string)SiteElement().Attribute("state"));
+            Assert.True(_web.StartSite(Site()).IsSuccess);
+            Assert.Equal("Started", _web.GetSiteStatus(new WebsiteStatePDto { WebsiteName = _name }).State);
+
+            Assert.True(_web.DeleteWebsite(Site()).IsSuccess);
+            Assert.Null(SiteElement());
+            Assert.False(_web.WebsiteExists(new WebsiteExistencePDto { WebsiteName = _name }).Exists);
+        }
+
+        [Fact]
+        public void IisSiteRules()
+        {
+            Assert.True(_web.CreateWebsite(Site()).IsSuccess);
+            Assert.Equal("Exists", _web.CreateWebsite(Site()).ErrorCode);
+
+            Assert.True(_web.UpdateCustomErrors(new CustomErrorPDto { WebsiteName = _name, HttpError = "404", Type = "URL", Contents = "http://127.0.0.1/missing" }).IsSuccess);
+            Assert.True(_web.UpdateCustomErrors(new CustomErrorPDto { WebsiteName = _name, HttpError = "500", Type = "FILE", Contents = "/errors/500.html" }).IsSuccess);
+            Assert.True(_web.UpdateCustomErrors(new CustomErrorPDto { WebsiteName = _name, HttpError = "404", Type = "Default" }).IsSuccess);
+            var error = _web.GetCustomErrors(new CustomErrorPDto { WebsiteName = _name }).CustomErrors.Single();
+            Assert.Equal(new[] { "500", "FILE", "/errors/500.html" }, new[] { error.HttpError, error.Type, error.Contents });
+
+            var docs = Path.Combine(Site().RootFolderPath, "docs");
+            Assert.True(_web.CreateVirtualDirectory(new VirtualDirectoryPDto { WebsiteName = _name, VirtualDirectoryName = "docs", PhysicalPath = docs }).IsSuccess);
+            Assert.Equal(docs, _web.GetVirtualDirectoryList(new VirtualDirectoryPDto { WebsiteName = _name }).VirtualDirectories.Single().PhysicalPath);
+            Assert.Equal("Exists", _web.CreateVirtualDirectory(new VirtualDirectoryPDto { WebsiteName = _name, VirtualDirectoryName = "docs", PhysicalPath = docs }).ErrorCode);
+
+            _web.CreateCsr(new GenerateCsrPDto { WebsiteName = _name, SiteFolderPath = Site().RootFolderPath, CommonName = _name, Country = "US", State = "CA", City = "X", OrganizationName = "O", OrganizationUnit = "U" });
+            var cert = Path.Combine(Site().RootFolderPath, _name + ".crt");
+            Process.Start("openssl", $"x509 -req -days 2 -in {Path.ChangeExtension(cert, ".csr")} -signkey {Path.ChangeExtension(cert, ".key")} -out {cert}").WaitForExit();
+            Assert.True(_web.InstallCertificate(new DedicatedSslPDto { WebsiteName = _name, IpAddress = "127.0.0.1", CertificatePath = cert }).IsSuccess);
+            var https = SiteElement().Descendants("binding").Single(b => (string)b.Attribute("protocol") == "https");
+            Assert.Equal(new System.Security.Cryptography.X509Certificates.X509Certificate2(cert).GetCertHash(), Convert.FromBase64String((string)https.Attribute("certificateHash")));
+
+            Assert.Equal("NotFound", _web.GetApplicationPoolProcessInfo(_name).ErrorCode);
+            Assert.Equal("NotFound", _web.StartSite(new WebsitePDto { WebsiteName = "no-" + _name }).ErrorCode);
+        }
+    }
+}
