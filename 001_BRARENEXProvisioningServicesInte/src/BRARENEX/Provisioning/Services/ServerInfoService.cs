@@ -104,12 +104,20 @@ namespace BRARENEX.Provisioning.Services
             return QueryService(serviceStatusInfo.ServiceName);
         }
 
+        /// <summary>
+        /// The pool's worker process as the web server worker of this machine reports it (WebServerService.Server).
+        /// </summary>
         public ProcessInfoPDto GetAppPoolProcessInfo(string applicationPool)
         {
+            var info = WebServerService.Server.GetApplicationPoolProcessInfo(applicationPool);
             return new ProcessInfoPDto
             {
-                ErrorCode = "NotAvailable",
-                ErrorDesc = "Application pool process information comes from the web server worker (WebServerBase.GetApplicationPoolProcessInfo), which this build does not hold yet."
+                ApplicationPoolName = info.ApplicationPoolName,
+                AppPoolCPUUsage = info.AppPoolCPUUsage,
+                AppPoolMemoryUsage = info.AppPoolMemoryUsage,
+                ErrorCode = info.ErrorCode,
+                ErrorDesc = info.ErrorDesc,
+                ErrorDetails = info.ErrorDetails
             };
         }
 
