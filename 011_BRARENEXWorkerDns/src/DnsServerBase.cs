@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using BRARENEX.Common.Logging;
@@ -258,6 +259,8 @@ namespace BRARENEX.Worker.Dns
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void IdnToPunyCode(ref DnsServerPDto dnsManager)
         {
+            dnsManager.IdnName = dnsManager.DomainName;
+            dnsManager.DomainName = IdnToPunyCode(dnsManager.DomainName);
         }
 
         /// <summary>
@@ -266,7 +269,7 @@ namespace BRARENEX.Worker.Dns
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected static string IdnToPunyCode(string domainName)
         {
-            return null;
+            return string.IsNullOrEmpty(domainName) ? domainName : new IdnMapping().GetAscii(domainName);
         }
 
         #endregion

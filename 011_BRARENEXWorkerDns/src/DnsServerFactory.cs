@@ -1,4 +1,6 @@
+using System;
 using System.Runtime.CompilerServices;
+using BRARENEX.Common.Constants;
 
 namespace BRARENEX.Worker.Dns
 {
@@ -11,7 +13,14 @@ namespace BRARENEX.Worker.Dns
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DnsServerBase Create(string dnsServerType)
         {
-            return null;
+            switch ((dnsServerType ?? "").ToUpperInvariant())
+            {
+                case Providers.SimpleDns:
+                case Providers.SimpleDns8:
+                    return new SimpleDnsV7();
+                default:
+                    throw new Exception("Missing DNS server implementation: " + dnsServerType);
+            }
         }
     }
 }

@@ -19,7 +19,8 @@ namespace BRARENEX.Worker.Dns
         public static async Task<HttpResponseMessage> PatchAsync(this HttpClient client, string requestUri,
             HttpContent content, CancellationToken cancellationToken)
         {
-            return null;
+            var request = new HttpRequestMessage(new HttpMethod("PATCH"), requestUri) { Content = content };
+            return await client.SendAsync(request, cancellationToken);
         }
     }
 }
