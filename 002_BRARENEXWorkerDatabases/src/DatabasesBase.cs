@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using BRARENEX.Common.Constants;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
 using BRARENEX.Common.Provisioning.Dtos;
@@ -15,7 +19,7 @@ namespace BRARENEX.Worker.Databases
     public abstract class DatabasesBase
     {
         /// <summary>
-        /// This base never assigns the logger, so a subclass must set it before logging through it.
+        /// Get reference to logger
         /// </summary>
         protected HcLogger _log;
 		/// <summary>
@@ -23,7 +27,7 @@ namespace BRARENEX.Worker.Databases
 		/// </summary>
 		protected DatabasesBase()
 		{
-
+			_log = HcLoggerManager.GetInstance().Logger(HcLoggerManager.HclogTypes.Databases);
 		}
 
         public abstract ConnectivityPDto CheckConnectivity(DatabaseBasePDto databaseBase);
@@ -59,12 +63,47 @@ namespace BRARENEX.Worker.Databases
 
         public RbxErrorsPDto RbxBackupDatabaseServer(RbxDatabasesPDto input)
         {
-            return null;
+            var result = new RbxErrorsPDto { ErrorsList = new List<RbxErrorPDto>(), ExceptionsList = new List<RbxExceptionPDto>() };
+            if (input.CreateFolder)
+                Directory.CreateDirectory(input.BackupPath);
+            foreach (var database in input.DatabasesList ?? new List<RbxDatabasePDto>())
+            {
+                var server = string.IsNullOrEmpty(database.IpAddress) ? database.ServerName : database.IpAddress;
+                var backup = new BackupDatabasePDto { Provider = input.DatabaseType, ServerName = database.ServerName, Port = database.Port };
+                var errors = BackupDatabaseServer(server, database.DatabaseName, input.BackupPath, database.AdminName, database.AdminPassword, backup);
+                foreach (var error in errors.ErrorsList) result.ErrorsList.Add(error);
+                foreach (var exception in errors.ExceptionsList) result.ExceptionsList.Add(exception);
+                result.Count++;
+            }
+            if (result.ErrorsList.Count + result.ExceptionsList.Count > 0)
+            {
+                result.ErrorCode = RbxBackupLogging.BackupFail;
+                result.ErrorDesc = (result.ErrorsList.Count + result.ExceptionsList.Count) + " of " + result.Count + " database backups failed";
+            }
+            return result;
         }
 
         private RbxErrorsPDto BackupDatabaseServer(string server, string dbname, string path, string sas, string pass, BackupDatabasePDto backupDatabase)
         {
-            return null;
+            var errors = new RbxErrorsPDto { ErrorsList = new List<RbxErrorPDto>(), ExceptionsList = new List<RbxExceptionPDto>() };
+            backupDatabase.IpAddress = server;
+            backupDatabase.DatabaseName = dbname;
+            backupDatabase.DeviceDirectory = path;
+            backupDatabase.BackupFileName = dbname + ".sql";
+            backupDatabase.AdminName = sas;
+            backupDatabase.AdminPassword = pass;
+            try
+            {
+                var status = BackupDatabase(backupDatabase);
+                if (!status.IsSuccess)
+                    errors.ErrorsList.Add(new RbxErrorPDto { RoleName = Rbx.DatabaseServerDisplayName, SourceName = server, MethodName = "BackupDatabase", Provider = backupDatabase.Provider, Status = RbxBackupLogging.BackupFail, ObjectName = dbname, ErrorDescription = status.ErrorDesc });
+            }
+            catch (Exception e)
+            {
+                _log.LogError(e.Message, e.StackTrace);
+                errors.ExceptionsList.Add(new RbxExceptionPDto { ExceptionMsg = e.Message, ExceptionType = e.GetType().FullName, SourceName = server, MethodName = "BackupDatabase" });
+            }
+            return errors;
         }
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using BRARENEX.Common.Constants;
+
 namespace BRARENEX.Worker.Databases
 {
     public static class DatabasesFactory
@@ -7,7 +10,13 @@ namespace BRARENEX.Worker.Databases
         /// </summary>
         public static DatabasesBase Create(string type)
         {
-            return null;
+            switch (type)
+            {
+                case Database.Types.MySQL:
+                    return new MySql();
+                default:
+                    throw new Exception("Missing database server implementation");
+            }
         }
     }
 }

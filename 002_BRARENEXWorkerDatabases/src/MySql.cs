@@ -1,21 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.Databases;
-using BRARENEX.Worker.IO.Files;
-using BRARENEX.Worker.IO.Configuration;
-using BRARENEX.Worker.IO.Folders;
-using BRARENEX.Worker.IO.Security;
 using System.Runtime.CompilerServices;
+using MySql.Data.MySqlClient;
 
 namespace BRARENEX.Worker.Databases
 {
     /// <summary>
-    /// MySQL implementation of the shared database operation set. Every override in this class
-    /// returns the default value of its return type and touches no server, no input and no state.
-    /// Callers get no status, size, path or list from it, so they must handle a default result
-    /// themselves.
+    /// MySQL implementation of the shared database operation set. Every call opens its own
+    /// connection from the server, port and admin login the DTO carries; failures come back in
+    /// ErrorCode/ErrorDesc. The SQL Server-only operations answer NotSupported.
     /// </summary>
     public class MySql : DatabasesBase
     {
@@ -28,9 +28,7 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ConnectivityPDto CheckConnectivity(DatabaseBasePDto databaseManager)
         {
-            // Always returns the default ConnectivityPDto; the supplied DTO is not read, so a null
-            // argument raises nothing here.
-            return default(ConnectivityPDto);
+            return Run<ConnectivityPDto>(databaseManager, (connection, status) => status.IsConnected = true);
         }
 
         #endregion
@@ -45,9 +43,14 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreateDatabase(CreateDatabasePDto createDatabase)
         {
-            // No database is created and createDatabase is not inspected; the caller receives the
-            // default StatusPDto, not a success or failure status.
-            return default(StatusPDto);
+            return Run<StatusPDto>(createDatabase, (connection, status) =>
+            {
+                Execute(connection, "CREATE DATABASE " + Quote(createDatabase.DatabaseName));
+                if (createDatabase.SkipUser)
+                    return;
+                Execute(connection, "CREATE USER @p0 IDENTIFIED BY @p1", createDatabase.DatabaseUserName, createDatabase.DatabaseUserPassword);
+                Grant(connection, createDatabase.DatabaseName, createDatabase.DatabaseUserName);
+            });
         }
 
         #endregion
@@ -62,9 +65,7 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto DeleteDatabase(DatabaseBasePDto databaseBase)
         {
-            // Always returns the default StatusPDto whatever the input, so a repeated or empty
-            // request gives the same result.
-            return default(StatusPDto);
+            return Run<StatusPDto>(databaseBase, (connection, status) => Execute(connection, "DROP DATABASE " + Quote(databaseBase.DatabaseName)));
         }
 
         #endregion
@@ -79,8 +80,7 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreateLogin(DatabaseBasePDto databaseBase)
         {
-            // No login is created; the result carries no status for the caller to act on.
-            return default(StatusPDto);
+            return Run<StatusPDto>(databaseBase, (connection, status) => Execute(connection, "CREATE USER @p0 IDENTIFIED BY @p1", databaseBase.DatabaseUserName, databaseBase.DatabaseUserPassword));
         }
 
         #endregion
@@ -95,8 +95,7 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto DeleteLogin(DatabaseBasePDto databaseBase)
         {
-            // Returns the default StatusPDto without reading the DTO.
-            return default(StatusPDto);
+            return Run<StatusPDto>(databaseBase, (connection, status) => Execute(connection, "DROP USER @p0", databaseBase.DatabaseUserName));
         }
 
         #endregion
@@ -110,8 +109,7 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddLoginToDatabase(DatabaseBasePDto databaseBase)
         {
-            // Returns the default StatusPDto; no membership change is made for the login.
-            return default(StatusPDto);
+            return Run<StatusPDto>(databaseBase, (connection, status) => Grant(connection, databaseBase.DatabaseName, databaseBase.DatabaseUserName));
         }
 
         #endregion
@@ -126,8 +124,7 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveLoginFromDatabase(DatabaseBasePDto databaseBase)
         {
-            // Returns the default StatusPDto; nothing is removed.
-            return default(StatusPDto);
+            return Run<StatusPDto>(databaseBase, (connection, status) => Revoke(connection, databaseBase.DatabaseName, databaseBase.DatabaseUserName));
         }
 
         #endregion
@@ -142,9 +139,11 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override DatabaseLoginsPDto GetDatabaseLogins(DatabaseBasePDto databaseBase)
         {
-            // Yields the default DatabaseLoginsPDto rather than any list of logins, so callers
-            // cannot tell "no logins" apart from it unless they check for the default.
-            return default(DatabaseLoginsPDto);
+            return Run<DatabaseLoginsPDto>(databaseBase, (connection, logins) =>
+            {
+                logins.DatabaseLogin = Query(connection, "SELECT DISTINCT User FROM mysql.db WHERE Db = @p0", databaseBase.DatabaseName);
+                logins.Count = logins.DatabaseLogin.Count;
+            });
         }
 
         #endregion
@@ -159,8 +158,11 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override DatabasesPDto GetDatabases(DatabaseBasePDto databaseBase)
         {
-            // Yields the default DatabasesPDto; no lookup is performed.
-            return default(DatabasesPDto);
+            return Run<DatabasesPDto>(databaseBase, (connection, databases) =>
+            {
+                databases.Databases = Query(connection, "SELECT SCHEMA_NAME FROM information_schema.SCHEMATA");
+                databases.Count = databases.Databases.Count;
+            });
         }
 
         #endregion
@@ -175,8 +177,7 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto ChangeUserPassword(DatabaseBasePDto databaseBase)
         {
-            // No password is changed and the credentials in the DTO are never read.
-            return default(StatusPDto);
+            return Run<StatusPDto>(databaseBase, (connection, status) => Execute(connection, "ALTER USER @p0 IDENTIFIED BY @p1", databaseBase.DatabaseUserName, databaseBase.DatabaseUserPassword));
         }
 
         #endregion
@@ -191,9 +192,11 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override UsersPDto GetUserList(DatabaseBasePDto databaseBase)
         {
-            // Yields the default UsersPDto; callers reading its contents must allow for that
-            // default.
-            return default(UsersPDto);
+            return Run<UsersPDto>(databaseBase, (connection, users) =>
+            {
+                users.User = Query(connection, "SELECT DISTINCT User FROM mysql.user");
+                users.Count = users.User.Count;
+            });
         }
 
         #endregion
@@ -208,8 +211,8 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto DatabaseExists(DatabaseBasePDto databaseBase)
         {
-            // Existence is never checked; the default StatusPDto is returned for every name.
-            return default(StatusPDto);
+            return Run<StatusPDto>(databaseBase, (connection, status) =>
+                Found(status, Query(connection, "SELECT SCHEMA_NAME FROM information_schema.SCHEMATA WHERE SCHEMA_NAME = @p0", databaseBase.DatabaseName), "Database " + databaseBase.DatabaseName));
         }
 
         #endregion
@@ -225,9 +228,8 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto LoginExists(DatabaseBasePDto databaseBase)
         {
-            // Same as DatabaseExists: the default StatusPDto comes back whether or not the login
-            // exists.
-            return default(StatusPDto);
+            return Run<StatusPDto>(databaseBase, (connection, status) =>
+                Found(status, Query(connection, "SELECT User FROM mysql.user WHERE User = @p0", databaseBase.DatabaseUserName), "Login " + databaseBase.DatabaseUserName));
         }
 
 
@@ -242,8 +244,8 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto BackupDatabase(BackupDatabasePDto backupDatabaseBase)
         {
-            // No backup is taken and no file is written; the BackupDatabasePDto is ignored.
-            return default(StatusPDto);
+            var file = Path.Combine(backupDatabaseBase.DeviceDirectory, backupDatabaseBase.BackupFileName);
+            return RunTool(backupDatabaseBase, "mysqldump", "--single-transaction --routines --result-file=" + Argument(file) + " " + Argument(backupDatabaseBase.DatabaseName), null);
         }
 
         #endregion
@@ -257,8 +259,8 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RestoreDatabase(DatabaseBasePDto databaseBase)
         {
-            // No restore is attempted.
-            return default(StatusPDto);
+            var status = Run<StatusPDto>(databaseBase, (connection, created) => Execute(connection, "CREATE DATABASE IF NOT EXISTS " + Quote(databaseBase.DatabaseName)));
+            return status.IsSuccess ? RunTool(databaseBase, "mariadb", Argument(databaseBase.DatabaseName), databaseBase.DevicePath) : status;
         }
 
         #endregion
@@ -272,7 +274,11 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override DatabaseSizePDto GetDatabaseSize(DatabaseBasePDto databaseBase)
         {
-            return default(DatabaseSizePDto);
+            return Run<DatabaseSizePDto>(databaseBase, (connection, size) =>
+            {
+                using (var command = Command(connection, "SELECT COALESCE(SUM(data_length + index_length), 0) FROM information_schema.TABLES WHERE table_schema = @p0", databaseBase.DatabaseName))
+                    size.DBSize = Convert.ToDouble(command.ExecuteScalar()) / 1024 / 1024;
+            });
         }
 
         #endregion
@@ -285,7 +291,11 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override DatabaseRootPath GetRootPath(DatabaseBasePDto databaseBase)
         {
-            return default(DatabaseRootPath);
+            return Run<DatabaseRootPath>(databaseBase, (connection, root) =>
+            {
+                using (var command = Command(connection, "SELECT @@datadir"))
+                    root.RootPath = Convert.ToString(command.ExecuteScalar());
+            });
         }
 
         #endregion
@@ -298,7 +308,7 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto ShrinkDatabase(DatabaseBasePDto databaseBase)
         {
-            return default(StatusPDto);
+            return Unsupported("ShrinkDatabase");
         }
 
         /// <summary>
@@ -307,7 +317,7 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto MoveDatabase(MoveDatabase databaseBase)
         {
-            return default(StatusPDto);
+            return Unsupported("MoveDatabase");
         }
 
         #endregion
@@ -320,7 +330,7 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateDatabaseSize(CreateDatabasePDto databaseBase)
         {
-            return default(StatusPDto);
+            return Unsupported("UpdateDatabaseSize");
         }
 
         #endregion
@@ -333,8 +343,14 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AssignUsersToDatabase(DatabaseBasePDto databaseBase)
         {
-
-            return default(StatusPDto);
+            return Run<StatusPDto>(databaseBase, (connection, status) =>
+            {
+                var users = databaseBase.DatabaseUserList ?? new List<string>();
+                foreach (var user in users)
+                    Grant(connection, databaseBase.DatabaseName, user);
+                foreach (var user in (databaseBase.OldDatabaseUserList ?? new List<string>()).Except(users))
+                    Revoke(connection, databaseBase.DatabaseName, user);
+            });
         }
 
 
@@ -345,8 +361,14 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AssignDatabasestoUser(DatabaseBasePDto databaseBase)
         {
-            // Returns the default StatusPDto for every request.
-            return default(StatusPDto);
+            return Run<StatusPDto>(databaseBase, (connection, status) =>
+            {
+                var databases = databaseBase.DatabaseList ?? new List<string>();
+                foreach (var database in databases)
+                    Grant(connection, database, databaseBase.DatabaseUserName);
+                foreach (var database in (databaseBase.OldDatabaseList ?? new List<string>()).Except(databases))
+                    Revoke(connection, database, databaseBase.DatabaseUserName);
+            });
         }
 
         /// <summary>
@@ -356,8 +378,7 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto SyncAVGLogins(DatabaseBasePDto databaseBase)
         {
-            // No logins are synced; returns the default StatusPDto.
-            return default(StatusPDto);
+            return Unsupported("SyncAVGLogins");
         }
 
         /// <summary>
@@ -367,8 +388,155 @@ namespace BRARENEX.Worker.Databases
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CheckLoginAVG(DatabaseBasePDto databaseBase)
         {
-            // No login status is checked; returns the default StatusPDto.
-            return default(StatusPDto);
+            return Unsupported("CheckLoginAVG");
+        }
+
+        #endregion
+        #region Helpers
+
+        private const string Failed = "1";
+        private const string NotFound = "2";
+        private const string NotSupported = "3";
+
+        private static string Host(DatabaseBasePDto databaseBase)
+        {
+            return string.IsNullOrEmpty(databaseBase.IpAddress) ? databaseBase.ServerName : databaseBase.IpAddress;
+        }
+
+        private static uint Port(DatabaseBasePDto databaseBase)
+        {
+            return string.IsNullOrEmpty(databaseBase.Port) ? 3306 : uint.Parse(databaseBase.Port);
+        }
+
+        /// <summary>
+        /// Opens a connection with the admin login of the DTO, runs body on it and turns any
+        /// failure into ErrorCode (the server's error number where there is one) and ErrorDesc.
+        /// </summary>
+        private T Run<T>(DatabaseBasePDto databaseBase, Action<MySqlConnection, T> body) where T : StatusPDto, new()
+        {
+            var result = new T();
+            try
+            {
+                var builder = new MySqlConnectionStringBuilder { Server = Host(databaseBase), Port = Port(databaseBase), UserID = databaseBase.AdminName, Password = databaseBase.AdminPassword, SslMode = MySqlSslMode.None };
+                using (var connection = new MySqlConnection(builder.ConnectionString))
+                {
+                    connection.Open();
+                    body(connection, result);
+                }
+            }
+            catch (Exception e)
+            {
+                _log.LogError(e.Message, e.StackTrace);
+                var error = e.InnerException as MySqlException ?? e as MySqlException;
+                result.ErrorCode = error != null ? error.Number.ToString() : Failed;
+                result.ErrorDesc = e.Message;
+            }
+            return result;
+        }
+
+        private static MySqlCommand Command(MySqlConnection connection, string sql, params object[] values)
+        {
+            var command = new MySqlCommand(sql, connection);
+            for (var i = 0; i < values.Length; i++)
+                command.Parameters.AddWithValue("@p" + i, values[i]);
+            return command;
+        }
+
+        private static void Execute(MySqlConnection connection, string sql, params object[] values)
+        {
+            using (var command = Command(connection, sql, values))
+                command.ExecuteNonQuery();
+        }
+
+        private static List<string> Query(MySqlConnection connection, string sql, params object[] values)
+        {
+            var list = new List<string>();
+            using (var command = Command(connection, sql, values))
+            using (var reader = command.ExecuteReader())
+                while (reader.Read())
+                    list.Add(reader.GetString(0));
+            return list;
+        }
+
+        /// <summary>
+        /// Database names are identifiers, not values, so they are quoted instead of passed as
+        /// parameters.
+        /// </summary>
+        private static string Quote(string name)
+        {
+            return "`" + name.Replace("`", "``") + "`";
+        }
+
+        private static void Grant(MySqlConnection connection, string database, string user)
+        {
+            Execute(connection, "GRANT ALL PRIVILEGES ON " + Quote(database) + ".* TO @p0", user);
+        }
+
+        private static void Revoke(MySqlConnection connection, string database, string user)
+        {
+            Execute(connection, "REVOKE ALL PRIVILEGES ON " + Quote(database) + ".* FROM @p0", user);
+        }
+
+        private static void Found(StatusPDto status, List<string> rows, string name)
+        {
+            status.Count = rows.Count;
+            if (rows.Count > 0)
+                return;
+            status.ErrorCode = NotFound;
+            status.ErrorDesc = name + " does not exist";
+        }
+
+        private static StatusPDto Unsupported(string operation)
+        {
+            return new StatusPDto { ErrorCode = NotSupported, ErrorDesc = operation + " is a SQL Server operation with no MySQL equivalent" };
+        }
+
+        private static string Argument(string value)
+        {
+            return "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+        }
+
+        /// <summary>
+        /// Runs the server's own client tool (mysqldump, mariadb) against the DTO's server; the
+        /// admin password goes in MYSQL_PWD so it never shows on a command line. input, when
+        /// given, is a file fed to the tool's standard input.
+        /// </summary>
+        private StatusPDto RunTool(DatabaseBasePDto databaseBase, string tool, string arguments, string input)
+        {
+            var status = new StatusPDto();
+            try
+            {
+                var info = new ProcessStartInfo(tool, "--host=" + Argument(Host(databaseBase)) + " --port=" + Port(databaseBase) + " --user=" + Argument(databaseBase.AdminName) + " " + arguments)
+                {
+                    UseShellExecute = false,
+                    RedirectStandardError = true,
+                    RedirectStandardInput = input != null
+                };
+                info.EnvironmentVariables["MYSQL_PWD"] = databaseBase.AdminPassword;
+                using (var file = input == null ? null : File.OpenRead(input))
+                using (var process = Process.Start(info))
+                {
+                    var error = process.StandardError.ReadToEndAsync();
+                    if (file != null)
+                    {
+                        file.CopyTo(process.StandardInput.BaseStream);
+                        process.StandardInput.Close();
+                    }
+                    process.WaitForExit();
+                    if (process.ExitCode != 0)
+                    {
+                        status.ErrorCode = process.ExitCode.ToString();
+                        status.ErrorDesc = error.Result.Trim();
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                _log.LogError(e.Message, e.StackTrace);
+                status.ErrorCode = Failed;
+                status.ErrorDesc = e.Message;
+            }
+            return status;
         }
 
         #endregion
