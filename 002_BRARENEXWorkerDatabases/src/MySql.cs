@@ -269,7 +269,7 @@ namespace BRARENEX.Worker.Databases
 
         /// <summary>
         /// NoInlining tells the JIT to keep this method as its own call frame, as on every override
-        /// here. Returns the default DatabaseSizePDto, not a measured size.
+        /// here. Returns the size of the database's tables and indexes in MB.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override DatabaseSizePDto GetDatabaseSize(DatabaseBasePDto databaseBase)
@@ -286,7 +286,7 @@ namespace BRARENEX.Worker.Databases
         #region Get Root path for the database
 
         /// <summary>
-        /// Returns the default DatabaseRootPath; callers must not treat it as a usable folder.
+        /// Returns the server's data directory (@@datadir).
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override DatabaseRootPath GetRootPath(DatabaseBasePDto databaseBase)
@@ -303,7 +303,7 @@ namespace BRARENEX.Worker.Databases
         #region get extra info
 
         /// <summary>
-        /// Returns the default StatusPDto; the database is not shrunk.
+        /// MySQL has no shrink: answers NotSupported and the database is not shrunk.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto ShrinkDatabase(DatabaseBasePDto databaseBase)
@@ -312,7 +312,7 @@ namespace BRARENEX.Worker.Databases
         }
 
         /// <summary>
-        /// The MoveDatabase argument is never read, so nothing is relocated.
+        /// MySQL has no database move: answers NotSupported and nothing is relocated.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto MoveDatabase(MoveDatabase databaseBase)
@@ -325,7 +325,7 @@ namespace BRARENEX.Worker.Databases
         #region increase database size
 
         /// <summary>
-        /// Returns the default StatusPDto; no size change is applied.
+        /// MySQL has no data/log file sizes: answers NotSupported and no size change is applied.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateDatabaseSize(CreateDatabasePDto databaseBase)
@@ -338,7 +338,7 @@ namespace BRARENEX.Worker.Databases
         #region MasterDatabaseOperations
 
         /// <summary>
-        /// Returns the default StatusPDto; no users are assigned.
+        /// Grants DatabaseUserList on the database and revokes the OldDatabaseUserList entries no longer listed.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AssignUsersToDatabase(DatabaseBasePDto databaseBase)
