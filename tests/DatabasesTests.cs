@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using BRARENEX.Common.Provisioning.Dtos.Databases;
 using BRARENEX.Common.Provisioning.Dtos.Rbx;
+using BRARENEX.Provisioning.Services.Interfaces;
 using BRARENEX.Worker.Databases;
 using MySql.Data.MySqlClient;
 using Xunit;
@@ -10,10 +11,14 @@ using Xunit;
 namespace BRARENEX.Tests
 {
     /// <summary>The databases job against the MariaDB of .ci/services/10-mariadb.sh.</summary>
+    [Collection("program")]
     public class DatabasesTests
     {
         const string Admin = "provadmin", AdminPassword = "ProvAdmin-1";
         readonly string id = Guid.NewGuid().ToString("N").Substring(0, 8);
+        readonly IDatabasesService service;
+
+        public DatabasesTests(ProgramFixture fixture) => service = fixture.Host.Open<IDatabasesService>("DatabasesService");
 
         static T Dto<T>(string db = null, string user = null, string pass = null) where T : DatabaseBasePDto, new() =>
             new T { Provider = "mysql", IpAddress = "127.0.0.1", Port = "3306", AdminName = Admin, AdminPassword = AdminPassword, DatabaseName = db, DatabaseUserName = user, DatabaseUserPassword = pass, SkipUser = user == null };
@@ -33,6 +38,18 @@ namespace BRARENEX.Tests
         }
 
         static long Rows(string db) { using (var c = new MySqlConnection($"Server=127.0.0.1;Uid={Admin};Pwd={AdminPassword};Database={db};SslMode=None;Pooling=false")) { c.Open(); return (long)new MySqlCommand("SELECT COUNT(*) FROM t", c).ExecuteScalar(); } }
+
+        [Fact]
+        public void DatabaseWithLoginCreatedListedAndDeletedOverSoap()
+        {
+            string d = "w" + id, u = "v" + id;
+            Assert.True(service.CreateDatabase(Dto<CreateDatabasePDto>(d, u, "pw")).IsSuccess);
+            Assert.True(Can(u, "pw", d, "CREATE TABLE t (n INT)"));
+            Assert.Contains(d, service.GetDatabases(Dto<DatabaseBasePDto>()).Databases);
+            Assert.True(service.DeleteDatabase(Dto<DatabaseBasePDto>(d)).IsSuccess);
+            Assert.True(service.DeleteLogin(Dto<DatabaseBasePDto>(user: u)).IsSuccess);
+            Assert.False(Can(u, "pw", "mysql"));
+        }
 
         [Fact]
         public void LoginGrantedRevokedRenamedAndChecked()
