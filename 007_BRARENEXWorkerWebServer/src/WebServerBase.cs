@@ -463,9 +463,9 @@ namespace BRARENEX.Worker.WebServer
                             OsType = dc.OSVersion
                         })).ToList();
 
-                // Error is used without creating it here, so DomainControllersPDto must create it
-                // itself.
-                domainControllers.DomainControllersList = dcpDtos;
+                // DomainControllers and Error are used without creating them here, so
+                // DomainControllersPDto must create them itself.
+                domainControllers.DomainControllers.AddRange(dcpDtos);
                 domainControllers.Success = true;
             }
             catch (Exception ex)
