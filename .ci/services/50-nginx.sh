@@ -7,6 +7,8 @@ dir=/etc/brarenex/nginx
 command -v nginx >/dev/null && command -v setfacl >/dev/null && command -v openssl >/dev/null || {
   apt-get install -y -q -o DPkg::Lock::Timeout=600 nginx-light acl openssl >/dev/null 2>&1 ||
     { apt-get update -q -o DPkg::Lock::Timeout=600 >/dev/null && apt-get install -y -q -o DPkg::Lock::Timeout=600 nginx-light acl openssl >/dev/null; }
+  # The package may have started Debian's own nginx (all addresses, port 80): only ours runs.
+  [ -s /run/nginx.pid ] && nginx -s quit 2>/dev/null || true
 }
 mkdir -p $dir/sites /var/log/brarenex-nginx
 cat > $dir/nginx.conf.new <<CONF
