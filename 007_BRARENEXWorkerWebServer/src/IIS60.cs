@@ -11,6 +11,7 @@ using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.FtpServer;
 
+using BRARENEX.Worker.ActiveDirectory;
 using BRARENEX.Worker.IO;
 using BRARENEX.Worker.Shared;
 using Microsoft.Web.Administration;

@@ -5,6 +5,7 @@ using System.Management;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
 using BRARENEX.Common.Provisioning.Dtos;
+using BRARENEX.Worker.ActiveDirectory;
 using BRARENEX.Worker.IO;
 using BRARENEX.Worker.Shared;
 using Microsoft.Web.Administration;
