@@ -257,7 +257,7 @@ namespace BRARENEX.Worker.WebServer.Stats
 
         public SmarterStats()
         {
-
+            _log = HcLoggerManager.GetInstance().Logger(HcLoggerManager.HclogTypes.WebStats);
         }
 
         #endregion

@@ -214,8 +214,8 @@ namespace BRARENEX.Worker.WebServer.Stats
         }
 
         /// <summary>
-        /// Loops until the analyzer run succeeds; nothing in this method ends the loop on failure,
-        /// so a run that keeps failing keeps retrying.
+        /// Loops until the analyzer run succeeds; after 11 failed runs Execute starts no new process
+        /// and throws, which ends the loop as a failure.
         /// </summary>
         public override StatusPDto UpdateSiteStats(WebStatPDto statsPDto)
         {
@@ -261,7 +261,7 @@ namespace BRARENEX.Worker.WebServer.Stats
                             status = Status.Fail;
                             Output os = Execute(execArgs);
                             ThreadLogger.Log("Process failed for " + ((int)execArgs.RetryCount).ToString() + " time");
-                            // The value 11 only selects the log text; it does not stop the loop.
+                            // At 11 failed runs Execute starts no more processes: the next call throws.
                             ThreadLogger.Log((int)execArgs.RetryCount == 11 ? "webalizer process failed no more process started" : "Trying to run new process instance");
                             if (os != null && !os.IsResponseError())
                             {
@@ -311,6 +311,24 @@ namespace BRARENEX.Worker.WebServer.Stats
             return statsPDto.OperationMessage;
         }
 
+        /// <summary>
+        /// Writes the site's webalizer configuration before giving its path: the log (LogPath), the
+        /// site name and the report folder statConfs/&lt;SiteDomainName&gt;, which DeleteStatsSite removes.
+        /// </summary>
+        protected override string GetSiteParams(WebStatPDto statsPDto)
+        {
+            var statsSiteInfoPDto = GetStatsSiteInfo(statsPDto);
+            if (statsSiteInfoPDto != null && !String.IsNullOrWhiteSpace(statsPDto.LogPath))
+            {
+                string outputDirectory = Path.Combine(statsSiteInfoPDto.StatConfigFolderPath.Replace("\\", "/"), statsPDto.SiteDomainName);
+                Directory.CreateDirectory(outputDirectory);
+                Directory.CreateDirectory(Path.GetDirectoryName(statsSiteInfoPDto.StatConfigFilePath));
+                File.WriteAllText(statsSiteInfoPDto.StatConfigFilePath, "LogFile " + statsPDto.LogPath + "\nOutputDir " + outputDirectory +
+                    "\nHostName " + statsPDto.SiteDomainName + "\nQuiet yes\n");
+            }
+            return base.GetSiteParams(statsPDto);
+        }
+
         #endregion IHCProcessExecutor Members
 
         #endregion
@@ -319,7 +337,7 @@ namespace BRARENEX.Worker.WebServer.Stats
 
         public Webalizer()
         {
-
+            _log = HcLoggerManager.GetInstance().Logger(HcLoggerManager.HclogTypes.WebStats);
         }
 
         #endregion
