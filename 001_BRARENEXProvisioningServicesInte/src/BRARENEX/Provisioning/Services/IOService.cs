@@ -6,6 +6,10 @@ using BRARENEX.Common.Provisioning.Dtos.IO;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.Rbx;
 using BRARENEX.Worker.IO;
+using BRARENEX.Worker.IO.Files;
+using BRARENEX.Worker.IO.Folders;
+using BRARENEX.Worker.IO.Configuration;
+using BRARENEX.Worker.IO.Security;
 using BRARENEX.Common.Constants;
 using BRARENEX.Common.Provisioning.Dtos.VirtualizationServer;
 using BRARENEX.Worker.Dns;
@@ -14,64 +18,62 @@ using BRARENEX.Provisioning.Services.Interfaces;
 namespace BRARENEX.Provisioning.Services
 {
     /// <summary>
-    /// Every member returns null without reading its argument or touching the file system, DNS, FTP
-    /// or the network, so no input, null included, raises an exception here. Callers must
-    /// null-check each result before reading a status or payload.
+    /// The file and folder job: each member hands the work to the IO worker (021) and returns its
+    /// outcome in the status fields (ErrorCode null on success; ErrorCode and ErrorDesc on failure).
     /// </summary>
     public class IOService : IIOService
     {
+        private readonly FileManager _files = new FileManager();
+        private readonly FolderManager _folders = new FolderManager();
+        private readonly BackupManager _backup = new BackupManager();
+        private readonly BandwidthReports _bandwidth = new BandwidthReports();
+        private readonly AccessCheck _access = new AccessCheck();
+
         #region File
 
         public StatusPDto CreateFile(FileFolderPDto fileFolderP)
         {
-            return null;
+            return _files.CreateFile(fileFolderP);
         }
 
         public StatusPDto RenameFile(FileFolderPDto fileFolderP)
         {
-            return null;
+            return _files.RenameFile(fileFolderP);
         }
 
         public StatusPDto DeleteFile(FileFolderPDto fileFolderP)
         {
-            return null;
+            return _files.DeleteFile(fileFolderP);
         }
 
         public StatusPDto ZipFiles(FilesZipPDto fileZipPdto)
         {
-            return null;
+            return _files.ZipFiles(fileZipPdto);
         }
 
         public StatusPDto UnzipFile(FileFolderPDto folderPDto)
         {
-            return null;
+            return _files.UnzipFile(folderPDto);
         }
 
-        /// <summary>
-        /// The result is null rather than an object with empty content.
-        /// </summary>
         public FileFolderPDto GetFileContent(FileContentInputPDto folderPDto)
         {
-            return null;
+            return _files.GetFileContent(folderPDto);
         }
 
         public StatusPDto SendFileToServer(FileTransferPDto folderPDto)
         {
-            return null;
+            return _files.SendFileToServer(folderPDto);
         }
 
         public StatusPDto CopyFile(FileFolderPDto filePDto)
         {
-            return null;
+            return _files.CopyFile(filePDto);
         }
 
-        /// <summary>
-        /// Behaves exactly like CopyFile: it returns synchronously and starts no background work,
-        /// so nothing is still running after it returns.
-        /// </summary>
         public StatusPDto CopyFileASync(FileFolderPDto filePDto)
         {
-            return null;
+            return _files.CopyFileASync(filePDto);
         }
 
         #endregion File
@@ -80,230 +82,206 @@ namespace BRARENEX.Provisioning.Services
 
         public StatusPDto CreateFolder(FileFolderPDto folderPDto)
         {
-            return null;
+            return _folders.CreateFolder(folderPDto);
         }
 
         public StatusPDto RenameFolder(FileFolderPDto folderPDto)
         {
-            return null;
+            return _folders.RenameFolder(folderPDto);
         }
 
 
         public StatusPDto DeleteFolder(FileFolderPDto folderPDto)
         {
-            return null;
+            return _folders.DeleteFolder(folderPDto);
         }
 
         public StatusPDto ZipFolder(FolderZipPDto fileZipPdto)
         {
-            return null;
+            return _folders.ZipFolder(fileZipPdto);
         }
 
         public FileFoldersPDto GetSubFoldersStructure(FileFolderPDto folderPDto)
         {
-            return null;
+            return _folders.GetSubFoldersStructure(folderPDto);
         }
 
         public FileFoldersPDto GetRootFolders(FileFolderSearchPDto fileFolderPDto)
         {
-            return null;
+            return _folders.GetRootFolders(fileFolderPDto);
         }
 
         public FileFolderDetailsPDto GetFolderSize(FileFolderPDto fileFolderPDto)
         {
-            return null;
+            return _folders.GetFolderSize(fileFolderPDto);
         }
 
         public FileFolderDetailsPDto GetFileSize(FileFolderPDto fileFolderPDto)
         {
-            return null;
+            return _files.GetFileSize(fileFolderPDto);
         }
 
-        /// <summary>
-        /// A null result reports neither presence nor absence, so callers cannot infer either one
-        /// from it.
-        /// </summary>
         public StatusPDto CheckExistance(FileFolderPDto fileFolderPDto)
         {
-            return null;
+            return _folders.CheckExistance(fileFolderPDto);
         }
 
         public StatusPDto CopyFolder(FileFolderPDto folderPDto)
         {
-            return null;
+            return _folders.CopyFolder(folderPDto);
         }
 
         public StatusPDto MoveFolderContent(FileFolderPDto folderPDto)
         {
-            return null;
+            return _folders.MoveFolderContent(folderPDto);
         }
 
         public StatusPDto DeleteFolderContents(FileFolderPDto folderPDto)
         {
-            return null;
+            return _folders.DeleteFolderContents(folderPDto);
         }
 
         #endregion Folder
 
         public StatusPDto SaveDataToFile(FileFolderPDto filePDto)
         {
-            return null;
+            return _files.SaveDataToFile(filePDto);
         }
 
         public StatusPDto SaveBinaryDataToFile(FileFolderPDto filePDto)
         {
-            return null;
+            return _files.SaveBinaryDataToFile(filePDto);
         }
 
         public VpsBandwidthUsageReocordsListPDto ParseForUsedBandwidth(VirtualizationServerBandwidthSettingsPDto bandwidthSettingsPDto)
         {
-            return null;
+            return _bandwidth.ParseForUsedBandwidth(bandwidthSettingsPDto);
         }
 
         public StatusPDto CheckProvisioningCredentials()
         {
-            return null;
+            return _access.CheckProvisioningCredentials();
         }
 
         public StatusPDto WriteTextToFile(FileWritePDto inputPDto)
         {
-            return null;
+            return _files.WriteTextToFile(inputPDto);
         }
 
         public FilesPDto GetFolderFiles(FileFolderPDto folderPDto)
         {
-            return null;
+            return _folders.GetFolderFiles(folderPDto);
         }
 
         public FileInfoPDto GetFileInfo(FileFolderPDto folderPDto)
         {
-            return null;
+            return _files.GetFileInfo(folderPDto);
         }
 
         public StatusPDto ZipAndUpload(RbxFtpCredentialsPDto inputPDto)
         {
-            return null;
+            return _files.ZipAndUpload(inputPDto);
         }
 
-        /// <summary>
-        /// Returns at once without waiting, so a caller cannot assume the file exists afterwards.
-        /// </summary>
         public StatusPDto WaitForMySqlFileCreation(FileFolderPDto inputPDto)
         {
-            return null;
+            return _files.WaitForMySqlFileCreation(inputPDto);
         }
 
         public StatusPDto RecurseCopyFolder(FileFolderPDto inputPDto)
         {
-            return null;
+            return _folders.RecurseCopyFolder(inputPDto);
         }
 
         public RbxCopyWebspacePDto BackupWebspace(RbxWebspacePDto inputPDto)
         {
-            return null;
+            return _backup.BackupWebspace(inputPDto);
         }
 
-        /// <summary>
-        /// No drive letter is picked, so callers must handle a null result rather than a letter.
-        /// </summary>
         public AvaiableDriveLetterPDto FindNextAvailableDriveLetter()
         {
-            return null;
+            return _folders.FindNextAvailableDriveLetter();
         }
 
         public StatusPDto BackupDns(FileFolderPDto inputPDto)
         {
-            return null;
+            return _backup.BackupDns(inputPDto);
         }
 
         public TempPathPDto GetTempPath()
         {
-            return null;
+            return _folders.GetTempPath();
         }
 
         public RbxBackupFoldersPDto CreateBackupFolders(RbxBackupFoldersPDto inputPDto)
         {
-            return null;
+            return _backup.CreateBackupFolders(inputPDto);
         }
 
         public RbxDirectoryInfoPDto GetDirectoryInfo(FileFolderPDto inputPDto)
         {
-            return null;
+            return _folders.GetDirectoryInfo(inputPDto);
         }
 
         public StatusPDto CopyDnsFile(FileFolderPDto inputPDto)
         {
-            return null;
+            return _backup.CopyDnsFile(inputPDto);
         }
 
         public RbxRestoreServerPDto CheckRbxBackupExistance(RbxBackupExistencePDto input)
         {
-            return null;
+            return _backup.CheckRbxBackupExistance(input);
         }
 
-        /// <summary>
-        /// No connection is attempted, so a null result says nothing about whether the share is
-        /// reachable.
-        /// </summary>
         public StatusPDto CheckUncConnectivity(UncConnectivityPDto input)
         {
-            return null;
+            return _access.CheckUncConnectivity(input);
         }
 
-        /// <summary>
-        /// No connection is attempted, so a null result says nothing about whether the FTP server
-        /// is reachable.
-        /// </summary>
         public StatusPDto CheckFtpConnectivity(FtpConnectivityPDto input)
         {
-            return null;
+            return _access.CheckFtpConnectivity(input);
         }
 
-        /// <summary>
-        /// No backups are removed, whatever the purge settings say.
-        /// </summary>
         public StatusPDto PurgeBackups(PurgeBackupPDto input)
         {
-            return null;
+            return _backup.PurgeBackups(input);
         }
 
 
         public TempPathPDto GetOldWebspacePath(string backupFilePath)
         {
-            return null;
+            return _backup.GetOldWebspacePath(backupFilePath);
         }
 
         public RbxXmlPDto GetRbxXmlData(string serverBackupPath, string backupType)
         {
-            return null;
+            return _backup.GetRbxXmlData(serverBackupPath, backupType);
         }
 
         public StatusPDto RemoveWebspaceExtraFiles(RbxWebspacePDto inputPDto)
         {
-            return null;
+            return _backup.RemoveWebspaceExtraFiles(inputPDto);
         }
 
         public RbxErrorsPDto RbxBackupDnsServer(RbxDnsZonesPDto input)
         {
-            return null;
+            return _backup.RbxBackupDnsServer(input);
         }
 
         public XmlFileDataPDto ReadXmlFile(string fiePath)
         {
-            return null;
+            return _backup.ReadXmlFile(fiePath);
         }
 
         public StatusPDto DeleteFiles(FilesPDto pDto)
         {
-            return null;
+            return _files.DeleteFiles(pDto);
         }
 
-        /// <summary>
-        /// The path is never read, and nothing is moved or deleted.
-        /// </summary>
         public StatusPDto MoveToRecycleBin(string path)
         {
-            return null;
+            return _files.MoveToRecycleBin(path);
         }
     }
 }
