@@ -164,3 +164,53 @@ namespace BRARENEX.Tests
         }
     }
 }
+
+namespace BRARENEX.Tests
+{
+    using BRARENEX.Provisioning.Services.Interfaces;
+
+    /// <summary>The file and folder job over SOAP on the running program.</summary>
+    [Collection("program")]
+    public class IOServiceSoapTests
+    {
+        private readonly ProgramFixture _fx;
+
+        public IOServiceSoapTests(ProgramFixture fx)
+        {
+            _fx = fx;
+        }
+
+        [Fact]
+        public void ZipUnzipRangeAndFtpCheckOverSoap()
+        {
+            var io = _fx.Host.Open<IIOService>("IOService");
+            var dir = Path.Combine(Path.GetTempPath(), "iosoap-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                var src = IOTests.Tree(Path.Combine(dir, "src"), "a.txt", "sub/b.txt", "sub/deep/c.txt");
+                Assert.True(io.CreateFolder(new FileFolderPDto { SourcePath = Path.Combine(src, "empty") }).IsSuccess);
+                var zip = Path.Combine(dir, "src.zip");
+                Assert.True(io.ZipFolder(new FolderZipPDto { Folders = new List<string> { src }, ZipFilePath = zip }).IsSuccess);
+                Assert.True(io.UnzipFile(new FileFolderPDto { SourcePath = zip, DestinationPath = Path.Combine(dir, "out") }).IsSuccess);
+                Assert.Equal(IOTests.List(src), IOTests.List(Path.Combine(dir, "out")));
+                Assert.Equal("sub/deep/c.txt", File.ReadAllText(Path.Combine(dir, "out", "sub", "deep", "c.txt")));
+                Assert.True(Directory.Exists(Path.Combine(dir, "out", "empty")));
+
+                var end = io.GetFileContent(new FileContentInputPDto { FilePath = Path.Combine(src, "sub", "deep", "c.txt"), StartIndex = 9, BytesToRead = 100 });
+                Assert.True(end.IsSuccess);
+                Assert.Equal("c.txt", end.FileContent);
+                Assert.Equal(14, end.FileSize);
+                Assert.Equal("DirectoryNotFoundException", io.DeleteFolder(new FileFolderPDto { SourcePath = Path.Combine(dir, "missing") }).ErrorCode);
+
+                var ftp = new FtpConnectivityPDto { FtpServer = "127.0.0.1", FtpPort = "2121", UserName = IOTests.FtpUser, UserPassword = IOTests.FtpPassword };
+                Assert.True(io.CheckFtpConnectivity(ftp).IsSuccess);
+                ftp.UserPassword = "wrong";
+                Assert.Equal("530", io.CheckFtpConnectivity(ftp).ErrorCode);
+            }
+            finally
+            {
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            }
+        }
+    }
+}
