@@ -22,7 +22,7 @@ namespace BRARENEX.Tests
 
         static DnsServerPDto Zone(string name, string password = "simpledns")
         {
-            return new DnsServerPDto { DnsServerType = "SIMPLEDNS", ApiUrl = Api, UserId = "admin", UserPassword = password, DomainName = name, DomainIpAddress = "192.0.2.10" };
+            return new DnsServerPDto { DnsServerType = "SIMPLEDNS", ApiUrl = Api, UserId = "admin", UserPassword = password, DomainName = name, DomainIpAddress = "127.0.0.10" };
         }
 
         static string NewName() { return "z" + Guid.NewGuid().ToString("N").Substring(0, 10) + ".test"; }
@@ -47,15 +47,15 @@ namespace BRARENEX.Tests
             var zone = dns.GetDnsZoneStructure(new InputDnsPDto { DnsServerType = "SIMPLEDNS", ApiUrl = Api, UserId = "admin", UserPassword = "simpledns", DomainName = name });
             Assert.True(zone.IsSuccess, zone.ErrorDesc);
             Assert.Contains(zone.RecordsCollection, r => r.Type == "MX" && r.Preference == "10" && r.Value == "mail." + name);
-            Assert.Contains(zone.RecordsCollection, r => r.Type == "A" && r.Name == "mysql." + name && r.Value == "192.0.2.10");
+            Assert.Contains(zone.RecordsCollection, r => r.Type == "A" && r.Name == "mysql." + name && r.Value == "127.0.0.10");
 
             var change = Zone(name);
-            change.OldIpAddress = "192.0.2.10";
-            change.NewIpAddress = "192.0.2.20";
+            change.OldIpAddress = "127.0.0.10";
+            change.NewIpAddress = "127.0.0.20";
             Assert.True(dns.ChangeIp(change).IsSuccess);
             var records = StandIn("zones/" + name + "/records");
-            Assert.DoesNotContain("192.0.2.10", records);
-            Assert.Contains("{\"Name\":\"www." + name + "\",\"Type\":\"A\",\"TTL\":3600,\"Data\":\"192.0.2.20\"}", records);
+            Assert.DoesNotContain("127.0.0.10", records);
+            Assert.Contains("{\"Name\":\"www." + name + "\",\"Type\":\"A\",\"TTL\":3600,\"Data\":\"127.0.0.20\"}", records);
             Assert.Contains("\n" + name + ". 3600 IN MX 10 mail." + name + ".\n", dns.GetDnsZone(Zone(name)).DnsZone);
 
             Assert.True(dns.DeleteDnsZone(Zone(name)).IsSuccess);
@@ -87,9 +87,9 @@ namespace BRARENEX.Tests
             Assert.True(dns.DeleteDnsZone(Zone(idn)).IsSuccess);
 
             var text = Zone(NewName());
-            text.FullZone = "$TTL 600\n@ IN SOA ns1 hostmaster ( 7 3600 600 86400 600 )\n  IN NS ns1\nwww IN A 192.0.2.30\n";
+            text.FullZone = "$TTL 600\n@ IN SOA ns1 hostmaster ( 7 3600 600 86400 600 )\n  IN NS ns1\nwww IN A 127.0.0.30\n";
             Assert.True(dns.CreateZoneFromText(text).IsSuccess);
-            Assert.Contains("www." + text.DomainName + ". 600 IN A 192.0.2.30", dns.GetDnsZone(text).DnsZone);
+            Assert.Contains("www." + text.DomainName + ". 600 IN A 127.0.0.30", dns.GetDnsZone(text).DnsZone);
             Assert.True(dns.DeleteDnsZone(text).IsSuccess);
 
             Assert.True(dns.RestartServer("SIMPLEDNS").IsSuccess);
