@@ -62,6 +62,7 @@ namespace BRARENEX.Tests
             Assert.True(user.IsSuccess, user.ErrorDesc);
             Assert.Equal("CN=User " + name + "," + ouDn, user.UserDn);
             Assert.True(CanBind(user.UserPrincipalName, "Us3r!" + name));
+            Assert.Equal("512", new DirectoryEntry("LDAP://" + Server + "/" + user.UserDn, Admin, AdminPassword).Properties["userAccountControl"].Value.ToString());
 
             Assert.True(ad.DisableUserAccount(Settings(new ActiveDirectoryUserPDto { UserDn = user.UserDn })).IsSuccess);
             Assert.False(CanBind(user.UserPrincipalName, "Us3r!" + name));

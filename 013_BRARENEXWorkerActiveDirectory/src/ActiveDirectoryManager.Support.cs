@@ -286,10 +286,18 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         private void SetAccountDisabled(string userDn, bool disable)
         {
+            int control = GetUserAccountControl(OpenDirectoryEntry(userDn)) ?? NormalAccount;
+            SetAccountControl(userDn, disable ? control | AccountDisable : control & ~AccountDisable);
+        }
+
+        /// <summary>
+        /// Writes userAccountControl; a new user gets NormalAccount (512) once its password is set, which
+        /// also clears the password-not-required bit AD gives a user created without one (546).
+        /// </summary>
+        private void SetAccountControl(string userDn, int control)
+        {
             DirectoryEntry user = OpenDirectoryEntry(userDn);
-            int control = GetUserAccountControl(user) ?? NormalAccount;
-            user.Properties[UserAccountControl].Value =
-                (disable ? control | AccountDisable : control & ~AccountDisable).ToString();
+            user.Properties[UserAccountControl].Value = control.ToString();
             user.CommitChanges();
         }
 

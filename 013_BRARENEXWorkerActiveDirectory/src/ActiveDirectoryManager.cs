@@ -495,7 +495,7 @@ namespace BRARENEX.Worker.ActiveDirectory
                 if (!string.IsNullOrEmpty(adUser.Password))
                 {
                     SetPasswordValue(adUser.UserDn, adUser.Password);
-                    SetAccountDisabled(adUser.UserDn, false);
+                    SetAccountControl(adUser.UserDn, NormalAccount);
                 }
                 return adUser;
             }
@@ -784,7 +784,7 @@ namespace BRARENEX.Worker.ActiveDirectory
                 if (schemaClass == "user" && !string.IsNullOrEmpty(adObject.Password))
                 {
                     SetPasswordValue(adObject.ObjectDn, adObject.Password);
-                    SetAccountDisabled(adObject.ObjectDn, false);
+                    SetAccountControl(adObject.ObjectDn, NormalAccount);
                     if (adObject.RequirePasswordOnNextLogon)
                         SetObjectProperty(adObject.ObjectDn, PwdLastSet, "0");
                 }
