@@ -116,6 +116,24 @@ namespace BRARENEX.Tests
         }
 
         [Fact]
+        public void ListObjectModeOfAnOrganization()
+        {
+            var name = NewOrganization(out var ouDn);
+
+            var mode = Settings(new ADOrganizationListObjectModePDto { ObjectDn = ouDn });
+            var server = ad.IsListObjectModeEnabledOnServer(mode).EnableMode;
+            Assert.False(ad.IsListObjectModeEnabled(mode).EnableMode);
+            mode.EnableMode = true;
+            Assert.True(ad.ToggleListObjectMode(mode).IsSuccess);
+            Assert.True(ad.IsListObjectModeEnabled(mode).EnableMode);
+            Assert.Equal(server, ad.IsListObjectModeEnabledOnServer(mode).EnableMode);
+            mode.EnableMode = false;
+            Assert.True(ad.ToggleListObjectMode(mode).IsSuccess);
+            Assert.False(ad.IsListObjectModeEnabled(mode).EnableMode);
+            Assert.True(ad.DeleteActiveDirectoryOrganization(Settings(new ActiveDirectoryOrganizationPDto { OrganizationName = name })).IsSuccess);
+        }
+
+        [Fact]
         public void RefusesAnExistingOrganizationAndAWrongAdminPassword()
         {
             var name = NewOrganization(out _);

@@ -137,8 +137,8 @@ namespace BRARENEX.Worker.ActiveDirectory
         }
 
         /// <summary>
-        /// The index of the explicit ACE of the given type that grants (or denies) the given rights to the
-        /// trustee, or -1.
+        /// The index of the explicit ACE of the given type that grants (or denies) exactly the given rights to
+        /// the trustee, or -1 (an ACE with more rights, such as the default read ACE, is not this one).
         /// </summary>
         private static int FindAce(RawSecurityDescriptor descriptor, AceQualifier qualifier, SecurityIdentifier trustee,
             int rights)
@@ -147,7 +147,7 @@ namespace BRARENEX.Worker.ActiveDirectory
             {
                 CommonAce ace = descriptor.DiscretionaryAcl[i] as CommonAce;
                 if (ace != null && !ace.IsInherited && ace.AceQualifier == qualifier && ace.SecurityIdentifier == trustee &&
-                    (ace.AccessMask & rights) == rights)
+                    ace.AccessMask == rights)
                     return i;
             }
             return -1;

@@ -1192,13 +1192,6 @@ namespace BRARENEX.Worker.ActiveDirectory
         {
             try
             {
-                if (enableMode && !IsListObjectModeEnabledOnServer(AdServer).EnableMode)
-                {
-                    DirectoryEntry service = OpenDirectoryEntry(ListObjectDN + ConfigurationDn.Substring("CN=Configuration,".Length));
-                    string heuristics = (Common.GetProperty(ref service, "dSHeuristics") ?? "").PadRight(3, '0');
-                    service.Properties["dSHeuristics"].Value = heuristics.Substring(0, 2) + "1" + heuristics.Substring(3);
-                    service.CommitChanges();
-                }
                 SetAce(objectDN, AceQualifier.AccessAllowed, AuthenticatedUsers, ListObjectRight, enableMode);
                 return new StatusPDto();
             }
