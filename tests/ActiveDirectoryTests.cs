@@ -116,9 +116,16 @@ namespace BRARENEX.Tests
         }
 
         [Fact]
-        public void ListObjectModeOfAnOrganization()
+        public void ListObjectModeAndProtectionOfAnOrganization()
         {
             var name = NewOrganization(out var ouDn);
+            var group = ad.CreateActiveDirectoryObject(Settings(new ActiveDirectoryObjectPDto { OrgOuPath = ouDn, ObjectType = AdObjectType.GROUP, ObjectName = "G" + name }));
+            var details = Settings(new AdObjectPDto { ObjectDn = group.ObjectDn, Protection = true });
+            Assert.True(ad.SetObjectDetails(details).IsSuccess);
+            Assert.False(ad.DeleteActiveDirectoryObject(Settings(new ActiveDirectoryObjectPDto { ObjectDn = group.ObjectDn })).IsSuccess);
+            details.Protection = false;
+            Assert.True(ad.SetObjectDetails(details).IsSuccess);
+            Assert.True(ad.DeleteActiveDirectoryObject(Settings(new ActiveDirectoryObjectPDto { ObjectDn = group.ObjectDn })).IsSuccess);
 
             var mode = Settings(new ADOrganizationListObjectModePDto { ObjectDn = ouDn });
             var server = ad.IsListObjectModeEnabledOnServer(mode).EnableMode;

@@ -37,6 +37,11 @@ namespace BRARENEX.Worker.ActiveDirectory
         private const int NormalAccount = 0x200;
         private const int ListObjectRight = 0x80;
         private const int DeleteRights = 0x10000 | 0x40;
+        /// <summary>
+        /// Denied on the parent too when an object is protected: a delete is also allowed by the parent's
+        /// delete-child right, which the object's own deny does not stop.
+        /// </summary>
+        private const int DeleteChildRight = 0x2;
         private static readonly SecurityIdentifier AuthenticatedUsers = new SecurityIdentifier("S-1-5-11");
         private static readonly SecurityIdentifier Everyone = new SecurityIdentifier("S-1-1-0");
 

@@ -1478,6 +1478,8 @@ namespace BRARENEX.Worker.ActiveDirectory
                     entry.Properties[property.PropertyName].Value = string.IsNullOrEmpty(property.PropertyValue) ? null : property.PropertyValue;
                 entry.CommitChanges();
                 SetAce(input.ObjectDn, AceQualifier.AccessDenied, Everyone, DeleteRights, input.Protection);
+                if (input.Protection)
+                    SetAce(ParentDn(StripLdapPrefix(input.ObjectDn)), AceQualifier.AccessDenied, Everyone, DeleteChildRight, true);
                 return new StatusPDto();
             }
             catch (Exception e)
