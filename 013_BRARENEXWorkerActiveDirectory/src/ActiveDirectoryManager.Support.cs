@@ -209,7 +209,7 @@ namespace BRARENEX.Worker.ActiveDirectory
 
         private static string EscapeFilter(string value)
         {
-            return value.Replace("\\", "\\5c").Replace("*", "\\2a").Replace("(", "\\28").Replace(")", "\\29");
+            return value.Replace("\\", "\\5c").Replace("*", "\\2a").Replace("(", "\\28").Replace(")", "\\29").Replace("\0", "\\00");
         }
 
         private string ConfigurationDn
