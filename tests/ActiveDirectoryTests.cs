@@ -141,11 +141,15 @@ namespace BRARENEX.Tests
         }
 
         [Fact]
-        public void RefusesAnExistingOrganizationAndAWrongAdminPassword()
+        public void RefusesAnExistingOrganizationOrLoginAndAWrongAdminPassword()
         {
             var name = NewOrganization(out _);
             var again = ad.CreateActiveDirectoryOrganization(Settings(new ActiveDirectoryOrganizationPDto { OrganizationName = name }));
             Assert.Equal("68", again.ErrorCode);
+            var first = Settings(new ActiveDirectoryUserPDto { OrganizationName = name, UserName = "c" + name, DisplayName = "d" + name });
+            Assert.True(ad.CreateActiveDirectoryUser(first).IsSuccess);
+            Assert.Equal("68", ad.CreateActiveDirectoryUser(Settings(new ActiveDirectoryUserPDto { OrganizationName = name, UserName = "c" + name, DisplayName = "e" + name })).ErrorCode);
+            Assert.True(ad.CreateActiveDirectoryUser(Settings(new ActiveDirectoryUserPDto { OrganizationName = name, UserName = "d" + name, DisplayName = "f" + name })).IsSuccess);
             Assert.True(ad.DeleteActiveDirectoryOrganization(Settings(new ActiveDirectoryOrganizationPDto { OrganizationName = name })).IsSuccess);
 
             var wrong = Settings(new ActiveDirectoryOrganizationPDto { OrganizationName = name });

@@ -481,7 +481,7 @@ namespace BRARENEX.Worker.ActiveDirectory
             try
             {
                 string ouDn = ResolveOrganization(adUser).OrganizationOuDn;
-                if (CheckObjectExistsInAd(adUser.UserName, RootDomainDN) != null)
+                if (Search(RootDomainDN, "(sAMAccountName=" + EscapeFilter(adUser.UserName) + ")", SearchScope.Subtree, DistinguishedName).Count > 0)
                     return Failed(adUser, EntryAlreadyExists, "The user " + adUser.UserName + " already exists");
                 string name = string.IsNullOrEmpty(adUser.DisplayName) ? adUser.UserName : adUser.DisplayName;
                 if (string.IsNullOrEmpty(adUser.UserPrincipalName))
