@@ -12,10 +12,10 @@ namespace BRARENEX.Tests
 {
     /// <summary>
     /// The AD job over SOAP against the Samba AD DC that .ci/services/40-samba-ad.sh runs on 127.0.0.1
-    /// (domain example.local).
+    /// (domain example.local). A program of their own: Mono's LDAP library can end the program (README), which
+    /// would fail the other jobs' tests too.
     /// </summary>
-    [Collection("program")]
-    public class ActiveDirectoryTests
+    public class ActiveDirectoryTests : IClassFixture<ProgramFixture>
     {
         private const string Server = "127.0.0.1";
         private const string Admin = "Administrator@example.local";
