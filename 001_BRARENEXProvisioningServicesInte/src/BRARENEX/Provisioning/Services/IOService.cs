@@ -1,4 +1,5 @@
 using System.IO;
+using BRARENEX.Worker.Databases;
 using BRARENEX.Common.Provisioning.Dtos.IO.VirtualizationIO;
 using System.Management;
 using BRARENEX.Common.Provisioning.Dtos.IO;
@@ -11,6 +12,7 @@ using BRARENEX.Worker.IO.Configuration;
 using BRARENEX.Worker.IO.Security;
 using BRARENEX.Common.Constants;
 using BRARENEX.Common.Provisioning.Dtos.VirtualizationServer;
+using BRARENEX.Worker.Dns;
 using BRARENEX.Provisioning.Services.Interfaces;
 
 namespace BRARENEX.Provisioning.Services
