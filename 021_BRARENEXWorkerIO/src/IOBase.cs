@@ -36,7 +36,7 @@ namespace BRARENEX.Worker.IO
 			catch (Exception ex)
 			{
 				var ftp = (ex as WebException)?.Response as FtpWebResponse;
-				result.ErrorCode = ftp != null ? ((int)ftp.StatusCode).ToString() : ex.GetType().Name;
+				result.ErrorCode = ftp != null && ftp.StatusCode != FtpStatusCode.Undefined ? ((int)ftp.StatusCode).ToString() : ex.GetType().Name;
 				result.ErrorDesc = ex.Message;
 				_log.LogError(operation + ": " + ex.Message, ex.StackTrace);
 			}
