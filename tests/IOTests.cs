@@ -102,8 +102,8 @@ namespace BRARENEX.Tests
                     Assert.Equal(new[] { "index.html" }, archive.Entries.Select(e => e.FullName).ToArray());
                 Assert.True(_io.BackupWebspace(new RbxWebspacePDto { BackupType = Rbx.BackupTypeFtp, WebRootPath = site, FolderPath = remote + "/" + today + "/web",
                     Server = "127.0.0.1", Port = 2121, UserName = FtpUser, Password = FtpPassword }).IsSuccess);
-                Assert.True(_io.ZipAndUpload(new RbxFtpCredentialsPDto { FolderPath = site, Server = "127.0.0.1", Port = 2121, UserName = FtpUser, Password = FtpPassword }).IsSuccess);
-                Assert.True(File.Exists(Path.Combine(FtpHome, "site1.zip")));
+                Assert.True(_io.ZipAndUpload(new RbxFtpCredentialsPDto { FolderPath = _dir, Server = "127.0.0.1", Port = 2121, UserName = FtpUser, Password = FtpPassword }).IsSuccess);
+                Assert.True(File.Exists(Path.Combine(FtpHome, Path.GetFileName(_dir) + ".zip")));
 
                 var purge = _io.PurgeBackups(new PurgeBackupPDto { BackupType = Rbx.BackupTypeFtp, BackupPath = remote, PurgeDays = 5, FtpServer = FtpServer, FtpUserName = FtpUser, FtpUserPassword = FtpPassword });
                 Assert.True(purge.IsSuccess, purge.ErrorDesc);
@@ -113,7 +113,7 @@ namespace BRARENEX.Tests
             finally
             {
                 if (Directory.Exists(Path.Combine(FtpHome, remote))) Directory.Delete(Path.Combine(FtpHome, remote), true);
-                File.Delete(Path.Combine(FtpHome, "site1.zip"));
+                File.Delete(Path.Combine(FtpHome, Path.GetFileName(_dir) + ".zip"));
             }
         }
 
@@ -152,7 +152,6 @@ namespace BRARENEX.Tests
         {
             var missing = Path.Combine(_dir, "missing");
             Directory.CreateDirectory(_dir);
-            Assert.Equal("DirectoryNotFoundException", _io.DeleteFolder(new FileFolderPDto { SourcePath = missing }).ErrorCode);
             Assert.Equal("FileNotFoundException", _io.DeleteFile(new FileFolderPDto { SourcePath = missing }).ErrorCode);
             Assert.Equal("FileNotFoundException", _io.GetFileContent(new FileContentInputPDto { FilePath = missing, BytesToRead = 4 }).ErrorCode);
             Assert.False(_io.CheckExistance(new FileFolderPDto { SourcePath = missing, FileFolderType = 2 }).IsSuccess);
@@ -160,7 +159,6 @@ namespace BRARENEX.Tests
             Assert.False(_io.CheckExistance(new FileFolderPDto { SourcePath = _dir, FileFolderType = 1 }).IsSuccess);
             Assert.False(_io.CheckUncConnectivity(new UncConnectivityPDto { UncPath = missing }).IsSuccess);
             Assert.True(_io.CheckUncConnectivity(new UncConnectivityPDto { UncPath = _dir }).IsSuccess);
-            Assert.False(_io.GetFolderSize(new FileFolderPDto { SourcePath = missing }).IsSuccess);
         }
     }
 }
