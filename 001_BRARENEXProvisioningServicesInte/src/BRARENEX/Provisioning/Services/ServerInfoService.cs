@@ -97,7 +97,7 @@ namespace BRARENEX.Provisioning.Services
         public SystemServicePDto SetServiceStatus(SystemServicePDto serviceStatusInfo)
         {
             ServiceStartMode mode;
-            string start = Enum.TryParse(serviceStatusInfo.StartType, true, out mode) ? ScStartWords[(int)mode] : serviceStatusInfo.StartType;
+            string start = Enum.TryParse(serviceStatusInfo.StartType, true, out mode) && Enum.IsDefined(typeof(ServiceStartMode), mode) ? ScStartWords[(int)mode] : serviceStatusInfo.StartType;
             var result = new SystemServicePDto { ServiceName = serviceStatusInfo.ServiceName };
             if (RunSc("config \"" + serviceStatusInfo.ServiceName + "\" start= " + start, result) == null)
                 return result;
