@@ -69,7 +69,7 @@ namespace BRARENEX.Tests
             var name = NewName();
             Assert.True(dns.CreateDnsZone(Zone(name)).IsSuccess);
             Assert.Equal("5", dns.CreateDnsZone(Zone(name)).ErrorCode);
-            Assert.Equal("2", dns.CreateDnsZone(Zone(NewName(), "wrong")).ErrorCode);
+            Assert.Equal("2", dns.CreateMailEntries(Zone(name, "wrong")).ErrorCode);
 
             var record = Zone(name);
             record.RecordType = "A";

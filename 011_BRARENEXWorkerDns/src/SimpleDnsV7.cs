@@ -293,13 +293,14 @@ namespace BRARENEX.Worker.Dns
         }
 
         /// <summary>
-        /// True on a 2xx answer; otherwise sets notFound for a 404, exists for a 409, failure for the rest.
+        /// True on a 2xx answer; otherwise sets notFound for a 404, exists for a 409, serverError for a 5xx
+        /// (the server could not save) and 2 for the rest (wrong user or password, rejected input).
         /// </summary>
-        private bool answer(HttpResponseMessage res, StatusPDto status, int notFound, int failure, int exists = 2)
+        private bool answer(HttpResponseMessage res, StatusPDto status, int notFound, int serverError, int exists = 2)
         {
             if (res.IsSuccessStatusCode)
                 return true;
-            status.ErrorCodeN = res.StatusCode == HttpStatusCode.NotFound ? notFound : res.StatusCode == HttpStatusCode.Conflict ? exists : failure;
+            status.ErrorCodeN = res.StatusCode == HttpStatusCode.NotFound ? notFound : res.StatusCode == HttpStatusCode.Conflict ? exists : (int)res.StatusCode >= 500 ? serverError : 2;
             status.ErrorDesc = (int)res.StatusCode + " " + res.ReasonPhrase;
             status.ErrorDetails = res.Content.ReadAsStringAsync().Result;
             _log.Error(status.ToString());
