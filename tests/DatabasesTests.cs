@@ -52,7 +52,7 @@ namespace BRARENEX.Tests
         }
 
         [Fact]
-        public void LoginGrantedRevokedRenamedAndChecked()
+        public void LoginGrantedRevokedPasswordChangedAndChecked()
         {
             var w = DatabasesFactory.Create("mysql");
             string a = "a" + id, b = "b" + id, u = "u" + id;

@@ -7,6 +7,10 @@ using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.Databases;
+using BRARENEX.Worker.IO.Files;
+using BRARENEX.Worker.IO.Configuration;
+using BRARENEX.Worker.IO.Folders;
+using BRARENEX.Worker.IO.Security;
 using System.Runtime.CompilerServices;
 using MySql.Data.MySqlClient;
 
