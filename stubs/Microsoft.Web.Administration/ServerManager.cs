@@ -381,16 +381,12 @@ namespace Microsoft.Web.Administration
 
         public ApplicationPoolRecycling Recycling => new ApplicationPoolRecycling(Manager, Child("recycling"));
 
-        public ObjectState State => (ObjectState)Enum.Parse(typeof(ObjectState), Text("state", "Started"));
-
         /// <summary>Ends the pool's worker processes (IIS starts new ones on the next request).</summary>
         public ObjectState Recycle()
         {
-            if (State != ObjectState.Started)
-                throw new InvalidOperationException("The application pool " + Name + " is not started.");
             foreach (var worker in WorkerProcesses)
                 Process.GetProcessById(worker.ProcessId).Kill();
-            return State;
+            return ObjectState.Started;
         }
 
         public WorkerProcessCollection WorkerProcesses => new WorkerProcessCollection(Name);
@@ -458,7 +454,7 @@ namespace Microsoft.Web.Administration
                     var args = File.ReadAllText(System.IO.Path.Combine(folder, "cmdline")).Split('\0');
                     var at = Array.IndexOf(args, "-ap");
                     if (at >= 0 && at + 1 < args.Length && args[at + 1].Trim('"') == _pool)
-                        workers.Add(new WorkerProcess(int.Parse(System.IO.Path.GetFileName(folder)), _pool));
+                        workers.Add(new WorkerProcess(int.Parse(System.IO.Path.GetFileName(folder))));
                 }
                 catch (IOException) { }
                 catch (UnauthorizedAccessException) { }
@@ -471,14 +467,11 @@ namespace Microsoft.Web.Administration
 
     public class WorkerProcess
     {
-        internal WorkerProcess(int processId, string appPoolName)
+        internal WorkerProcess(int processId)
         {
             ProcessId = processId;
-            AppPoolName = appPoolName;
         }
 
         public int ProcessId { get; }
-
-        public string AppPoolName { get; }
     }
 }
