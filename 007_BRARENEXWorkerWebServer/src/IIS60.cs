@@ -109,23 +109,9 @@ namespace BRARENEX.Worker.WebServer
 
         public override WebsiteCreationStatusPDto CreateCompleteWebsite(WebsitePDto website, WebsiteCreationInputPDto input)
         {
-            var creation = new WebsiteCreationStatusPDto { RootFolderPath = website.RootFolderPath };
-            var status = CreateWebsite(website);
-            creation.ErrorCode = status.ErrorCode;
-            creation.ErrorDesc = status.ErrorDesc;
-            creation.WebsiteCreated = status.IsSuccess;
-            if (!status.IsSuccess)
-                return creation;
-            creation.State = ObjectState.Started.ToString();
-            if (!string.IsNullOrEmpty(input.ParkingPageData))
-            {
-                LocalSystem.WriteDefaultPage(website.RootFolderPath, website.WebsiteName, input.ParkingPageData);
-                creation.ParkingPageCreated = true;
-            }
-            if (input.DotNetEnabled)
+            var creation = LocalSystem.CompleteWebsite(website, input, CreateWebsite(website), website.RootFolderPath);
+            if (creation.WebsiteCreated && input.DotNetEnabled)
                 creation.DotNetEnabled = DotNetInstall(new ScriptingPDto { WebsiteName = website.WebsiteName, ManagedRuntimeVersion = "v4.0" }).IsSuccess;
-            if (input.CreateFtpUser)
-                creation.ErrorDetails = "The FTP site and user are not created: no FTP worker is in the build.";
             return creation;
         }
 

@@ -155,6 +155,29 @@ namespace BRARENEX.Worker.WebServer
             };
         }
 
+        /// <summary>
+        /// CreateCompleteWebsite's answer for the site CreateWebsite made (status): its parking page in root,
+        /// and the FTP part reported as not done.
+        /// </summary>
+        public static WebsiteCreationStatusPDto CompleteWebsite(WebsitePDto website, WebsiteCreationInputPDto input, StatusPDto status, string root)
+        {
+            var creation = new WebsiteCreationStatusPDto
+            {
+                RootFolderPath = website.RootFolderPath, ErrorCode = status.ErrorCode, ErrorDesc = status.ErrorDesc, WebsiteCreated = status.IsSuccess
+            };
+            if (!status.IsSuccess)
+                return creation;
+            creation.State = "Started";
+            if (!string.IsNullOrEmpty(input.ParkingPageData))
+            {
+                WriteDefaultPage(root, website.WebsiteName, input.ParkingPageData);
+                creation.ParkingPageCreated = true;
+            }
+            if (input.CreateFtpUser)
+                creation.ErrorDetails = "The FTP site and user are not created: no FTP worker is in the build.";
+            return creation;
+        }
+
         /// <summary>Writes index.html into the folder: content, or a page that names the site.</summary>
         public static void WriteDefaultPage(string folder, string websiteName, string content)
         {

@@ -168,22 +168,7 @@ namespace BRARENEX.Worker.WebServer
 
         public override WebsiteCreationStatusPDto CreateCompleteWebsite(WebsitePDto website, WebsiteCreationInputPDto input)
         {
-            var creation = new WebsiteCreationStatusPDto { RootFolderPath = website.RootFolderPath };
-            var status = CreateWebsite(website);
-            creation.ErrorCode = status.ErrorCode;
-            creation.ErrorDesc = status.ErrorDesc;
-            creation.WebsiteCreated = status.IsSuccess;
-            if (!status.IsSuccess)
-                return creation;
-            creation.State = "Started";
-            if (!string.IsNullOrEmpty(input.ParkingPageData))
-            {
-                LocalSystem.WriteDefaultPage(DocumentRoot(website), website.WebsiteName, input.ParkingPageData);
-                creation.ParkingPageCreated = true;
-            }
-            if (input.CreateFtpUser)
-                creation.ErrorDetails = "The FTP site and user are not created: no FTP worker is in the build.";
-            return creation;
+            return LocalSystem.CompleteWebsite(website, input, CreateWebsite(website), DocumentRoot(website));
         }
 
         public override StatusPDto CreateCandIWebsite(CandISitePDto input)
