@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.Serialization;
 
 namespace BRARENEX.Common.Provisioning.Dtos
 {
@@ -12,11 +11,6 @@ namespace BRARENEX.Common.Provisioning.Dtos
 		public Int64 StatsSiteId { get; set; }
 		public string StatConfigFilePath { get; set; }
 		public string StatConfigFolderPath { get; set; }
-		/// <summary>
-		/// The stats workers' name for StatsSiteId.
-		/// </summary>
-		[IgnoreDataMember]
-		public Int64 StatsSiteRemoteId { get { return StatsSiteId; } set { StatsSiteId = value; } }
 	
 	}
 }

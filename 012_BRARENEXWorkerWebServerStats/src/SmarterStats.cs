@@ -49,7 +49,7 @@ namespace BRARENEX.Worker.WebServer.Stats
                 {
                     string confFile = statsSiteInfoPDto.StatConfigFilePath;
                     string confFolder = statsSiteInfoPDto.StatConfigFolderPath;
-                    long remoteId = statsSiteInfoPDto.StatsSiteRemoteId;
+                    long remoteId = statsSiteInfoPDto.StatsSiteId;
 
                     //User should not able to create and delete own conf files
                     if (File.Exists(confFile) == false)
@@ -223,7 +223,7 @@ namespace BRARENEX.Worker.WebServer.Stats
             {
                 StatConfigFilePath = confFile,
                 StatConfigFolderPath = statConfDirectory,
-                StatsSiteRemoteId = remoteId
+                StatsSiteId = remoteId
             };
 
             return response;

@@ -50,7 +50,7 @@ namespace BRARENEX.Worker.WebServer.Stats
                 {
                     string confFile = statsSiteInfoPDto.StatConfigFilePath;
                     string confFolder = statsSiteInfoPDto.StatConfigFolderPath;
-                    long remoteId = statsSiteInfoPDto.StatsSiteRemoteId;
+                    long remoteId = statsSiteInfoPDto.StatsSiteId;
                     
                     // CreateDirectory does nothing if the folder already exists, so repeating a
                     // create does not fail at this step.
@@ -207,7 +207,7 @@ namespace BRARENEX.Worker.WebServer.Stats
             {
                 StatConfigFilePath = confFile,
                 StatConfigFolderPath = statConfDirectory,
-                StatsSiteRemoteId = remoteId
+                StatsSiteId = remoteId
             };
 
             return response;
