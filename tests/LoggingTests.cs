@@ -101,8 +101,8 @@ namespace BRARENEX.Tests
             var service = new BRARENEX.Provisioning.Services.LoggingService();
             var dir = Path.Combine(Path.GetTempPath(), "brarenex-logsvc-" + Guid.NewGuid().ToString("N"));
             Assert.True(service.SetLoggingValues(new BRARENEX.Common.Provisioning.Dtos.Logging.LoggingValuesPdto { LoggingStatus = "On", LogFilePath = dir, LogVerbosityLevel = "Task" }).IsSuccess);
-            new HcLogger("test", "Databases").LogError("disk full", "at X");
-            var file = new BRARENEX.Common.Provisioning.Dtos.Logging.LogFilePDto { ModuleName = "Databases" };
+            new HcLogger("test", "SharePoint").LogError("disk full", "at X");
+            var file = new BRARENEX.Common.Provisioning.Dtos.Logging.LogFilePDto { ModuleName = "SharePoint", FileName = "" };
             Assert.Contains("disk full", service.GetLogFileContents(file));
             Assert.Equal(0, service.DeleteLogFileContents(file));
             Assert.Equal(string.Empty, service.GetLogFileContents(file));

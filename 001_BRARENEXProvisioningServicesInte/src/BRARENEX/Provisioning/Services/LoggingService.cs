@@ -74,7 +74,7 @@ namespace BRARENEX.Provisioning.Services
         private string LogFile(LogFilePDto filePDto)
         {
             return Path.Combine(HCRegistry.ReadKey(HcLogger.LoggingKey, "LogFilePath") ?? string.Empty,
-                filePDto.FileName ?? filePDto.ModuleName + Extension.GetLogFileExtension(filePDto.ModuleName));
+                string.IsNullOrEmpty(filePDto.FileName) ? filePDto.ModuleName + Extension.GetLogFileExtension(filePDto.ModuleName) : filePDto.FileName);
         }
     }
 }
