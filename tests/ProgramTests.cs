@@ -56,6 +56,7 @@ namespace BRARENEX.Tests
             Assert.Contains("not found", Assert.ThrowsAny<FaultException>(() => transfer.DownloadFile(new DownloadRequest { FileName = missing })).Message);
             Assert.Contains("not found", Assert.ThrowsAny<FaultException>(() => transfer.UploadFile(new RemoteFileInfo { Targetpath = missing, FileByteStream = new MemoryStream(new byte[10]) })).Message);
             Assert.False(transfer.GetFileInfo(new FileFolderPDto { SourcePath = missing }).IsSuccess);
+            Assert.False(transfer.GetFileInfo(new FileFolderPDto { SourcePath = "" }).IsSuccess);
             Assert.False(transfer.SetFileInfo(missing, DateTime.Now).IsSuccess);
         }
     }

@@ -22,17 +22,21 @@ namespace BRARENEX.Provisioning.Services
         public FileInfoPDto GetFileInfo(FileFolderPDto folderPDto)
         {
             var info = new FileInfoPDto();
-            var file = new FileInfo(folderPDto.SourcePath);
-            if (!file.Exists)
+            try
+            {
+                var file = new FileInfo(folderPDto.SourcePath);
+                if (!file.Exists)
+                    throw new FileNotFoundException("File not found: " + folderPDto.SourcePath);
+                info.FullName = file.FullName;
+                info.Length = file.Length;
+                info.CreationTime = file.CreationTime;
+                info.LastWriteTime = file.LastWriteTime;
+            }
+            catch (Exception ex)
             {
                 info.ErrorCodeN = 1;
-                info.ErrorDesc = "File not found: " + folderPDto.SourcePath;
-                return info;
+                info.ErrorDesc = ex.Message;
             }
-            info.FullName = file.FullName;
-            info.Length = file.Length;
-            info.CreationTime = file.CreationTime;
-            info.LastWriteTime = file.LastWriteTime;
             return info;
         }
 
