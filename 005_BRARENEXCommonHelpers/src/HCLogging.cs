@@ -46,7 +46,9 @@ namespace BRARENEX.Common.Helpers
             }
             m_enableLogger = true;
             m_XMLEngine = new HCXMLEngine();
-            LoggingDetails.szLogFilePath = HCRegistry.ReadKey(BRARENEX.Common.Logging.HcLogger.LoggingKey, "LogFilePath") ?? Path.Combine(Path.GetDirectoryName(HCConstants.AppDataDirectory), "Logs");
+            LoggingDetails.szLogFilePath = HCRegistry.ReadKey(BRARENEX.Common.Logging.HcLogger.LoggingKey, "LogFilePath");
+            if (string.IsNullOrEmpty(LoggingDetails.szLogFilePath))
+                LoggingDetails.szLogFilePath = Path.Combine(Path.GetDirectoryName(HCConstants.AppDataDirectory), "Logs");
             m_DayofYear = DateTime.Now.DayOfYear;
             // Keeps the last two digits of the year, so a four-digit year yields its final two
             // characters for the file name prefix.
