@@ -15,8 +15,7 @@ namespace BRARENEX.Common.Logging
             ActiveDirectory,
             IO,
             ServerInfo,
-            WebStats,
-            Provisioning
+            WebStats
         }
 
         private static readonly HcLoggerManager m_Instance = new HcLoggerManager();
