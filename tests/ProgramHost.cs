@@ -85,11 +85,14 @@ namespace BRARENEX.Tests
         public void Dispose()
         {
             var lockFile = Path.Combine(Dir, "lock");
-            if (!File.Exists(lockFile)) return;
-            var pid = File.ReadAllText(lockFile).Trim();
-            Run("kill", pid);
-            for (var i = 0; i < 100 && Directory.Exists("/proc/" + pid); i++)
-                Thread.Sleep(100);
+            if (File.Exists(lockFile))
+            {
+                var pid = File.ReadAllText(lockFile).Trim();
+                Run("kill", pid);
+                for (var i = 0; i < 100 && Directory.Exists("/proc/" + pid); i++)
+                    Thread.Sleep(100);
+            }
+            Directory.Delete(Path.Combine(Dir, "bin"), true);
         }
     }
 
