@@ -14,5 +14,7 @@ if ! mariadb-admin ping >/dev/null 2>&1; then
   (setsid mysqld_safe >/dev/null 2>&1 < /dev/null &)
   for i in $(seq 60); do mariadb-admin ping >/dev/null 2>&1 && break; sleep 1; done
 fi
+# A new data folder may hold anonymous users, which would take 127.0.0.1 logins before '$admin'@'%'.
+mariadb -e "DROP USER IF EXISTS ''@'localhost', ''@'$(hostname)';"
 mariadb -e "CREATE USER IF NOT EXISTS '$admin'@'%' IDENTIFIED BY '$pass'; ALTER USER '$admin'@'%' IDENTIFIED BY '$pass'; GRANT ALL PRIVILEGES ON *.* TO '$admin'@'%' WITH GRANT OPTION;"
 mariadb -h 127.0.0.1 -u "$admin" -p"$pass" -e 'SELECT VERSION()' >/dev/null
