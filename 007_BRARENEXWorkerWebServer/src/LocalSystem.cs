@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
@@ -8,6 +9,7 @@ using System.Linq;
 using BRARENEX.Common.Constants;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.FtpServer;
+using BRARENEX.Worker.FtpServer;
 
 namespace BRARENEX.Worker.WebServer
 {
@@ -157,7 +159,8 @@ namespace BRARENEX.Worker.WebServer
 
         /// <summary>
         /// CreateCompleteWebsite's answer for the site CreateWebsite made (status): its parking page in root,
-        /// and the FTP part reported as not done.
+        /// and with CreateFtpUser its FTP site (root as its folder; a virtual directory of DefaultFtpSite when
+        /// that is given) and FTP user (root as its permitted path) through the FTP worker of FtpServerType.
         /// </summary>
         public static WebsiteCreationStatusPDto CompleteWebsite(WebsitePDto website, WebsiteCreationInputPDto input, StatusPDto status, string root)
         {
@@ -174,7 +177,29 @@ namespace BRARENEX.Worker.WebServer
                 creation.ParkingPageCreated = true;
             }
             if (input.CreateFtpUser)
-                creation.ErrorDetails = "The FTP site and user are not created: no FTP worker is in the build.";
+            {
+                try
+                {
+                    var ftp = FtpServerFactory.Create(input.FtpServerType);
+                    var site = ftp.CreateFtpSite(new FtpSitePDto
+                    {
+                        FtpServerType = input.FtpServerType, DefaultFtpSite = input.DefaultFtpSite, WebsiteName = website.WebsiteName, FtpFolder = root,
+                        IpAddress = website.IpAddress, FtpUserName = input.FtpUserName, Read = 1, Write = 1
+                    });
+                    creation.FtpSiteCreated = site.IsSuccess;
+                    var user = ftp.CreateFtpUser(new FtpUserPDto
+                    {
+                        FtpServerType = input.FtpServerType, UserName = input.FtpUserName, Password = input.FtpUserPassword,
+                        DomainController = input.DomainControllerName, OuName = input.OrganizationalName, PermittedPath = root
+                    });
+                    creation.FtpUserCreated = user.IsSuccess;
+                    creation.ErrorDetails = site.IsSuccess ? user.ErrorDesc : site.ErrorDesc;
+                }
+                catch (Exception ex)
+                {
+                    creation.ErrorDetails = ex.Message;
+                }
+            }
             return creation;
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Web.Administration (IIS's configuration API), which is not served as a package
-// and has no IIS to drive here. Only the members IIS60 calls. The state is an applicationHost-style XML
+// and has no IIS to drive here. Only the members IIS60 calls (and IisFtpServer, the FTP worker). The state is an applicationHost-style XML
 // file (appSetting ApplicationHostConfig); CommitChanges writes it, so what one call writes the next
 // reads. Site.Start/Stop take effect at once, as in IIS (they write the file too); a pool's
 // Recycle ends its worker processes. Worker processes are the processes of this machine started as IIS starts them,
@@ -89,6 +89,12 @@ namespace Microsoft.Web.Administration
         public ConfigurationElementCollection GetCollection()
         {
             return new ConfigurationElementCollection(Manager, Element);
+        }
+
+        /// <summary>The child element of that name (made when missing), e.g. a site's ftpServer.</summary>
+        public ConfigurationElement GetChildElement(string elementName)
+        {
+            return new ConfigurationElement(Manager, Child(elementName));
         }
 
         internal XElement Child(string name)

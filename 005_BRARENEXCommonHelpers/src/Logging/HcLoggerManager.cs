@@ -15,7 +15,8 @@ namespace BRARENEX.Common.Logging
             ActiveDirectory,
             IO,
             ServerInfo,
-            WebStats
+            WebStats,
+            FtpServer
         }
 
         private static readonly HcLoggerManager m_Instance = new HcLoggerManager();
