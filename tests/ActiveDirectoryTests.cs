@@ -40,7 +40,7 @@ namespace BRARENEX.Tests
             return name;
         }
 
-        private static bool CanBind(string user, string password)
+        internal static bool CanBind(string user, string password)
         {
             try
             {

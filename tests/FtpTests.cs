@@ -59,18 +59,7 @@ namespace BRARENEX.Tests
             new DirectorySearcher(new DirectoryEntry("LDAP://" + Server + "/DC=example,DC=local", "Administrator@example.local", "Passw0rd!Adm"),
                 "(sAMAccountName=" + login + ")").FindOne().GetDirectoryEntry();
 
-        private static bool CanBind(string login, string password)
-        {
-            try
-            {
-                new DirectoryEntry("LDAP://" + Server + "/DC=example,DC=local", login + "@example.local", password).RefreshCache();
-                return true;
-            }
-            catch (Exception)
-            {
-                return false;
-            }
-        }
+        private static bool CanBind(string login, string password) => ActiveDirectoryTests.CanBind(login + "@example.local", password);
 
         [Fact]
         public void SitesAreCreatedListedUpdatedAndDeleted()
