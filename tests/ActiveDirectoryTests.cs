@@ -64,10 +64,14 @@ namespace BRARENEX.Tests
             Assert.True(CanBind(user.UserPrincipalName, "Us3r!" + name));
             Assert.Equal("512", new DirectoryEntry("LDAP://" + Server + "/" + user.UserDn, Admin, AdminPassword).Properties["userAccountControl"].Value.ToString());
 
+            Assert.True(ad.CreateActiveDirectoryUser(Settings(new ActiveDirectoryUserPDto
+                { OrganizationName = name, UserName = "v" + name, Password = "V3r!" + name })).IsSuccess);
             Assert.True(ad.DisableUserAccount(Settings(new ActiveDirectoryUserPDto { UserDn = user.UserDn })).IsSuccess);
             Assert.False(CanBind(user.UserPrincipalName, "Us3r!" + name));
 
             var organization = Settings(new ActiveDirectoryOrganizationPDto { OrganizationName = name });
+            var listed = ad.GetOrganizationUsers(organization).List;
+            Assert.Equal(new[] { true, false }, listed.OrderBy(u => u.UserDn != user.UserDn).Select(u => u.AccountDisabled));
             Assert.Equal(1, ad.CheckOrganizationExists(organization).Count);
             Assert.True(ad.DeleteActiveDirectoryOrganization(organization).IsSuccess);
             Assert.Equal(0, ad.CheckOrganizationExists(organization).Count);

@@ -30,6 +30,14 @@ namespace BRARENEX.Tests
         }
 
         [Fact]
+        public void PublishesEachServicesMetadata()
+        {
+            var wsdl = new System.Net.WebClient().DownloadString($"http://127.0.0.1:{host.Port}/LoggingService?wsdl");
+            Assert.Contains("wsdl:definitions", wsdl);
+            Assert.Contains("GetLoggingValues", wsdl);
+        }
+
+        [Fact]
         public void UploadsDownloadsAndDatesAFile()
         {
             var transfer = host.Open<ITransferService>("TransferService", streamed: true);

@@ -334,7 +334,8 @@ namespace BRARENEX.Worker.ActiveDirectory
             {
                 UserName = ResultValue(found, SAMAccountName), DisplayName = ResultValue(found, DisplayName),
                 UserPrincipalName = ResultValue(found, UserPrincipalName), UserDn = dn, UserDistinguishedName = dn,
-                OrganizationOuDn = ParentDn(dn), ObjectType = ObjectTypeOf(found) == Properties.ObjectTypeGroup ? AdObjectType.GROUP
+                OrganizationOuDn = ParentDn(dn), AccountDisabled = (Convert.ToInt32(ResultValue(found, UserAccountControl) ?? "0") & AccountDisable) != 0,
+                ObjectType = ObjectTypeOf(found) == Properties.ObjectTypeGroup ? AdObjectType.GROUP
                     : ObjectTypeOf(found) == Properties.ObjectTypeContact ? AdObjectType.CONTACT : AdObjectType.USER
             };
         }
