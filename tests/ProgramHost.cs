@@ -44,8 +44,10 @@ namespace BRARENEX.Tests
             var host = new ProgramHost { Dir = Path.Combine(Path.GetTempPath(), "prov-" + Guid.NewGuid().ToString("N")) };
             var bin = Path.Combine(host.Dir, "bin");
             Directory.CreateDirectory(bin);
-            foreach (var file in Directory.GetFiles(ProgramDir))
-                File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
+            foreach (var folder in Directory.GetDirectories(ProgramDir, "*", SearchOption.AllDirectories))
+                Directory.CreateDirectory(bin + folder.Substring(ProgramDir.Length));
+            foreach (var file in Directory.GetFiles(ProgramDir, "*", SearchOption.AllDirectories))
+                File.Copy(file, bin + file.Substring(ProgramDir.Length));
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             host.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
