@@ -29,9 +29,27 @@ namespace BRARENEX.Worker.PowerShellCore
                 return this._error;
             }
         }
-        public HCPowerShellBase(string rpsHost, string rpsUser, string rpsUserPasswrod, string domainController)
+        /// <summary>
+        /// For the product classes that open their runspace themselves (OpenRunspace, Connect).
+        /// </summary>
+        protected HCPowerShellBase()
         {
-            _Dc = domainController == null? Dns.GetHostName() : domainController;
+            _log = new HcLogger("BRARENEX.Worker.PowerShellCore", "PowerShellCore");
+        }
+
+        /// <summary>
+        /// Opens a local runspace and, when a host is given, connects it to https://host/powershell with the user.
+        /// </summary>
+        public HCPowerShellBase(string rpsHost, string rpsUser, string rpsUserPasswrod, string domainController) : this()
+        {
+            RpsHost = rpsHost;
+            RpsUser = rpsUser;
+            RpsUserPassword = rpsUserPasswrod;
+            PowerShellManager = new RunspaceSession(rpsHost);
+            PowerShellManager.Open();
+            if (!string.IsNullOrEmpty(rpsHost))
+                PowerShellManager.Connect(rpsHost, rpsUser, rpsUserPasswrod);
+            _Dc = domainController == null? System.Net.Dns.GetHostName() : domainController;
 
             // Call ImportSession() to add possibly needed 
             // module that may not be included in the imported module list from Core server side.
@@ -43,7 +61,23 @@ namespace BRARENEX.Worker.PowerShellCore
 
         private bool ImportSession()
         {
-            return true;
+            // A local runspace has its modules already.
+            return string.IsNullOrEmpty(RpsHost) || PowerShellManager.ImportModule(RpsHost, RpsUser, RpsUserPassword);
+        }
+
+        /// <summary>
+        /// Names the domain controller the recipient cmdlets are to read from.
+        /// </summary>
+        protected string CMD_SWITCH_SERVERADDRESS
+        {
+            get { return "-DomainController " + _Dc; }
+        }
+
+        /// <summary>
+        /// Checks the connection; the product classes run their own probe command.
+        /// </summary>
+        public virtual void Connect()
+        {
         }
 
 

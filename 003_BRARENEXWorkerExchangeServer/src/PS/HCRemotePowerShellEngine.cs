@@ -21,7 +21,34 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         private PSObject pSSessionObject;
 
+        private readonly BRARENEX.Common.Logging.HcLogger log = new BRARENEX.Common.Logging.HcLogger("BRARENEX.Worker.ExchangeServer", "Exchange");
+
+        /// <summary>
+        /// The administrator account put in place of "#adminName" and "#adminPassword" in the scripts.
+        /// </summary>
+        public string ADAdminAccountName { get; set; }
+
+        public string ADAdminAccountPassword { get; set; }
+
         #endregion
+
+        private void LogInformation(string message)
+        {
+            log.Info(message);
+        }
+
+        private void LogError(Exception ex)
+        {
+            log.Error(BRARENEX.Common.Logging.LogHelper.FormatException(ex, true));
+        }
+
+        /// <summary>
+        /// Runs the script and drops its output; its errors stay in ps.Streams.Error for the caller to read.
+        /// </summary>
+        private void ps_NoConsumption(string script)
+        {
+            ps.AddScript(script).Invoke(); ps.Commands.Clear();
+        }
 
         public bool InitializeRemoteRunspace(string szUser, string szPwd, string szHostName)
         {

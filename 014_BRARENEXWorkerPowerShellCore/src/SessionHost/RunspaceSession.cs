@@ -30,6 +30,7 @@ namespace SessionHost
 
         public RunspaceSession(string populateSite)
         {
+            Host = populateSite;
         }
 
         public bool Open()
@@ -39,19 +40,50 @@ namespace SessionHost
             return true;
         }
 
+        /// <summary>
+        /// Builds the credential and the WSMan connection (https://host/powershell) that Connect and ImportModule use.
+        /// </summary>
         public bool Authenticate(string host, string user, string password)
         {
+            var secure = new System.Security.SecureString();
+            foreach (char c in password ?? string.Empty)
+                secure.AppendChar(c);
+            secure.MakeReadOnly();
+            Credential = new PSCredential(user, secure);
+            Connection = new WSManConnectionInfo(new Uri("https://" + host + "/powershell"), null, (PSCredential)Credential);
             return true;
         }
 
+        /// <summary>
+        /// Replaces the runspace with one on the host; a host that refuses the user throws HcPowershellInstanceException.
+        /// </summary>
         public bool Connect(string host, string user, string password)
         {
+            Authenticate(host, user, password);
+            Runspace remote = RunspaceFactory.CreateRunspace((WSManConnectionInfo)Connection);
+            try
+            {
+                remote.Open();
+            }
+            catch (RuntimeException ex)
+            {
+                throw new HcPowershellInstanceException(ex.Message, ex);
+            }
+            if (_rs != null)
+                _rs.Dispose();
+            _rs = remote;
             return true;
         }
 
+        /// <summary>
+        /// Imports the commands of a session on the host into the runspace (New-PSSession, Import-PSSession).
+        /// </summary>
         public bool ImportModule(string host, string user, string password)
         {
-            return true;
+            Authenticate(host, user, password);
+            _rs.SessionStateProxy.SetVariable("credential", Credential);
+            ICollection<PSObject> imported = ExecuteScript("$session = New-PSSession -ConnectionUri " + ((WSManConnectionInfo)Connection).ConnectionUri + " -Credential $credential; Import-PSSession $session");
+            return imported.Count > 0;
         }
 
         #region IDisposable Members
