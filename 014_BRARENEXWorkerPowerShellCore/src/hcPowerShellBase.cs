@@ -74,10 +74,14 @@ namespace BRARENEX.Worker.PowerShellCore
         }
 
         /// <summary>
-        /// Checks the connection; the product classes run their own probe command.
+        /// Opens the shell's runspace when it is not open; the product classes add a probe command.
         /// </summary>
         public virtual void Connect()
         {
+            if (runspace == null || ConnectionError)
+                OpenRunspace();
+            LastConnectionCheckValue = !ConnectionError;
+            LastConnectionCheck = DateTime.Now;
         }
 
 
