@@ -20,7 +20,20 @@ namespace System.Management.Automation
         public static PowerShell Create() => new PowerShell();
 
         public PSCommand Commands { get; set; } = new PSCommand();
-        public Runspace Runspace { get; set; }
+        Runspace runspace;
+
+        /// <summary>The runspace the commands run in; without one (nor a pool) a new local runspace, as PowerShell does.</summary>
+        public Runspace Runspace
+        {
+            get
+            {
+                if (runspace == null && RunspacePool == null)
+                    (runspace = RunspaceFactory.CreateRunspace()).Open();
+                return runspace;
+            }
+            set => runspace = value;
+        }
+
         public RunspacePool RunspacePool { get; set; }
         public PSDataStreams Streams { get; } = new PSDataStreams();
         public bool HadErrors { get; private set; }
@@ -39,9 +52,9 @@ namespace System.Management.Automation
         {
             if (Commands.Commands.Count == 0)
                 throw new InvalidOperationException("No commands are specified.");
-            var runspace = Runspace ?? Runspace.DefaultRunspace ?? (Runspace = RunspaceFactory.CreateRunspace());
-            if (runspace.RunspaceStateInfo.State == RunspaceState.BeforeOpen)
-                runspace.Open();
+            var runspace = Runspace;
+            if (runspace == null)
+                (runspace = RunspaceFactory.CreateRunspace()).Open();
             var errors = new List<ErrorRecord>();
             var output = runspace.Run(Commands.Commands, input, errors);
             HadErrors = errors.Count > 0;
