@@ -199,23 +199,7 @@ namespace System.Management.Automation.Engine
         }
 
         /// <summary>A value in argument mode: bare words are strings; a comma list is an array.</summary>
-        Expr ArgumentValue()
-        {
-            var first = Primary(true);
-            SkipBlanks();
-            if (Peek != ',')
-                return first;
-            var array = new ArrayExpr();
-            array.Items.Add(first);
-            while (Peek == ',')
-            {
-                pos++;
-                SkipSpace();
-                array.Items.Add(Primary(true));
-                SkipBlanks();
-            }
-            return array;
-        }
+        Expr ArgumentValue() => List(true);
 
         Expr Comparison()
         {
@@ -241,9 +225,11 @@ namespace System.Management.Automation.Engine
             }
         }
 
-        Expr ExpressionList()
+        Expr ExpressionList() => List(false);
+
+        Expr List(bool argumentMode)
         {
-            var first = Primary(false);
+            var first = Primary(argumentMode);
             SkipBlanks();
             if (Peek != ',')
                 return first;
@@ -253,7 +239,7 @@ namespace System.Management.Automation.Engine
             {
                 pos++;
                 SkipSpace();
-                array.Items.Add(Primary(false));
+                array.Items.Add(Primary(argumentMode));
                 SkipBlanks();
             }
             return array;

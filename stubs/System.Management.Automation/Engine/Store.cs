@@ -104,9 +104,10 @@ namespace System.Management.Automation.Engine
                 var text = Json.Serialize(state.Nouns.Where(n => n.Value.Count > 0).ToDictionary(n => n.Key, n => n.Value));
                 if (text != state.loaded)
                 {
+                    // Written aside and renamed over the old file, so that another process never reads half a file.
                     File.WriteAllText(state.file + ".tmp", text);
-                    File.Copy(state.file + ".tmp", state.file, true);
-                    File.Delete(state.file + ".tmp");
+                    if (File.Exists(state.file)) File.Replace(state.file + ".tmp", state.file, null);
+                    else File.Move(state.file + ".tmp", state.file);
                 }
                 return result;
             }
