@@ -66,6 +66,7 @@ namespace BRARENEX.Authentication
 
                 if (result != null && result.AuthenticatedOnStudio)
                 {
+                    isSuccess = true;
                     if (adManager._userProperties != null)
                     {
                         // The cast expects s_db_properties to be a string holding JSON; the parsed
@@ -84,7 +85,7 @@ namespace BRARENEX.Authentication
             }
 
             // Nothing in this method assigns userLevels, so every path returns null, including a
-            // successful sign-in; isSuccess stays false on every path too.
+            // successful sign-in; isSuccess tells whether the directory signed the user in.
             return userLevels;
         }
 

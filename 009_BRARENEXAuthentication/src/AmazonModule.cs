@@ -1,18 +1,21 @@
 using Autofac;
+using BRARENEX.Common.Constants;
+using BRARENEX.Common.Hooks.Interfaces;
 
 namespace BRARENEX.Authentication
 {
     /// <summary>
-    /// Autofac module; loading it into a container currently adds no registrations.
+    /// Autofac module; registers the two IPanelUser classes under their sign-in type keys.
     /// </summary>
     public class AmazonModule : Module
     {
         /// <summary>
-        /// Empty body: registering this module changes nothing in the container.
+        /// AuthTypes.ADUser: ADUserAuthentication; Properties.AuthTypeGroup: ADGroupAuthentication.
         /// </summary>
         protected override void Load(ContainerBuilder builder)
         {
-
+            builder.RegisterType<ADUserAuthentication>().Keyed<IPanelUser>(AuthTypes.ADUser);
+            builder.RegisterType<ADGroupAuthentication>().Keyed<IPanelUser>(Common.Constants.ActiveDirectory.Properties.AuthTypeGroup);
         }
     }
 }

@@ -8,11 +8,12 @@ namespace BRARENEX.SMSGateways
 	public class Module : Autofac.Module
 	{
 		/// <summary>
-		/// Load registers nothing, so this module adds no services to the container when loaded.
+		/// Registers the Twilio gateway as the container's ISMSGateway.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Load(ContainerBuilder builder)
 		{
+			builder.RegisterType<Twilio.Twilio>().As<ISMSGateway>();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

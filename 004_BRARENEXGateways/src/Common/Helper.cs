@@ -29,12 +29,12 @@ namespace BRARENEX.Gateways.Common
         public static string RemoveSensitiveDataFromLogStr(string logStr, BillingProfileDto user)
         {
             var removeText = logStr;
-            if (!string.IsNullOrEmpty(user.Email))
-                removeText = removeText.Replace(user.Email, user.Email.Substring(0, 1) + "...");
+            if (!string.IsNullOrEmpty(user.EmailAddress))
+                removeText = removeText.Replace(user.EmailAddress, user.EmailAddress.Substring(0, 1) + "...");
             if (!string.IsNullOrEmpty(user.CardHolderName))
                 removeText = removeText.Replace(user.CardHolderName, user.CardHolderName.Substring(0, 1) + "...");
-            if (user.CardNumber != null && user.CardNumber.Length > 4)
-                removeText = removeText.Replace(user.CardNumber, user.CardNumber.Substring(user.CardNumber.Length - 4).PadLeft(16, '*'));
+            if (user.CreditCardNo != null && user.CreditCardNo.Length > 4)
+                removeText = removeText.Replace(user.CreditCardNo, user.CreditCardNo.Substring(user.CreditCardNo.Length - 4).PadLeft(16, '*'));
             // The match is greedy, so several cvv2 tags on one line collapse into a single masked
             // span.
             removeText = Regex.Replace(removeText, @"(<cvv2>)(.*)(</cvv2>)", m => m.Groups[1].Value + "***" + m.Groups[3].Value);

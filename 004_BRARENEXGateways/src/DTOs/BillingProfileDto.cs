@@ -1,6 +1,5 @@
 using System;
 using System.Security.Cryptography;
-using BRARENEX.Gateways.Utils;
 
 namespace BRARENEX.Gateways.DTOs
 {
@@ -39,6 +38,7 @@ namespace BRARENEX.Gateways.DTOs
         private System.Nullable<int> expiryMonth;
         private System.Nullable<int> expiryYear;
         private string cvv2;
+        private string cardHolderName;
 
         public int UserId
         {
@@ -233,6 +233,21 @@ namespace BRARENEX.Gateways.DTOs
             set
             {
                 this.creditCardNo = value;
+            }
+        }
+
+        /// <summary>
+        /// The name on the card, which Helper.RemoveSensitiveDataFromLogStr masks in a log text.
+        /// </summary>
+        public string CardHolderName
+        {
+            get
+            {
+                return this.cardHolderName;
+            }
+            set
+            {
+                this.cardHolderName = value;
             }
         }
 

@@ -1,5 +1,3 @@
-using BRARENEX.Gateways.CountryStateUtils;
-using BRARENEX.Gateways.Utils;
 
 namespace BRARENEX.Gateways.DTOs
 {

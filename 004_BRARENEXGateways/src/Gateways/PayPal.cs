@@ -10,6 +10,7 @@ using Newtonsoft.Json.Converters;
 using BRARENEX.Common.Hooks.DTOs;
 using System.Collections.Specialized;
 using System.Web;
+using ConfigDto = BRARENEX.Common.Hooks.DTOs.ConfigDto;
 
 namespace BRARENEX.Gateways.Gateways
 {
