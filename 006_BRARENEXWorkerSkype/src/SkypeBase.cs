@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using BRARENEX.Common.Constants.ActiveDirectory;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
@@ -15,9 +17,11 @@ namespace BRARENEX.Worker.Skype
     /// </summary>
     public abstract class SkypeBase
     {
-        /// <summary>
-        /// Two logger fields; neither is assigned in this class.
-        /// </summary>
+        private static bool IsBlocked(SkypeFederatedDomainPDto domain)
+        {
+            return string.Equals(domain.DomainType, "Blocked", StringComparison.OrdinalIgnoreCase);
+        }
+
         protected HcLogger _log;
         protected HCLogging m_Logger;
 
@@ -123,11 +127,21 @@ namespace BRARENEX.Worker.Skype
         }
 
         /// <summary>
-        /// Neither the settings nor the logger is read or stored here, so the fields and properties
-        /// stay unset until a subclass or caller assigns them.
+        /// Keeps the connection settings and the logger, and makes the PowerShell session of the server's
+        /// version and the directory manager of its domain.
         /// </summary>
         protected SkypeBase(SkypeServerSettingsPDto settings, HCLogging _logger)
         {
+            _hostName = settings.HostName;
+            _adminUserName = settings.AdminUserName;
+            _adminPassword = settings.AdminUserPassword;
+            _adAdminName = settings.ADAdmin;
+            _adAdminPassword = settings.ADAdminPassword;
+            _domainController = settings.DomainController;
+            m_Logger = _logger;
+            _log = new HcLogger("BRARENEX.Worker.Skype", "Skype_" + _hostName);
+            HcPowerShell = SkypePowerShellFactory.CreateSkypePowerShellObject(settings);
+            HcActiveDirectory = ActiveDirectoryFactory.CreateActiveDirectoryObject(settings, _logger);
             // Initialize always returns true, and its result is discarded.
             Initialize();
         }
@@ -151,57 +165,61 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual StatusPDto CheckConnectivity()
         {
-            return null;
+            return HcPowerShell.CheckConnectivity();
         }
 
         public virtual SkypeRegistrarPoolSitePDto GetRegistrarPoolSite(string poolName)
         {
-            return null;
+            return HcPowerShell.GetRegistrarPoolSite(poolName);
         }
 
         public virtual SkypeRegistrarPoolListPDto GetRegistrarPools()
         {
-            return null;
+            return HcPowerShell.GetRegistrarPools();
         }
 
         public virtual SkypeApplicationServiceListPDto GetApplicationServices()
         {
-            return null;
+            return HcPowerShell.GetApplicationServices();
         }
 
         public virtual SkypeTimeZoneListPDto GetTimeZones()
         {
-            return null;
+            return new SkypeTimeZoneListPDto
+            {
+                TimeZones = TimeZoneInfo.GetSystemTimeZones().Select(zone => new SkypeTimeZonePDto { Id = zone.Id, Name = zone.StandardName, DisplayName = zone.DisplayName }).ToList()
+            };
         }
 
         public virtual StatusPDto AddSipDomain(SkypeSipDomainPDto domain)
         {
-            return null;
+            return HcPowerShell.AddSipDomain(domain);
         }
 
         public virtual StatusPDto DeleteSipDomain(SkypeSipDomainPDto domain)
         {
-            return null;
+            return HcPowerShell.DeleteSipDomain(domain);
         }
 
         public virtual StatusPDto AddSimpleUrl(SkypeSipDomainPDto domain)
         {
-            return null;
+            return HcPowerShell.AddSimpleUrl(domain);
         }
 
         public virtual StatusPDto RemoveSimpleUrl(SkypeSipDomainPDto domain)
         {
-            return null;
+            return HcPowerShell.RemoveSimpleUrl(domain);
         }
 
         public virtual StatusPDto AddSkypeUser(SkypeUserAdvancedSettingsPDto user)
         {
-            return null;
+            StatusPDto status = HcPowerShell.AddUser(user);
+            return status.IsSuccess ? UpdateSkypeUserAdvancedSettings(user) : status;
         }
 
         public virtual StatusPDto DeleteSkypeUser(SkypeUserPDto user)
         {
-            return null;
+            return HcPowerShell.DeleteUser(user);
         }
 
         /// <summary>
@@ -210,27 +228,28 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual SkypeAdvancedUsersListPDto GetSipDomainUsers(SkypeSipDomainPDto domain)
         {
-            return new SkypeAdvancedUsersListPDto();
+            return HcPowerShell.GetSipDomainUsers(domain);
         }
 
         public virtual StatusPDto UpdateSkypeUserAdvancedSettings(SkypeUserAdvancedSettingsPDto user)
         {
-            return null;
+            StatusPDto status = HcPowerShell.UpdateUserTelephonySettings(user);
+            return status.IsSuccess ? HcPowerShell.UpdateUserPolicySettings(user) : status;
         }
 
         public virtual StatusPDto UpdateSkypeUserTelephonySettings(SkypeUserTelephonySettingsPDto user)
         {
-            return null;
+            return HcPowerShell.UpdateUserTelephonySettings(user);
         }
 
         public virtual StatusPDto UpdateSkypeUserPolicySettings(SkypeUserPolicySettingsPDto user)
         {
-            return null;
+            return HcPowerShell.UpdateUserPolicySettings(user);
         }
 
         public virtual SkypeUserAdvancedSettingsPDto GetSkypeUserAdvancedSettings(SkypeUserPDto user)
         {
-            return null;
+            return HcPowerShell.GetUserAdvancedSettings(user);
         }
 
         /// <summary>
@@ -277,17 +296,17 @@ namespace BRARENEX.Worker.Skype
 
         public virtual StatusPDto UpdateSkypeUserStatus(SkypeUserStatusPDto user)
         {
-            return null;
+            return HcPowerShell.UpdateUserStatus(user);
         }
 
         public virtual StatusPDto UpdateSkypeUserPin(SkypeUserPinSettingPDto userPinSetting)
         {
-            return null;
+            return HcPowerShell.SetSkypeUserPin(userPinSetting.UserName, userPinSetting.Pin);
         }
 
         public virtual SkypeUserPinSettingPDto GetSkypeUserPinSettings(string skypeUser)
         {
-            return null;
+            return HcPowerShell.GetUserPinSettings(skypeUser);
         }
 
         /// <summary>
@@ -296,7 +315,12 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public SkypeBulkUsersListPDto GetBulkUserCreationFeasibility(SkypeBulkUsersListPDto bulkUsers)
         {
-            return new SkypeBulkUsersListPDto();
+            foreach (SkypeBulkUserPDto user in bulkUsers.Users)
+            {
+                user.IsFeasible = !HcPowerShell.CheckUserExists(user).IsSuccess;
+                user.Feasibility = user.IsFeasible ? null : "Exists";
+            }
+            return bulkUsers;
         }
 
         /// <summary>
@@ -305,7 +329,13 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public SkypeBulkUsersListPDto CreateBulkUsers(SkypeBulkUsersListPDto bulkUsers)
         {
-            return new SkypeBulkUsersListPDto();
+            foreach (SkypeBulkUserPDto user in bulkUsers.Users)
+            {
+                StatusPDto status = HcPowerShell.AddUser(user);
+                user.IsFeasible = status.IsSuccess;
+                user.Feasibility = status.ErrorDesc;
+            }
+            return bulkUsers;
         }
 
         /// <summary>
@@ -313,7 +343,15 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual SkypeUserPoliciesListPDto GetSkypeUserPolicies()
         {
-            return new SkypeUserPoliciesListPDto();
+            return new SkypeUserPoliciesListPDto
+            {
+                ConferencingPolicies = HcPowerShell.GetConferencingPolicies(), ClientVersionPolicies = HcPowerShell.GetClientVersionPolicies(),
+                PinPolicies = HcPowerShell.GetPinPolicies(), ExternalAccessPolicies = HcPowerShell.GetExternalAccessPolicies(),
+                ArchivingPolicies = HcPowerShell.GetArchivingPolicies(), LocationPolicies = HcPowerShell.GetLocationPolicies(),
+                MobilityPolicies = HcPowerShell.GetMobilityPolicies(), PersistentChatPolicies = HcPowerShell.GetPersistentChatPolicies(),
+                ClientPolicies = HcPowerShell.GetClientPolicies(), VoicePolicies = HcPowerShell.GetVoicePolicies(),
+                DialInPolicies = HcPowerShell.GetDialPlanPolicies()
+            };
         }
 
         /// <summary>
@@ -323,17 +361,17 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual DialPlanPolicyListPDto GetAllDialPlanPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllDialPlanPolicies();
         }
 
         public virtual StatusPDto AddDialPlanPolicy(DialPlanPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddDialPlanPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateDialPlanPolicy(DialPlanPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateDialPlanPolicy(inputPDto);
         }
 
         /// <summary>
@@ -341,7 +379,7 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual StatusPDto RemoveDialPlanPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveDialPlanPolicy(name);
         }
 
         /// <summary>
@@ -349,112 +387,112 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual NormalizationRulesListPDto GetDialPlanPolicyNormalizationRules(string dialplanName)
         {
-            return null;
+            return HcPowerShell.GetDialPlanPolicyNormalizationRules(dialplanName);
         }
 
         public virtual StatusPDto UpdateDialPlanNormalizationRule(NormalizationRulesPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateDialPlanNormalizationRule(inputPDto);
         }
 
         public virtual MobilityPolicyListPDto GetAllMobilityPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllMobilityPolicies();
         }
 
         public virtual StatusPDto AddMobilityPolicy(MobilityPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddMobilityPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateMobilityPolicy(MobilityPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateMobilityPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemoveMobilityPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveMobilityPolicy(name);
         }
 
         public virtual ConferencingPolicyListPDto GetAllConferencingPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllConferencingPolicies();
         }
 
         public virtual StatusPDto AddConferencingPolicy(ConferencingPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddConferencingPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateConferencingPolicy(ConferencingPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateConferencingPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemoveConferencingPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveConferencingPolicy(name);
         }
 
         public virtual PersistentChatPolicyListPDto GetAllPersistentChatPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllPersistentChatPolicies();
         }
 
         public virtual StatusPDto AddPersistentChatPolicy(PersistentChatPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddPersistentChatPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdatePersistentChatPolicy(PersistentChatPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdatePersistentChatPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemovePersistentChatPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemovePersistentChatPolicy(name);
         }
 
         public virtual ArchivingPolicyListPDto GetAllArchivingPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllArchivingPolicies();
         }
 
         public virtual StatusPDto AddArchivingPolicy(ArchivingPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddArchivingPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateArchivingPolicy(ArchivingPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateArchivingPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemoveArchivingPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveArchivingPolicy(name);
         }
 
         public virtual PinPolicyListPDto GetAllPinPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllPinPolicies();
         }
 
         public virtual StatusPDto AddPinPolicy(PinPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddPinPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdatePinPolicy(PinPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdatePinPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemovePinPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemovePinPolicy(name);
         }
 
         /// <summary>
@@ -462,77 +500,77 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public PstnUsageListPDto GetPstnUsage()
         {
-            return null;
+            return HcPowerShell.GetPstnUsage();
         }
 
         public virtual LocationPolicyListPDto GetAllLocationPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllLocationPolicies();
         }
 
         public virtual StatusPDto AddLocationPolicy(LocationPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddLocationPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateLocationPolicy(LocationPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateLocationPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemoveLocationPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveLocationPolicy(name);
         }
 
         public virtual ExternalAccessPolicyListPDto GetAllExternalAccessPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllExternalAccessPolicies();
         }
 
         public virtual StatusPDto AddExternalAccessPolicy(ExternalAccessPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddExternalAccessPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateExternalAccessPolicy(ExternalAccessPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateExternalAccessPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemoveExternalAccessPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveExternalAccessPolicy(name);
         }
 
         public virtual VoicePolicyListPDto GetAllVoicePolicies()
         {
-            return null;
+            return HcPowerShell.GetAllVoicePolicies();
         }
 
         public virtual StatusPDto AddVoicePolicy(VoicePolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddVoicePolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateVoicePolicy(VoicePolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateVoicePolicy(inputPDto);
         }
 
         public virtual StatusPDto RemoveVoicePolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveVoicePolicy(name);
         }
 
         public virtual StatusPDto AddFederatedSipDomain(SkypeFederatedDomainPDto domain)
         {
-            return null;
+            return IsBlocked(domain) ? HcPowerShell.AddBlockedFederatedSipDomain(domain) : HcPowerShell.AddAllowedFederatedSipDomain(domain);
         }
 
         public virtual StatusPDto DeleteFederatedSipDomain(SkypeFederatedDomainPDto domain)
         {
-            return null;
+            return IsBlocked(domain) ? HcPowerShell.DeleteBlockedFederatedSipDomain(domain) : HcPowerShell.DeleteAllowedFederatedSipDomain(domain);
         }
 
         /// <summary>
@@ -540,22 +578,27 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual SkypeFederatedDomainListPDto GetFederatedSipDomains()
         {
-            return new SkypeFederatedDomainListPDto();
+            SkypeFederatedDomainListPDto domains = HcPowerShell.GetAllowedFederatedSipDomains();
+            SkypeFederatedDomainListPDto blocked = HcPowerShell.GetBlockedFederatedSipDomains();
+            if (!blocked.IsSuccess)
+                return blocked;
+            domains.FederatedDomains.AddRange(blocked.FederatedDomains);
+            return domains;
         }
 
         public virtual StatusPDto AddResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return HcPowerShell.AddResponseGroup(group);
         }
 
         public virtual StatusPDto DeleteResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return HcPowerShell.DeleteResponseGroup(group);
         }
 
         public virtual StatusPDto UpdateResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return HcPowerShell.UpdateResponseGroup(group);
         }
 
         /// <summary>
@@ -564,47 +607,47 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual SkypeResponseGroupPDto GetResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return HcPowerShell.GetResponseGroup(group);
         }
 
         public virtual StatusPDto AddResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return HcPowerShell.AddResponseQueue(queue);
         }
 
         public virtual StatusPDto DeleteResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return HcPowerShell.DeleteResponseQueue(queue);
         }
 
         public virtual StatusPDto UpdateResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return HcPowerShell.UpdateResponseQueue(queue);
         }
 
         public virtual SkypeResponseQueuePDto GetResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return HcPowerShell.GetResponseQueue(queue);
         }
 
         public virtual StatusPDto CreateWorkflow(SkypeCreateWorkflowPDto workflow)
         {
-            return null;
+            return HcPowerShell.CreateWorkflow(workflow);
         }
 
         public virtual SkypeWorkflowDetailsPDto GetWorkflowDetails(SkypeWorkflowDetailsPDto workflow)
         {
-            return null;
+            return HcPowerShell.GetWorkflowDetails(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowGeneralSettings(SkypeWorkflowGeneralSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowGeneralSettings(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowStatus(SkypeWorkflowStatusPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowStatus(workflow);
         }
 
         /// <summary>
@@ -613,57 +656,57 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual StatusPDto UpdateWorkflowAnonymityStatus(SkypeWorkflowStatusPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowAnonymityStatus(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowFederationStatus(SkypeWorkflowStatusPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowFederationStatus(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowIvrSettings(SkypeWorkflowIvrSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowIvrSettings(workflow);
         }
 
         public virtual SkypeWorkflowIvrSettingsPDto GetWorkflowIvrSettings(SkypeWorkflowIvrSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.GetWorkflowIvrSettings(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowManager(SkypeWorkflowManagersSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowManager(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowMusicOnHoldSettings(SkypeWorkflowMusicOnHoldSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowMusicOnHoldSettings(workflow);
         }
 
         public virtual StatusPDto DeleteWorkflow(SkypeWorkflowDeletePDto workflow)
         {
-            return null;
+            return HcPowerShell.DeleteWorkflow(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowWelcomeMessageSettings(WelcomeMessageSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowWelcomeMessageSettings(workflow);
         }
 
         public virtual WelcomeMessageSettingsPDto GetWorkflowWelcomeMessageSettings(WelcomeMessageSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.GetWorkflowWelcomeMessageSettings(workflow);
         }
 
         public virtual StatusPDto AddXmppFederatedDomain(SkypeXmppFederatedDomainPDto domain)
         {
-            return null;
+            return HcPowerShell.AddXmppFederatedDomain(domain);
         }
 
         public virtual StatusPDto UpdateXmppFederatedDomain(SkypeXmppFederatedDomainPDto domain)
         {
-            return null;
+            return HcPowerShell.SetXmppFederatedDomain(domain);
         }
 
         /// <summary>
@@ -671,22 +714,22 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual StatusPDto DeleteXmppFederatedDomain(string domain)
         {
-            return null;
+            return HcPowerShell.DeleteXmppFederatedDomain(domain);
         }
 
         public virtual SkypeXmppFederatedDomainListPDto GetXmppFederatedDomains()
         {
-            return null;
+            return HcPowerShell.GetXmppFederatedDomains();
         }
 
         public virtual StatusPDto AddMeetingConfiguration(MeetingConfigurationPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddMeetingConfiguration(inputPDto);
         }
 
         public virtual StatusPDto UpdateMeetingConfiguration(MeetingConfigurationPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateMeetingConfiguration(inputPDto);
         }
 
         /// <summary>
@@ -694,12 +737,12 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual StatusPDto RemoveMeetingConfiguration(string siteName)
         {
-            return null;
+            return HcPowerShell.RemoveMeetingConfiguration(siteName);
         }
 
         public virtual MeetingConfigurationListPDto GetMeetingConfigurations()
         {
-            return null;
+            return HcPowerShell.GetMeetingConfigurations();
         }
     }
 }

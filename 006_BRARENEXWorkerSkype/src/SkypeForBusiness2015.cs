@@ -7,11 +7,10 @@ using BRARENEX.Worker.PowerShellCore;
 namespace BRARENEX.Worker.Skype
 {
     /// <summary>
-    /// Declares no members, so every call resolves to SkypeBase's own implementations.
+    /// Declares no operations, so every call resolves to SkypeBase's own implementations.
     /// </summary>
     public class SkypeForBusiness2015: SkypeBase
     {
-        
-        
+        public SkypeForBusiness2015(SkypeServerSettingsPDto settings, HCLogging logger) : base(settings, logger) { }
     }
 }

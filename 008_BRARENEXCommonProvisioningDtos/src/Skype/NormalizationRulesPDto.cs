@@ -1,6 +1,13 @@
 namespace BRARENEX.Common.Provisioning.Dtos.Skype
 {
-    public class NormalizationRulesPDto : SkypeServerSettingsPDto
+    public class NormalizationRulesPDto
     {
+        public string Name { get; set; }
+        public string Parent { get; set; }
+        public string Description { get; set; }
+        public string Pattern { get; set; }
+        public string Translation { get; set; }
+        public bool IsInternalExtension { get; set; }
+        public int Priority { get; set; }
     }
 }

@@ -87,13 +87,5 @@ namespace BRARENEX.Common.Provisioning.Dtos.Skype
 				return default(SkypeServerVersion);
 			}
 		}
-
-		/// <summary>
-		/// The name the PowerShell factory reads ServerVersion under.
-		/// </summary>
-		public SkypeServerVersion SkypeServerVersion
-		{
-			get { return ServerVersion; }
-		}
 	}
 }

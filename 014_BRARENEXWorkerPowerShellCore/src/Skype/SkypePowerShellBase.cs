@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using BRARENEX.Common.Constants;
@@ -7,21 +10,143 @@ using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.Skype;
-using BRARENEX.Worker.ActiveDirectory.Implementation;
 
 namespace BRARENEX.Worker.PowerShellCore.Skype
 {
     /// <summary>
     /// Base for the server-version classes. Every public operation is virtual, and each override
-    /// takes over its operation completely. A member left alone keeps the fixed result shown here
-    /// and runs no PowerShell command.
+    /// takes over its operation completely. Each runs the Skype Server cmdlets its name implies
+    /// (Cs* nouns) in the session, and a failure answers ErrorCode "Failed" with the server's message.
     /// </summary>
     public class SkypePowerShellBase : HCPowerShellBase
     {
         /// <summary>
-        /// Settable from outside. Nothing in this class reads it.
+        /// Settable from outside: the application service (pool) that holds response groups and
+        /// workflows where the settings name none.
         /// </summary>
         public string ApplicationServiceName { get; set; }
+
+        private StatusPDto Execute(Command command)
+        {
+            return Answer(() =>
+            {
+                RunCommand(command);
+                return new StatusPDto();
+            });
+        }
+
+        /// <summary>The body's answer, or a T with the innermost message of its failure.</summary>
+        private static T Answer<T>(Func<T> body) where T : StatusPDto, new()
+        {
+            try
+            {
+                return body();
+            }
+            catch (Exception e)
+            {
+                while (e.InnerException != null)
+                    e = e.InnerException;
+                return new T { ErrorCode = "Failed", ErrorDesc = e.Message };
+            }
+        }
+
+        /// <summary>The command with the parameter, left out when the value is null.</summary>
+        private static Command With(Command command, string name, object value)
+        {
+            if (value != null)
+                command.Parameters.Add(name, value);
+            return command;
+        }
+
+        /// <summary>The command with a parameter per value (or list of strings) the PDto itself declares, but the skipped.</summary>
+        private static Command WithProperties(Command command, object pdto, params string[] skip)
+        {
+            foreach (PropertyInfo property in pdto.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            {
+                object value = property.CanRead && !skip.Contains(property.Name) ? property.GetValue(pdto) : null;
+                if (value is string || value is ValueType)
+                    command.Parameters.Add(property.Name, value);
+                else if (value is IList<string> list)
+                    command.Parameters.Add(property.Name, list.ToArray());
+            }
+            return command;
+        }
+
+        /// <summary>The objects the command answers, each read into a T by property name; identityProperty takes the Identity.</summary>
+        private List<T> Query<T>(Command command, string identityProperty) where T : new()
+        {
+            List<T> found = new List<T>();
+            foreach (PSObject result in RunCommand(command))
+            {
+                T pdto = new T();
+                foreach (PropertyInfo property in typeof(T).GetProperties().Where(p => p.CanWrite && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0))
+                {
+                    object value = (result.Properties[property.Name] ?? (property.Name == identityProperty ? result.Properties["Identity"] : null))?.Value;
+                    if (value is PSObject wrapped)
+                        value = wrapped.BaseObject;
+                    if (value == null)
+                        continue;
+                    if (property.PropertyType == typeof(string))
+                        property.SetValue(pdto, value.ToString());
+                    else if (typeof(IEnumerable<string>).IsAssignableFrom(property.PropertyType))
+                        property.SetValue(pdto, Strings(value).ToList());
+                    else if (property.PropertyType.IsPrimitive)
+                        property.SetValue(pdto, Convert.ChangeType(value, property.PropertyType));
+                }
+                found.Add(pdto);
+            }
+            return found;
+        }
+
+        /// <summary>A property of the one object the command answers, as text.</summary>
+        private string ReadOne(Command command, string property)
+        {
+            return RunCommand(command).First().Properties[property]?.Value?.ToString();
+        }
+
+        private static IEnumerable<string> Strings(object value)
+        {
+            if (value is PSObject wrapped)
+                value = wrapped.BaseObject;
+            return value == null ? Enumerable.Empty<string>() : value is string text ? new[] { text } : ((IEnumerable)value).Cast<object>().Select(item => item.ToString());
+        }
+
+        /// <summary>Grants each named policy (Grant-Cs* cmdlet, policy name) to the user; empty names are left as they are.</summary>
+        private StatusPDto GrantPolicies(string userName, Dictionary<string, string> policies)
+        {
+            foreach (KeyValuePair<string, string> policy in policies.Where(p => !string.IsNullOrEmpty(p.Value)))
+            {
+                StatusPDto status = Execute(With(GetCommand(policy.Key, userName), "PolicyName", policy.Value));
+                if (!status.IsSuccess)
+                    return status;
+            }
+            return new StatusPDto();
+        }
+
+        /// <summary>The enabled users whose SIP address is in the domain.</summary>
+        private List<SkypeUserAdvancedSettingsPDto> DomainUsers(SkypeSipDomainPDto domain)
+        {
+            return Query<SkypeUserAdvancedSettingsPDto>(GetCommand("Get-CsUser"), "UserName")
+                .Where(user => user.SipAddress != null && user.SipAddress.EndsWith("@" + domain.DomainName, StringComparison.OrdinalIgnoreCase)).ToList();
+        }
+
+        private List<SkypeFederatedDomainPDto> FederatedDomains(Command command, string domainType)
+        {
+            List<SkypeFederatedDomainPDto> domains = Query<SkypeFederatedDomainPDto>(command, "DomainName");
+            domains.ForEach(domain => domain.DomainType = domainType);
+            return domains;
+        }
+
+        /// <summary>The response group service that holds the settings' groups, queues and workflows.</summary>
+        private string RgsService(SkypeServerSettingsPDto settings)
+        {
+            return "service:" + (settings.ApplicationServiceName ?? ApplicationServiceName);
+        }
+
+        private static string[] Members(string member, IList<string> members)
+        {
+            return (members ?? new List<string>()).Concat(string.IsNullOrEmpty(member) ? new string[0] : new[] { member }).ToArray();
+        }
 
         /// <summary>
         /// Private, so subclasses cannot call it. It always returns null, whatever string it is
@@ -37,9 +162,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto CheckConnectivity()
         {
-            // Callers get null, not a StatusPDto, unless a subclass overrides this. They must
-            // check for null before reading the status.
-            return null;
+            return Execute(GetCommand("Get-CsPool"));
         }
 
         /// <summary>
@@ -49,8 +172,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Site name.</returns>
         public virtual SkypeRegistrarPoolSitePDto GetRegistrarPoolSite(string poolName)
         {
-            // Returns null for any pool name, including null or empty.
-            return null;
+            return Answer(() => new SkypeRegistrarPoolSitePDto { SiteIdentity = ReadOne(GetCommand("Get-CsPool", poolName), "Site"), SiteDisplayName = ReadOne(GetCommand("Get-CsSite", ReadOne(GetCommand("Get-CsPool", poolName), "Site")), "DisplayName") });
         }
 
         /// <summary>
@@ -59,9 +181,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeRegistrarPoolListPDto.</returns>
         public virtual SkypeRegistrarPoolListPDto GetRegistrarPools()
         {
-            // Returns an empty list object rather than null, so callers can enumerate it without a
-            // null check.
-            return new SkypeRegistrarPoolListPDto();
+            return Answer(() => new SkypeRegistrarPoolListPDto { Pools = Query<SkypeRegistrarPoolPDto>(With(GetCommand("Get-CsService"), "Registrar", true), "PoolName") });
         }
 
         /// <summary>
@@ -70,8 +190,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeApplicationServiceListPDto.</returns>
         public virtual SkypeApplicationServiceListPDto GetApplicationServices()
         {
-            // Returns an empty list object, never null, in this class.
-            return new SkypeApplicationServiceListPDto();
+            return Answer(() => new SkypeApplicationServiceListPDto { ApplicationServices = Query<SkypeApplicationServicePDto>(With(GetCommand("Get-CsService"), "ApplicationServer", true), "ApplicationServiceName") });
         }
 
         /// <summary>
@@ -81,9 +200,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateAddressBook(string serverFqdn = "")
         {
-            // The default empty string lets callers omit the server. This class never reads the
-            // value, so an empty and a given FQDN behave the same here.
-            return null;
+            return Execute(With(GetCommand("Update-CsAddressBook"), "Fqdn", string.IsNullOrEmpty(serverFqdn) ? null : serverFqdn));
         }
 
         /// <summary>
@@ -93,9 +210,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AddSipDomain(SkypeSipDomainPDto domain)
         {
-            // Null result unless overridden. A caller that treats null as failure sees every add
-            // fail in this class.
-            return null;
+            return Execute(GetCommand("New-CsSipDomain", domain.DomainName));
         }
 
         /// <summary>
@@ -105,7 +220,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto DeleteSipDomain(SkypeSipDomainPDto domain)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsSipDomain", domain.DomainName));
         }
 
         /// <summary>
@@ -115,8 +230,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto CheckSipDomainExists(SkypeSipDomainPDto domain)
         {
-            // Null here, so a null check cannot tell "domain missing" apart from "not overridden".
-            return null;
+            return Execute(GetCommand("Get-CsSipDomain", domain.DomainName));
         }
         /// <summary>
         /// Adds the user to Skype Server.
@@ -125,7 +239,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AddUser(SkypeUserPDto user)
         {
-            return null;
+            return Execute(With(With(With(GetCommand("Enable-CsUser", user.UserName), "RegistrarPool", user.UserRegistrarPool), "SipAddress", user.SipAddress), "SipAddressType", user.SipAddressType));
         }
 
         /// <summary>
@@ -135,7 +249,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto DeleteUser(SkypeUserPDto user)
         {
-            return null;
+            return Execute(GetCommand("Disable-CsUser", user.UserName));
         }
 
         /// <summary>
@@ -145,9 +259,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserTelephonySettings(SkypeUserTelephonySettingsPDto user)
         {
-            // Overload chosen by argument type. A SkypeUserAdvancedSettingsPDto argument binds to
-            // the other overload, so overriding one leaves the other returning null.
-            return null;
+            return Execute(With(With(With(With(With(GetCommand("Set-CsUser", user.UserName), "AudioVideoDisabled", user.AudioVideoDisabled), "RemoteCallControlTelephonyEnabled", user.RemoteCallControlTelephonyEnabled), "EnterpriseVoiceEnabled", user.EnterpriseVoiceEnabled), "LineURI", user.LineURI), "LineServerURI", user.LineServerURI));
         }
 
         /// <summary>
@@ -157,9 +269,14 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserPolicySettings(SkypeUserPolicySettingsPDto user)
         {
-            // Overload chosen by argument type. The SkypeUserAdvancedSettingsPDto overload is
-            // separate and must be overridden on its own.
-            return null;
+            return GrantPolicies(user.UserName, new Dictionary<string, string>
+            {
+                { "Grant-CsVoicePolicy", user.VoicePolicy }, { "Grant-CsDialPlan", user.DialPlan }, { "Grant-CsConferencingPolicy", user.ConferencingPolicy },
+                { "Grant-CsClientVersionPolicy", user.ClientVersionPolicy }, { "Grant-CsPinPolicy", user.PinPolicy },
+                { "Grant-CsExternalAccessPolicy", user.ExternalAccessPolicy }, { "Grant-CsArchivingPolicy", user.ArchivingPolicy },
+                { "Grant-CsLocationPolicy", user.LocationPolicy }, { "Grant-CsClientPolicy", user.ClientPolicy },
+                { "Grant-CsPersistentChatPolicy", user.PersistentChatPolicy }, { "Grant-CsMobilityPolicy", user.MobilityPolicy }
+            });
         }
 
 
@@ -170,9 +287,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserTelephonySettings(SkypeUserAdvancedSettingsPDto user)
         {
-            // Same name as the telephony overload that takes SkypeUserTelephonySettingsPDto. The
-            // compiler picks between them by the static type of the argument.
-            return null;
+            return Execute(With(With(With(With(With(GetCommand("Set-CsUser", user.UserName), "AudioVideoDisabled", user.AudioVideoDisabled), "RemoteCallControlTelephonyEnabled", user.RemoteCallControlTelephonyEnabled), "EnterpriseVoiceEnabled", user.EnterpriseVoiceEnabled), "LineURI", user.LineURI), "LineServerURI", user.LineServerURI));
         }
 
         /// <summary>
@@ -182,9 +297,14 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserPolicySettings(SkypeUserAdvancedSettingsPDto user)
         {
-            // Separate overload from the one taking SkypeUserPolicySettingsPDto. Each returns null
-            // independently.
-            return null;
+            return GrantPolicies(user.UserName, new Dictionary<string, string>
+            {
+                { "Grant-CsVoicePolicy", user.VoicePolicy }, { "Grant-CsDialPlan", user.DialPlan }, { "Grant-CsConferencingPolicy", user.ConferencingPolicy },
+                { "Grant-CsClientVersionPolicy", user.ClientVersionPolicy }, { "Grant-CsPinPolicy", user.PinPolicy },
+                { "Grant-CsExternalAccessPolicy", user.ExternalAccessPolicy }, { "Grant-CsArchivingPolicy", user.ArchivingPolicy },
+                { "Grant-CsLocationPolicy", user.LocationPolicy }, { "Grant-CsClientPolicy", user.ClientPolicy },
+                { "Grant-CsPersistentChatPolicy", user.PersistentChatPolicy }, { "Grant-CsMobilityPolicy", user.MobilityPolicy }
+            });
         }
         /// <summary>
         /// Updates the user status.
@@ -193,7 +313,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserStatus(SkypeUserStatusPDto user)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsUser", user.UserName), "Enabled", !user.IsDisabled));
         }
 
         /// <summary>
@@ -203,7 +323,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto CheckUserExists(SkypeUserPDto user)
         {
-            return null;
+            return Execute(GetCommand("Get-CsUser", user.UserName));
         }
 
         /// <summary>
@@ -213,7 +333,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeUserAdvancedSettingsPDto.</returns>
         public virtual SkypeUserAdvancedSettingsPDto GetUserAdvancedSettings(SkypeUserPDto user)
         {
-            return null;
+            return Answer(() => Query<SkypeUserAdvancedSettingsPDto>(GetCommand("Get-CsUser", user.UserName), "UserName").First());
         }
 
         /// <summary>
@@ -223,9 +343,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeAdvancedUsersListPDto.</returns>
         public virtual SkypeAdvancedUsersListPDto GetSipDomainUsers(SkypeSipDomainPDto domain)
         {
-            // Returns an empty list object, not null, unlike DeleteSipDomainUsers, which returns
-            // null.
-            return new SkypeAdvancedUsersListPDto();
+            return Answer(() => new SkypeAdvancedUsersListPDto { Users = DomainUsers(domain) });
         }
 
         /// <summary>
@@ -235,9 +353,16 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeUsersListPDto.</returns>
         public virtual SkypeUsersListPDto DeleteSipDomainUsers(SkypeSipDomainPDto domain)
         {
-            // Returns null, while GetSipDomainUsers returns an empty list object. Callers must
-            // handle both conventions.
-            return null;
+            return Answer(() =>
+            {
+                SkypeUsersListPDto deleted = new SkypeUsersListPDto { Users = new List<SkypeUserPDto>() };
+                foreach (SkypeUserAdvancedSettingsPDto user in DomainUsers(domain))
+                {
+                    RunCommand(GetCommand("Disable-CsUser", user.UserName));
+                    deleted.Users.Add(user);
+                }
+                return deleted;
+            });
         }
 
         /// <summary>
@@ -247,7 +372,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AddSimpleUrl(SkypeSipDomainPDto domain)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsSimpleUrlConfiguration", "Global"), "SimpleUrl", new Hashtable { { "Add", domain.SimpleUrl } }));
         }
 
         /// <summary>
@@ -257,7 +382,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto RemoveSimpleUrl(SkypeSipDomainPDto domain)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsSimpleUrlConfiguration", "Global"), "SimpleUrl", new Hashtable { { "Remove", domain.SimpleUrl } }));
         }
 
         /// <summary>
@@ -267,8 +392,12 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeSipDomainPDto.</returns>
         public virtual SkypeSipDomainPDto GetSimpleUrl(SkypeSipDomainPDto domain)
         {
-            // Returns null, not the domain that was passed in.
-            return null;
+            return Answer(() =>
+            {
+                domain.SimpleUrl = Strings(RunCommand(GetCommand("Get-CsSimpleUrlConfiguration", "Global")).First().Properties["SimpleUrl"]?.Value)
+                    .FirstOrDefault(url => url.IndexOf(domain.DomainName, StringComparison.OrdinalIgnoreCase) >= 0);
+                return domain;
+            });
         }
 
         #region Policies
@@ -278,9 +407,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetConferencingPolicies()
         {
-            // These List-returning policy getters give null, not an empty list. A foreach over the
-            // result throws NullReferenceException unless a subclass overrides it.
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsConferencingPolicy"), "Name");
         }
 
         /// <summary>
@@ -289,7 +416,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetClientVersionPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsClientVersionPolicy"), "Name");
         }
 
         /// <summary>
@@ -298,7 +425,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetPinPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsPinPolicy"), "Name");
         }
 
         /// <summary>
@@ -307,7 +434,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetExternalAccessPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsExternalAccessPolicy"), "Name");
         }
 
         /// <summary>
@@ -316,7 +443,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetArchivingPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsArchivingPolicy"), "Name");
         }
 
 
@@ -326,7 +453,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetLocationPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsLocationPolicy"), "Name");
         }
 
         /// <summary>
@@ -335,7 +462,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetMobilityPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsMobilityPolicy"), "Name");
         }
 
         /// <summary>
@@ -344,7 +471,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetPersistentChatPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsPersistentChatPolicy"), "Name");
         }
 
         /// <summary>
@@ -353,7 +480,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetClientPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsClientPolicy"), "Name");
         }
 
         /// <summary>
@@ -362,7 +489,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetVoicePolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsVoicePolicy"), "Name");
         }
 
         /// <summary>
@@ -371,7 +498,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetDialPlanPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsDialPlan"), "Name");
         }
 
         /// <summary>
@@ -382,9 +509,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignVoicePolicyToUser(string userName, string policyName)
         {
-            // The user and policy names are not checked here. Null or empty values yield the same
-            // null result.
-            return null;
+            return Execute(With(GetCommand("Grant-CsVoicePolicy", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -395,7 +520,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignDialPlanPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsDialPlan", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -406,7 +531,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignConferencingPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsConferencingPolicy", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -417,7 +542,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignClientVersionPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsClientVersionPolicy", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -428,7 +553,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignExternalAccessPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsExternalAccessPolicy", userName), "PolicyName", policyName));
         }
 
 
@@ -440,7 +565,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignArchivingPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsArchivingPolicy", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -451,7 +576,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignLocationPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsLocationPolicy", userName), "PolicyName", policyName));
         }
 
 
@@ -463,7 +588,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignClientPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsClientPolicy", userName), "PolicyName", policyName));
         }
 
 
@@ -475,7 +600,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignPinPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsPinPolicy", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -486,7 +611,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignPersistentChatPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsPersistentChatPolicy", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -497,7 +622,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignMobilityPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsMobilityPolicy", userName), "PolicyName", policyName));
         }
 
 
@@ -507,9 +632,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>DialPlanPolicyListPDto.</returns>
         public virtual DialPlanPolicyListPDto GetAllDialPlanPolicies()
         {
-            // The GetAll* policy methods return empty list objects, while the matching
-            // List<SkypeUserPolicyPDto> getters above return null.
-            return new DialPlanPolicyListPDto();
+            return Answer(() => new DialPlanPolicyListPDto { DialPlanPolicy = Query<DialPlanPolicyPDto>(GetCommand("Get-CsDialPlan"), "Name") });
         }
 
         /// <summary>
@@ -518,9 +641,11 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddDialPlanPolicy(DialPlanPolicyPDto inpuPDto)
         {
-            // Returns a new StatusPDto, not null. Its field values come from that type's defaults,
-            // so success cannot be assumed from a non-null result.
-            return new StatusPDto();
+            StatusPDto status = Execute(WithProperties(GetCommand("New-CsDialPlan", inpuPDto.Name), inpuPDto, "Name"));
+            foreach (NormalizationRulesPDto rule in inpuPDto.NormalizationRules ?? new List<NormalizationRulesPDto>())
+                if (status.IsSuccess)
+                    status = Execute(WithProperties(GetCommand("New-CsVoiceNormalizationRule", inpuPDto.Name + "/" + rule.Name), rule, "Name"));
+            return status;
         }
 
         /// <summary>
@@ -529,9 +654,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateDialPlanPolicy(DialPlanPolicyPDto inpuPDto)
         {
-            // Returns a new StatusPDto, like AddDialPlanPolicy, while the Remove counterpart
-            // returns null.
-            return new StatusPDto();
+            return Execute(WithProperties(GetCommand("Set-CsDialPlan", inpuPDto.Name), inpuPDto, "Name"));
         }
 
         /// <summary>
@@ -540,9 +663,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveDialPlanPolicy(string name)
         {
-            // Returns null, unlike the Add and Update dial plan methods, which return new
-            // StatusPDto instances.
-            return null;
+            return Execute(GetCommand("Remove-CsDialPlan", name));
         }
 
         /// <summary>
@@ -551,8 +672,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>NormalizationRulesListPDto.</returns>
         public virtual NormalizationRulesListPDto GetDialPlanPolicyNormalizationRules(string dialplanName)
         {
-            // Returns an empty list object for any dial plan name, including null.
-            return new NormalizationRulesListPDto();
+            return Answer(() => new NormalizationRulesListPDto { NormalizationRules = Query<NormalizationRulesPDto>(With(GetCommand("Get-CsVoiceNormalizationRule"), "Parent", dialplanName), null) });
         }
 
         /// <summary>
@@ -561,7 +681,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateDialPlanNormalizationRule(NormalizationRulesPDto inpuPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsVoiceNormalizationRule", inpuPDto.Parent + "/" + inpuPDto.Name), inpuPDto, "Name", "Parent"));
         }
 
         /// <summary>
@@ -570,7 +690,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>MobilityPolicyListPDto.</returns>
         public virtual MobilityPolicyListPDto GetAllMobilityPolicies()
         {
-            return new MobilityPolicyListPDto();
+            return Answer(() => new MobilityPolicyListPDto { MobilityPolicy = Query<MobilityPolicyPDto>(GetCommand("Get-CsMobilityPolicy"), "Name") });
         }
 
         /// <summary>
@@ -579,9 +699,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddMobilityPolicy(MobilityPolicyPDto inpuPDto)
         {
-            // Unlike the dial plan Add and Update, the mobility Add, Update and Remove all return
-            // null here.
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsMobilityPolicy", inpuPDto.Name), inpuPDto, "Name"));
         }
 
         /// <summary>
@@ -590,7 +708,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateMobilityPolicy(MobilityPolicyPDto inpuPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsMobilityPolicy", inpuPDto.Name), inpuPDto, "Name"));
         }
 
         /// <summary>
@@ -599,7 +717,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveMobilityPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsMobilityPolicy", name));
         }
 
         /// <summary>
@@ -608,7 +726,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>ConferencingPolicyListPDto.</returns>
         public virtual ConferencingPolicyListPDto GetAllConferencingPolicies()
         {
-            return new ConferencingPolicyListPDto();
+            return Answer(() => new ConferencingPolicyListPDto { ConferencingPolicy = Query<ConferencingPolicyPDto>(GetCommand("Get-CsConferencingPolicy"), "Name") });
         }
 
         /// <summary>
@@ -617,7 +735,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddConferencingPolicy(ConferencingPolicyPDto inpuPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsConferencingPolicy", inpuPDto.Name), inpuPDto, "Name"));
         }
 
         /// <summary>
@@ -626,7 +744,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateConferencingPolicy(ConferencingPolicyPDto inpuPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsConferencingPolicy", inpuPDto.Name), inpuPDto, "Name"));
         }
 
         /// <summary>
@@ -635,7 +753,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveConferencingPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsConferencingPolicy", name));
         }
 
         /// <summary>
@@ -644,7 +762,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>PersistentChatPolicyListPDto.</returns>
         public virtual PersistentChatPolicyListPDto GetAllPersistentChatPolicies()
         {
-            return new PersistentChatPolicyListPDto();
+            return Answer(() => new PersistentChatPolicyListPDto { PersistentChatPolicy = Query<PersistentChatPolicyPDto>(GetCommand("Get-CsPersistentChatPolicy"), "Name") });
         }
 
         /// <summary>
@@ -653,7 +771,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddPersistentChatPolicy(PersistentChatPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsPersistentChatPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
 
@@ -663,7 +781,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdatePersistentChatPolicy(PersistentChatPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsPersistentChatPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -672,7 +790,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemovePersistentChatPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsPersistentChatPolicy", name));
         }
 
         /// <summary>
@@ -681,7 +799,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>ArchivingPolicyListPDto.</returns>
         public virtual ArchivingPolicyListPDto GetAllArchivingPolicies()
         {
-            return new ArchivingPolicyListPDto();
+            return Answer(() => new ArchivingPolicyListPDto { ArchivingPolicy = Query<ArchivingPolicyPDto>(GetCommand("Get-CsArchivingPolicy"), "Name") });
         }
 
         /// <summary>
@@ -690,7 +808,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddArchivingPolicy(ArchivingPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsArchivingPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
 
@@ -700,7 +818,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateArchivingPolicy(ArchivingPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsArchivingPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -709,7 +827,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveArchivingPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsArchivingPolicy", name));
         }
 
 
@@ -719,7 +837,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>PinPolicyListPDto.</returns>
         public virtual PinPolicyListPDto GetAllPinPolicies()
         {
-            return new PinPolicyListPDto();
+            return Answer(() => new PinPolicyListPDto { PinPolicy = Query<PinPolicyPDto>(GetCommand("Get-CsPinPolicy"), "Name") });
         }
 
         /// <summary>
@@ -728,7 +846,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddPinPolicy(PinPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsPinPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
 
@@ -738,7 +856,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdatePinPolicy(PinPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsPinPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -747,7 +865,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemovePinPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsPinPolicy", name));
         }
 
         /// <summary>
@@ -756,9 +874,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>PstnUsageListPDto.</returns>
         public virtual PstnUsageListPDto GetPstnUsage()
         {
-            //Result pdto
-
-            return new PstnUsageListPDto();
+            return Answer(() => new PstnUsageListPDto { PstnUsage = RunCommand(GetCommand("Get-CsPstnUsage")).SelectMany(usage => Strings(usage.Properties["Usage"]?.Value)).ToList() });
         }
 
 
@@ -768,7 +884,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>LocationPolicyListPDto.</returns>
         public virtual LocationPolicyListPDto GetAllLocationPolicies()
         {
-            return new LocationPolicyListPDto();
+            return Answer(() => new LocationPolicyListPDto { LocationPolicy = Query<LocationPolicyPDto>(GetCommand("Get-CsLocationPolicy"), "Name") });
         }
 
         /// <summary>
@@ -777,7 +893,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddLocationPolicy(LocationPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsLocationPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
 
@@ -787,7 +903,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateLocationPolicy(LocationPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsLocationPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -796,7 +912,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveLocationPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsLocationPolicy", name));
         }
 
         /// <summary>
@@ -805,7 +921,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>ExternalAccessPolicyListPDto.</returns>
         public virtual ExternalAccessPolicyListPDto GetAllExternalAccessPolicies()
         {
-            return new ExternalAccessPolicyListPDto();
+            return Answer(() => new ExternalAccessPolicyListPDto { ExternalAccessPolicy = Query<ExternalAccessPolicyPDto>(GetCommand("Get-CsExternalAccessPolicy"), "Name") });
         }
 
         /// <summary>
@@ -814,7 +930,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddExternalAccessPolicy(ExternalAccessPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsExternalAccessPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
 
@@ -824,7 +940,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateExternalAccessPolicy(ExternalAccessPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsExternalAccessPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -833,7 +949,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveExternalAccessPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsExternalAccessPolicy", name));
         }
 
 
@@ -843,7 +959,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>VoicePolicyListPDto.</returns>
         public virtual VoicePolicyListPDto GetAllVoicePolicies()
         {
-            return new VoicePolicyListPDto();
+            return Answer(() => new VoicePolicyListPDto { VoicePolicy = Query<VoicePolicyPDto>(GetCommand("Get-CsVoicePolicy"), "Name") });
         }
 
         /// <summary>
@@ -852,7 +968,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddVoicePolicy(VoicePolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsVoicePolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
 
@@ -862,7 +978,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateVoicePolicy(VoicePolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsVoicePolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -871,7 +987,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveVoicePolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsVoicePolicy", name));
         }
         #endregion
 
@@ -884,7 +1000,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddAllowedFederatedSipDomain(SkypeFederatedDomainPDto domain)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsAllowedDomain", domain.DomainName), domain));
         }
 
         /// <summary>
@@ -894,7 +1010,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddBlockedFederatedSipDomain(SkypeFederatedDomainPDto domain)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsBlockedDomain", domain.DomainName), domain));
         }
 
         /// <summary>
@@ -904,7 +1020,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto DeleteAllowedFederatedSipDomain(SkypeFederatedDomainPDto domain)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsAllowedDomain", domain.DomainName));
         }
 
         /// <summary>
@@ -914,7 +1030,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto DeleteBlockedFederatedSipDomain(SkypeFederatedDomainPDto domain)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsBlockedDomain", domain.DomainName));
         }
 
         /// <summary>
@@ -923,7 +1039,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeFederatedDomainListPDto.</returns>
         public virtual SkypeFederatedDomainListPDto GetAllowedFederatedSipDomains()
         {
-            return new SkypeFederatedDomainListPDto();
+            return Answer(() => new SkypeFederatedDomainListPDto { FederatedDomains = FederatedDomains(GetCommand("Get-CsAllowedDomain"), "Allowed") });
         }
 
         /// <summary>
@@ -933,7 +1049,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeFederatedDomainPDto.</returns>
         public virtual SkypeFederatedDomainPDto GetAllowedFederatedSipDomain(string domainName)
         {
-            return null;
+            return Answer(() => FederatedDomains(GetCommand("Get-CsAllowedDomain", domainName), "Allowed").First());
         }
 
         /// <summary>
@@ -942,7 +1058,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeFederatedDomainListPDto.</returns>
         public virtual SkypeFederatedDomainListPDto GetBlockedFederatedSipDomains()
         {
-            return new SkypeFederatedDomainListPDto();
+            return Answer(() => new SkypeFederatedDomainListPDto { FederatedDomains = FederatedDomains(GetCommand("Get-CsBlockedDomain"), "Blocked") });
         }
 
         /// <summary>
@@ -952,7 +1068,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeFederatedDomainPDto.</returns>
         public virtual SkypeFederatedDomainPDto GetBlockedFederatedSipDomain(string domainName)
         {
-            return null;
+            return Answer(() => FederatedDomains(GetCommand("Get-CsBlockedDomain", domainName), "Blocked").First());
         }
 
 
@@ -963,9 +1079,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeXmppFederatedDomainPDto.</returns>
         public virtual SkypeXmppFederatedDomainPDto GetXmppFederatedDomain(string domainName)
         {
-            // Returns a new SkypeXmppFederatedDomainPDto for any name, so a non-null result does
-            // not mean the domain exists. The SIP domain getters above return null instead.
-            return new SkypeXmppFederatedDomainPDto();
+            return Answer(() => Query<SkypeXmppFederatedDomainPDto>(GetCommand("Get-CsXmppAllowedPartner", domainName), "DomainName").First());
         }
 
         /// <summary>
@@ -975,8 +1089,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddXmppFederatedDomain(SkypeXmppFederatedDomainPDto domain)
         {
-            // Returns a new StatusPDto, while DeleteXmppFederatedDomain returns null.
-            return new StatusPDto();
+            return Execute(WithProperties(GetCommand("New-CsXmppAllowedPartner", domain.DomainName), domain, "DomainName"));
         }
 
         /// <summary>
@@ -986,7 +1099,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto SetXmppFederatedDomain(SkypeXmppFederatedDomainPDto domain)
         {
-            return new StatusPDto();
+            return Execute(WithProperties(GetCommand("Set-CsXmppAllowedPartner", domain.DomainName), domain, "DomainName"));
         }
 
         /// <summary>
@@ -996,8 +1109,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto DeleteXmppFederatedDomain(string domain)
         {
-            // Takes the domain as a string, while Add and Set take the DTO.
-            return null;
+            return Execute(GetCommand("Remove-CsXmppAllowedPartner", domain));
         }
 
         /// <summary>
@@ -1006,7 +1118,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeXmppFederatedDomainListPDto.</returns>
         public virtual SkypeXmppFederatedDomainListPDto GetXmppFederatedDomains()
         {
-            return new SkypeXmppFederatedDomainListPDto();
+            return Answer(() => new SkypeXmppFederatedDomainListPDto { XmppFederatedDomains = Query<SkypeXmppFederatedDomainPDto>(GetCommand("Get-CsXmppAllowedPartner"), "DomainName") });
         }
 
         #endregion
@@ -1019,7 +1131,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>MeetingConfigurationListPDto.</returns>
         public virtual MeetingConfigurationListPDto GetMeetingConfigurations()
         {
-            return new MeetingConfigurationListPDto();
+            return Answer(() => new MeetingConfigurationListPDto { MeetingConfiguration = Query<MeetingConfigurationPDto>(GetCommand("Get-CsMeetingConfiguration"), "Name") });
         }
 
         /// <summary>
@@ -1028,7 +1140,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddMeetingConfiguration(MeetingConfigurationPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsMeetingConfiguration", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -1037,7 +1149,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateMeetingConfiguration(MeetingConfigurationPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsMeetingConfiguration", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -1046,8 +1158,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveMeetingConfiguration(string siteName)
         {
-            // Identified by site name, while Add and Update take the full configuration DTO.
-            return null;
+            return Execute(GetCommand("Remove-CsMeetingConfiguration", siteName));
         }
 
         #endregion
@@ -1059,7 +1170,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return Execute(WithProperties(With(GetCommand("New-CsRgsAgentGroup", group.GroupName), "Parent", RgsService(group)), group, "GroupName", "GroupIdentity"));
         }
 
         /// <summary>
@@ -1068,7 +1179,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto DeleteResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsRgsAgentGroup", group.GroupIdentity ?? group.GroupName));
         }
 
         /// <summary>
@@ -1077,7 +1188,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsRgsAgentGroup", group.GroupIdentity ?? group.GroupName), group, "GroupName", "GroupIdentity"));
         }
 
         /// <summary>
@@ -1086,7 +1197,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeResponseGroupPDto.</returns>
         public virtual SkypeResponseGroupPDto GetResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return GetResponseGroup(group.GroupIdentity ?? group.GroupName);
         }
 
         /// <summary>
@@ -1095,9 +1206,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeResponseGroupPDto.</returns>
         public virtual SkypeResponseGroupPDto GetResponseGroup(string groupIdentity)
         {
-            // Overload by identity string. The DTO overload above is separate, and each returns
-            // null unless overridden.
-            return null;
+            return Answer(() => Query<SkypeResponseGroupPDto>(GetCommand("Get-CsRgsAgentGroup", groupIdentity), "GroupIdentity").First());
         }
 
         /// <summary>
@@ -1106,7 +1215,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto CheckResponseGroupExists(SkypeResponseGroupPDto group)
         {
-            return null;
+            return Execute(GetCommand("Get-CsRgsAgentGroup", group.GroupIdentity ?? group.GroupName));
         }
         #endregion
 
@@ -1118,7 +1227,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return Execute(WithProperties(With(GetCommand("New-CsRgsQueue", queue.QueueName), "Parent", RgsService(queue)), queue, "QueueName", "QueueIdentity"));
         }
 
 
@@ -1128,7 +1237,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeResponseQueuePDto.</returns>
         public virtual SkypeResponseQueuePDto GetResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return GetResponseQueue(queue.QueueIdentity ?? queue.QueueName);
         }
 
         /// <summary>
@@ -1137,7 +1246,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto CheckResponseQueueExists(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return Execute(GetCommand("Get-CsRgsQueue", queue.QueueIdentity ?? queue.QueueName));
         }
 
         /// <summary>
@@ -1146,7 +1255,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto DeleteResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsRgsQueue", queue.QueueIdentity ?? queue.QueueName));
         }
 
         /// <summary>
@@ -1155,7 +1264,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsRgsQueue", queue.QueueIdentity ?? queue.QueueName), queue, "QueueName", "QueueIdentity"));
         }
 
         /// <summary>
@@ -1164,9 +1273,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeResponseQueuePDto.</returns>
         public virtual SkypeResponseQueuePDto GetResponseQueue(string queueIdentity)
         {
-            // Overload by identity string, distinct from the DTO overload. Both return null in
-            // this class.
-            return null;
+            return Answer(() => Query<SkypeResponseQueuePDto>(GetCommand("Get-CsRgsQueue", queueIdentity), "QueueIdentity").First());
         }
 
         #endregion
@@ -1179,7 +1286,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto CreateWorkflow(SkypeCreateWorkflowPDto workflow)
         {
-            return null;
+            return Execute(WithProperties(With(GetCommand("New-CsRgsWorkflow", workflow.WorkflowName), "Parent", RgsService(workflow)), workflow, "WorkflowName"));
         }
 
         /// <summary>
@@ -1188,7 +1295,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeWorkflowDetailsPDto.</returns>
         public virtual SkypeWorkflowDetailsPDto GetWorkflowDetails(SkypeWorkflowDetailsPDto workflow)
         {
-            return null;
+            return Answer(() => Query<SkypeWorkflowDetailsPDto>(GetCommand("Get-CsRgsWorkflow", workflow.WorkflowName), "WorkflowName").First());
         }
 
         /// <summary>
@@ -1197,7 +1304,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto CheckWorkflowExists(SkypeWorkflowDetailsPDto workflow)
         {
-            return null;
+            return Execute(GetCommand("Get-CsRgsWorkflow", workflow.WorkflowName));
         }
 
         /// <summary>
@@ -1206,7 +1313,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateWorkflowStatus(SkypeWorkflowStatusPDto workflow)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), "Active", workflow.Enabled));
         }
 
         /// <summary>
@@ -1215,7 +1322,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto</returns>
         public virtual StatusPDto UpdateWorkflowFederationStatus(SkypeWorkflowStatusPDto workflow)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), "EnabledForFederation", workflow.Enabled));
         }
 
         /// <summary>
@@ -1224,7 +1331,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto</returns>
         public virtual StatusPDto UpdateWorkflowAnonymityStatus(SkypeWorkflowStatusPDto workflow)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), "Anonymous", workflow.Enabled));
         }
 
         /// <summary>
@@ -1233,7 +1340,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateWorkflowGeneralSettings(SkypeWorkflowGeneralSettingsPDto workflow)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), workflow, "WorkflowName"));
         }
 
         /// <summary>
@@ -1242,7 +1349,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateWorkflowIvrSettings(SkypeWorkflowIvrSettingsPDto workflow)
         {
-            return null;
+            return Execute(With(With(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), "DefaultAction", workflow.IsIvr ? "TransferToQuestion" : "TransferToQueue"), "Question", workflow.Question?.Prompt?.TextToSpeechPrompt));
         }
         /// <summary>
         /// Private and always null, so subclasses cannot use it.
@@ -1264,7 +1371,14 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeWorkflowIvrSettingsPDto.</returns>
         public virtual SkypeWorkflowIvrSettingsPDto GetWorkflowIvrSettings(SkypeWorkflowIvrSettingsPDto workflow)
         {
-            return null;
+            return Answer(() =>
+            {
+                PSObject found = RunCommand(GetCommand("Get-CsRgsWorkflow", workflow.WorkflowName)).First();
+                workflow.IsIvr = Equals(found.Properties["DefaultAction"]?.Value, "TransferToQuestion");
+                string question = found.Properties["Question"]?.Value?.ToString();
+                workflow.Question = question == null ? null : new SkypeResponseGroupQuestionPDto { Prompt = new SkypeResponseGroupPromptPDto { TextToSpeechPrompt = question } };
+                return workflow;
+            });
         }
 
         /// <summary>
@@ -1273,7 +1387,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto DeleteWorkflow(SkypeWorkflowDeletePDto workflow)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsRgsWorkflow", workflow.WorkflowName));
         }
 
         /// <summary>
@@ -1282,7 +1396,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto</returns>
         public virtual StatusPDto UpdateWorkflowManager(SkypeWorkflowManagersSettingsPDto workflow)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), "ManagersByUri", workflow.ManagersByUri?.ToArray()));
         }
 
         /// <summary>
@@ -1291,7 +1405,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateWorkflowMusicOnHoldSettings(SkypeWorkflowMusicOnHoldSettingsPDto workflow)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), "CustomMusicOnHoldFile", workflow.IsDefaultMusicOnHold ? string.Empty : workflow.MusicFile));
         }
 
         /// <summary>
@@ -1324,7 +1438,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto UpdateWorkflowWelcomeMessageSettings(WelcomeMessageSettingsPDto workflow)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), workflow, "WorkflowName", "WorkflowId"));
         }
 
         /// <summary>
@@ -1333,7 +1447,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
 		/// <returns>WelcomeMessageSettingsPDto.</returns>
 		public virtual WelcomeMessageSettingsPDto GetWorkflowWelcomeMessageSettings(WelcomeMessageSettingsPDto workflow)
         {
-            return null;
+            return Answer(() => Query<WelcomeMessageSettingsPDto>(GetCommand("Get-CsRgsWorkflow", workflow.WorkflowName), "WorkflowName").First());
         }
 
         #endregion Workflows
@@ -1346,7 +1460,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
 		/// <returns>Skype User Pin Setting Dto.</returns>
 		public virtual SkypeUserPinSettingPDto GetUserPinSettings(string skypeUser)
         {
-            return null;
+            return Answer(() => Query<SkypeUserPinSettingPDto>(GetCommand("Get-CsClientPinInfo", skypeUser), "UserName").First());
         }
 
         /// <summary>
@@ -1355,7 +1469,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto SetSkypeUserPin(string skypeUser, string pin)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsClientPin", skypeUser), "Pin", pin));
         }
 
         /// <summary>
@@ -1364,7 +1478,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto AddSkypeUserDelegateS4B2019(SkypeUserDelegatePDto delegateMembers)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsUserDelegates", delegateMembers.UserName), "Delegates", new Hashtable { { "Add", Members(delegateMembers.Member, delegateMembers.Delegates) } }));
         }
 
         /// <summary>
@@ -1373,7 +1487,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto RemoveSkypeUserDelegateS4B2019(SkypeUserDelegatePDto delegateMembers)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsUserDelegates", delegateMembers.UserName), "Delegates", new Hashtable { { "Remove", Members(delegateMembers.Member, delegateMembers.Delegates) } }));
         }
 
         /// <summary>
@@ -1382,7 +1496,11 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Skype User Delegate Dto.</returns>
         public virtual SkypeUserDelegatePDto GetSkypeUserDelegateS4B2019(SkypeUserDelegatePDto delegateMembers)
         {
-            return null;
+            return Answer(() =>
+            {
+                delegateMembers.Delegates = Strings(RunCommand(GetCommand("Get-CsUserDelegates", delegateMembers.UserName)).First().Properties["Delegates"]?.Value).ToList();
+                return delegateMembers;
+            });
         }
 
         /// <summary>
@@ -1391,7 +1509,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto AddSkypeUserTeamMemberS4B2019(SkypeUserTeamPDto teamMember)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsUserTeamMembers", teamMember.UserName), "Team", new Hashtable { { "Add", Members(teamMember.Member, teamMember.TeamDelegates) } }));
         }
 
         /// <summary>
@@ -1400,7 +1518,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto RemoveSkypeUserTeamMemberS4B2019(SkypeUserTeamPDto teamMember)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsUserTeamMembers", teamMember.UserName), "Team", new Hashtable { { "Remove", Members(teamMember.Member, teamMember.TeamDelegates) } }));
         }
 
         /// <summary>
@@ -1409,7 +1527,11 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Skype User Team Dto.</returns>
         public virtual SkypeUserTeamPDto GetSkypeUserTeamMemberS4B2019(SkypeUserDelegatePDto delegateMembers)
         {
-            return null;
+            return Answer(() => new SkypeUserTeamPDto
+            {
+                UserName = delegateMembers.UserName,
+                TeamDelegates = Strings(RunCommand(GetCommand("Get-CsUserTeamMembers", delegateMembers.UserName)).First().Properties["Team"]?.Value).ToList()
+            });
         }
 
         /// <summary>
@@ -1418,8 +1540,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto UpdateSkypeUserForwardingSettingsS4B2019(SkypeUserForwardingSettingsPDto user)
         {
-            // Returns a new StatusPDto, not null, unlike most other setters in this class.
-            return new StatusPDto();
+            return Execute(WithProperties(GetCommand("Set-CsUserCallForwardingSettings", user.UserName), user));
         }
 
         /// <summary>
@@ -1428,8 +1549,14 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Skype User Forwarding Settings Dto.</returns>
         public virtual SkypeUserForwardingSettingsPDto GetSkypeUserForwardingSettingsS4B2019(SkypeUserPDto user)
         {
-            // Returns a new, empty settings object, not null, even for a null user.
-            return new SkypeUserForwardingSettingsPDto();
+            return Answer(() =>
+            {
+                SkypeUserForwardingSettingsPDto settings = Query<SkypeUserForwardingSettingsPDto>(GetCommand("Get-CsUserCallForwardingSettings", user.UserName), "UserName").FirstOrDefault()
+                    ?? new SkypeUserForwardingSettingsPDto { UserName = user.UserName };
+                settings.Members = Strings(RunCommand(GetCommand("Get-CsUserDelegates", user.UserName)).FirstOrDefault()?.Properties["Delegates"]?.Value).ToList();
+                settings.TeamDelegates = Strings(RunCommand(GetCommand("Get-CsUserTeamMembers", user.UserName)).FirstOrDefault()?.Properties["Team"]?.Value).ToList();
+                return settings;
+            });
         }
         /// <summary>
         /// Private and always null.
@@ -1461,12 +1588,13 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
 
 
         /// <summary>
-        /// Command factories for subclasses. They return null here, so adding the result to a
+        /// Command factories for subclasses. GetCommand makes the named command (with -Identity in
+        /// the overload); GetCommandDc and GetCommandEx return null here, so adding their result to a
         /// pipeline fails unless a subclass overrides them.
         /// </summary>
         protected virtual Command GetCommand(string szCommandName)
         {
-            return null;
+            return new Command(szCommandName);
         }
 
         protected virtual Command GetCommandDc(string szCommandName)
@@ -1480,12 +1608,11 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         }
 
         /// <summary>
-        /// Overload that also takes an identity. It is virtual on its own, so overriding the
-        /// single-argument form does not change this one.
+        /// Overload that also takes an identity; it builds on the single-argument form.
         /// </summary>
         protected virtual Command GetCommand(string szCommandName, string szIdentity)
         {
-            return null;
+            return With(GetCommand(szCommandName), "Identity", szIdentity);
         }
 
     }

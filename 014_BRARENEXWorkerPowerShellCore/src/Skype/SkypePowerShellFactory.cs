@@ -1,6 +1,5 @@
 using BRARENEX.Common.Constants;
 using BRARENEX.Common.Provisioning.Dtos.Skype;
-using BRARENEX.Worker.PowerShell.Skype;
 using BRARENEX.Worker.PowerShellCore;
 
 namespace BRARENEX.Worker.PowerShellCore.Skype
@@ -9,16 +8,16 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
     {
         #region skype
         /// <summary>
-        /// Only Skype2015 and Skype2019 are mapped to an implementation.
+        /// Only SkypeForBusiness2015 and SkypeForBusiness2019 are mapped to an implementation.
         /// </summary>
         public static SkypePowerShellBase CreateSkypePowerShellObject(SkypeServerSettingsPDto settings)
         {
-            var skypeServerVersion = settings.SkypeServerVersion;
+            var skypeServerVersion = settings.ServerVersion;
             switch (skypeServerVersion)
             {
-                case SkypeServerVersion.Skype2015:
+                case SkypeServerVersion.SkypeForBusiness2015:
                     return new SkypePowerShell2015();
-                case SkypeServerVersion.Skype2019:
+                case SkypeServerVersion.SkypeForBusiness2019:
                     return new SkypePowerShell2019();
             }
             // Any other version returns null, so callers must check the result before using it.
