@@ -11,9 +11,8 @@ using BRARENEX.Worker.PowerShellCore.Skype;
 namespace BRARENEX.Worker.Skype
 {
     /// <summary>
-    /// Base for server-version workers. Every operation here is a default for a subclass to
-    /// override; the base itself never contacts a server, so a call that is not overridden does
-    /// nothing and returns the default shown.
+    /// Base for server-version workers. Every operation hands on to the PowerShell session of the
+    /// server's version (HcPowerShell); a subclass overrides what its version does otherwise.
     /// </summary>
     public abstract class SkypeBase
     {
@@ -141,17 +140,24 @@ namespace BRARENEX.Worker.Skype
             m_Logger = _logger;
             _log = new HcLogger("BRARENEX.Worker.Skype", "Skype_" + _hostName);
             HcPowerShell = SkypePowerShellFactory.CreateSkypePowerShellObject(settings);
+            HcPowerShell.RpsHost = _hostName;
+            HcPowerShell.RpsUser = _adminUserName;
+            HcPowerShell.RpsUserPassword = _adminPassword;
+            HcPowerShell.ApplicationServiceName = settings.ApplicationServiceName;
+            HcPowerShell.Connect();
             HcActiveDirectory = ActiveDirectoryFactory.CreateActiveDirectoryObject(settings, _logger);
             // Initialize always returns true, and its result is discarded.
             Initialize();
         }
 
         /// <summary>
-        /// Empty and not virtual, so there is nothing here for a subclass to extend; it holds no
-        /// resources of its own to release.
+        /// Not virtual, so there is nothing here for a subclass to extend; it closes the PowerShell
+        /// session.
         /// </summary>
         public void Dispose()
         {
+            if (HcPowerShell != null)
+                HcPowerShell.Dispose();
         }
 
         protected bool Initialize()
@@ -160,8 +166,7 @@ namespace BRARENEX.Worker.Skype
         }
 
         /// <summary>
-        /// Returns null by default, so callers must treat a null status as "not implemented" rather
-        /// than as success or failure.
+        /// Runs a read on the server, so a wrong host or admin answers a failure.
         /// </summary>
         public virtual StatusPDto CheckConnectivity()
         {
@@ -223,8 +228,7 @@ namespace BRARENEX.Worker.Skype
         }
 
         /// <summary>
-        /// Unlike most lookups here, this returns an empty list, not null, so a caller iterating
-        /// the result needs no null check.
+        /// The enabled users whose SIP address is in the domain.
         /// </summary>
         public virtual SkypeAdvancedUsersListPDto GetSipDomainUsers(SkypeSipDomainPDto domain)
         {
@@ -253,8 +257,8 @@ namespace BRARENEX.Worker.Skype
         }
 
         /// <summary>
-        /// Returns a new empty status rather than null, unlike the other updates, so a null check
-        /// alone cannot tell whether a subclass handled the call.
+        /// Returns a new empty status: forwarding settings are the 2019 worker's (SkypeForBusiness2019),
+        /// so a null check alone cannot tell whether a subclass handled the call.
         /// </summary>
         public virtual StatusPDto UpdateSkypeUserForwardingSettings(SkypeUserForwardingSettingsPDto user)
         {
@@ -311,7 +315,7 @@ namespace BRARENEX.Worker.Skype
 
         /// <summary>
         /// Not virtual, so a subclass can only hide it with new; calls made through a SkypeBase
-        /// reference always reach this version and get an empty list.
+        /// reference always reach this version. A user is feasible when the server does not know it yet.
         /// </summary>
         public SkypeBulkUsersListPDto GetBulkUserCreationFeasibility(SkypeBulkUsersListPDto bulkUsers)
         {
@@ -324,8 +328,8 @@ namespace BRARENEX.Worker.Skype
         }
 
         /// <summary>
-        /// Not virtual, like the feasibility check; calls made through the base type always return
-        /// an empty list.
+        /// Not virtual, like the feasibility check; each user's IsFeasible tells whether it was enabled,
+        /// Feasibility the server's message otherwise.
         /// </summary>
         public SkypeBulkUsersListPDto CreateBulkUsers(SkypeBulkUsersListPDto bulkUsers)
         {
@@ -339,7 +343,7 @@ namespace BRARENEX.Worker.Skype
         }
 
         /// <summary>
-        /// Returns an empty list by default rather than null.
+        /// The policies of each kind the server holds.
         /// </summary>
         public virtual SkypeUserPoliciesListPDto GetSkypeUserPolicies()
         {
@@ -357,7 +361,7 @@ namespace BRARENEX.Worker.Skype
         /// <summary>
         /// The dial plan, mobility, conferencing, persistent chat, archiving, PIN, location,
         /// external access and voice policy groups each follow the same Get/Add/Update/Remove
-        /// pattern, and each returns null by default.
+        /// pattern.
         /// </summary>
         public virtual DialPlanPolicyListPDto GetAllDialPlanPolicies()
         {
@@ -383,7 +387,7 @@ namespace BRARENEX.Worker.Skype
         }
 
         /// <summary>
-        /// Rules are looked up by dial plan name; the default returns null.
+        /// Rules are looked up by dial plan name.
         /// </summary>
         public virtual NormalizationRulesListPDto GetDialPlanPolicyNormalizationRules(string dialplanName)
         {
@@ -496,7 +500,7 @@ namespace BRARENEX.Worker.Skype
         }
 
         /// <summary>
-        /// Not virtual, so calls made through the base type always return null.
+        /// Not virtual, so calls made through the base type always reach this version.
         /// </summary>
         public PstnUsageListPDto GetPstnUsage()
         {
@@ -574,7 +578,7 @@ namespace BRARENEX.Worker.Skype
         }
 
         /// <summary>
-        /// Returns an empty list by default, where the XMPP federated domain lookup returns null.
+        /// The allowed and the blocked domains in one list, each with its DomainType.
         /// </summary>
         public virtual SkypeFederatedDomainListPDto GetFederatedSipDomains()
         {
@@ -603,7 +607,7 @@ namespace BRARENEX.Worker.Skype
 
         /// <summary>
         /// The group, queue, workflow and welcome-message getters take a DTO as the key and return
-        /// a filled DTO; by default they return null.
+        /// a filled DTO.
         /// </summary>
         public virtual SkypeResponseGroupPDto GetResponseGroup(SkypeResponseGroupPDto group)
         {
@@ -651,8 +655,8 @@ namespace BRARENEX.Worker.Skype
         }
 
         /// <summary>
-        /// Anonymity and federation updates share the status DTO with UpdateWorkflowStatus; a
-        /// subclass decides which field each one applies.
+        /// Anonymity and federation updates share the status DTO with UpdateWorkflowStatus; each
+        /// applies its Enabled to its own setting of the workflow.
         /// </summary>
         public virtual StatusPDto UpdateWorkflowAnonymityStatus(SkypeWorkflowStatusPDto workflow)
         {

@@ -1,4 +1,5 @@
 using BRARENEX.Common.Constants;
+using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.Skype;
 using BRARENEX.Worker.ActiveDirectory;

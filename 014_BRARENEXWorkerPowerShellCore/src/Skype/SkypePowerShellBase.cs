@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
+using SessionHost;
 using BRARENEX.Common.Constants;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
@@ -1567,12 +1568,23 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         }
 
         /// <summary>
-        /// Always returns true here, whether or not importSession is set. No session is created, so
-        /// a true result does not mean a runspace exists.
+        /// Opens the session on the Skype server (RpsHost, as RpsUser); with importSession its commands are
+        /// imported. A host that refuses the user throws HcPowershellInstanceException.
         /// </summary>
         protected bool InitializeRemotePowerShell(bool importSession = false)
         {
-            return true;
+            PowerShellManager = new RunspaceSession(RpsHost);
+            PowerShellManager.Open();
+            PowerShellManager.Connect(RpsHost, RpsUser, RpsUserPassword);
+            return !importSession || PowerShellManager.ImportModule(RpsHost, RpsUser, RpsUserPassword);
+        }
+
+        /// <summary>
+        /// Connects to the Skype server with the session's host and admin.
+        /// </summary>
+        public override void Connect()
+        {
+            InitializeRemotePowerShell(true);
         }
         /// <summary>
         /// Always returns true without opening a runspace.
