@@ -68,6 +68,14 @@ namespace BRARENEX.Common.Helpers
         }
 
         /// <summary>
+        /// string.Format with the invariant culture.
+        /// </summary>
+        public static string InvariantFormat(this string format, params object[] args)
+        {
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, format, args);
+        }
+
+        /// <summary>
         /// Get string 64 bit character by appending another string.
         /// </summary>
         /// <param name="mainStr"></param>

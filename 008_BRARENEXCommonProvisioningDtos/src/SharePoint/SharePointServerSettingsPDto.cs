@@ -37,9 +37,10 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
         {
             get
             {
-                // Any value other than "ONPREMISE" maps to Cloud, and so do null, empty and
-                // unknown strings. The match ignores case and surrounding spaces, so " onPremise "
-                // counts as OnPremise.
+                // "ONPREMISE" and the names of the server versions (SharePointServer2013...) map to
+                // themselves; null, empty and unknown strings map to Cloud. The match ignores case
+                // and surrounding spaces, so " onPremise " counts as OnPremise.
+                SharePointServerVersion version;
                 switch ((this.SharePointServerType ?? string.Empty)
                     .Trim()
                     .ToUpperInvariant())
@@ -47,7 +48,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
                     case "ONPREMISE":
                         return SharePointServerVersion.OnPremise;
                     default:
-                        return SharePointServerVersion.Cloud;
+                        return Enum.TryParse(SharePointServerType, true, out version) ? version : SharePointServerVersion.Cloud;
                 }
             }
         }

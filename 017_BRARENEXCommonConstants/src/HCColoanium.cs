@@ -1,0 +1,7 @@
+namespace BRARENEX.Common.Constants
+{
+	public static class HCColoanium
+	{
+		public const string ZoneName = "Default";
+	}
+}
