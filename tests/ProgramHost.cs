@@ -44,8 +44,12 @@ namespace BRARENEX.Tests
             var host = new ProgramHost { Dir = Path.Combine(Path.GetTempPath(), "prov-" + Guid.NewGuid().ToString("N")) };
             var bin = Path.Combine(host.Dir, "bin");
             Directory.CreateDirectory(bin);
-            foreach (var file in Directory.GetFiles(ProgramDir))
-                File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
+            foreach (var file in Directory.GetFiles(ProgramDir, "*", SearchOption.AllDirectories))
+            {
+                var target = Path.Combine(bin, file.Substring(ProgramDir.Length).TrimStart('/'));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             host.Port = ((IPEndPoint)listener.LocalEndpoint).Port;

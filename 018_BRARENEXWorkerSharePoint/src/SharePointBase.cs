@@ -61,8 +61,8 @@ namespace BRARENEX.Worker.SharePoint
             // The log name embeds the host name; when it is unset the suffix is empty and all such
             // instances share "SharePoint_".
             _log = new HcLogger("BRARENEX.Worker.SharePoint", "SharePoint_" + this.HostName);
-            HcPowerShell = new SharePointPowerShellCore(settings);
-            HcActiveDirectory = new ActiveDirectoryManager();
+            HcPowerShell = SharePointFactory.CreateSharePointPowerShell(settings);
+            HcActiveDirectory = ActiveDirectoryFactory.CreateActiveDirectoryObject(settings, _logger);
         }
         #endregion
 
@@ -141,11 +141,10 @@ namespace BRARENEX.Worker.SharePoint
             //
             if (site.IsActiveDirectoryDeleted == true)
             {
-                // The directory unit is looked up by the site name prefixed with "BRARENEX.", so
-                // renaming that prefix orphans units created earlier. This runs before the server
+                // The site's organization unit goes with all in it. This runs before the server
                 // deletion and its result is not checked, so a directory failure does not stop the
                 // site from being deleted.
-                HcActiveDirectory.DeleteOU(site.Realm, "BRARENEX." + site.Name, site.Name);
+                HcActiveDirectory.DeleteActiveDirectoryOrganization(site);
             }
 
             //
@@ -217,7 +216,7 @@ namespace BRARENEX.Worker.SharePoint
                 // A failed directory removal returns at once, so the cross-site check below never
                 // runs for that user.
                 statusDto = DeleteSharePointUserFromActiveDirectory(user);
-                if (statusDto.Status == false)
+                if (statusDto.IsSuccess == false)
                 {
                     return statusDto;
                 }
@@ -229,7 +228,7 @@ namespace BRARENEX.Worker.SharePoint
             statusDto = CheckSharePointUserExistsInOtherSite(user);
             // Both branches return the same status; the check's result is what the caller sees
             // whether or not it passed.
-            if (statusDto.Status == false)
+            if (statusDto.IsSuccess == false)
             {
                 return statusDto;
             }

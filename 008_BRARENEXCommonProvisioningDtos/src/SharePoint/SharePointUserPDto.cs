@@ -32,5 +32,13 @@ namespace BRARENEX.Common.Provisioning.Dtos.SharePoint
         public string[] ExistingRoles { get; set; }
         public string[] NewRoles { get; set; }
         public string[] RolesToDelete { get; set; }
+        public bool? IsEmailEnabled { get; set; }
+        public bool? LookupEnabled { get; set; }
+
+        /// <summary>
+        /// The user's properties by name, as the farm shell's property bag reads them.
+        /// </summary>
+        [System.Runtime.Serialization.IgnoreDataMember]
+        public System.Management.Automation.PSObject Json { get { return new System.Management.Automation.PSObject(this); } }
     }
 }

@@ -6,6 +6,10 @@ namespace BRARENEX.Worker.PowerShellCore.SharePoint
 {
     public class SharePointPowerShell2010 : SharePointPowerShellBase
     {
+        public SharePointPowerShell2010(BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointServerSettingsPDto settings) : base(settings)
+        {
+        }
+
 
         public override void Connect()
         {

@@ -22,6 +22,19 @@ namespace BRARENEX.Worker.PowerShellCore.SharePoint
     /// </summary>
     public class SharePointPowerShellBase : HCPowerShellBase
     {
+        /// <summary>
+        /// The shell of the farm at the settings' host, working as its admin; the runspace opens with the first command.
+        /// </summary>
+        public SharePointPowerShellBase(global::BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointServerSettingsPDto settings)
+        {
+            RpsHost = settings.HostName;
+            RpsUser = settings.AdminUserName;
+            RpsUserPassword = settings.AdminUserPassword;
+            _Dc = settings.DomainController;
+            HCServiceUser = new HCServiceAccount(settings.AdminUserName, settings.DomainName) { DefaultdOu = settings.RootOU ?? string.Empty };
+            HCOrganization = new HCOrganizationInfo { FarmAdministrator = settings.AdminUserName };
+        }
+
         public void Dispose()
         {
         }
@@ -304,6 +317,8 @@ namespace BRARENEX.Worker.PowerShellCore.SharePoint
                 if (InitializeRemotePowerShell())
                 {
                     Command command = GetCommand(global::BRARENEX.Common.Constants.HCPowerShell.SiteCreate);
+                    command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.Url, site.Url);
+                    command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.Title, site.Title);
 
                     // A non-empty template name goes to the WebTemplate parameter. An empty or
                     // null name is passed to Template instead.
@@ -1609,7 +1624,7 @@ namespace BRARENEX.Worker.PowerShellCore.SharePoint
 
                 value = null;
 
-                if (group.NewRoles != null && group.NewRoles.Any() && statusPDto.SuccessFlag)
+                if (group.NewRoles != null && group.NewRoles.Any())
                 {
                     foreach (var role in group.NewRoles)
                     {
@@ -1801,6 +1816,206 @@ namespace BRARENEX.Worker.PowerShellCore.SharePoint
             return command;
         }
 
+        /// <summary>
+        /// The user's entry on the opened site, which carries the user's Roles.
+        /// </summary>
+        protected virtual Collection<PSObject> GetUserRolesDetails(string userLogin)
+        {
+            Command command = GetCommand(global::BRARENEX.Common.Constants.HCPowerShell.UserGet);
+            command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.LoginName, base.NormalizeClaim(userLogin.ToLower()));
+            return ExecuteShellCommand(command);
+        }
 
+        /// <summary>
+        /// The names of the roles the user holds on the opened site, in the site's order.
+        /// </summary>
+        protected virtual string[] GetUserRoles(string userLogin)
+        {
+            Collection<PSObject> value = GetUserRolesDetails(userLogin);
+            return value != null && value.Count > 0 ? RoleNames(value[0]) : new string[0];
+        }
+
+        /// <summary>
+        /// The group's entry on the opened site, which carries the group's Roles.
+        /// </summary>
+        protected virtual Collection<PSObject> GetGroupRolesDetails(string groupName)
+        {
+            Command command = GetCommand(global::BRARENEX.Common.Constants.HCPowerShell.GroupGet);
+            command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.Identity, groupName);
+            return ExecuteShellCommand(command);
+        }
+
+        private static string[] RoleNames(PSObject holder)
+        {
+            object roles = holder.Members["Roles"].Value;
+            return ((Collection<PSObject>)((PSObject)roles).BaseObject).Select(r => r.Members["Name"].Value.ToString()).ToArray();
+        }
+
+        /// <summary>
+        /// Gives the user each role of NewRoles on the opened site; the first refusal ends it as Failed.
+        /// </summary>
+        protected virtual global::BRARENEX.Common.Provisioning.Dtos.StatusPDto AssignSharePointUserRoles(global::BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointUserPDto user)
+        {
+            return SetSharePointUserRoles(user, user.NewRoles, global::BRARENEX.Common.Constants.HCPowerShell.AddRole);
+        }
+
+        /// <summary>
+        /// Takes each role of RolesToDelete from the user on the opened site.
+        /// </summary>
+        protected virtual global::BRARENEX.Common.Provisioning.Dtos.StatusPDto DeleteSharePointUserRoles(global::BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointUserPDto user)
+        {
+            return SetSharePointUserRoles(user, user.RolesToDelete, global::BRARENEX.Common.Constants.HCPowerShell.DeleteRole);
+        }
+
+        private global::BRARENEX.Common.Provisioning.Dtos.StatusPDto SetSharePointUserRoles(global::BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointUserPDto user, string[] roles, string change)
+        {
+            global::BRARENEX.Common.Provisioning.Dtos.StatusPDto statusPDto = new global::BRARENEX.Common.Provisioning.Dtos.StatusPDto { SuccessFlag = true, StatusValue = BRARENEX.Common.Constants.HCStatus.Completed };
+
+            foreach (var role in roles ?? new string[0])
+            {
+                Command command = GetCommand(global::BRARENEX.Common.Constants.HCPowerShell.UserSet);
+                command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.LoginName, base.NormalizeClaim(user.UserLogin.ToLower()));
+                command.Parameters.Add(change, role);
+                Collection<PSObject> value = ExecuteShellCommand(command);
+
+                if (!(value != null && value.Count > 0))
+                {
+                    statusPDto.SuccessFlag = false;
+                    statusPDto.StatusValue = BRARENEX.Common.Constants.HCStatus.Failed;
+                    break;
+                }
+            }
+
+            return statusPDto;
+        }
+
+        /// <summary>
+        /// Gives the group each role of NewRoles on its site.
+        /// </summary>
+        protected virtual void AssignSharePointGroupRoles(global::BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointGroupPDto group)
+        {
+            OpenSharePointSite(group);
+            foreach (var role in group.NewRoles ?? new System.Collections.Generic.List<BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointRolePDto>())
+            {
+                Command command = GetCommand(global::BRARENEX.Common.Constants.HCPowerShell.RoleUpdate);
+                command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.Security, group.GroupName);
+                command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.AddRole, role.Name);
+                ExecuteShellCommand(command);
+            }
+        }
+
+        /// <summary>
+        /// The command that writes the user's properties (the property bag in parameters) on the opened site.
+        /// </summary>
+        protected virtual Collection<Command> GetPropertyBagCommand(string userLogin, string normalizedLogin, System.Collections.Generic.IDictionary<string, object> parameters)
+        {
+            Command command = GetCommand(global::BRARENEX.Common.Constants.HCPowerShell.UserSet);
+            command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.LoginName, normalizedLogin);
+
+            foreach (var parameter in parameters)
+            {
+                command.Parameters.Add(parameter.Key, parameter.Value);
+            }
+
+            return new Collection<Command> { command };
+        }
+
+        /// <summary>
+        /// The user of that login on the site at url (none: an empty collection).
+        /// </summary>
+        protected virtual Collection<PSObject> GetSharePointUserDetails(string userLogin, string url)
+        {
+            Command command = GetCommand(global::BRARENEX.Common.Constants.HCPowerShell.UserGet);
+            command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.LoginName, userLogin);
+            command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.Url, url);
+            return ExecuteShellCommand(command) ?? new Collection<PSObject>();
+        }
+
+        protected virtual global::BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointUserPDto GetSharePointUserValue(PSObject user)
+        {
+            return new BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointUserPDto
+            {
+                UserLogin = user.Members["LoginName"].Value != null ? user.Members["LoginName"].Value.ToString() : string.Empty,
+                UserName = user.Members["UserLogin"].Value != null ? user.Members["UserLogin"].Value.ToString() : string.Empty,
+                DisplayName = user.Members["DisplayName"].Value != null ? user.Members["DisplayName"].Value.ToString() : string.Empty,
+                Email = user.Members["Email"].Value != null ? user.Members["Email"].Value.ToString() : string.Empty,
+                SuccessFlag = true
+            };
+        }
+
+        /// <summary>
+        /// The user as the group commands name it: its login only.
+        /// </summary>
+        protected virtual System.Collections.Hashtable GetUserDictionary(global::BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointUserPDto user)
+        {
+            return new System.Collections.Hashtable { { global::BRARENEX.Common.Constants.HCPowerShell.LoginName, base.NormalizeClaim(user.UserLogin.ToLower()) } };
+        }
+
+        /// <summary>
+        /// The user with its login, name and e-mail, as a group command adds it to the site.
+        /// </summary>
+        protected virtual System.Collections.Hashtable GetUserDictionaryWithEmails(global::BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointUserPDto user)
+        {
+            System.Collections.Hashtable dictionary = GetUserDictionary(user);
+            dictionary["DisplayName"] = user.DisplayName;
+            dictionary["Email"] = user.Email;
+            return dictionary;
+        }
+
+        /// <summary>
+        /// The groups every site is made with (owners, members, visitors) and the permission groups, by friendly name.
+        /// </summary>
+        protected virtual bool IsFriendlyNameGroup(string friendlyName)
+        {
+            return new[] { "owners", "members", "visitors", "contribute", "read", "design" }.Contains(friendlyName.ToLower());
+        }
+
+        /// <summary>
+        /// The groups of the opened site that count the login among their users.
+        /// </summary>
+        protected virtual Collection<PSObject> GetUserGroups(string userLogin)
+        {
+            Collection<PSObject> groups = ExecuteShellCommand(GetCommand(global::BRARENEX.Common.Constants.HCPowerShell.GroupGet)) ?? new Collection<PSObject>();
+            return new Collection<PSObject>(groups.Where(g => g.Members["Users"].Value != null &&
+                g.Members["Users"].Value.ToString().Split(';').Any(u => DecodeClaim(u).Equals(DecodeClaim(userLogin), StringComparison.OrdinalIgnoreCase))).ToList());
+        }
+
+        /// <summary>
+        /// Creates the quota template of that name with the levels in megabytes.
+        /// </summary>
+        protected virtual global::BRARENEX.Common.Provisioning.Dtos.StatusPDto CreateSharePointSiteQuotaTemplate(string name, long storageMaximumLevel, long storageWarningLevel)
+        {
+            global::BRARENEX.Common.Provisioning.Dtos.StatusPDto statusPDto = new global::BRARENEX.Common.Provisioning.Dtos.StatusPDto();
+            Command command = GetCommand(global::BRARENEX.Common.Constants.HCPowerShell.QuotaTemplateCreate);
+            command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.Name, name);
+            command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.StorageMaximumLevel, storageMaximumLevel);
+            command.Parameters.Add(global::BRARENEX.Common.Constants.HCPowerShell.StorageWarningLevel, storageWarningLevel);
+            Collection<PSObject> value = ExecuteShellCommand(command);
+            statusPDto.SuccessFlag = value != null && value.Count > 0;
+            statusPDto.StatusValue = statusPDto.SuccessFlag ? BRARENEX.Common.Constants.HCStatus.Completed : BRARENEX.Common.Constants.HCStatus.Failed;
+            return statusPDto;
+        }
+
+        /// <summary>
+        /// Runs the site query and reads the site's Owner from its first result.
+        /// </summary>
+        protected virtual global::BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointUserPDto GetSharePointSiteOwnerValue(Command command)
+        {
+            global::BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointUserPDto userPDto = new global::BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointUserPDto();
+            Collection<PSObject> value = ExecuteShellCommand(command);
+
+            if (value != null && value.Count > 0 && value[0].Members["Owner"].Value != null)
+            {
+                userPDto.UserLogin = value[0].Members["Owner"].Value.ToString();
+                userPDto.SuccessFlag = true;
+            }
+
+            return userPDto;
+        }
+
+        protected virtual Collection<PSObject> SortShellCollection(Collection<PSObject> value, string propertyName)
+        {
+            return new Collection<PSObject>(value.OrderBy(p => p.Members[propertyName].Value != null ? p.Members[propertyName].Value.ToString() : string.Empty, StringComparer.OrdinalIgnoreCase).ToList());
+        }
     }
 }
