@@ -132,10 +132,12 @@ namespace BRARENEX.Tests
         {
             var wrong = Settings(new SharePointServerSettingsPDto());
             wrong.AdminUserPassword = "wrong";
-            var status = sp.GetSharePointLocales(wrong);
-            Assert.False(status.IsSuccess);
-            Assert.Contains("Access is denied", status.ErrorDesc);
-            Assert.True(sp.CheckConnectivity(Settings(new SharePointServerSettingsPDto())).IsSuccess);
+            var refused = sp.CheckConnectivity(wrong);
+            Assert.False(refused.IsSuccess);
+            Assert.Equal("Could not connect to the SharePoint farm.", refused.ErrorDesc);
+            var site = Settings(new SharePointSitePDto { Url = "https://" + Farm + "/sites/refused" });
+            site.AdminUserPassword = "wrong";
+            Assert.False(sp.CreateSharePointSite(site).IsSuccess);
 
             var cloud = Settings(new SharePointServerSettingsPDto());
             cloud.SharePointServerType = "Cloud";

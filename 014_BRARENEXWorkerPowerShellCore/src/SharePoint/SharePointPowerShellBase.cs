@@ -31,8 +31,18 @@ namespace BRARENEX.Worker.PowerShellCore.SharePoint
             RpsUser = settings.AdminUserName;
             RpsUserPassword = settings.AdminUserPassword;
             _Dc = settings.DomainController;
-            HCServiceUser = new HCServiceAccount(settings.AdminUserName, settings.DomainName) { DefaultdOu = settings.RootOU ?? string.Empty };
-            HCOrganization = new HCOrganizationInfo { FarmAdministrator = settings.AdminUserName };
+            var login = settings.AdminUserName ?? string.Empty;
+            var domain = login.IndexOf('\\') > 0 ? login.Substring(0, login.IndexOf('\\')) : string.Empty;
+            HCServiceUser = new HCServiceUser
+            {
+                UserLogin = login.Substring(login.IndexOf('\\') + 1),
+                Password = settings.AdminUserPassword,
+                NetBiosDomainName = domain,
+                MachineDomainName = domain,
+                DomainName = settings.DomainName ?? domain,
+                DefaultdOu = settings.RootOU ?? string.Empty
+            };
+            HCOrganization = new HCOrganization { FarmAdministrator = settings.AdminUserName };
         }
 
         public void Dispose()
@@ -2011,11 +2021,6 @@ namespace BRARENEX.Worker.PowerShellCore.SharePoint
             }
 
             return userPDto;
-        }
-
-        protected virtual Collection<PSObject> SortShellCollection(Collection<PSObject> value, string propertyName)
-        {
-            return new Collection<PSObject>(value.OrderBy(p => p.Members[propertyName].Value != null ? p.Members[propertyName].Value.ToString() : string.Empty, StringComparer.OrdinalIgnoreCase).ToList());
         }
     }
 }

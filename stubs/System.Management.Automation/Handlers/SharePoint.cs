@@ -2,7 +2,7 @@
 // farm holds (web applications, languages, web templates per language, the permission levels and groups a new site
 // collection is made with) comes from the data file Handlers/SharePoint.txt; sites, subsites, users and groups are
 // kept per farm in the connection's state. The shell names the account it works as in -Identity (a claim, i:0...|
-// login) before any object identity; commands on a site name it in -Site (or -Url).
+// login) before any object identity; commands on a site name it in -Site or -Url, else the shell's $site names it.
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -52,7 +52,7 @@ namespace System.Management.Automation.Handlers
 
         static IEnumerable<object> WithSite(Call call, Func<State, Dictionary<string, object>, List<object>> action)
         {
-            var url = Text(call, "Site") ?? Text(call, "Url");
+            var url = Text(call, "Site") ?? Text(call, "Url") ?? (call.Session.Variables.TryGetValue("site", out var site) ? Values.Text(site) : null);
             return call.WithState(state =>
             {
                 var site = state.Table("SPSite").FirstOrDefault(s => UrlKey(Values.Text(s["Url"])) == UrlKey(url));
