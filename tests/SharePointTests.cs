@@ -95,6 +95,11 @@ namespace BRARENEX.Tests
             var added = sp.AddSharePointSiteGroup(group);
             Assert.True(added.IsSuccess, added.ErrorDesc);
             Assert.True(sp.AddSharePointUser(ann).IsSuccess);
+            ann.ExistingRoles = new string[0];
+            ann.NewRoles = new[] { "Read" };
+            ann.IsEmailEnabled = true;
+            Assert.True(sp.UpdateSharePointUser(ann).IsSuccess);
+            Assert.Equal(new[] { "Read" }, sp.GetSharePointUserRoles(ann).Roles.Select(r => r.Name));
             Assert.True(sp.AddSharePointGroupUsers(group).IsSuccess);
             Assert.Equal(new[] { ann.UserLogin, bob.UserLogin }.Select(l => l.ToLower()), sp.GetSharePointGroupUsers(group).SPUsers.Select(u => u.UserName.ToLower()));
             Assert.Equal(new[] { "Edit" }, sp.GetSharePointGroupRoles(group).Roles.Select(r => r.Name));
