@@ -25,6 +25,8 @@ http {
 }
 CONF
 cmp -s $dir/nginx.conf.new $dir/nginx.conf && rm $dir/nginx.conf.new || mv $dir/nginx.conf.new $dir/nginx.conf
+# Sites that an earlier, interrupted run left behind with their files gone would keep nginx from loading.
+nginx -t -c $dir/nginx.conf >/dev/null 2>&1 || rm -f $dir/sites/*.conf $dir/sites/*.stopped
 if [ -s /run/brarenex-nginx.pid ] && kill -0 "$(cat /run/brarenex-nginx.pid)" 2>/dev/null; then
   nginx -c $dir/nginx.conf -s reload
 else
