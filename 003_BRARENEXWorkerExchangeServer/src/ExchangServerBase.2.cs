@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.Exchange;
-using Microsoft.Exchange.WebServices.Data;
 using BRARENEX.Common.Logging;
 
 namespace BRARENEX.Worker.ExchangeServer

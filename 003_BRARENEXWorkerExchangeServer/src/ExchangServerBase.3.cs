@@ -4,7 +4,6 @@ namespace BRARENEX.Worker.ExchangeServer
     using BRARENEX.Common.Logging;
     using BRARENEX.Common.Provisioning.Dtos;
     using BRARENEX.Common.Provisioning.Dtos.Exchange;
-    using Microsoft.Exchange.Data.Directory.AddressList;
     using System;
     using System.DirectoryServices;
     using System.Management.Automation.Runspaces;

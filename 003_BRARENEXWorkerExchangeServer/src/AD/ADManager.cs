@@ -6,7 +6,6 @@ using System.DirectoryServices;
 using System.Xml;
 using System.Security.Principal;
 using ActiveDs;
-using Microsoft.Exchange.Data;
 using System.Runtime.InteropServices;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
@@ -14,6 +13,7 @@ using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Provisioning.Dtos.Exchange;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Worker.ExchangeServer.Generic;
+using BRARENEX.Common.Constants.ActiveDirectory;
 
 namespace BRARENEX.Worker.ExchangeServer.AD
 {
@@ -200,12 +200,12 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public string ErrorAD
         {
-            get { return null; }
+            get { return m_szError; }
         }
 
         public string RootDomainDN
         {
-            get { return null; }
+            get { return GetADDomainDN(); }
             set { }
         }
 
@@ -219,40 +219,98 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public ADManager(string szADServer, string szRootOUDn, string szADAdmin, string szADPassword)
         {
+            m_szADServer = szADServer;
+            m_szRootOUDN = szRootOUDn;
+            m_szADAdmin = szADAdmin;
+            m_szADPassword = szADPassword;
         }
 
         #endregion
+
+
+        /// <summary>
+        /// Runs an action on an LDAP connection (port 389) to the domain controller, bound as the
+        /// admin; the first of several comma-separated controllers is taken.
+        /// </summary>
+        private void Ldap(Action<Novell.Directory.Ldap.LdapConnection> action, string szServer = null)
+        {
+            Novell.Directory.Ldap.LdapConnection connection = new Novell.Directory.Ldap.LdapConnection();
+            try
+            {
+                connection.Connect((szServer ?? m_szADServer).Split(',')[0].Trim(), 389);
+                connection.Bind(m_szADAdmin, m_szADPassword);
+                action(connection);
+            }
+            finally
+            {
+                if (connection.Connected)
+                    connection.Disconnect();
+            }
+        }
 
         #region Public Functions
 
         public bool Connect()
         {
-            return true;
+            try
+            {
+                Ldap(connection => { });
+                return true;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return false;
+            }
         }
 
         public bool Connect(string szADServer, string szRootOUDn, string szADAdmin, string szADPassword)
         {
-            return true;
+            m_szADServer = szADServer;
+            m_szRootOUDN = szRootOUDn;
+            m_szADAdmin = szADAdmin;
+            m_szADPassword = szADPassword;
+            return Connect();
         }
 
-        public bool CheckObjectExists(objectClass objectCls, string szObjectName, string szOUDn)
+        public bool CheckObjectExists(HCOrgUnit.objectClass objectCls, string szObjectName, string szOUDn)
         {
             return true;
         }
 
         public bool CheckObjectExists(string szObjDN)
         {
-            return true;
+            try
+            {
+                Ldap(connection => connection.Read(szObjDN, new[] { "distinguishedName" }));
+                return true;
+            }
+            catch (Novell.Directory.Ldap.LdapException ex) when (ex.ResultCode == Novell.Directory.Ldap.LdapException.NO_SUCH_OBJECT)
+            {
+                return false;
+            }
         }
 
         public bool CreateOrgUnit(string OUName)
         {
-            return true;
+            return CreateOrgChildOU(OUName, string.IsNullOrEmpty(m_szRootOUDN) ? GetADDomainDN() : m_szRootOUDN);
         }
 
         public bool CreateOrgChildOU(string szOUName, string szParentOUDn)
         {
-            return true;
+            try
+            {
+                Novell.Directory.Ldap.LdapAttributeSet attributes = new Novell.Directory.Ldap.LdapAttributeSet();
+                attributes.Add(new Novell.Directory.Ldap.LdapAttribute("objectClass", "organizationalUnit"));
+                attributes.Add(new Novell.Directory.Ldap.LdapAttribute("ou", szOUName));
+                Ldap(connection => connection.Add(new Novell.Directory.Ldap.LdapEntry("OU=" + szOUName + "," + szParentOUDn, attributes)));
+                return true;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return false;
+            }
         }
 
         public bool CreateChildOUs(string szOrgOU)
@@ -262,7 +320,19 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public bool DeleteOrgUnit(string szOUDn)
         {
-            return true;
+            try
+            {
+                // The tree delete control removes the OU with all below it in one request.
+                Novell.Directory.Ldap.LdapConstraints constraints = new Novell.Directory.Ldap.LdapConstraints();
+                constraints.setControls(new Novell.Directory.Ldap.LdapControl("1.2.840.113556.1.4.805", true, null));
+                Ldap(connection => connection.Delete(szOUDn, constraints));
+                return true;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return false;
+            }
         }
 
         public bool DeleteChildOUs(string szOrgOU)
@@ -449,12 +519,22 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public string GetADDomainDN()
         {
-            return null;
+            return GetADDomainDN(m_szADServer);
         }
 
         public string GetADDomainDN(string szDomainController)
         {
-            return null;
+            try
+            {
+                string domainDn = null;
+                Ldap(connection => domainDn = connection.Read("", new[] { "defaultNamingContext" }).getAttribute("defaultNamingContext").StringValue, szDomainController);
+                return domainDn;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return null;
+            }
         }
 
         public ExchangeRecipientListPDto GetNonExchangeOUGroups(string szOUpath, string szSearchValue, string szListType, string szOrganizationName = "")
@@ -544,7 +624,7 @@ namespace BRARENEX.Worker.ExchangeServer.AD
             return null;
         }
 
-        public int GetMailDisabledContacts(string szOUPath, ref XmlNode contactsNode, ref XMLEngine xmlEngine)
+        public int GetMailDisabledContacts(string szOUPath, ref XmlNode contactsNode, ref HCXMLEngine xmlEngine)
         {
             return default(int);
         }
@@ -552,12 +632,34 @@ namespace BRARENEX.Worker.ExchangeServer.AD
         
         public OrganizationalUnitListPDto GetChildOUs(string parentOU, bool includeDn = true)
         {
-            return null;
+            // An empty parent is the root OU, else the domain.
+            string searchPath = !string.IsNullOrEmpty(parentOU) ? parentOU : !string.IsNullOrEmpty(m_szRootOUDN) ? m_szRootOUDN : GetADDomainDN();
+            return GetChildOUs(parentOU, searchPath, includeDn);
         }
 
         private OrganizationalUnitListPDto GetChildOUs(string parentOU, string searchPath, bool includeDn = true)
         {
-            return null;
+            try
+            {
+                OrganizationalUnitListPDto list = new OrganizationalUnitListPDto { OrganizationalUnits = new List<OrganizationalUnitPDto>() };
+                Ldap(connection =>
+                {
+                    Novell.Directory.Ldap.LdapSearchResults results = connection.Search(searchPath, Novell.Directory.Ldap.LdapConnection.SCOPE_ONE,
+                        "(objectClass=organizationalUnit)", new[] { "ou" }, false);
+                    while (results.hasMore())
+                    {
+                        Novell.Directory.Ldap.LdapEntry entry = results.next();
+                        list.OrganizationalUnits.Add(new OrganizationalUnitPDto { Name = entry.getAttribute("ou").StringValue, Path = includeDn ? entry.DN : null });
+                    }
+                });
+                list.Count = list.OrganizationalUnits.Count;
+                return list;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return null;
+            }
         }
         #endregion
 

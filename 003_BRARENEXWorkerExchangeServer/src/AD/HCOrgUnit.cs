@@ -637,7 +637,7 @@ namespace BRARENEX.Worker.ExchangeServer.AD
             }
         }
 
-        public int GetMailDisabledContacts(string szMailDomainName, ref XmlNode contactsNode, ref XMLEngine xmlEngine)
+        public int GetMailDisabledContacts(string szMailDomainName, ref XmlNode contactsNode, ref HCXMLEngine xmlEngine)
         {
             return 0;
         }

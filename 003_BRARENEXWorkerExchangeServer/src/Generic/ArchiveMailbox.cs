@@ -3,20 +3,10 @@ using System.Runtime.CompilerServices;
 using System.Security;
 using System.Collections.Generic;
 using System.DirectoryServices;
-using Microsoft.Exchange.WebServices.Data;
-using Microsoft.Exchange.Data;
-using Microsoft.Exchange.Data.Directory;
-using Microsoft.Exchange.Data.Directory.Management;
-using Microsoft.Exchange.Data.Directory.SystemConfiguration;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Logging;
 using BRARENEX.Common.Constants;
-using Microsoft.Exchange.Configuration.ObjectModel;
-using Microsoft.Exchange.Management;
-using Microsoft.Exchange.Management.Common;
-using Microsoft.Exchange.Management.RemovalCmdlets;
-using Microsoft.Exchange.Management.RecipientTasks;
 
 namespace BRARENEX.Worker.ExchangeServer.Generic
 {
@@ -36,6 +26,8 @@ namespace BRARENEX.Worker.ExchangeServer.Generic
         /// in step.
         /// </summary>
         public string ArchiveQuota;
+        public string SPParentMbxGuid;
+        public System.DirectoryServices.DirectoryEntry LDAPObject;
 
         /// <summary>
         /// NoInlining keeps each member as its own frame in stack traces and at run time.

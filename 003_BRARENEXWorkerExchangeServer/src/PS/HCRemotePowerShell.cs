@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.DirectoryServices;
@@ -10,8 +11,6 @@ using System.Xml.Schema;
 using System.Security.Cryptography.X509Certificates;
 using System.Security;
 using BRARENEX.Worker.ExchangeServer.Generic;
-using BRARENEX.Worker.ExchangeServer.Utilities;
-using Microsoft.Exchange.WebServices.Data;
 using BRARENEX.Common.Logging;
 using System.Net.Mail;
 using BRARENEX.Common.Constants;
@@ -28,8 +27,8 @@ namespace BRARENEX.Worker.ExchangeServer.PS
     public partial class HCRemotePowerShell : ExchangeBase, IDisposable
     {
         /// <summary>
-        /// Engine that the runspace-pool constructor takes as a parameter; no code shown here
-        /// assigns or reads it.
+        /// Engine of the remote session: opened by the host-and-credentials constructor, or the
+        /// one the runspace-pool constructor takes; null when the session could not be opened.
         /// </summary>
         private HCRemotePowerShellEngine powerShellEngine;
         /// <summary> 
@@ -37,11 +36,24 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// </summary> 
         public HCRemotePowerShell(string szHost, string szUser, string szPwd, bool bImportSessionLocally, string segregationAttribute)
         {
+            host = szHost;
+            userName = szUser;
+            password = szPwd;
+            importSessionLocally = bImportSessionLocally;
+            this.segregationAttribute = segregationAttribute;
+            powerShellEngine = new HCRemotePowerShellEngine();
+            bool connected = bImportSessionLocally
+                ? powerShellEngine.InitializeRemoteRunspaceAndImport(szUser, szPwd, szHost)
+                : powerShellEngine.InitializeRemoteRunspace(szUser, szPwd, szHost);
+            if (!connected)
+            {
+                errorMsg = "Could not connect to https://" + szHost + "/powershell as " + szUser;
+                powerShellEngine = null;
+            }
         }
 
         /// <summary>
-        /// Connection settings for the host-and-credentials constructor; that constructor's body
-        /// leaves them unassigned.
+        /// Connection settings of the host-and-credentials constructor.
         /// </summary>
         private string host;
         private string userName;
@@ -49,33 +61,36 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         private string segregationAttribute;
 
         /// <summary>
-        /// The getter always returns null and the setter discards the value, so a domain controller
-        /// assigned here is never read back.
+        /// The domain controller the cmdlets name (ExchangeBase's value).
         /// </summary>
         public string DomainController
         {
-            get { return null; }
-            set { }
+            get { return domainControllerValue; }
+            set { domainControllerValue = value; }
         }
 
         /// <summary>
-        /// The getter always returns null, whatever was set, so callers cannot read an error text
-        /// from this property after a false result.
+        /// The error text of the last call that failed.
         /// </summary>
         public string ErrorMsg
         {
-            get { return null; }
-            set { }
+            get { return errorMsg; }
+            set { errorMsg = value; }
+        }
+        private string errorMsg;
+
+        /// <summary>True once the remote session is open.</summary>
+        public bool Connected
+        {
+            get { return powerShellEngine != null; }
         }
 
         /// <summary>
-        /// Directory admin credentials; the ADAdmin and ADPassword setters below do not write to
-        /// these fields.
+        /// Directory admin credentials, set through ADAdmin and ADPassword.
         /// </summary>
         protected string m_szADAdmin, m_szADPassword;
         /// <summary>
-        /// Holds the bImportSessionLocally constructor argument as a field; nothing shown here
-        /// reads or writes it.
+        /// Holds the bImportSessionLocally constructor argument.
         /// </summary>
         private bool importSessionLocally;
         private string linkedSegregationAttribute;
@@ -85,21 +100,22 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// <param name="pe">Pool of Runspaces</param>        
         public HCRemotePowerShell(HCRemotePowerShellEngine pe, string segregationAttribute)
         {
+            powerShellEngine = pe;
+            this.segregationAttribute = segregationAttribute;
         }
         /// <summary>
-        /// Write-only property; the assigned value is discarded, so a later read of m_szADAdmin
-        /// does not reflect it.
+        /// Write-only property; sets m_szADAdmin.
         /// </summary>
         public string ADAdmin
         {
-            set { }
+            set { m_szADAdmin = value; }
         }
         /// <summary>
-        /// Write-only property; the assigned value is discarded in the same way as ADAdmin.
+        /// Write-only property; sets m_szADPassword.
         /// </summary>
         public string ADPassword
         {
-            set { }
+            set { m_szADPassword = value; }
         }
 
         /// <summary> 
@@ -107,7 +123,125 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// </summary> 	
         public void Dispose()
         {
+            if (powerShellEngine != null)
+                powerShellEngine.Dispose();
+            powerShellEngine = null;
         }
+
+        #region Commands
+        /// <summary>
+        /// A cmdlet with its named parameters, given as name, value pairs; a pair whose value is
+        /// null is left out.
+        /// </summary>
+        internal static Command Cmd(string name, params object[] parameters)
+        {
+            Command command = new Command(name);
+            for (int i = 0; i + 1 < parameters.Length; i += 2)
+                if (parameters[i + 1] != null)
+                    command.Parameters.Add((string)parameters[i], parameters[i + 1]);
+            return command;
+        }
+
+        /// <summary>Runs a cmdlet whose answer is not read; false, with ErrorMsg, when it fails.</summary>
+        internal bool Run(Command command)
+        {
+            if (powerShellEngine != null && powerShellEngine.RunPowerShellCommand(command))
+                return true;
+            errorMsg = command.CommandText + " failed" + (powerShellEngine == null ? ": " + errorMsg : "");
+            return false;
+        }
+
+        /// <summary>The objects a cmdlet answers; null when it fails or answers none.</summary>
+        internal ICollection<PSObject> Get(Command command)
+        {
+            return powerShellEngine == null ? null : powerShellEngine.RunPowerShellGetCommand(command);
+        }
+
+        internal PSObject GetOne(Command command)
+        {
+            ICollection<PSObject> result = Get(command);
+            return result == null ? null : result.FirstOrDefault();
+        }
+
+        /// <summary>A property of an answer as text; null when it has none.</summary>
+        internal static string Prop(PSObject o, string name)
+        {
+            PSPropertyInfo property = o == null ? null : o.Properties[name];
+            return property == null || property.Value == null ? null : property.Value.ToString();
+        }
+
+        /// <summary>A multi-valued property of an answer as texts.</summary>
+        internal static List<string> Props(PSObject o, string name)
+        {
+            List<string> values = new List<string>();
+            PSPropertyInfo property = o == null ? null : o.Properties[name];
+            object value = property == null ? null : property.Value;
+            if (value is PSObject)
+                value = ((PSObject)value).BaseObject;
+            if (value is string)
+                values.Add((string)value);
+            else if (value is IEnumerable)
+                foreach (object item in (IEnumerable)value)
+                    if (item != null)
+                        values.Add(item.ToString());
+            return values;
+        }
+
+        /// <summary>The recipient (mailbox, group, contact) an identity, DN or address names, as the DTOs carry it.</summary>
+        internal ExchangeRecipientPDto GetRecipient(string szIdentity)
+        {
+            PSObject recipient = GetOne(Cmd("Get-Recipient", "Identity", szIdentity));
+            if (recipient == null)
+                return null;
+            return new ExchangeRecipientPDto(Prop(recipient, "PrimarySmtpAddress"), Prop(recipient, "DisplayName"))
+            {
+                Name = Prop(recipient, "Name"),
+                DistinguishedName = Prop(recipient, "DistinguishedName"),
+                SamAccountName = Prop(recipient, "SamAccountName"),
+                RecipientType = Prop(recipient, "RecipientType")
+            };
+        }
+
+        /// <summary>
+        /// The recipients that the explicit (not inherited, not denied) entries with the right
+        /// grant it to; entries for accounts that are no recipient (SELF) are left out.
+        /// </summary>
+        private ExchangePermissionUserListPDto PermissionUsers(ICollection<PSObject> entries, string rightsProperty, string right, string szOUDn)
+        {
+            ExchangePermissionUserListPDto list = new ExchangePermissionUserListPDto { OrganizationOU = szOUDn };
+            foreach (PSObject entry in entries ?? new PSObject[0])
+            {
+                if (Prop(entry, "IsInherited") == "True" || Prop(entry, "Deny") == "True")
+                    continue;
+                if (!Props(entry, rightsProperty).Any(r => r.Split(',').Any(x => x.Trim().Equals(right, StringComparison.OrdinalIgnoreCase))))
+                    continue;
+                ExchangeRecipientPDto user = GetRecipient(Prop(entry, "User"));
+                if (user != null)
+                    list.ExchangePermissionUsers.Add(new ExchangePermissionUserPDto(user.EmailAddress, user.DisplayName, user.SamAccountName,
+                        Prop(entry, "AutoMapping")) { Name = user.Name, DistinguishedName = user.DistinguishedName });
+            }
+            list.Count = list.ExchangePermissionUsers.Count;
+            return list;
+        }
+        /// <summary>The recipients a list property of the mailbox names; null when the mailbox does not exist.</summary>
+        private ExchangeRecipientListPDto MailboxRecipients(string szUserName, string property, string szOrgOU)
+        {
+            PSObject mailbox = GetOne(Cmd("Get-Mailbox", "Identity", szUserName));
+            if (mailbox == null)
+                return null;
+            ExchangeRecipientListPDto list = new ExchangeRecipientListPDto { OrganizationOU = szOrgOU };
+            foreach (string identity in Props(mailbox, property))
+                list.ExchangeRecipients.Add(GetRecipient(identity) ?? new ExchangeRecipientPDto { Name = identity });
+            list.Count = list.ExchangeRecipients.Count;
+            return list;
+        }
+
+        /// <summary>Adds the recipients to, or removes them from, a list property of the mailbox.</summary>
+        private bool ChangeMailboxList(string szUserName, string property, string change, ArrayList recipients)
+        {
+            return Run(Cmd("Set-Mailbox", "Identity", szUserName, property, new Hashtable { { change, recipients.ToArray() } }));
+        }
+        #endregion
         private bool DeleteExistingDomainValidation(string szName, string szMailDomainName, string szDomainType)
         {
             // Returns true for every name, domain and type, including null or empty strings.
@@ -122,9 +256,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 		/// <example>Usage: bResult = CheckAddressListExists("BRARENEX.XYZ.COM/XYZ.COM")</example>        
         public bool CheckAddressListExists(string addressListName)
         {
-            // Returns true for any list name, including null or empty, so a true result does not
-            // show that the list exists.
-            return true;
+            return GetOne(Cmd("Get-AddressList", "Identity", addressListName)) != null;
         }
         /// <summary> 
         /// Creates Mail Domain
@@ -135,9 +267,8 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 		/// <example>Usage: bResult = CreateMailDomain("XYZ.COM", "XYZ.COM")</example>        
         public bool CreateMailDomain(string szName, string szMailDomainName, string szDomainType)
         {
-            // Reports success for any input without checking that the domain name or type is
-            // valid.
-            return true;
+            return Run(Cmd("New-AcceptedDomain", "Name", szName, "DomainName", szMailDomainName,
+                "DomainType", string.IsNullOrEmpty(szDomainType) ? "Authoritative" : szDomainType));
         }
         /// <summary> 
         /// Delete Mail Domain
@@ -147,8 +278,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 		/// <example>Usage: bResult = DeleteMailDomain("XYZ.COM")</example>        
         public bool DeleteMailDomain(string szName)
         {
-            // Returns true even when no domain has the given name.
-            return true;
+            return Run(Cmd("Remove-AcceptedDomain", "Identity", szName, "Confirm", false));
         }
         /// <summary> 
         /// Check whether specified email domain exists.
@@ -158,9 +288,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 		/// <example>Usage: bResult = CheckMailDomainExists("XYZ.COM")</example>        
         public bool CheckMailDomainExists(string szMailDomainName)
         {
-            // Always true, so a create-if-missing flow that tests this first will always take the
-            // "exists" branch.
-            return true;
+            return GetOne(Cmd("Get-AcceptedDomain", "Identity", szMailDomainName)) != null;
         }
         /// <summary> 
         /// Set the mailDomainType to Authoritative or InternalRelay
@@ -170,8 +298,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 		/// <example>Usage: bResult = SetMailDomainType("XYZ.COM", "InternalRelay")</example>        
         public bool SetMailDomainType(string szMailDomainName, string szMailDomainType)
         {
-            // Returns true for any type string, not only the two values named in the summary.
-            return true;
+            return Run(Cmd("Set-AcceptedDomain", "Identity", szMailDomainName, "DomainType", szMailDomainType));
         }
 
         /// <summary> 
@@ -182,8 +309,11 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 		/// <example>Usage: bResult = DeleteMailDomainUsers("XYZ.COM")</example>        
         public bool DeleteMailDomainUsers(string szMailDomainName, string szOrgOU)
         {
-            // Returns true whether or not any user matched the domain or OU.
-            return true;
+            bool ok = true;
+            foreach (PSObject mailbox in Get(Cmd("Get-Mailbox", "OrganizationalUnit", szOrgOU, "ResultSize", "Unlimited")) ?? new PSObject[0])
+                if ((Prop(mailbox, "PrimarySmtpAddress") ?? "").EndsWith("@" + szMailDomainName, StringComparison.OrdinalIgnoreCase))
+                    ok &= DeleteUserMailbox(Prop(mailbox, "Identity") ?? Prop(mailbox, "Name"), false);
+            return ok;
         }
 
         /// <summary> 
@@ -230,8 +360,10 @@ namespace BRARENEX.Worker.ExchangeServer.PS
        
         public bool DeleteVirtualOrganizationUsers(string szOrgName, string szOrgOU, bool bIsSharepointEnabled)
         {
-            // Returns true whatever value bIsSharepointEnabled has.
-            return true;
+            bool ok = true;
+            foreach (PSObject mailbox in Get(Cmd("Get-Mailbox", "OrganizationalUnit", szOrgOU, "ResultSize", "Unlimited")) ?? new PSObject[0])
+                ok &= DeleteUserMailbox(Prop(mailbox, "Identity") ?? Prop(mailbox, "Name"), false);
+            return ok;
         }
 
         public ulong GetOUMailboxesStatistics(string szOU)
@@ -254,8 +386,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// <returns>True: Success, False: Failed</returns>     
         public bool CheckDisabledMbxExists(string szUserIdentity)
         {
-            // Always true for any identity, including null.
-            return true;
+            return CheckDisabledMailboxExists(szUserIdentity, null);
         }
         /// <summary> 
         /// Check whether specified user mailbox exists.
@@ -264,8 +395,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// <returns>True: Success, False: Failed</returns>     
         public bool CheckMailboxExists(string szUserIdentity)
         {
-            // Always true, so callers cannot use it to tell a new mailbox from an existing one.
-            return true;
+            return GetOne(Cmd("Get-Mailbox", "Identity", szUserIdentity)) != null;
         }
 
         public PSObject EnableExistingUserMailbox(string szUserName,
@@ -348,9 +478,8 @@ namespace BRARENEX.Worker.ExchangeServer.PS
           string szSamAccountName = ""
           )
         {
-            // Returns null for every input, whatever bIsSharedMailbox and szSamAccountName are;
-            // the defaults false and empty only fill in omitted arguments.
-            return null;
+            return CreateUserMailbox(szMailDomainName, szOU, szDatabase, szAlias, szName, szDisplayName, szPassword, szFirstName, szLastName,
+                szEmailId, bIsSharedMailbox, false, false, null, null, null, null, szSamAccountName);
         }
 
         /// <summary> 
@@ -361,8 +490,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public bool IsEmailExists(string szEmailAddress)
         {
-            // Always true, so a caller that rejects taken addresses would reject every address.
-            return true;
+            return GetOne(Cmd("Get-Recipient", "Identity", szEmailAddress)) != null;
         }
 
 
@@ -396,8 +524,36 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         )
 
         {
-            // Returns null whatever values isExchange2010 and resetPassword have.
-            return null;
+            SecureString securePassword = new SecureString();
+            foreach (char c in szPassword ?? string.Empty)
+                securePassword.AppendChar(c);
+            // Exchange 2010 takes the user principal name from the mail domain; later versions take
+            // the primary address as the caller gives it.
+            string upn = szEmailId;
+            if (isExchange2010 || string.IsNullOrEmpty(upn))
+                upn = szAlias + "@" + szMailDomainName;
+            Command command = Cmd("New-Mailbox", "Name", szName, "Alias", szAlias, "OrganizationalUnit", szOU,
+                "Database", string.IsNullOrEmpty(szDatabase) ? null : szDatabase, "DisplayName", szDisplayName,
+                "FirstName", string.IsNullOrEmpty(szFirstName) ? null : szFirstName, "LastName", string.IsNullOrEmpty(szLastName) ? null : szLastName,
+                "UserPrincipalName", upn, "PrimarySmtpAddress", string.IsNullOrEmpty(szEmailId) ? null : szEmailId,
+                "SamAccountName", string.IsNullOrEmpty(szSamAccountName) ? null : szSamAccountName);
+            if (bIsSharedMailbox)
+                command.Parameters.Add("Shared", true);
+            else if (isLinkedRoom)
+                command.Parameters.Add("Room", true);
+            else
+                command.Parameters.Add("Password", securePassword);
+            if (isLinkedMailbox || isLinkedRoom)
+            {
+                command.Parameters.Add("LinkedMasterAccount", linkedMasterAccount);
+                command.Parameters.Add("LinkedDomainController", linkedDomainController);
+            }
+            if (resetPassword)
+                command.Parameters.Add("ResetPasswordOnNextLogon", true);
+            PSObject mailbox = GetOne(command);
+            if (mailbox == null)
+                errorMsg = "New-Mailbox failed for " + szAlias;
+            return mailbox;
         }
         /// <summary> 
         /// Tests MAPI connectivity for the specified mailbox .
@@ -416,8 +572,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// <returns>success: If Deletion Succeeds. false: If Deletion Fails.</returns>
         public bool DisableUserMailbox(string szUserName)
         {
-            // Returns true for any user name, including one with no mailbox.
-            return true;
+            return Run(Cmd("Disable-Mailbox", "Identity", szUserName, "Confirm", false));
         }
 
         /// <summary>
@@ -437,8 +592,10 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// <returns>success: If Deletion Succeeds. false: If Deletion Fails.</returns>
         public bool DeleteUserMailbox(string szName, bool bPermanent)
         {
-            // Returns true whatever value bPermanent has.
-            return true;
+            Command command = Cmd("Remove-Mailbox", "Identity", szName, "Confirm", false);
+            if (bPermanent)
+                command.Parameters.Add("Permanent", true);
+            return Run(command);
         }
 
         public string GetMailboxList(string szMailDomainName, string szCanonicalOU, string szSearchCriteria, string szCriteriaValue)
@@ -549,8 +706,11 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         
         public bool UpdateMailboxPassowrdResetSetting(string szUserName, bool resetPassword, string password, bool DontsetpasswordToNeverexpire)
         {
-            // Returns true for every combination of reset and expiry flags.
-            return true;
+            SecureString securePassword = new SecureString();
+            foreach (char c in password ?? string.Empty)
+                securePassword.AppendChar(c);
+            return Run(Cmd("Set-Mailbox", "Identity", szUserName, "Password", string.IsNullOrEmpty(password) ? null : securePassword,
+                "ResetPasswordOnNextLogon", resetPassword));
         }
 
         public bool UpdateMailboxRetentionPolicySettings(string szUserName, ExchAdvancePropertiesPDto oProperties)
@@ -567,33 +727,49 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public ExchangeMailboxForwardingPDto GetMailboxForwardingAdress(string szUserName)
         {
-            // Returns null, so callers cannot tell "no forwarding" from a lookup that returned
-            // nothing.
-            return null;
+            PSObject mailbox = GetOne(Cmd("Get-Mailbox", "Identity", szUserName));
+            if (mailbox == null)
+                return null;
+            string internalAddress = Prop(mailbox, "ForwardingAddress");
+            string externalAddress = Prop(mailbox, "ForwardingSmtpAddress");
+            return new ExchangeMailboxForwardingPDto
+            {
+                UserIdentity = szUserName,
+                ForwardType = internalAddress != null ? "Internal" : externalAddress != null ? "External" : null,
+                MailboxForwardAddress = internalAddress ?? externalAddress,
+                DeliverToMailboxAndForward = Prop(mailbox, "DeliverToMailboxAndForward") == "True"
+            };
         }
 
         public bool SetMailboxForwardingAdress(string szUserName, string szForwardType, string szMailboxForwardAddress, bool bDeliverToMailboxAndForward)
         {
-            // Returns true for any forward type and address, including empty ones.
-            return true;
+            // An internal forward names a recipient, an external one an SMTP address; an empty address ends forwarding.
+            bool external = string.Equals(szForwardType, "External", StringComparison.OrdinalIgnoreCase);
+            string address = string.IsNullOrEmpty(szMailboxForwardAddress) ? string.Empty : szMailboxForwardAddress;
+            return Run(Cmd("Set-Mailbox", "Identity", szUserName, external ? "ForwardingSmtpAddress" : "ForwardingAddress", address,
+                external ? "ForwardingAddress" : "ForwardingSmtpAddress", string.Empty, "DeliverToMailboxAndForward", bDeliverToMailboxAndForward));
         }
 
         public string GetPrimaryEmailAddress(string szCanonicalRecipientID)
         {
-            // Returns null for every recipient ID.
-            return null;
+            return Prop(GetOne(Cmd("Get-Recipient", "Identity", szCanonicalRecipientID)), "PrimarySmtpAddress");
         }
 
         public bool CheckDisabledMailboxExists(string szIdentity, string szMailboxDatabase)
         {
-            // Always true for any identity and database.
-            return true;
+            PSObject stats = GetOne(Cmd("Get-MailboxStatistics", "Identity", szIdentity));
+            return !string.IsNullOrEmpty(Prop(stats, "DisconnectReason"))
+                && (string.IsNullOrEmpty(szMailboxDatabase) || string.Equals(Prop(stats, "Database"), szMailboxDatabase, StringComparison.OrdinalIgnoreCase));
         }
 
         public bool CheckDisabledMailboxExistsExchange2010(string szIdentity, string szMailboxDatabase)
         {
-            // Always true, like CheckDisabledMailboxExists.
-            return true;
+            // Exchange 2010 lists the disconnected mailboxes of the database and matches name or GUID.
+            foreach (PSObject stats in Get(Cmd("Get-MailboxStatistics", "Database", string.IsNullOrEmpty(szMailboxDatabase) ? null : szMailboxDatabase)) ?? new PSObject[0])
+                if (!string.IsNullOrEmpty(Prop(stats, "DisconnectReason"))
+                    && (string.Equals(Prop(stats, "DisplayName"), szIdentity, StringComparison.OrdinalIgnoreCase) || string.Equals(Prop(stats, "MailboxGuid"), szIdentity, StringComparison.OrdinalIgnoreCase)))
+                    return true;
+            return false;
         }
 
         public ExchangeMailboxDetailsPDto GetMailboxDetails(string szIdentity)
@@ -603,8 +779,11 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         }
         public bool ConnectMailbox(string szIdentity, string szUserName, string szMailboxDatabase, string szMailboxType, string szAlias)
         {
-            // Returns true for any mailbox type and alias.
-            return true;
+            Command command = Cmd("Connect-Mailbox", "Identity", szIdentity, "Database", string.IsNullOrEmpty(szMailboxDatabase) ? null : szMailboxDatabase,
+                "User", szUserName, "Alias", string.IsNullOrEmpty(szAlias) ? null : szAlias);
+            if (szMailboxType == "Shared" || szMailboxType == "Room" || szMailboxType == "Equipment")
+                command.Parameters.Add(szMailboxType, true);
+            return Run(command);
         }
         public ExchangeMailboxDetailsPDto GetDisabledMailboxDetails(string szIdentity, string szMailboxDatabase)
         {
@@ -624,8 +803,21 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public ExchangeMailboxStatsPDto GetMailboxStatistics(string szUserName, bool bIsArchive)
         {
-            // Returns null whatever value bIsArchive has.
-            return null;
+            Command command = Cmd("Get-MailboxStatistics", "Identity", szUserName);
+            if (bIsArchive)
+                command.Parameters.Add("Archive", true);
+            PSObject stats = GetOne(command);
+            if (stats == null)
+                return null;
+            return new ExchangeMailboxStatsPDto
+            {
+                ItemCount = Prop(stats, "ItemCount"),
+                TotalItemSize = Prop(stats, "TotalItemSize"),
+                DeletedItemCount = Prop(stats, "DeletedItemCount"),
+                TotalDeletedItemSize = Prop(stats, "TotalDeletedItemSize"),
+                LastLogonTime = Prop(stats, "LastLogonTime"),
+                LastLogoffTime = Prop(stats, "LastLogoffTime")
+            };
         }
 
         public System.Collections.ArrayList GetMailboxUsers(string szOU)
@@ -740,16 +932,26 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public EmailAddressListPDto GetMailboxEmailAddresses(string szUserName, string rootOu)
         {
-            // Returns null rather than an empty address list.
-            return null;
+            PSObject mailbox = GetOne(Cmd("Get-Mailbox", "Identity", szUserName));
+            if (mailbox == null)
+                return null;
+            EmailAddressListPDto list = new EmailAddressListPDto { OrganizationOU = rootOu };
+            foreach (string address in Props(mailbox, "EmailAddresses"))
+            {
+                int colon = address.IndexOf(':');
+                string prefix = colon < 0 ? "SMTP" : address.Substring(0, colon);
+                // The primary address is the one whose prefix is upper case.
+                list.EmailAddresses.Add(new EmailAddressPDto(address.Substring(colon + 1), prefix == "SMTP") { ProtocolPrefix = prefix });
+            }
+            list.Count = list.EmailAddresses.Count;
+            return list;
         }
         /// <summary>
         /// add user proxy address
         /// </summary>
         public bool AddMailboxEmailAddress(string userName, string emailId, string rootOu)
         {
-            // Returns true, including for an address already present or outside rootOu.
-            return true;
+            return Run(Cmd("Set-Mailbox", "Identity", userName, "EmailAddresses", new Hashtable { { "add", "smtp:" + emailId } }));
         }
 
         /// <summary>
@@ -757,8 +959,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// </summary>
         public bool DeleteMailboxEmailAddress(string userName, string emailId)
         {
-            // Returns true even when the address is not on the mailbox.
-            return true;
+            return Run(Cmd("Set-Mailbox", "Identity", userName, "EmailAddresses", new Hashtable { { "remove", "smtp:" + emailId } }));
         }
 
 
@@ -767,8 +968,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// </summary>
         public bool SetAsPrimaryEmailAddress(string userName, string emailId)
         {
-            // Returns true for any address, including one the mailbox does not hold.
-            return true;
+            return Run(Cmd("Set-Mailbox", "Identity", userName, "PrimarySmtpAddress", emailId, "EmailAddressPolicyEnabled", false));
         }
 
 
@@ -780,8 +980,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public bool CheckEmailIdExists(string emailId)
         {
-            // Always true, so every address is reported as taken.
-            return true;
+            return IsEmailExists(emailId);
         }
 
         /// <summary>
@@ -803,98 +1002,84 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public ExchangeRecipientListPDto GetMailboxAcceptedSenders(string szUserName, string szOrgOU)
         {
-            // Returns null for every user and OU.
-            return null;
+            return MailboxRecipients(szUserName, "AcceptMessagesOnlyFrom", szOrgOU);
         }
 
         public bool AddMailboxAcceptedSenders(string szUserName, ArrayList alSenders)
         {
-            // Returns true for any list, including null or empty.
-            return true;
+            return ChangeMailboxList(szUserName, "AcceptMessagesOnlyFrom", "add", alSenders);
         }
 
         public bool RemoveMailboxAcceptedSenders(string szUserName, ArrayList alSenders)
         {
-            // Returns true for any list, including null or empty.
-            return true;
+            return ChangeMailboxList(szUserName, "AcceptMessagesOnlyFrom", "remove", alSenders);
         }
 
         public List<string> GetMailboxRejectedSenders(string szUserName)
         {
-            // Returns null rather than an empty list.
-            return null;
+            return Props(GetOne(Cmd("Get-Mailbox", "Identity", szUserName)), "RejectMessagesFrom");
         }
 
         public ExchangeRecipientListPDto GetMailboxRejectedSenders(string szUserName, string szOrgOU)
         {
-            // Returns null for every user and OU.
-            return null;
+            return MailboxRecipients(szUserName, "RejectMessagesFrom", szOrgOU);
         }
 
         public bool AddMailboxRejectedSenders(string szUserName, ArrayList alSenders)
         {
-            // Returns true for any list, including null or empty.
-            return true;
+            return ChangeMailboxList(szUserName, "RejectMessagesFrom", "add", alSenders);
         }
 
         public bool RemoveMailboxRejectedSenders(string szUserName, ArrayList alSenders)
         {
-            // Returns true for any list, including null or empty.
-            return true;
+            return ChangeMailboxList(szUserName, "RejectMessagesFrom", "remove", alSenders);
         }
 
         public ExchangeRecipientListPDto GetMailboxSendOnBehalfToUsers(string szUserName, string szOrgOU)
         {
-            // Returns null for every user and OU.
-            return null;
+            return MailboxRecipients(szUserName, "GrantSendOnBehalfTo", szOrgOU);
         }
 
         public bool AddMailboxSendOnBehalfToUsers(string szUserName, ArrayList alSenders)
         {
-            // Returns true for any list, including null or empty.
-            return true;
+            return ChangeMailboxList(szUserName, "GrantSendOnBehalfTo", "add", alSenders);
         }
 
         public bool RemoveMailboxSendOnBehalfToUsers(string szUserName, ArrayList alSenders)
         {
-            // Returns true for any list, including null or empty.
-            return true;
+            return ChangeMailboxList(szUserName, "GrantSendOnBehalfTo", "remove", alSenders);
         }
 
         public ExchangePermissionUserListPDto GetMailboxFullAccessPermission(string szIdentity, string szOUDn)
         {
-            // Returns null for every identity and OU.
-            return null;
+            return PermissionUsers(Get(Cmd("Get-MailboxPermission", "Identity", szIdentity)), "AccessRights", "FullAccess", szOUDn);
         }
 
         public bool AddMailboxPermission(string szUserName, string szToUser, string Permission, bool bAutoMapUser)
         {
-            // Returns true whatever the permission string and bAutoMapUser are.
-            return true;
+            return Run(Cmd("Add-MailboxPermission", "Identity", szUserName, "User", szToUser, "AccessRights", Permission,
+                "InheritanceType", "All", "AutoMapping", bAutoMapUser, "Confirm", false));
         }
 
         public bool RemoveMailboxPermission(string szUserName, string szToUser, string Permission)
         {
-            // Returns true for any permission string.
-            return true;
+            return Run(Cmd("Remove-MailboxPermission", "Identity", szUserName, "User", szToUser, "AccessRights", Permission,
+                "InheritanceType", "All", "Confirm", false));
         }
 
         public ExchangePermissionUserListPDto GetMailboxSendAsPermission(string szIdentity, string szOUDn)
         {
-            // Returns null for every identity and OU.
-            return null;
+            return PermissionUsers(Get(Cmd("Get-ADPermission", "Identity", szIdentity)), "ExtendedRights", "Send-As", szOUDn);
         }
 
         public bool AddMailboxADPermission(string szUserDN, string szToUser, string Permission)
         {
-            // Returns true for any DN, user and permission.
-            return true;
+            return Run(Cmd("Add-ADPermission", "Identity", szUserDN, "User", szToUser, "ExtendedRights", Permission, "Confirm", false));
         }
 
         public bool RemoveMailboxADPermission(string szUserDN, string szToUser, string Permission)
         {
-            // Returns true for any DN, user and permission.
-            return true;
+            return Run(Cmd("Remove-ADPermission", "Identity", szUserDN, "User", szToUser, "ExtendedRights", Permission, "Confirm", false));
         }
 
 

@@ -1,4 +1,4 @@
-namespace BRARENEX.Worker.Office365.Generic
+namespace BRARENEX.Worker.ExchangeServer.Generic
 {
     public enum ReportUnit
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace BRARENEX.Worker.Office365.Generic
+namespace BRARENEX.Worker.ExchangeServer.Generic
 {
     /// <summary>
     /// Serializable types persist by numeric value, so reordering or inserting members changes what
