@@ -130,6 +130,43 @@ namespace BRARENEX.Tests
         }
 
         [Fact]
+        public void DisabledMailboxIsFoundUntilConnectedAgain()
+        {
+            var org = NewName();
+            var domain = org.ToLowerInvariant() + ".example";
+            Assert.True(exchange.AddOrganizationMailDomain(Settings(new ExchangeMailDomainPDto { OrganizationName = org, MailDomain = domain })).IsSuccess);
+            var erin = Mailbox(org, "erin" + org, domain);
+            Assert.True(exchange.CreateUser(erin).IsSuccess);
+            Assert.Equal(0, exchange.CheckDisabledMbxExists(erin).Count);
+
+            Assert.True(exchange.DisableMailbox(erin).IsSuccess);
+            Assert.Equal(1, exchange.CheckDisabledMbxExists(erin).Count);
+            Assert.False(exchange.GetUserEmailAddresses(erin).IsSuccess);
+
+            Assert.True(exchange.EnableMailbox(erin).IsSuccess);
+            Assert.Equal(0, exchange.CheckDisabledMbxExists(erin).Count);
+            Assert.Equal(erin.UserName + "@" + domain, exchange.GetUserEmailAddresses(erin).EmailAddresses.Single(a => a.IsPrimary).EmailAddress);
+        }
+
+        [Fact]
+        public void AdvancedSettingsWriteOnlyTheFlaggedValues()
+        {
+            var org = NewName();
+            var domain = org.ToLowerInvariant() + ".example";
+            Assert.True(exchange.AddOrganizationMailDomain(Settings(new ExchangeMailDomainPDto { OrganizationName = org, MailDomain = domain })).IsSuccess);
+            var frank = Mailbox(org, "frank" + org, domain);
+            Assert.True(exchange.CreateUser(frank).IsSuccess);
+
+            var change = new ExchAdvancePropertiesPDto { MaxSendSize = "10 MB", m_bMaxSendSizeUpdated = true, MaxReceiveSize = "20 MB", POPEnabled = false, m_bPOPEnabledUpdated = true };
+            Assert.True(exchange.UpdateUserAdvSettings(frank, change).IsSuccess);
+            var read = exchange.GetUserAdvSettings(frank);
+            Assert.Equal("10 MB", read.MaxSendSize);
+            Assert.Null(read.MaxReceiveSize);
+            Assert.False(read.POPEnabled);
+            Assert.True(read.IMAPEnabled);
+        }
+
+        [Fact]
         public void WrongPasswordOrUnknownServerTypeFails()
         {
             var wrong = exchange.CheckConnectivity(Settings(new ExchangeSettingsPDto(), password: "wrong"));

@@ -158,15 +158,6 @@ namespace BRARENEX.Worker.ExchangeServer
             return list;
         }
 
-        /// <summary>ExchGeneralPropertiesPDto's fields and the Get-User/Set-User parameters they are.</summary>
-        private static readonly Dictionary<string, string> GeneralFields = new Dictionary<string, string>
-        {
-            { "FirstName", "FirstName" }, { "LastName", "LastName" }, { "Initials", "Initials" }, { "DisplayName", "DisplayName" },
-            { "OfficeLocation", "Office" }, { "StreetAddress", "StreetAddress" }, { "City", "City" }, { "State", "StateOrProvince" },
-            { "ZipCode", "PostalCode" }, { "Country", "CountryOrRegion" }, { "Notes", "Notes" }, { "JobTitle", "Title" },
-            { "Company", "Company" }, { "Department", "Department" }, { "BusinessPhone", "Phone" }, { "Fax", "Fax" },
-            { "HomePhone", "HomePhone" }, { "MobilePhone", "MobilePhone" }, { "WebPage", "WebPage" }
-        };
 
         public string DomainController { get; set; }
         public string OperationStatus { get; set; }
@@ -381,14 +372,8 @@ namespace BRARENEX.Worker.ExchangeServer
         }
         public virtual StatusPDto GetUserSettings(ExchangeMailboxSettingsPDto mailboxInfo, ExchGeneralPropertiesPDto oProperties)
         {
-            PSObject user = m_PowerShell.GetOne(HCRemotePowerShell.Cmd("Get-User", "Identity", IdentityOf(mailboxInfo)));
-            if (user == null)
-                return Failed(new StatusPDto(), "The user " + IdentityOf(mailboxInfo) + " does not exist");
-            foreach (KeyValuePair<string, string> field in GeneralFields)
-                oProperties.GetType().GetProperty(field.Key).SetValue(oProperties, HCRemotePowerShell.Prop(user, field.Value));
-            oProperties.DistinguishedName = HCRemotePowerShell.Prop(user, "DistinguishedName");
-            oProperties.SamAccName = HCRemotePowerShell.Prop(user, "SamAccountName");
-            return new StatusPDto();
+            return m_PowerShell.GetMailboxSettings(IdentityOf(mailboxInfo), oProperties) ? new StatusPDto()
+                : Failed(new StatusPDto(), "The user " + IdentityOf(mailboxInfo) + " does not exist");
         }
 
         /// <summary>
@@ -396,24 +381,17 @@ namespace BRARENEX.Worker.ExchangeServer
         /// </summary>
         public virtual StatusPDto UpdateUserSettings(ExchangeMailboxSettingsPDto mailboxInfo, ExchGeneralPropertiesPDto oProperties = null)
         {
-            // Only the fields whose m_b...Updated flag is set are written.
-            Command command = HCRemotePowerShell.Cmd("Set-User", "Identity", IdentityOf(mailboxInfo));
-            foreach (KeyValuePair<string, string> field in GeneralFields)
-                if (oProperties != null && (bool)typeof(ExchGeneralPropertiesPDto).GetField("m_b" + field.Key + "Updated").GetValue(oProperties))
-                    command.Parameters.Add(field.Value, typeof(ExchGeneralPropertiesPDto).GetProperty(field.Key).GetValue(oProperties) ?? string.Empty);
-            if (!m_PowerShell.Run(command))
-                return Failed(new StatusPDto(), m_PowerShell.ErrorMsg);
-            if (oProperties != null && oProperties.m_bMailboxPasswordUpdated)
-                return Done(m_PowerShell.Run(HCRemotePowerShell.Cmd("Set-Mailbox", "Identity", IdentityOf(mailboxInfo), "Password", Secure(oProperties.MailboxPassword))));
-            return new StatusPDto();
+            // Only the values whose m_b...Updated flag is set are written.
+            return Done(oProperties == null || m_PowerShell.UpdateMailboxSettings(IdentityOf(mailboxInfo), oProperties));
         }
         public virtual StatusPDto GetUserSettings(ExchangeMailboxSettingsPDto mailboxInfo, ExchAdvancePropertiesPDto oProperties)
         {
-            return null;
+            return m_PowerShell.GetMailboxSettings(IdentityOf(mailboxInfo), oProperties) ? new StatusPDto()
+                : Failed(new StatusPDto(), "The mailbox " + IdentityOf(mailboxInfo) + " does not exist");
         }
         public virtual StatusPDto UpdateUserSettings(ExchangeMailboxSettingsPDto mailboxInfo, ExchAdvancePropertiesPDto oProperties)
         {
-            return null;
+            return Done(m_PowerShell.UpdateMailboxSettings(IdentityOf(mailboxInfo), oProperties, mailboxInfo.MailboxDatabase));
         }
 
         public virtual StatusPDto UpdateUserPasswordResetSetting(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -429,7 +407,14 @@ namespace BRARENEX.Worker.ExchangeServer
 
         public virtual ExchangeBulkUpdateUserListPDto UpdateBulkUserSettings(ExchangeBulkUpdateUserListPDto bulkPdto)
         {
-            return null;
+            // Each entry carries the advanced values to write, flagged, for the mailbox it names.
+            foreach (ExchangeBulkUserPDto user in bulkPdto.ExchangeBulkUsers ?? new List<ExchangeBulkUserPDto>())
+                if (!m_PowerShell.UpdateMailboxSettings(user.UserName, user, null))
+                {
+                    Failed(user, m_PowerShell.ErrorMsg);
+                    bulkPdto.UsersNotUpdated++;
+                }
+            return bulkPdto;
         }
 
         public virtual ExchangeMailboxForwardingPDto GetUserForwardingAddress(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -476,7 +461,8 @@ namespace BRARENEX.Worker.ExchangeServer
         }
         public virtual ExchangeRecipientListPDto GetUserListWithAS(ExchangeMailboxAdditionalSetingsPDto mailboxAdditionalSetingsPDto)
         {
-            return null;
+            return m_PowerShell.GetMailboxListWithAS(mailboxAdditionalSetingsPDto.OrganizationOU, mailboxAdditionalSetingsPDto.SearchCritera,
+                mailboxAdditionalSetingsPDto.SearchCriteraValue);
         }
 
         /// <summary>
@@ -506,12 +492,11 @@ namespace BRARENEX.Worker.ExchangeServer
             return null;
         }
         /// <summary>
-        /// inactiveDays is not checked here; zero or negative values reach no logic and the result
-        /// is null.
+        /// The organization's mailboxes nobody has logged on to for inactiveDays days.
         /// </summary>
         public InactiveUserListPDto GetInActiveMailboxes(ExchangeOrganizationPDto orgOU, int inactiveDays)
         {
-            return null;
+            return m_PowerShell.GetInActiveMailboxes(OrganizationOU(orgOU, AD(orgOU)), inactiveDays);
         }
         public StatusPDto CheckDisabledMbxExists(string szUserIdentity)
         {
@@ -697,7 +682,7 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>
-        /// isEnabled selects enabling or disabling in an override; the base returns null for both.
+        /// isEnabled selects enabling or disabling the archive.
         /// </summary>
         public virtual StatusPDto UpdateArchiveMailbox(ExchangeMailboxSettingsPDto mailboxInfo, bool isEnabled)
         {

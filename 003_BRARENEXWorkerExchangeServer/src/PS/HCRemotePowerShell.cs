@@ -241,6 +241,58 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         {
             return Run(Cmd("Set-Mailbox", "Identity", szUserName, property, new Hashtable { { change, recipients.ToArray() } }));
         }
+        /// <summary>ExchGeneralPropertiesPDto's values and the Get-User/Set-User properties they are.</summary>
+        private static readonly Dictionary<string, string> GeneralFields = new Dictionary<string, string>
+        {
+            { "FirstName", "FirstName" }, { "LastName", "LastName" }, { "Initials", "Initials" }, { "DisplayName", "DisplayName" },
+            { "OfficeLocation", "Office" }, { "StreetAddress", "StreetAddress" }, { "City", "City" }, { "State", "StateOrProvince" },
+            { "ZipCode", "PostalCode" }, { "Country", "CountryOrRegion" }, { "Notes", "Notes" }, { "JobTitle", "Title" },
+            { "Company", "Company" }, { "Department", "Department" }, { "BusinessPhone", "Phone" }, { "Fax", "Fax" },
+            { "HomePhone", "HomePhone" }, { "MobilePhone", "MobilePhone" }, { "WebPage", "WebPage" }
+        };
+
+        /// <summary>ExchAdvancePropertiesPDto's values and the Get-Mailbox/Set-Mailbox properties they are.</summary>
+        private static readonly Dictionary<string, string> AdvancedFields = new Dictionary<string, string>
+        {
+            { "MaxSendSize", "MaxSendSize" }, { "MaxReceiveSize", "MaxReceiveSize" }, { "MailboxSize", "ProhibitSendReceiveQuota" },
+            { "IssueWarningAt", "IssueWarningQuota" }, { "UseDatabaseQuotaDefaults", "UseDatabaseQuotaDefaults" },
+            { "HiddenFromAddressLists", "HiddenFromAddressListsEnabled" }, { "RequireSenderAuthenticationEnabled", "RequireSenderAuthenticationEnabled" },
+            { "MaximumRecipients", "RecipientLimits" }, { "RetainDeletedItemsFor", "RetainDeletedItemsFor" },
+            { "RetainDeletedItemsUntilBackup", "RetainDeletedItemsUntilBackup" }, { "UseDatabaseRetentionDefaults", "UseDatabaseRetentionDefaults" }
+        };
+
+        /// <summary>The protocol values and the Get-CASMailbox/Set-CASMailbox properties they are.</summary>
+        private static readonly Dictionary<string, string> ProtocolFields = new Dictionary<string, string>
+        {
+            { "IMAPEnabled", "ImapEnabled" }, { "POPEnabled", "PopEnabled" }, { "OWAEnabled", "OWAEnabled" }, { "MAPIEnabled", "MAPIEnabled" }
+        };
+
+        /// <summary>Sets each DTO property from the answer's property of the other name.</summary>
+        private static void Fill(object target, PSObject source, Dictionary<string, string> fields)
+        {
+            foreach (KeyValuePair<string, string> field in fields)
+            {
+                System.Reflection.PropertyInfo property = target.GetType().GetProperty(field.Key);
+                string value = Prop(source, field.Value);
+                int number;
+                if (property.PropertyType == typeof(bool))
+                    property.SetValue(target, value == "True");
+                else if (property.PropertyType == typeof(int))
+                    property.SetValue(target, int.TryParse(value, out number) ? number : 0);
+                else
+                    property.SetValue(target, value);
+            }
+        }
+
+        /// <summary>The cmdlet with a parameter for each DTO value whose m_b...Updated flag is set.</summary>
+        private static Command Changes(string cmdlet, string identity, object source, Dictionary<string, string> fields)
+        {
+            Command command = Cmd(cmdlet, "Identity", identity);
+            foreach (KeyValuePair<string, string> field in fields)
+                if ((bool)source.GetType().GetField("m_b" + field.Key + "Updated").GetValue(source))
+                    command.Parameters.Add(field.Value, source.GetType().GetProperty(field.Key).GetValue(source) ?? string.Empty);
+            return command;
+        }
         #endregion
         private bool DeleteExistingDomainValidation(string szName, string szMailDomainName, string szDomainType)
         {
@@ -627,8 +679,25 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public ExchangeRecipientListPDto GetMailboxListWithAS(string szCanonicalOU, string szSearchCriteria, string szCriteriaValue)
         {
-            // Returns null rather than an empty list object.
-            return null;
+            ExchangeRecipientListPDto list = new ExchangeRecipientListPDto { OrganizationOU = szCanonicalOU };
+            foreach (PSObject mailbox in Get(Cmd("Get-Mailbox", "OrganizationalUnit", szCanonicalOU, "ResultSize", "Unlimited")) ?? new PSObject[0])
+            {
+                // A search criterion is a property of the mailbox whose value holds the given text.
+                if (!string.IsNullOrEmpty(szSearchCriteria) && !string.IsNullOrEmpty(szCriteriaValue)
+                    && (Prop(mailbox, szSearchCriteria) ?? string.Empty).IndexOf(szCriteriaValue, StringComparison.OrdinalIgnoreCase) < 0)
+                    continue;
+                PSObject protocols = GetOne(Cmd("Get-CASMailbox", "Identity", Prop(mailbox, "Identity")));
+                list.ExchangeRecipients.Add(new ExchangeRecipientPDto(Prop(mailbox, "PrimarySmtpAddress"), Prop(mailbox, "DisplayName"))
+                {
+                    Name = Prop(mailbox, "Name"),
+                    DistinguishedName = Prop(mailbox, "DistinguishedName"),
+                    SamAccountName = Prop(mailbox, "SamAccountName"),
+                    RecipientType = Prop(mailbox, "RecipientTypeDetails"),
+                    IsActiveSyncEnabled = Prop(protocols, "ActiveSyncEnabled") == "True"
+                });
+            }
+            list.Count = list.ExchangeRecipients.Count;
+            return list;
         }
 
         /// <summary>
@@ -674,34 +743,50 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// <param name="oProperties">Properties</param>
         public bool GetMailboxSettings(string szUserName, ExchGeneralPropertiesPDto oProperties)
         {
-            // Returns true and leaves the passed properties object as it was.
+            PSObject user = GetOne(Cmd("Get-User", "Identity", szUserName));
+            if (user == null)
+                return false;
+            Fill(oProperties, user, GeneralFields);
+            oProperties.DistinguishedName = Prop(user, "DistinguishedName");
+            oProperties.SamAccName = Prop(user, "SamAccountName");
             return true;
         }
         public bool GetMailboxSettings(string szUserName, ExchAdvancePropertiesPDto oProperties)
         {
-            // Returns true and does not fill in the advanced properties.
+            PSObject mailbox = GetOne(Cmd("Get-Mailbox", "Identity", szUserName));
+            PSObject protocols = GetOne(Cmd("Get-CASMailbox", "Identity", szUserName));
+            if (mailbox == null || protocols == null)
+                return false;
+            Fill(oProperties, mailbox, AdvancedFields);
+            Fill(oProperties, protocols, ProtocolFields);
+            oProperties.MailboxDatabase = Prop(mailbox, "Database");
             return true;
         }
         public bool GetMBAdvancedSettings(string szUserName, ExchAdvancePropertiesPDto oProperties)
         {
-            // Returns true without changing oProperties.
-            return true;
+            return GetMailboxSettings(szUserName, oProperties);
         }
 
         public bool UpdateMailboxSettings(string szUserName, ExchGeneralPropertiesPDto oProperties)
         {
-            // Returns true without applying any of the given properties.
-            return true;
+            Command command = Changes("Set-User", szUserName, oProperties, GeneralFields);
+            if (command.Parameters.Count > 1 && !Run(command))
+                return false;
+            return !oProperties.m_bMailboxPasswordUpdated
+                || UpdateMailboxPassowrdResetSetting(szUserName, false, oProperties.MailboxPassword, false);
         }
         public bool UpdateMailboxSettingsOld(string szUserName, ExchAdvancePropertiesPDto oProperties)
         {
-            // Returns true for every input.
-            return true;
+            return UpdateMailboxSettings(szUserName, oProperties, null);
         }
         public bool UpdateMailboxSettings(string szUserName, ExchAdvancePropertiesPDto oProperties, string szMailboxDatabase, bool resetPassword = false)
         {
-            // Returns true whatever the database and resetPassword values are.
-            return true;
+            Command command = Changes("Set-Mailbox", szUserName, oProperties, AdvancedFields);
+            if (resetPassword)
+                command.Parameters.Add("ResetPasswordOnNextLogon", true);
+            if (command.Parameters.Count > 1 && !Run(command))
+                return false;
+            return UpdateMailboxProtocolSettings(szUserName, oProperties);
         }
         
         public bool UpdateMailboxPassowrdResetSetting(string szUserName, bool resetPassword, string password, bool DontsetpasswordToNeverexpire)
@@ -721,8 +806,8 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public bool UpdateMailboxProtocolSettings(string szUserName, ExchAdvancePropertiesPDto oProperties)
         {
-            // Returns true without reading oProperties.
-            return true;
+            Command command = Changes("Set-CASMailbox", szUserName, oProperties, ProtocolFields);
+            return command.Parameters.Count == 1 || Run(command);
         }
 
         public ExchangeMailboxForwardingPDto GetMailboxForwardingAdress(string szUserName)
@@ -915,8 +1000,17 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public InactiveUserListPDto GetInActiveMailboxes(string orgOU, int inactiveDays)
         {
-            // Returns null for any OU and any day count, including zero or negative values.
-            return null;
+            // A mailbox is inactive when nobody has logged on to it for inactiveDays days, or ever.
+            InactiveUserListPDto list = new InactiveUserListPDto { InactiveUser = new List<InactiveUserPDto>() };
+            foreach (PSObject mailbox in Get(Cmd("Get-Mailbox", "OrganizationalUnit", orgOU, "ResultSize", "Unlimited")) ?? new PSObject[0])
+            {
+                string lastLogon = Prop(GetOne(Cmd("Get-MailboxStatistics", "Identity", Prop(mailbox, "Identity"))), "LastLogonTime");
+                DateTime logon;
+                if (string.IsNullOrEmpty(lastLogon) || (DateTime.TryParse(lastLogon, out logon) && logon < DateTime.Now.AddDays(-inactiveDays)))
+                    list.InactiveUser.Add(new InactiveUserPDto { Name = Prop(mailbox, "Name"), DisplayName = Prop(mailbox, "DisplayName"), LastLogonTime = lastLogon });
+            }
+            list.Count = list.InactiveUser.Count;
+            return list;
         }
 
 

@@ -1,8 +1,8 @@
 // Stand-in for the PowerShell runtime: what an Exchange server derives, on top of the generic store. New-Mailbox
 // gives a mailbox its primary SMTP address (the one given, else alias@ the first accepted domain, else @ the server's domain), EmailAddresses,
 // account name and DN, and refuses an address in use; Set-Mailbox -PrimarySmtpAddress makes an address the primary
-// one; Get-Recipient finds a recipient by name or by any of its addresses; Get-User/Set-User are the user of a
-// mailbox; Get-MailboxStatistics reports a mailbox's items; Disable-Mailbox leaves a disconnected mailbox, which
+// one; Get-Recipient finds a recipient by name or by any of its addresses; Get-User/Set-User and Get-/Set-CASMailbox are the
+// user and the protocols of a mailbox; Get-MailboxStatistics reports a mailbox's items; Disable-Mailbox leaves a disconnected mailbox, which
 // Connect-Mailbox connects again; Enable-/Disable-Mailbox -Archive add and drop the archive; Get-ExchangeServer
 // is the server the runspace talks to; Add-MailboxPermission and Add-ADPermission need a user that exists.
 using System.Collections.Generic;
@@ -162,7 +162,10 @@ namespace System.Management.Automation.Handlers
             return o;
         }
 
-        [CmdletHandler("Get-User", "Set-User")]
+        /// <summary>The protocols a mailbox has until Set-CASMailbox turns one off.</summary>
+        static readonly string[] Protocols = { "OWAEnabled", "PopEnabled", "ImapEnabled", "MAPIEnabled", "ActiveSyncEnabled" };
+
+        [CmdletHandler("Get-User", "Set-User", "Get-CASMailbox", "Set-CASMailbox")]
         static IEnumerable<object> User(Call call)
         {
             var id = Generic.Identity(call);
@@ -172,7 +175,13 @@ namespace System.Management.Automation.Handlers
                 if (mailbox == null)
                     return Generic.NotFound(call, id);
                 if (call.Verb.Equals("Get", StringComparison.OrdinalIgnoreCase))
-                    return new List<object> { Values.ToPSObject(mailbox) };
+                {
+                    var o = Values.ToPSObject(mailbox);
+                    if (call.Noun.Equals("CASMailbox", StringComparison.OrdinalIgnoreCase))
+                        foreach (var p in Protocols.Where(p => !mailbox.ContainsKey(p)))
+                            o.Properties.Add(new PSNoteProperty(p, true));
+                    return new List<object> { o };
+                }
                 Generic.Merge(mailbox, call.Parameters.Where(p => !RunParameters.Contains(p.Key, StringComparer.OrdinalIgnoreCase)));
                 return new List<object>();
             });
