@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Provisioning.Dtos;
+using BRARENEX.Common.Provisioning.Dtos.ActiveDirectory;
 using BRARENEX.Common.Provisioning.Dtos.Exchange;
 using BRARENEX.Provisioning.Services.Interfaces;
 using BRARENEX.Worker.ExchangeServer;
@@ -40,8 +41,13 @@ namespace BRARENEX.Tests
     public class ExchangeTests : IClassFixture<ExchangeFixture>
     {
         private readonly IExchangeServerService exchange;
+        private readonly IActiveDirectoryService directory;
 
-        public ExchangeTests(ExchangeFixture fixture) => exchange = fixture.Host.Open<IExchangeServerService>("ExchangeServerService");
+        public ExchangeTests(ExchangeFixture fixture)
+        {
+            exchange = fixture.Host.Open<IExchangeServerService>("ExchangeServerService");
+            directory = fixture.Host.Open<IActiveDirectoryService>("ActiveDirectoryService");
+        }
 
         private static T Settings<T>(T dto, string type = "exchange2016", string password = ExchangeFixture.ExchangePassword) where T : ExchangeSettingsPDto
         {
@@ -164,6 +170,30 @@ namespace BRARENEX.Tests
             Assert.Null(read.MaxReceiveSize);
             Assert.False(read.POPEnabled);
             Assert.True(read.IMAPEnabled);
+        }
+
+        [Fact]
+        public void AccountExpiryOfAnAdUser()
+        {
+            var org = NewName();
+            var organization = Settings(new ExchangeOrganizationPDto { OrganizationName = org });
+            Assert.True(exchange.CreateVirtualOrganization(organization).IsSuccess);
+            var ouDn = "OU=" + org + ",DC=example,DC=local";
+            var user = directory.CreateActiveDirectoryUser(new ActiveDirectoryUserPDto { DomainController = "127.0.0.1", ADAdmin = "Administrator@example.local",
+                ADAdminPassword = "Passw0rd!Adm", OrganizationName = org, UserName = "gina" + org, Password = "Us3r!" + org });
+            Assert.True(user.IsSuccess, user.ErrorDesc);
+
+            var expiry = Settings(new ExchangeUpdateAccountExpiryDatePDto { OU = ouDn, SmtpAddress = "gina" + org, ExpiryDateTime = new DateTime(2031, 5, 4, 0, 0, 0, DateTimeKind.Utc) });
+            Assert.True(exchange.SetAccountExpiryDate(expiry).IsSuccess);
+            var read = exchange.GetAccountExpiryDate(expiry);
+            Assert.False(read.SetToNeverExpire);
+            Assert.Equal(expiry.ExpiryDateTime, read.ExpiryDateTime.ToUniversalTime());
+            expiry.SetToNeverExpire = true;
+            Assert.True(exchange.SetAccountExpiryDate(expiry).IsSuccess);
+            Assert.True(exchange.GetAccountExpiryDate(expiry).SetToNeverExpire);
+            Assert.False(exchange.SetAccountExpiryDate(Settings(new ExchangeUpdateAccountExpiryDatePDto { OU = ouDn, SmtpAddress = "nobody" + org, ExpiryDateTime = expiry.ExpiryDateTime })).IsSuccess);
+
+            Assert.True(exchange.DeleteVirtualOrganization(organization).IsSuccess);
         }
 
         [Fact]

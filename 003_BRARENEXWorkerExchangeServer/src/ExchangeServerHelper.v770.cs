@@ -294,19 +294,30 @@ namespace BRARENEX.Worker.ExchangeServer
         }
         public virtual ExchangeRecipientListPDto GetOrganizationADUsers(ExchangeOrganizationPDto orgInfo)
         {
-            return null;
+            ADManager ad = AD(orgInfo);
+            string orgOU = OrganizationOU(orgInfo, ad);
+            return (orgOU == null ? null : ad.GetNonExchangeOUUsers(orgOU)) ?? Failed(new ExchangeRecipientListPDto(), ad.ErrorAD);
         }
         public virtual ExchangeDistributionGroupListPDto GetOrganizationADGroups(ExchangeOrganizationPDto orgInfo)
         {
-            return null;
+            ExchangeRecipientListPDto groups = GetOrganizationADGroups(orgInfo, null);
+            ExchangeDistributionGroupListPDto list = new ExchangeDistributionGroupListPDto { GroupList = new List<ExchangeDistributionGroupPDto>(),
+                ErrorCode = groups.ErrorCode, ErrorDesc = groups.ErrorDesc };
+            foreach (ExchangeRecipientPDto group in groups.ExchangeRecipients)
+                list.GroupList.Add(new ExchangeDistributionGroupPDto(group.Name, group.EmailAddress, null, group.RecipientType));
+            list.Count = list.GroupList.Count;
+            return list;
         }
         /// <summary>
-        /// Overload of the group query that takes a list type string; the base returns null for any
-        /// value, including null or empty.
+        /// Overload of the group query that takes a list type string (Security, Distribution, or any
+        /// other value for both).
         /// </summary>
         public virtual ExchangeRecipientListPDto GetOrganizationADGroups(ExchangeOrganizationPDto orgInfo, string szListType)
         {
-            return null;
+            ADManager ad = AD(orgInfo);
+            string orgOU = OrganizationOU(orgInfo, ad);
+            return (orgOU == null ? null : ad.GetNonExchangeOUGroups(orgOU, orgInfo.SearchCriteriaValue, szListType, orgInfo.OrganizationName))
+                ?? Failed(new ExchangeRecipientListPDto(), ad.ErrorAD);
         }
         public virtual StatusPDto CheckMailDomainExists(ExchangeMailDomainPDto domainInfo)
         {
@@ -475,21 +486,29 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>
-        /// Not virtual, so every server version shares this result, which is always null.
+        /// Not virtual, so every server version shares it: the AD account's expiry (accountExpires).
         /// </summary>
         public StatusPDto SetAccountExpiryDate(ExchangeUpdateAccountExpiryDatePDto accountExpiryDatePDto)
         {
-            return null;
+            ADManager ad = AD(null);
+            bool ok = accountExpiryDatePDto.SetToNeverExpire
+                ? ad.SetAccountExpiryDateToNever(accountExpiryDatePDto.OU, accountExpiryDatePDto.SmtpAddress)
+                : ad.SetAccountExpiryDate(accountExpiryDatePDto.OU, accountExpiryDatePDto.SmtpAddress, accountExpiryDatePDto.ExpiryDateTime);
+            return ok ? new StatusPDto() : Failed(new StatusPDto(), ad.ErrorAD);
         }
 
         public ExchangeUpdateAccountExpiryDatePDto GetAccountExpiryDate(ExchangeUpdateAccountExpiryDatePDto accountExpiryDatePDto)
         {
-            return null;
+            ADManager ad = AD(null);
+            return ad.GetAccountExpiryDate(accountExpiryDatePDto.OU, accountExpiryDatePDto.SmtpAddress, accountExpiryDatePDto.ExpiryDateTime)
+                ?? Failed(new ExchangeUpdateAccountExpiryDatePDto(), ad.ErrorAD);
         }
 
         public StatusPDto SetUserAccountControl(ExchangeUpdateAccountControlPDto accountControlPDto)
         {
-            return null;
+            ADManager ad = AD(null);
+            return ad.SetUserAccountControl(accountControlPDto.OU, accountControlPDto.SmtpAddress, accountControlPDto.UserAccountControl)
+                ? new StatusPDto() : Failed(new StatusPDto(), ad.ErrorAD);
         }
         /// <summary>
         /// The organization's mailboxes nobody has logged on to for inactiveDays days.

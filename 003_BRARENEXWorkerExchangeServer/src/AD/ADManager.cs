@@ -248,6 +248,72 @@ namespace BRARENEX.Worker.ExchangeServer.AD
             }
         }
 
+        /// <summary>The DN of the user under the OU whose account name, UPN or mail address is the identity.</summary>
+        private string FindUserDn(Novell.Directory.Ldap.LdapConnection connection, string szOUDn, string szUserIdentity)
+        {
+            string id = EscapeFilter(szUserIdentity);
+            Novell.Directory.Ldap.LdapSearchResults results = connection.Search(string.IsNullOrEmpty(szOUDn) ? GetADDomainDN() : szOUDn,
+                Novell.Directory.Ldap.LdapConnection.SCOPE_SUB, "(&(objectCategory=person)(objectClass=user)(|(sAMAccountName=" + id + ")(userPrincipalName=" + id + ")(mail=" + id + ")))",
+                new[] { "distinguishedName" }, false);
+            if (!results.hasMore())
+                throw new Exception("The user " + szUserIdentity + " does not exist");
+            return results.next().DN;
+        }
+
+        private bool SetUserAttribute(string szOUDn, string szUserIdentity, string attribute, string value)
+        {
+            try
+            {
+                Ldap(connection => connection.Modify(FindUserDn(connection, szOUDn, szUserIdentity),
+                    new Novell.Directory.Ldap.LdapModification(Novell.Directory.Ldap.LdapModification.REPLACE, new Novell.Directory.Ldap.LdapAttribute(attribute, value))));
+                return true;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return false;
+            }
+        }
+
+        private static string Attribute(Novell.Directory.Ldap.LdapEntry entry, string name)
+        {
+            Novell.Directory.Ldap.LdapAttribute attribute = entry.getAttribute(name);
+            return attribute == null ? null : attribute.StringValue;
+        }
+
+        /// <summary>Escapes the characters of a filter value that carry meaning in LDAP filters (RFC 4515).</summary>
+        private static string EscapeFilter(string value)
+        {
+            return (value ?? string.Empty).Replace("\\", "\\5c").Replace("*", "\\2a").Replace("(", "\\28").Replace(")", "\\29").Replace("\0", "\\00");
+        }
+
+        /// <summary>The entries under the OU that the filter matches, as recipients; null on failure.</summary>
+        private ExchangeRecipientListPDto SearchRecipients(string szOUDn, string filter, string recipientType)
+        {
+            try
+            {
+                ExchangeRecipientListPDto list = new ExchangeRecipientListPDto { OrganizationOU = szOUDn };
+                Ldap(connection =>
+                {
+                    Novell.Directory.Ldap.LdapSearchResults results = connection.Search(szOUDn, Novell.Directory.Ldap.LdapConnection.SCOPE_SUB, filter,
+                        new[] { "cn", "displayName", "sAMAccountName", "userPrincipalName", "mail" }, false);
+                    while (results.hasMore())
+                    {
+                        Novell.Directory.Ldap.LdapEntry entry = results.next();
+                        list.ExchangeRecipients.Add(new ExchangeRecipientPDto(Attribute(entry, "mail") ?? Attribute(entry, "userPrincipalName"), Attribute(entry, "displayName") ?? Attribute(entry, "cn"))
+                            { Name = Attribute(entry, "cn"), DistinguishedName = entry.DN, SamAccountName = Attribute(entry, "sAMAccountName"), RecipientType = recipientType });
+                    }
+                });
+                list.Count = list.ExchangeRecipients.Count;
+                return list;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return null;
+            }
+        }
+
         #region Public Functions
 
         public bool Connect()
@@ -465,7 +531,8 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public ExchangeRecipientListPDto GetNonExchangeOUUsers(string szOrgOU)
         {
-            return null;
+            // Users without a mailbox database (homeMDB) have no mailbox.
+            return SearchRecipients(szOrgOU, "(&(objectCategory=person)(objectClass=user)(!(homeMDB=*)))", "User");
         }
 
         public List<string> GetExchangeUsers(string szOrgOU, out int mailboxCount, int threashold)
@@ -476,12 +543,26 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public bool SetAccountExpiryDate(string szOrgOU, string szUserIdentity, DateTime expiryDateTime)
         {
-            return true;
+            return SetUserAttribute(szOrgOU, szUserIdentity, "accountExpires", expiryDateTime.ToFileTimeUtc().ToString());
         }
 
         public ExchangeUpdateAccountExpiryDatePDto GetAccountExpiryDate(string szOrgOU, string szUserIdentity, DateTime expiryDateTime)
         {
-            return null;
+            try
+            {
+                string value = null;
+                Ldap(connection => value = Attribute(connection.Read(FindUserDn(connection, szOrgOU, szUserIdentity), new[] { "accountExpires" }), "accountExpires"));
+                long expires = Convert.ToInt64(value ?? "0");
+                // 0 and the largest value both mean never.
+                bool never = expires == 0 || expires == long.MaxValue;
+                return new ExchangeUpdateAccountExpiryDatePDto { OU = szOrgOU, SmtpAddress = szUserIdentity, SetToNeverExpire = never,
+                    ExpiryDateTime = never ? expiryDateTime : DateTime.FromFileTimeUtc(expires) };
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return null;
+            }
         }
 
         private long GenerateADTimeStampLow()
@@ -496,11 +577,11 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public bool SetAccountExpiryDateToNever(string szOUDn, string szUserIdentity)
         {
-            return true;
+            return SetUserAttribute(szOUDn, szUserIdentity, "accountExpires", "0");
         }
         public bool SetUserAccountControl(string szOuDn, string szUserIdentity, AdUserAccountControl accountControl)
         {
-            return true;
+            return SetUserAttribute(szOuDn, szUserIdentity, "userAccountControl", ((int)accountControl).ToString());
         }
 
         public bool CreateSecurityGroup(string szGroup, string szOrgOU)
@@ -539,7 +620,12 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public ExchangeRecipientListPDto GetNonExchangeOUGroups(string szOUpath, string szSearchValue, string szListType, string szOrganizationName = "")
         {
-           return null;
+            // Groups without an address are not mail-enabled; the list type picks security (the groupType bit
+            // 0x80000000) or distribution groups, the search value a part of the name.
+            string type = string.Equals(szListType, "Security", StringComparison.OrdinalIgnoreCase) ? "(groupType:1.2.840.113556.1.4.803:=2147483648)"
+                : string.Equals(szListType, "Distribution", StringComparison.OrdinalIgnoreCase) ? "(!(groupType:1.2.840.113556.1.4.803:=2147483648))" : string.Empty;
+            string name = string.IsNullOrEmpty(szSearchValue) ? string.Empty : "(cn=*" + EscapeFilter(szSearchValue) + "*)";
+            return SearchRecipients(szOUpath, "(&(objectClass=group)(!(mail=*))" + type + name + ")", "Group");
         }
 
         public bool DeleteObject(string szDN)
