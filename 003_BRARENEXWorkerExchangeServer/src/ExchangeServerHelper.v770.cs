@@ -280,7 +280,7 @@ namespace BRARENEX.Worker.ExchangeServer
             string orgOU = OrganizationOU(orgInfo, ad);
             if (orgOU == null || !ad.CheckObjectExists(orgOU))
                 return Failed(new StatusPDto(), "The organization " + orgInfo.OrganizationName + " does not exist");
-            if (!m_PowerShell.DeleteVirtualOrganizationUsers(orgInfo.OrganizationName, orgOU, false))
+            if (!m_PowerShell.DeleteVirtualOrganizationUsers(orgInfo.OrganizationName, orgOU, false) || !m_PowerShell.DeleteVirtualOrganizationDistributionGroups(orgOU))
                 return Failed(new StatusPDto(), m_PowerShell.ErrorMsg);
             return ad.DeleteOrgUnit(orgOU) ? new StatusPDto() : Failed(new StatusPDto(), ad.ErrorAD);
         }
@@ -339,7 +339,9 @@ namespace BRARENEX.Worker.ExchangeServer
         }
         public virtual StatusPDto DeleteMailDomainRecipients(ExchangeMailDomainPDto domainInfo)
         {
-            return Done(m_PowerShell.DeleteMailDomainUsers(domainInfo.MailDomain, OrganizationOU(domainInfo, AD(domainInfo))));
+            string orgOU = OrganizationOU(domainInfo, AD(domainInfo));
+            return Done(m_PowerShell.DeleteMailDomainUsers(domainInfo.MailDomain, orgOU) & m_PowerShell.DeleteMailDomainDistributionGroups(domainInfo.MailDomain, orgOU)
+                & m_PowerShell.DeleteMailDomainMailContacts(domainInfo.MailDomain, orgOU));
         }
 
         public virtual StatusPDto UpdateMailDomainType(ExchangeMailDomainPDto domainInfo)
@@ -413,7 +415,7 @@ namespace BRARENEX.Worker.ExchangeServer
 
         public virtual StatusPDto UpdateUserRetentionPolicySettings(ExchangeMailboxSettingsPDto mailboxInfo, ExchAdvancePropertiesPDto oProperties)
         {
-            return null;
+            return Done(m_PowerShell.UpdateMailboxRetentionPolicySettings(IdentityOf(mailboxInfo), oProperties));
         }
 
         public virtual ExchangeBulkUpdateUserListPDto UpdateBulkUserSettings(ExchangeBulkUpdateUserListPDto bulkPdto)
@@ -468,7 +470,33 @@ namespace BRARENEX.Worker.ExchangeServer
         }
         public virtual ExchangeSyncMailboxesListPDto GetMalboxesForSync(ExchangeOrganizationPDto orgDrtails)
         {
-            return null;
+            // The organization's mailboxes as the server holds them (Samba's directory has no Exchange attributes to read).
+            ExchangeSyncMailboxesListPDto list = new ExchangeSyncMailboxesListPDto { SyncMailboxes = new List<ExchangeSyncMailboxesPDto>() };
+            if (!m_PowerShell.Connected)
+                return Failed(list, m_PowerShell.ErrorMsg);
+            foreach (PSObject mailbox in m_PowerShell.Get(HCRemotePowerShell.Cmd("Get-Mailbox", "OrganizationalUnit", OrganizationOU(orgDrtails, AD(orgDrtails)), "ResultSize", "Unlimited")) ?? new PSObject[0])
+            {
+                string type = HCRemotePowerShell.Prop(mailbox, "RecipientTypeDetails");
+                string archive = HCRemotePowerShell.Prop(mailbox, "ArchiveDatabase");
+                list.SyncMailboxes.Add(new ExchangeSyncMailboxesPDto
+                {
+                    UserName = HCRemotePowerShell.Prop(mailbox, "Alias"),
+                    SamAccountName = HCRemotePowerShell.Prop(mailbox, "SamAccountName"),
+                    DisplayName = HCRemotePowerShell.Prop(mailbox, "DisplayName"),
+                    EmailAddress = HCRemotePowerShell.Prop(mailbox, "PrimarySmtpAddress"),
+                    MailboxDatabase = HCRemotePowerShell.Prop(mailbox, "Database"),
+                    MailboxType = type,
+                    IsSharedMailbox = type == "SharedMailbox",
+                    MailboxSize = HCRemotePowerShell.Prop(mailbox, "ProhibitSendReceiveQuota"),
+                    MailboxGuid = HCRemotePowerShell.Prop(mailbox, "ExchangeGuid"),
+                    OfficeLocation = HCRemotePowerShell.Prop(mailbox, "Office"),
+                    IsArchiveMailbox = archive != null,
+                    ArchiveMailboxDatabase = archive,
+                    ArchiveQuota = HCRemotePowerShell.Prop(mailbox, "ArchiveQuota")
+                });
+            }
+            list.Count = list.SyncMailboxes.Count;
+            return list;
         }
         public virtual ExchangeRecipientListPDto GetUserListWithAS(ExchangeMailboxAdditionalSetingsPDto mailboxAdditionalSetingsPDto)
         {
@@ -532,8 +560,9 @@ namespace BRARENEX.Worker.ExchangeServer
             // A disconnected mailbox of the user is connected again; else the user gets a new one.
             if (CheckDisabledMailboxExists(IdentityOf(mailboxInfo), mailboxInfo.MailboxDatabase))
                 return Done(m_PowerShell.ConnectMailbox(IdentityOf(mailboxInfo), IdentityOf(mailboxInfo), mailboxInfo.MailboxDatabase, mailboxInfo.MailboxType, mailboxInfo.UserName));
-            return Done(m_PowerShell.Run(HCRemotePowerShell.Cmd("Enable-Mailbox", "Identity", IdentityOf(mailboxInfo),
-                "Database", string.IsNullOrEmpty(mailboxInfo.MailboxDatabase) ? null : mailboxInfo.MailboxDatabase)));
+            return Done(m_PowerShell.EnableExistingUserMailbox(IdentityOf(mailboxInfo), mailboxInfo.MailDomainName, null, mailboxInfo.MailboxDatabase,
+                mailboxInfo.IsSharedMailbox, mailboxInfo.IsLinkedMailbox, mailboxInfo.IsLinkedRoom, mailboxInfo.LinkedDomainAdmin,
+                mailboxInfo.LinkedDomainAdminPassword, mailboxInfo.LinkedDomainController, mailboxInfo.LinkedMasterAccount) != null);
         }
         /// <summary>
         /// Whether the server holds a disconnected (disabled) mailbox of that identity.

@@ -293,6 +293,15 @@ namespace BRARENEX.Worker.ExchangeServer.PS
                     command.Parameters.Add(field.Value, source.GetType().GetProperty(field.Key).GetValue(source) ?? string.Empty);
             return command;
         }
+        /// <summary>Removes the recipients of the noun under the OU whose primary address is in the domain.</summary>
+        private bool RemoveDomainRecipients(string noun, string szMailDomainName, string szOU)
+        {
+            bool ok = true;
+            foreach (PSObject recipient in Get(Cmd("Get-" + noun, "OrganizationalUnit", szOU, "ResultSize", "Unlimited")) ?? new PSObject[0])
+                if ((Prop(recipient, "PrimarySmtpAddress") ?? string.Empty).EndsWith("@" + szMailDomainName, StringComparison.OrdinalIgnoreCase))
+                    ok &= Run(Cmd("Remove-" + noun, "Identity", Prop(recipient, "Identity"), "Confirm", false));
+            return ok;
+        }
         #endregion
         private bool DeleteExistingDomainValidation(string szName, string szMailDomainName, string szDomainType)
         {
@@ -375,8 +384,10 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// <returns>True: Success, False: Failed</returns>     
         public bool DeleteVirtualOrganizationDistributionGroups(string szOU)
         {
-            // Returns true for any OU, including an empty one.
-            return true;
+            bool ok = true;
+            foreach (PSObject group in Get(Cmd("Get-DistributionGroup", "OrganizationalUnit", szOU, "ResultSize", "Unlimited")) ?? new PSObject[0])
+                ok &= Run(Cmd("Remove-DistributionGroup", "Identity", Prop(group, "Identity"), "BypassSecurityGroupManagerCheck", true, "Confirm", false));
+            return ok;
         }
 
         /// <summary> 
@@ -387,8 +398,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 		/// <example>Usage: bResult = DeleteMailDomainDistributionGroups("XYZ.COM")</example>        
         public bool DeleteMailDomainDistributionGroups(string szMailDomainName, string szOU)
         {
-            // Returns true for any domain and OU pair.
-            return true;
+            return RemoveDomainRecipients("DistributionGroup", szMailDomainName, szOU);
         }
 
         /// <summary> 
@@ -399,8 +409,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 		/// <example>Usage: bResult = DeleteMailDomainMailContacts("XYZ.COM")</example>        
         public bool DeleteMailDomainMailContacts(string szMailDomainName, string szOU)
         {
-            // Returns true for any domain and OU pair.
-            return true;
+            return RemoveDomainRecipients("MailContact", szMailDomainName, szOU);
         }
 
 
@@ -455,8 +464,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
          string szDisplayName,
          string szMailboxDatabase)
         {
-            // Returns null rather than a PSObject; callers reading the result must check for null.
-            return null;
+            return EnableExistingUserMailbox(szUserName, szMailDomainName, szDisplayName, szMailboxDatabase, false);
         }
 
         public PSObject EnableExistingUserMailbox(string szUserName,
@@ -465,8 +473,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
             string szMailboxDatabase,
             string szMailboxType)
         {
-            // Returns null for every mailbox type string.
-            return null;
+            return EnableExistingUserMailbox(szUserName, szMailDomainName, szDisplayName, szMailboxDatabase, szMailboxType == "Shared");
         }
 
         public PSObject EnableExistingUserMailbox(string szUserName,
@@ -475,8 +482,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
             string szMailboxDatabase,
             bool bIsSharedMailbox)
         {
-            // Returns null whether or not bIsSharedMailbox is set.
-            return null;
+            return EnableExistingUserMailbox(szUserName, szMailDomainName, szDisplayName, szMailboxDatabase, bIsSharedMailbox, false, false, null, null, null, null);
         }
 
         public PSObject EnableExistingUserMailbox(string szUserName,
@@ -492,8 +498,20 @@ namespace BRARENEX.Worker.ExchangeServer.PS
             string linkedMasterAccount
         )
         {
-            // Returns null for every combination of linked-mailbox flags and credentials.
-            return null;
+            Command command = Cmd("Enable-Mailbox", "Identity", szUserName, "Alias", szUserName,
+                "Database", string.IsNullOrEmpty(szMailboxDatabase) ? null : szMailboxDatabase, "DisplayName", string.IsNullOrEmpty(szDisplayName) ? null : szDisplayName,
+                "PrimarySmtpAddress", string.IsNullOrEmpty(szMailDomainName) ? null : szUserName + "@" + szMailDomainName);
+            if (bIsSharedMailbox)
+                command.Parameters.Add("Shared", true);
+            if (isLinkedMailbox || isLinkedRoom)
+            {
+                command.Parameters.Add("LinkedMasterAccount", linkedMasterAccount);
+                command.Parameters.Add("LinkedDomainController", linkedDomainController);
+            }
+            PSObject mailbox = GetOne(command);
+            if (mailbox == null)
+                errorMsg = "Enable-Mailbox failed for " + szUserName;
+            return mailbox;
         }
 
         /// <summary> 
@@ -506,8 +524,10 @@ namespace BRARENEX.Worker.ExchangeServer.PS
             string szMailboxDatabase,
             bool bIsPublicFolder)
         {
-            // Returns null whatever value bIsPublicFolder has.
-            return null;
+            Command command = Cmd("Enable-Mailbox", "Identity", szUserName, "Database", string.IsNullOrEmpty(szMailboxDatabase) ? null : szMailboxDatabase);
+            if (bIsPublicFolder)
+                command.Parameters.Add("PublicFolder", true);
+            return GetOne(command);
         }
         /// <summary>
         /// Create a new Shared Mailbox with specified edbname and alias given
@@ -800,8 +820,10 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public bool UpdateMailboxRetentionPolicySettings(string szUserName, ExchAdvancePropertiesPDto oProperties)
         {
-            // Returns true without reading oProperties.
-            return true;
+            // The retention values alone (deleted items, until backup, the database's defaults).
+            Command command = Changes("Set-Mailbox", szUserName, oProperties, AdvancedFields.Where(f => f.Key.StartsWith("Retain") || f.Key == "UseDatabaseRetentionDefaults")
+                .ToDictionary(f => f.Key, f => f.Value));
+            return command.Parameters.Count == 1 || Run(command);
         }
 
         public bool UpdateMailboxProtocolSettings(string szUserName, ExchAdvancePropertiesPDto oProperties)

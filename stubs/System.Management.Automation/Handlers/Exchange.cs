@@ -1,10 +1,13 @@
-// Stand-in for the PowerShell runtime: what an Exchange server derives, on top of the generic store. New-Mailbox
-// gives a mailbox its primary SMTP address (the one given, else alias@ the first accepted domain, else @ the server's domain), EmailAddresses,
-// account name and DN, and refuses an address in use; Set-Mailbox -PrimarySmtpAddress makes an address the primary
-// one; Get-Recipient finds a recipient by name or by any of its addresses; Get-User/Set-User and Get-/Set-CASMailbox are the
-// user and the protocols of a mailbox; Get-MailboxStatistics reports a mailbox's items; Disable-Mailbox leaves a disconnected mailbox, which
-// Connect-Mailbox connects again; Enable-/Disable-Mailbox -Archive add and drop the archive; Get-ExchangeServer
-// is the server the runspace talks to; Add-MailboxPermission and Add-ADPermission need a user that exists.
+// Stand-in for the PowerShell runtime: what an Exchange server derives, on top of the generic store.
+// - New-Mailbox gives a mailbox its primary SMTP address (the one given, else alias@ the first accepted domain, else
+//   @ the server's domain), EmailAddresses, account name and DN, and refuses an address in use; Enable-Mailbox gives
+//   a user a mailbox the same way.
+// - Set-Mailbox -PrimarySmtpAddress makes an address the primary one; Get-Recipient finds a recipient by name or by
+//   any of its addresses; Get-/Set-User and Get-/Set-CASMailbox are the user and the protocols of a mailbox.
+// - Get-MailboxStatistics reports a mailbox's items; Disable-Mailbox leaves a disconnected mailbox, which
+//   Connect-Mailbox connects again; Enable-/Disable-Mailbox -Archive add and drop the archive.
+// - Get-ExchangeServer is the server the runspace talks to; Add-MailboxPermission and Add-ADPermission need a user
+//   that is a recipient.
 using System.Collections.Generic;
 using System.Linq;
 using System.Management.Automation.Engine;
@@ -226,8 +229,9 @@ namespace System.Management.Automation.Handlers
             var id = Generic.Identity(call);
             var enable = call.Verb.Equals("Enable", StringComparison.OrdinalIgnoreCase);
             var archive = call.Has("Archive") && Values.IsTrue(call["Archive"]);
+            // A user that has none gets a mailbox as New-Mailbox makes it.
             if (enable && !archive)
-                return call.Generic();
+                return NewMailbox(call.With("Name", id));
             return call.WithState(state =>
             {
                 var mailboxes = state.Table("Mailbox");
