@@ -147,7 +147,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         {
             if (powerShellEngine != null && powerShellEngine.RunPowerShellCommand(command))
                 return true;
-            errorMsg = command.CommandText + " failed" + (powerShellEngine == null ? ": " + errorMsg : "");
+            errorMsg = command.CommandText + " failed: " + (powerShellEngine == null ? errorMsg : powerShellEngine.ErrorMsg);
             return false;
         }
 

@@ -240,6 +240,8 @@ namespace BRARENEX.Worker.ExchangeServer.PS
                             foreach (ErrorRecord err in exceptionPS)
                                 result.Error += err.ToString() + "\r\n";
 
+                            // ErrorMsg gives the caller the server's reason.
+                            szError = result.Error.Trim();
                             return false;
                         }
 
