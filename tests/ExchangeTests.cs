@@ -66,6 +66,17 @@ namespace BRARENEX.Tests
         private ExchangeMailboxSettingsPDto Mailbox(string org, string user, string domain) =>
             Settings(new ExchangeMailboxSettingsPDto { OrganizationName = org, UserName = user, MailDomainName = domain, UserPassword = "Us3r!" + user });
 
+        /// <summary>A new mailbox in the new mail domain of a new organization.</summary>
+        private ExchangeMailboxSettingsPDto NewMailbox(string user)
+        {
+            var org = NewName();
+            var domain = org.ToLowerInvariant() + ".example";
+            Assert.True(exchange.AddOrganizationMailDomain(Settings(new ExchangeMailDomainPDto { OrganizationName = org, MailDomain = domain })).IsSuccess);
+            var mailbox = Mailbox(org, user + org, domain);
+            Assert.True(exchange.CreateUser(mailbox).IsSuccess);
+            return mailbox;
+        }
+
         [Fact]
         public void OrganizationDomainsMailboxesAddressesAndFullAccess()
         {
@@ -119,11 +130,8 @@ namespace BRARENEX.Tests
         [Fact]
         public void ExistingMailboxOrAddressIsRefused()
         {
-            var org = NewName();
-            var domain = org.ToLowerInvariant() + ".example";
-            Assert.True(exchange.AddOrganizationMailDomain(Settings(new ExchangeMailDomainPDto { OrganizationName = org, MailDomain = domain })).IsSuccess);
-            var carol = Mailbox(org, "carol" + org, domain);
-            Assert.True(exchange.CreateUser(carol).IsSuccess);
+            var carol = NewMailbox("carol");
+            string org = carol.OrganizationName, domain = carol.MailDomainName;
             Assert.Contains("exists", exchange.CreateUser(carol).ErrorDesc);
 
             // Another user whose address is carol's.
@@ -138,11 +146,7 @@ namespace BRARENEX.Tests
         [Fact]
         public void DisabledMailboxIsFoundUntilConnectedAgain()
         {
-            var org = NewName();
-            var domain = org.ToLowerInvariant() + ".example";
-            Assert.True(exchange.AddOrganizationMailDomain(Settings(new ExchangeMailDomainPDto { OrganizationName = org, MailDomain = domain })).IsSuccess);
-            var erin = Mailbox(org, "erin" + org, domain);
-            Assert.True(exchange.CreateUser(erin).IsSuccess);
+            var erin = NewMailbox("erin");
             Assert.Equal(0, exchange.CheckDisabledMbxExists(erin).Count);
 
             Assert.True(exchange.DisableMailbox(erin).IsSuccess);
@@ -151,17 +155,13 @@ namespace BRARENEX.Tests
 
             Assert.True(exchange.EnableMailbox(erin).IsSuccess);
             Assert.Equal(0, exchange.CheckDisabledMbxExists(erin).Count);
-            Assert.Equal(erin.UserName + "@" + domain, exchange.GetUserEmailAddresses(erin).EmailAddresses.Single(a => a.IsPrimary).EmailAddress);
+            Assert.Equal(erin.UserName + "@" + erin.MailDomainName, exchange.GetUserEmailAddresses(erin).EmailAddresses.Single(a => a.IsPrimary).EmailAddress);
         }
 
         [Fact]
         public void AdvancedSettingsWriteOnlyTheFlaggedValues()
         {
-            var org = NewName();
-            var domain = org.ToLowerInvariant() + ".example";
-            Assert.True(exchange.AddOrganizationMailDomain(Settings(new ExchangeMailDomainPDto { OrganizationName = org, MailDomain = domain })).IsSuccess);
-            var frank = Mailbox(org, "frank" + org, domain);
-            Assert.True(exchange.CreateUser(frank).IsSuccess);
+            var frank = NewMailbox("frank");
 
             var change = new ExchAdvancePropertiesPDto { MaxSendSize = "10 MB", m_bMaxSendSizeUpdated = true, MaxReceiveSize = "20 MB", POPEnabled = false, m_bPOPEnabledUpdated = true };
             Assert.True(exchange.UpdateUserAdvSettings(frank, change).IsSuccess);
