@@ -12,3 +12,96 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         
     }
 }
+
+namespace BRARENEX.Worker.ExchangeServer.PS
+{
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Management.Automation;
+    using System.Management.Automation.Runspaces;
+    using BRARENEX.Common.Provisioning.Dtos.Exchange;
+
+    public partial class HCRemotePowerShell
+    {
+        #region Part 4 (ExchangServerBase.3.cs)
+        /// <summary>The recipients as the cmdlets name them: address, else name.</summary>
+        private static object[] Recipients(IList<ExchangeRecipientPDto> recipients)
+        {
+            return (recipients ?? new List<ExchangeRecipientPDto>()).Select(r => (object)(string.IsNullOrEmpty(r.EmailAddress) ? r.Name : r.EmailAddress)).ToArray();
+        }
+
+        /// <summary>Set-CalendarProcessing of the resource mailbox with the name, value pairs given.</summary>
+        private bool SetCalendarProcessing(string szUserName, params object[] parameters)
+        {
+            return Run(Cmd("Set-CalendarProcessing", new object[] { "Identity", szUserName }.Concat(parameters).ToArray()));
+        }
+
+        /// <summary>The recipients a list of the calendar processing names.</summary>
+        private List<ExchangeRecipientPDto> CalendarRecipients(PSObject processing, string property)
+        {
+            return Props(processing, property).Select(id => GetRecipient(id) ?? new ExchangeRecipientPDto(id, id) { Name = id }).ToList();
+        }
+
+        /// <summary>The users of a booking policy list; null when the mailbox does not exist.</summary>
+        private PolicyUserListPDto PolicyUsers(string szUserName, string property)
+        {
+            PSObject processing = GetOne(Cmd("Get-CalendarProcessing", "Identity", szUserName));
+            if (processing == null)
+                return null;
+            PolicyUserListPDto list = new PolicyUserListPDto { Username = szUserName,
+                ExchangeRecipients = CalendarRecipients(processing, property).Select(r => new PolicyUserPDto { EmailAddress = r.EmailAddress, DisplayName = r.DisplayName }).ToList() };
+            list.RecordCount = list.Count = list.ExchangeRecipients.Count;
+            return list;
+        }
+
+        public bool RemoveRequestInPolicyUsers(string szUserName, IList<ExchangeRecipientPDto> alUsers, string szOrgOU)
+        {
+            return SetCalendarProcessing(szUserName, "RequestInPolicy", new Hashtable { { "Remove", Recipients(alUsers) } });
+        }
+
+        public bool AddRequestOutOfPolicyUsers(string szUserName, IList<ExchangeRecipientPDto> alUsers, string szOrgOU)
+        {
+            return SetCalendarProcessing(szUserName, "RequestOutOfPolicy", new Hashtable { { "Add", Recipients(alUsers) } });
+        }
+
+        public PolicyUserListPDto GetRequestOutOfPolicyUsers(string szUserName, string szOrgOU)
+        {
+            return PolicyUsers(szUserName, "RequestOutOfPolicy");
+        }
+
+        public bool RemoveRequestOutOfPolicyUsers(string szUserName, IList<ExchangeRecipientPDto> alUsers, string szOrgOU)
+        {
+            return SetCalendarProcessing(szUserName, "RequestOutOfPolicy", new Hashtable { { "Remove", Recipients(alUsers) } });
+        }
+
+        /// <summary>The booking settings of ResourceMailboxPropertiesPDto, named as Get-/Set-CalendarProcessing names them.</summary>
+        private static readonly System.Reflection.PropertyInfo[] ResourceSettings = typeof(ResourceMailboxPropertiesPDto)
+            .GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
+
+        /// <summary>Reads the booking settings of the resource mailbox; false when it does not exist.</summary>
+        public bool GetResourceMailboxSettings(string szUserName, ResourceMailboxPropertiesPDto oProperties)
+        {
+            PSObject processing = GetOne(Cmd("Get-CalendarProcessing", "Identity", szUserName));
+            if (processing == null)
+                return false;
+            Fill(oProperties, processing, ResourceSettings.ToDictionary(p => p.Name, p => p.Name));
+            return true;
+        }
+
+        /// <summary>
+        /// Writes the booking settings whose bIs...Updated flag is set; AdditionalResponse goes with
+        /// the flag of AddAdditionalResponse.
+        /// </summary>
+        public bool UpdateResourceMailboxSettings(string szUserName, ResourceMailboxPropertiesPDto oProperties)
+        {
+            Command command = Cmd("Set-CalendarProcessing", "Identity", szUserName);
+            foreach (System.Reflection.PropertyInfo setting in ResourceSettings)
+                if ((bool)(typeof(ResourceMailboxPropertiesPDto).GetField("bIs" + setting.Name + "Updated")
+                    ?? typeof(ResourceMailboxPropertiesPDto).GetField("bIsAdd" + setting.Name + "Updated")).GetValue(oProperties))
+                    command.Parameters.Add(setting.Name, setting.GetValue(oProperties) ?? string.Empty);
+            return command.Parameters.Count == 1 || Run(command);
+        }
+        #endregion
+    }
+}

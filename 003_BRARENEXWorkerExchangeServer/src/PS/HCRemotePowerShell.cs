@@ -1217,70 +1217,117 @@ namespace BRARENEX.Worker.ExchangeServer.PS
           string szMailboxType
           )
         {
-            // Returns null for every mailbox type string.
-            return null;
+            // A room unless the type says Equipment; the account of a resource mailbox stays disabled unless a password is given.
+            Command command = Cmd("New-Mailbox", "Name", szName, "Alias", szAlias, "OrganizationalUnit", szOU,
+                "Database", string.IsNullOrEmpty(szDatabase) ? null : szDatabase, "DisplayName", szDisplayName,
+                "FirstName", string.IsNullOrEmpty(szFirstName) ? null : szFirstName, "LastName", string.IsNullOrEmpty(szLastName) ? null : szLastName,
+                "PrimarySmtpAddress", string.IsNullOrEmpty(szEmailId) ? null : szEmailId,
+                string.Equals(szMailboxType, "Equipment", StringComparison.OrdinalIgnoreCase) ? "Equipment" : "Room", true);
+            if (!string.IsNullOrEmpty(szPassword))
+            {
+                SecureString securePassword = new SecureString();
+                foreach (char c in szPassword)
+                    securePassword.AppendChar(c);
+                command.Parameters.Add("Password", securePassword);
+            }
+            PSObject mailbox = GetOne(command);
+            if (mailbox == null)
+                errorMsg = "New-Mailbox failed: " + (powerShellEngine == null ? errorMsg : powerShellEngine.ErrorMsg);
+            return mailbox;
         }
 
+        /// <summary>
+        /// The room and equipment mailboxes under the OU; with a criteria and a value, those whose
+        /// property of that name holds the value.
+        /// </summary>
         public ResourceMailboxListPDto GetResourceMailboxList(string szCanonicalOU, string szSearchCriteria, string szCriteriaValue)
         {
-            // Returns null rather than an empty list.
-            return null;
+            ResourceMailboxListPDto list = new ResourceMailboxListPDto { ResourceMailboxes = new List<ResourceMailboxPDto>() };
+            foreach (PSObject mailbox in Get(Cmd("Get-Mailbox", "OrganizationalUnit", szCanonicalOU, "ResultSize", "Unlimited")) ?? new PSObject[0])
+            {
+                string type = Prop(mailbox, "RecipientTypeDetails");
+                if (type != "RoomMailbox" && type != "EquipmentMailbox")
+                    continue;
+                if (!string.IsNullOrEmpty(szSearchCriteria) && !string.IsNullOrEmpty(szCriteriaValue)
+                    && (Prop(mailbox, szSearchCriteria) ?? string.Empty).IndexOf(szCriteriaValue, StringComparison.OrdinalIgnoreCase) < 0)
+                    continue;
+                string address = Prop(mailbox, "PrimarySmtpAddress") ?? string.Empty;
+                PSObject protocols = GetOne(Cmd("Get-CASMailbox", "Identity", address));
+                list.ResourceMailboxes.Add(new ResourceMailboxPDto
+                {
+                    MailDomain = address.Substring(address.IndexOf('@') + 1),
+                    PrimarySmtpAddress = address,
+                    DisplayName = Prop(mailbox, "DisplayName"),
+                    MailboxType = type == "RoomMailbox" ? "Room" : "Equipment",
+                    SamAccName = Prop(mailbox, "SamAccountName"),
+                    IsActiveSynEnabled = Prop(protocols, "ActiveSyncEnabled"),
+                    // Get-Mailbox lists connected mailboxes only.
+                    IsMailboxDisabled = "False"
+                });
+            }
+            list.RecordCount = list.Count = list.ResourceMailboxes.Count;
+            return list;
         }
 
+        /// <summary>Adds the delegates; the booking requests go to them as the two flags say.</summary>
         public bool AddDelegatesForResourceMailbox(string szUserName, IList<ExchangeRecipientPDto> alDelegates, string szOrgOU, bool bForwardToDelegates, bool acceptOrDeclineDookingRequestsAutomatically)
         {
-            // Returns true for any delegate list, including null or empty, whatever the two flags
-            // are.
-            return true;
+            return SetCalendarProcessing(szUserName, "ResourceDelegates", new Hashtable { { "Add", Recipients(alDelegates) } },
+                "ForwardRequestsToDelegates", bForwardToDelegates, "AutomateProcessing", acceptOrDeclineDookingRequestsAutomatically ? "AutoAccept" : "AutoUpdate");
         }
 
+        /// <summary>Makes the delegates the given ones, in place of those there were.</summary>
         public bool UpdateDelegatesForResourceMailbox(string szUserName, IList<ExchangeRecipientPDto> alDelegates, string szOrgOU, bool bForwardToDelegates, bool acceptOrDeclineDookingRequestsAutomatically)
         {
-            // Returns true for any delegate list, including null or empty, whatever the two flags
-            // are.
-            return true;
+            return SetCalendarProcessing(szUserName, "ResourceDelegates", Recipients(alDelegates),
+                "ForwardRequestsToDelegates", bForwardToDelegates, "AutomateProcessing", acceptOrDeclineDookingRequestsAutomatically ? "AutoAccept" : "AutoUpdate");
         }
 
+        /// <summary>The delegates and the two flags; null when the mailbox does not exist.</summary>
         public ResourceDelegateListPDto GetResourceDelegates(string szUserName, string szOrgOU)
         {
-            // Returns null for every user and OU.
-            return null;
+            PSObject processing = GetOne(Cmd("Get-CalendarProcessing", "Identity", szUserName));
+            if (processing == null)
+                return null;
+            ResourceDelegateListPDto list = new ResourceDelegateListPDto
+            {
+                Username = szUserName,
+                ExchangeRecipients = CalendarRecipients(processing, "ResourceDelegates").Select(r => new ResourceDelegatePDto { EmailAddress = r.EmailAddress, DisplayName = r.DisplayName }).ToList(),
+                ForwardToDelegates = Prop(processing, "ForwardRequestsToDelegates") == "True",
+                AcceptOrDeclineBookingRequestsAutomatically = Prop(processing, "AutomateProcessing") == "AutoAccept"
+            };
+            list.RecordCount = list.Count = list.ExchangeRecipients.Count;
+            return list;
         }
 
         public bool RemoveDelegates(string szUserName, IList<ExchangeRecipientPDto> alDelegates, string szOrgOU)
         {
-            // Returns true for any delegate list, including null or empty.
-            return true;
+            return SetCalendarProcessing(szUserName, "ResourceDelegates", new Hashtable { { "Remove", Recipients(alDelegates) } });
         }
 
         public bool AddResourceBookInPolicyUsers(string szUserName, IList<ExchangeRecipientPDto> alUsers, string szOrgOU)
         {
-            // Returns true for any user list, including null or empty.
-            return true;
+            return SetCalendarProcessing(szUserName, "BookInPolicy", new Hashtable { { "Add", Recipients(alUsers) } });
         }
 
         public PolicyUserListPDto GetBookInPolicyUsers(string szUserName, string szOrgOU)
         {
-            // Returns null for every user and OU.
-            return null;
+            return PolicyUsers(szUserName, "BookInPolicy");
         }
 
         public bool RemoveBookInPolicyUsers(string szUserName, IList<ExchangeRecipientPDto> alUsers, string szOrgOU)
         {
-            // Returns true for any user list, including null or empty.
-            return true;
+            return SetCalendarProcessing(szUserName, "BookInPolicy", new Hashtable { { "Remove", Recipients(alUsers) } });
         }
 
         public bool AddRequestInPolicyUsers(string szUserName, IList<ExchangeRecipientPDto> alUsers, string szOrgOU)
         {
-            // Returns true for any user list, including null or empty.
-            return true;
+            return SetCalendarProcessing(szUserName, "RequestInPolicy", new Hashtable { { "Add", Recipients(alUsers) } });
         }
 
         public PolicyUserListPDto GetRequestInPolicyUsers(string szUserName, string szOrgOU)
         {
-            // Returns null for every user and OU.
-            return null;
+            return PolicyUsers(szUserName, "RequestInPolicy");
         }
         #endregion
     }

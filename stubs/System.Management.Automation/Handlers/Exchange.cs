@@ -81,7 +81,7 @@ namespace System.Management.Automation.Handlers
             });
             if (error != null)
                 return call.Error(error, ErrorCategory.ResourceExists, primary);
-            var type = call.Has("Shared") ? "SharedMailbox" : call.Has("Room") ? "RoomMailbox" : call.Has("Equipment") ? "EquipmentMailbox" : "UserMailbox";
+            var type = call.Has("Shared") ? "SharedMailbox" : call.Has("PublicFolder") ? "PublicFolderMailbox" : call.Has("Room") ? "RoomMailbox" : call.Has("Equipment") ? "EquipmentMailbox" : "UserMailbox";
             var mailbox = call.With("PrimarySmtpAddress", primary);
             foreach (var p in new[] { "Password", "Shared", "Room", "Equipment", "LinkedCredential" })
                 mailbox.Parameters.Remove(p);
