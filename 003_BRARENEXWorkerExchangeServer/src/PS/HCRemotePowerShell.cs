@@ -104,18 +104,28 @@ namespace BRARENEX.Worker.ExchangeServer.PS
             this.segregationAttribute = segregationAttribute;
         }
         /// <summary>
-        /// Write-only property; sets m_szADAdmin.
+        /// Write-only property; sets m_szADAdmin and the engine's admin for "#adminName" in scripts.
         /// </summary>
         public string ADAdmin
         {
-            set { m_szADAdmin = value; }
+            set
+            {
+                m_szADAdmin = value;
+                if (powerShellEngine != null)
+                    powerShellEngine.ADAdminAccountName = value;
+            }
         }
         /// <summary>
-        /// Write-only property; sets m_szADPassword.
+        /// Write-only property; sets m_szADPassword and the engine's "#adminPassword".
         /// </summary>
         public string ADPassword
         {
-            set { m_szADPassword = value; }
+            set
+            {
+                m_szADPassword = value;
+                if (powerShellEngine != null)
+                    powerShellEngine.ADAdminAccountPassword = value;
+            }
         }
 
         /// <summary> 
