@@ -125,6 +125,7 @@ namespace BRARENEX.Tests
 
             Assert.True(exchange.DeleteVirtualOrganization(organization).IsSuccess);
             Assert.Equal(0, exchange.CheckVirtualOrganizationExists(organization).Count);
+            Assert.False(exchange.GetUserEmailAddresses(Mailbox(org, alice.UserName, first)).IsSuccess);
         }
 
         [Fact]
