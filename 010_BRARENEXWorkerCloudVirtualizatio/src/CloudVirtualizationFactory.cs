@@ -1,14 +1,22 @@
+using System;
+using BRARENEX.Common.Constants;
+
 namespace BRARENEX.Worker.CloudVirtualization
 {
 	public static class CloudVirtualizationFactory
 	{
 		/// <summary>
-		/// The type argument is ignored and null is always returned, so callers must null-check
-		/// before use.
+		/// Gives the worker for the provider (Providers.Azure); any other provider is an error.
 		/// </summary>
 		public static CloudVirtualizationBase Create(string type)
 		{
-			return null;
+			switch ((type ?? "").ToLowerInvariant())
+			{
+				case Providers.Azure:
+					return new AzureVirtualization();
+				default:
+					throw new Exception("Missing cloud virtualization implementation: " + type);
+			}
 		}
 	}
 }

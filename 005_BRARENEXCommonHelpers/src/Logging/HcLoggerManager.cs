@@ -15,7 +15,8 @@ namespace BRARENEX.Common.Logging
             ActiveDirectory,
             IO,
             ServerInfo,
-            WebStats
+            WebStats,
+            CloudVirtualization
         }
 
         private static readonly HcLoggerManager m_Instance = new HcLoggerManager();

@@ -2,5 +2,6 @@ namespace BRARENEX.Common.Provisioning.Dtos.MicrosoftAzure
 {
     public class AzureDeleteVmPDto : AzureSettingsPDto
     {
+        public string MachineName { get; set; }
     }
 }
