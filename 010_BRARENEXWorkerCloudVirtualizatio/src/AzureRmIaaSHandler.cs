@@ -66,7 +66,7 @@ namespace BRARENEX.Worker.CloudVirtualization
 
 		public bool loginToAzure(string loginName, string loginPassword, string subscriptionId)
 		{
-			return Invoke("Connect-AzureRmAccount", "Credential", Credential(loginName, loginPassword), "Subscription", subscriptionId) != null;
+			return loginToAzure(loginName, loginPassword) && Invoke("Select-AzureRmSubscription", "SubscriptionId", subscriptionId) != null;
 		}
 
 		/// <summary>
@@ -74,8 +74,8 @@ namespace BRARENEX.Worker.CloudVirtualization
 		/// </summary>
 		public bool LoginToAzure(string loginName, string loginPassword, string tenantId, string subscriptionId)
 		{
-			return Invoke("Connect-AzureRmAccount", "Credential", Credential(loginName, loginPassword), "TenantId", tenantId,
-				"Subscription", string.IsNullOrEmpty(subscriptionId) ? null : subscriptionId) != null;
+			return Invoke("Connect-AzureRmAccount", "Credential", Credential(loginName, loginPassword), "TenantId", tenantId) != null
+				&& (string.IsNullOrEmpty(subscriptionId) || Invoke("Select-AzureRmSubscription", "SubscriptionId", subscriptionId) != null);
 		}
 
 		

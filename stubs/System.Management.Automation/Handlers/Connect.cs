@@ -18,8 +18,5 @@ namespace System.Management.Automation.Handlers
             call.Session.Connection = Connections.SignIn(tenant, credential);
             return new object[0];
         }
-
-        [CmdletHandler("Select-AzureRmSubscription")]
-        static IEnumerable<object> Accept(Call call) => new object[0];
     }
 }
