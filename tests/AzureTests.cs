@@ -72,15 +72,22 @@ namespace BRARENEX.Tests
                 var added = cloud.AddVirtualMachine(vmSettings, NewMachine(first));
                 Assert.True(added.IsSuccess, added.ErrorDesc);
                 Assert.StartsWith("192.0.2.", added.IpAddress);
-                Assert.True(cloud.AddVirtualMachine(vmSettings, NewMachine(second)).IsSuccess);
+                var shared = new AzureSettingsPDto { Provider = Providers.Azure, UserName = User, Password = Password, NetworkResourceGroup = first + "_RG", VirtualNetworkName = first + "_Vnet" };
+                Assert.True(cloud.AddVirtualMachine(shared, NewMachine(second)).IsSuccess);
                 Assert.StartsWith("192.0.2.", cloud.StartVirtualMachine(new AzureOsTemplatePDto { Provider = Providers.Azure, UserName = User, Password = Password, Region = "westeurope" }, Machine(second)).IpAddress);
+                Assert.True(cloud.RebootVirtualMachine(settings, Machine(second)).IsSuccess);
+                Assert.Equal(VirtualMachineStates.RunningIaas, cloud.GetVMStatus(settings, Machine(second)).Status);
                 Assert.True(cloud.StopVirtualMachine(settings, Machine(first)).IsSuccess);
                 Assert.Equal(VirtualMachineStates.StoppedIaas, cloud.GetVMStatus(settings, Machine(first)).Status);
                 Assert.True(cloud.EditVirtualMachine(settings, Machine(first, "Standard_A2")).IsSuccess);
                 Assert.True(cloud.ExpandHardDisk(settings, new AzureExpandHardDrivePDto { MachineName = first, HardDiskSize = 64 }).IsSuccess);
+                settings.NetworkResourceGroup = shared.NetworkResourceGroup;
+                settings.VirtualNetworkName = shared.VirtualNetworkName;
                 var details = cloud.GetAzureSettings(settings);
                 Assert.True(details.IsSuccess, details.ErrorDesc);
-                Assert.Contains(first + "_RG", details.ResourceGroups);
+                Assert.Contains(second + "_RG", details.ResourceGroups);
+                Assert.Equal(new[] { first + "_Vnet" }, details.VirtualNetworks);
+                Assert.Equal(new[] { first + "_Subnet" }, details.Subnets);
 
                 Assert.True(cloud.DeleteVirtualMachine(settings, new AzureDeleteVmPDto { MachineName = second }).IsSuccess);
                 var gone = cloud.GetVMStatus(settings, Machine(second));

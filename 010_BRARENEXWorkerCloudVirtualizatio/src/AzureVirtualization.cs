@@ -164,8 +164,8 @@ namespace BRARENEX.Worker.CloudVirtualization
 		}
 
 		/// <summary>
-		/// Signs in to the customer's tenant and subscription (the partner's login); no Action is defined
-		/// beyond that.
+		/// Signs in to the customer's tenant and subscription (the partner's login); no other action is
+		/// defined.
 		/// </summary>
 		public override StatusPDto PerformCSPActions(CSPAzurePDto input)
 		{

@@ -1,8 +1,8 @@
 namespace BRARENEX.Common.Provisioning.Dtos.MicrosoftAzure
 {
     /// <summary>
-    /// The Azure account an operation runs under (the fields of MicrosoftAzurePDto, less the tenant, which
-    /// CSPAzurePDto adds), with the status of the answer.
+    /// The Azure account an operation runs under (the fields of MicrosoftAzurePDto but the action and the
+    /// tenant, which CSPAzurePDto adds), with the status of the answer.
     /// </summary>
     public class AzureSettingsPDto : StatusPDto
     {
@@ -11,7 +11,6 @@ namespace BRARENEX.Common.Provisioning.Dtos.MicrosoftAzure
         public string SubscriptionId { get; set; }
         public string NetworkResourceGroup { get; set; }
         public string VirtualNetworkName { get; set; }
-        public string Action { get; set; }
         public string Provider { get; set; }
     }
 }
