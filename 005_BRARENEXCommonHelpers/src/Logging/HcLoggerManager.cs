@@ -16,7 +16,8 @@ namespace BRARENEX.Common.Logging
             IO,
             ServerInfo,
             WebStats,
-            CloudVirtualization
+            CloudVirtualization,
+            FtpServer
         }
 
         private static readonly HcLoggerManager m_Instance = new HcLoggerManager();
