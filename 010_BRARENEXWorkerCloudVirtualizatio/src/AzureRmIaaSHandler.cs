@@ -15,8 +15,9 @@ namespace BRARENEX.Worker.CloudVirtualization
 	/// <summary>
 	/// The AzureRM cmdlets, sent as commands on a local runspace that has the AzureRM module. bool methods
 	/// answer whether the cmdlets succeeded and lookups answer null when they failed; LastError then holds
-	/// the error. A machine's resources are named after it: resource group "vm_RG", public address "vm_IP",
-	/// network card "vm_NIC", OS disk "vm_OsDisk", storage account GetStorageAccountName(vm).
+	/// the error (takeSnapshot and restoreSnapshot, which nothing calls, still answer true and send nothing).
+	/// A machine's resources are named after it: resource group "vm_RG", public address "vm_IP", network
+	/// card "vm_NIC", OS disk "vm_OsDisk", storage account GetStorageAccountName(vm).
 	/// </summary>
 	public class AzureRmIaaSHandler
 	{		
@@ -270,8 +271,8 @@ namespace BRARENEX.Worker.CloudVirtualization
 
 		#region Create a new AZURE VM
 		/// <summary>
-		/// Always returns true and creates nothing; check the status again before relying on the
-		/// machine existing.
+		/// Creates the machine in its resource group, with its public address and network card in the subnet of
+		/// the virtual network (of networkGroupName) and its OS disk as a VHD in the storage account, from the image.
 		/// </summary>
 		public bool createVM(string vmName, string networkGroupName, string location, string storageAccount,
 											string vnetName, string subnetName, string vmSize, string publisher,string offer, string skus,
