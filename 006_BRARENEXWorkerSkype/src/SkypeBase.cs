@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using BRARENEX.Common.Constants.ActiveDirectory;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
@@ -9,15 +11,16 @@ using BRARENEX.Worker.PowerShellCore.Skype;
 namespace BRARENEX.Worker.Skype
 {
     /// <summary>
-    /// Base for server-version workers. Every operation here is a default for a subclass to
-    /// override; the base itself never contacts a server, so a call that is not overridden does
-    /// nothing and returns the default shown.
+    /// Base for server-version workers. Every operation hands on to the PowerShell session of the
+    /// server's version (HcPowerShell); a subclass overrides what its version does otherwise.
     /// </summary>
     public abstract class SkypeBase
     {
-        /// <summary>
-        /// Two logger fields; neither is assigned in this class.
-        /// </summary>
+        private static bool IsBlocked(SkypeFederatedDomainPDto domain)
+        {
+            return string.Equals(domain.DomainType, "Blocked", StringComparison.OrdinalIgnoreCase);
+        }
+
         protected HcLogger _log;
         protected HCLogging m_Logger;
 
@@ -123,21 +126,38 @@ namespace BRARENEX.Worker.Skype
         }
 
         /// <summary>
-        /// Neither the settings nor the logger is read or stored here, so the fields and properties
-        /// stay unset until a subclass or caller assigns them.
+        /// Keeps the connection settings and the logger, and makes the PowerShell session of the server's
+        /// version and the directory manager of its domain.
         /// </summary>
         protected SkypeBase(SkypeServerSettingsPDto settings, HCLogging _logger)
         {
+            _hostName = settings.HostName;
+            _adminUserName = settings.AdminUserName;
+            _adminPassword = settings.AdminUserPassword;
+            _adAdminName = settings.ADAdmin;
+            _adAdminPassword = settings.ADAdminPassword;
+            _domainController = settings.DomainController;
+            m_Logger = _logger;
+            _log = new HcLogger("BRARENEX.Worker.Skype", "Skype_" + _hostName);
+            HcPowerShell = SkypePowerShellFactory.CreateSkypePowerShellObject(settings);
+            HcPowerShell.RpsHost = _hostName;
+            HcPowerShell.RpsUser = _adminUserName;
+            HcPowerShell.RpsUserPassword = _adminPassword;
+            HcPowerShell.ApplicationServiceName = settings.ApplicationServiceName;
+            HcPowerShell.Connect();
+            HcActiveDirectory = ActiveDirectoryFactory.CreateActiveDirectoryObject(settings, _logger);
             // Initialize always returns true, and its result is discarded.
             Initialize();
         }
 
         /// <summary>
-        /// Empty and not virtual, so there is nothing here for a subclass to extend; it holds no
-        /// resources of its own to release.
+        /// Not virtual, so there is nothing here for a subclass to extend; it closes the PowerShell
+        /// session.
         /// </summary>
         public void Dispose()
         {
+            if (HcPowerShell != null)
+                HcPowerShell.Dispose();
         }
 
         protected bool Initialize()
@@ -146,96 +166,99 @@ namespace BRARENEX.Worker.Skype
         }
 
         /// <summary>
-        /// Returns null by default, so callers must treat a null status as "not implemented" rather
-        /// than as success or failure.
+        /// Runs a read on the server, so a wrong host or admin answers a failure.
         /// </summary>
         public virtual StatusPDto CheckConnectivity()
         {
-            return null;
+            return HcPowerShell.CheckConnectivity();
         }
 
         public virtual SkypeRegistrarPoolSitePDto GetRegistrarPoolSite(string poolName)
         {
-            return null;
+            return HcPowerShell.GetRegistrarPoolSite(poolName);
         }
 
         public virtual SkypeRegistrarPoolListPDto GetRegistrarPools()
         {
-            return null;
+            return HcPowerShell.GetRegistrarPools();
         }
 
         public virtual SkypeApplicationServiceListPDto GetApplicationServices()
         {
-            return null;
+            return HcPowerShell.GetApplicationServices();
         }
 
         public virtual SkypeTimeZoneListPDto GetTimeZones()
         {
-            return null;
+            return new SkypeTimeZoneListPDto
+            {
+                TimeZones = TimeZoneInfo.GetSystemTimeZones().Select(zone => new SkypeTimeZonePDto { Id = zone.Id, Name = zone.StandardName, DisplayName = zone.DisplayName }).ToList()
+            };
         }
 
         public virtual StatusPDto AddSipDomain(SkypeSipDomainPDto domain)
         {
-            return null;
+            return HcPowerShell.AddSipDomain(domain);
         }
 
         public virtual StatusPDto DeleteSipDomain(SkypeSipDomainPDto domain)
         {
-            return null;
+            return HcPowerShell.DeleteSipDomain(domain);
         }
 
         public virtual StatusPDto AddSimpleUrl(SkypeSipDomainPDto domain)
         {
-            return null;
+            return HcPowerShell.AddSimpleUrl(domain);
         }
 
         public virtual StatusPDto RemoveSimpleUrl(SkypeSipDomainPDto domain)
         {
-            return null;
+            return HcPowerShell.RemoveSimpleUrl(domain);
         }
 
         public virtual StatusPDto AddSkypeUser(SkypeUserAdvancedSettingsPDto user)
         {
-            return null;
+            StatusPDto status = HcPowerShell.AddUser(user);
+            return status.IsSuccess ? UpdateSkypeUserAdvancedSettings(user) : status;
         }
 
         public virtual StatusPDto DeleteSkypeUser(SkypeUserPDto user)
         {
-            return null;
+            return HcPowerShell.DeleteUser(user);
         }
 
         /// <summary>
-        /// Unlike most lookups here, this returns an empty list, not null, so a caller iterating
-        /// the result needs no null check.
+        /// The enabled users whose SIP address is in the domain.
         /// </summary>
         public virtual SkypeAdvancedUsersListPDto GetSipDomainUsers(SkypeSipDomainPDto domain)
         {
-            return new SkypeAdvancedUsersListPDto();
+            return HcPowerShell.GetSipDomainUsers(domain);
         }
 
         public virtual StatusPDto UpdateSkypeUserAdvancedSettings(SkypeUserAdvancedSettingsPDto user)
         {
-            return null;
+            StatusPDto status = HcPowerShell.UpdateUserTelephonySettings(user);
+            return status.IsSuccess ? HcPowerShell.UpdateUserPolicySettings(user) : status;
         }
 
         public virtual StatusPDto UpdateSkypeUserTelephonySettings(SkypeUserTelephonySettingsPDto user)
         {
-            return null;
+            return HcPowerShell.UpdateUserTelephonySettings(user);
         }
 
         public virtual StatusPDto UpdateSkypeUserPolicySettings(SkypeUserPolicySettingsPDto user)
         {
-            return null;
+            return HcPowerShell.UpdateUserPolicySettings(user);
         }
 
         public virtual SkypeUserAdvancedSettingsPDto GetSkypeUserAdvancedSettings(SkypeUserPDto user)
         {
-            return null;
+            return HcPowerShell.GetUserAdvancedSettings(user);
         }
 
         /// <summary>
-        /// Returns a new empty status rather than null, unlike the other updates, so a null check
-        /// alone cannot tell whether a subclass handled the call.
+        /// Returns a new empty status: forwarding settings are the 2019 worker's (SkypeForBusiness2019),
+        /// so a null check alone cannot tell whether a subclass handled the call.
         /// </summary>
         public virtual StatusPDto UpdateSkypeUserForwardingSettings(SkypeUserForwardingSettingsPDto user)
         {
@@ -277,63 +300,82 @@ namespace BRARENEX.Worker.Skype
 
         public virtual StatusPDto UpdateSkypeUserStatus(SkypeUserStatusPDto user)
         {
-            return null;
+            return HcPowerShell.UpdateUserStatus(user);
         }
 
         public virtual StatusPDto UpdateSkypeUserPin(SkypeUserPinSettingPDto userPinSetting)
         {
-            return null;
+            return HcPowerShell.SetSkypeUserPin(userPinSetting.UserName, userPinSetting.Pin);
         }
 
         public virtual SkypeUserPinSettingPDto GetSkypeUserPinSettings(string skypeUser)
         {
-            return null;
+            return HcPowerShell.GetUserPinSettings(skypeUser);
         }
 
         /// <summary>
         /// Not virtual, so a subclass can only hide it with new; calls made through a SkypeBase
-        /// reference always reach this version and get an empty list.
+        /// reference always reach this version. A user is feasible when the server does not know it yet.
         /// </summary>
         public SkypeBulkUsersListPDto GetBulkUserCreationFeasibility(SkypeBulkUsersListPDto bulkUsers)
         {
-            return new SkypeBulkUsersListPDto();
+            foreach (SkypeBulkUserPDto user in bulkUsers.Users)
+            {
+                user.IsFeasible = !HcPowerShell.CheckUserExists(user).IsSuccess;
+                user.Feasibility = user.IsFeasible ? null : "Exists";
+            }
+            return bulkUsers;
         }
 
         /// <summary>
-        /// Not virtual, like the feasibility check; calls made through the base type always return
-        /// an empty list.
+        /// Not virtual, like the feasibility check; each user's IsFeasible tells whether it was enabled,
+        /// Feasibility the server's message otherwise.
         /// </summary>
         public SkypeBulkUsersListPDto CreateBulkUsers(SkypeBulkUsersListPDto bulkUsers)
         {
-            return new SkypeBulkUsersListPDto();
+            foreach (SkypeBulkUserPDto user in bulkUsers.Users)
+            {
+                StatusPDto status = HcPowerShell.AddUser(user);
+                user.IsFeasible = status.IsSuccess;
+                user.Feasibility = status.ErrorDesc;
+            }
+            return bulkUsers;
         }
 
         /// <summary>
-        /// Returns an empty list by default rather than null.
+        /// The policies of each kind the server holds.
         /// </summary>
         public virtual SkypeUserPoliciesListPDto GetSkypeUserPolicies()
         {
-            return new SkypeUserPoliciesListPDto();
+            return new SkypeUserPoliciesListPDto
+            {
+                ConferencingPolicies = HcPowerShell.GetConferencingPolicies(), ClientVersionPolicies = HcPowerShell.GetClientVersionPolicies(),
+                PinPolicies = HcPowerShell.GetPinPolicies(), ExternalAccessPolicies = HcPowerShell.GetExternalAccessPolicies(),
+                ArchivingPolicies = HcPowerShell.GetArchivingPolicies(), LocationPolicies = HcPowerShell.GetLocationPolicies(),
+                MobilityPolicies = HcPowerShell.GetMobilityPolicies(), PersistentChatPolicies = HcPowerShell.GetPersistentChatPolicies(),
+                ClientPolicies = HcPowerShell.GetClientPolicies(), VoicePolicies = HcPowerShell.GetVoicePolicies(),
+                DialInPolicies = HcPowerShell.GetDialPlanPolicies()
+            };
         }
 
         /// <summary>
         /// The dial plan, mobility, conferencing, persistent chat, archiving, PIN, location,
         /// external access and voice policy groups each follow the same Get/Add/Update/Remove
-        /// pattern, and each returns null by default.
+        /// pattern.
         /// </summary>
         public virtual DialPlanPolicyListPDto GetAllDialPlanPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllDialPlanPolicies();
         }
 
         public virtual StatusPDto AddDialPlanPolicy(DialPlanPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddDialPlanPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateDialPlanPolicy(DialPlanPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateDialPlanPolicy(inputPDto);
         }
 
         /// <summary>
@@ -341,329 +383,334 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual StatusPDto RemoveDialPlanPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveDialPlanPolicy(name);
         }
 
         /// <summary>
-        /// Rules are looked up by dial plan name; the default returns null.
+        /// Rules are looked up by dial plan name.
         /// </summary>
         public virtual NormalizationRulesListPDto GetDialPlanPolicyNormalizationRules(string dialplanName)
         {
-            return null;
+            return HcPowerShell.GetDialPlanPolicyNormalizationRules(dialplanName);
         }
 
         public virtual StatusPDto UpdateDialPlanNormalizationRule(NormalizationRulesPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateDialPlanNormalizationRule(inputPDto);
         }
 
         public virtual MobilityPolicyListPDto GetAllMobilityPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllMobilityPolicies();
         }
 
         public virtual StatusPDto AddMobilityPolicy(MobilityPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddMobilityPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateMobilityPolicy(MobilityPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateMobilityPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemoveMobilityPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveMobilityPolicy(name);
         }
 
         public virtual ConferencingPolicyListPDto GetAllConferencingPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllConferencingPolicies();
         }
 
         public virtual StatusPDto AddConferencingPolicy(ConferencingPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddConferencingPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateConferencingPolicy(ConferencingPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateConferencingPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemoveConferencingPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveConferencingPolicy(name);
         }
 
         public virtual PersistentChatPolicyListPDto GetAllPersistentChatPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllPersistentChatPolicies();
         }
 
         public virtual StatusPDto AddPersistentChatPolicy(PersistentChatPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddPersistentChatPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdatePersistentChatPolicy(PersistentChatPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdatePersistentChatPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemovePersistentChatPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemovePersistentChatPolicy(name);
         }
 
         public virtual ArchivingPolicyListPDto GetAllArchivingPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllArchivingPolicies();
         }
 
         public virtual StatusPDto AddArchivingPolicy(ArchivingPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddArchivingPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateArchivingPolicy(ArchivingPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateArchivingPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemoveArchivingPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveArchivingPolicy(name);
         }
 
         public virtual PinPolicyListPDto GetAllPinPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllPinPolicies();
         }
 
         public virtual StatusPDto AddPinPolicy(PinPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddPinPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdatePinPolicy(PinPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdatePinPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemovePinPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemovePinPolicy(name);
         }
 
         /// <summary>
-        /// Not virtual, so calls made through the base type always return null.
+        /// Not virtual, so calls made through the base type always reach this version.
         /// </summary>
         public PstnUsageListPDto GetPstnUsage()
         {
-            return null;
+            return HcPowerShell.GetPstnUsage();
         }
 
         public virtual LocationPolicyListPDto GetAllLocationPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllLocationPolicies();
         }
 
         public virtual StatusPDto AddLocationPolicy(LocationPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddLocationPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateLocationPolicy(LocationPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateLocationPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemoveLocationPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveLocationPolicy(name);
         }
 
         public virtual ExternalAccessPolicyListPDto GetAllExternalAccessPolicies()
         {
-            return null;
+            return HcPowerShell.GetAllExternalAccessPolicies();
         }
 
         public virtual StatusPDto AddExternalAccessPolicy(ExternalAccessPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddExternalAccessPolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateExternalAccessPolicy(ExternalAccessPolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateExternalAccessPolicy(inputPDto);
         }
 
         public virtual StatusPDto RemoveExternalAccessPolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveExternalAccessPolicy(name);
         }
 
         public virtual VoicePolicyListPDto GetAllVoicePolicies()
         {
-            return null;
+            return HcPowerShell.GetAllVoicePolicies();
         }
 
         public virtual StatusPDto AddVoicePolicy(VoicePolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddVoicePolicy(inputPDto);
         }
 
         public virtual StatusPDto UpdateVoicePolicy(VoicePolicyPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateVoicePolicy(inputPDto);
         }
 
         public virtual StatusPDto RemoveVoicePolicy(string name)
         {
-            return null;
+            return HcPowerShell.RemoveVoicePolicy(name);
         }
 
         public virtual StatusPDto AddFederatedSipDomain(SkypeFederatedDomainPDto domain)
         {
-            return null;
+            return IsBlocked(domain) ? HcPowerShell.AddBlockedFederatedSipDomain(domain) : HcPowerShell.AddAllowedFederatedSipDomain(domain);
         }
 
         public virtual StatusPDto DeleteFederatedSipDomain(SkypeFederatedDomainPDto domain)
         {
-            return null;
+            return IsBlocked(domain) ? HcPowerShell.DeleteBlockedFederatedSipDomain(domain) : HcPowerShell.DeleteAllowedFederatedSipDomain(domain);
         }
 
         /// <summary>
-        /// Returns an empty list by default, where the XMPP federated domain lookup returns null.
+        /// The allowed and the blocked domains in one list, each with its DomainType.
         /// </summary>
         public virtual SkypeFederatedDomainListPDto GetFederatedSipDomains()
         {
-            return new SkypeFederatedDomainListPDto();
+            SkypeFederatedDomainListPDto domains = HcPowerShell.GetAllowedFederatedSipDomains();
+            SkypeFederatedDomainListPDto blocked = HcPowerShell.GetBlockedFederatedSipDomains();
+            if (!blocked.IsSuccess)
+                return blocked;
+            domains.FederatedDomains.AddRange(blocked.FederatedDomains);
+            return domains;
         }
 
         public virtual StatusPDto AddResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return HcPowerShell.AddResponseGroup(group);
         }
 
         public virtual StatusPDto DeleteResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return HcPowerShell.DeleteResponseGroup(group);
         }
 
         public virtual StatusPDto UpdateResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return HcPowerShell.UpdateResponseGroup(group);
         }
 
         /// <summary>
         /// The group, queue, workflow and welcome-message getters take a DTO as the key and return
-        /// a filled DTO; by default they return null.
+        /// a filled DTO.
         /// </summary>
         public virtual SkypeResponseGroupPDto GetResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return HcPowerShell.GetResponseGroup(group);
         }
 
         public virtual StatusPDto AddResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return HcPowerShell.AddResponseQueue(queue);
         }
 
         public virtual StatusPDto DeleteResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return HcPowerShell.DeleteResponseQueue(queue);
         }
 
         public virtual StatusPDto UpdateResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return HcPowerShell.UpdateResponseQueue(queue);
         }
 
         public virtual SkypeResponseQueuePDto GetResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return HcPowerShell.GetResponseQueue(queue);
         }
 
         public virtual StatusPDto CreateWorkflow(SkypeCreateWorkflowPDto workflow)
         {
-            return null;
+            return HcPowerShell.CreateWorkflow(workflow);
         }
 
         public virtual SkypeWorkflowDetailsPDto GetWorkflowDetails(SkypeWorkflowDetailsPDto workflow)
         {
-            return null;
+            return HcPowerShell.GetWorkflowDetails(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowGeneralSettings(SkypeWorkflowGeneralSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowGeneralSettings(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowStatus(SkypeWorkflowStatusPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowStatus(workflow);
         }
 
         /// <summary>
-        /// Anonymity and federation updates share the status DTO with UpdateWorkflowStatus; a
-        /// subclass decides which field each one applies.
+        /// Anonymity and federation updates share the status DTO with UpdateWorkflowStatus; each
+        /// applies its Enabled to its own setting of the workflow.
         /// </summary>
         public virtual StatusPDto UpdateWorkflowAnonymityStatus(SkypeWorkflowStatusPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowAnonymityStatus(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowFederationStatus(SkypeWorkflowStatusPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowFederationStatus(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowIvrSettings(SkypeWorkflowIvrSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowIvrSettings(workflow);
         }
 
         public virtual SkypeWorkflowIvrSettingsPDto GetWorkflowIvrSettings(SkypeWorkflowIvrSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.GetWorkflowIvrSettings(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowManager(SkypeWorkflowManagersSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowManager(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowMusicOnHoldSettings(SkypeWorkflowMusicOnHoldSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowMusicOnHoldSettings(workflow);
         }
 
         public virtual StatusPDto DeleteWorkflow(SkypeWorkflowDeletePDto workflow)
         {
-            return null;
+            return HcPowerShell.DeleteWorkflow(workflow);
         }
 
         public virtual StatusPDto UpdateWorkflowWelcomeMessageSettings(WelcomeMessageSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.UpdateWorkflowWelcomeMessageSettings(workflow);
         }
 
         public virtual WelcomeMessageSettingsPDto GetWorkflowWelcomeMessageSettings(WelcomeMessageSettingsPDto workflow)
         {
-            return null;
+            return HcPowerShell.GetWorkflowWelcomeMessageSettings(workflow);
         }
 
         public virtual StatusPDto AddXmppFederatedDomain(SkypeXmppFederatedDomainPDto domain)
         {
-            return null;
+            return HcPowerShell.AddXmppFederatedDomain(domain);
         }
 
         public virtual StatusPDto UpdateXmppFederatedDomain(SkypeXmppFederatedDomainPDto domain)
         {
-            return null;
+            return HcPowerShell.SetXmppFederatedDomain(domain);
         }
 
         /// <summary>
@@ -671,22 +718,22 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual StatusPDto DeleteXmppFederatedDomain(string domain)
         {
-            return null;
+            return HcPowerShell.DeleteXmppFederatedDomain(domain);
         }
 
         public virtual SkypeXmppFederatedDomainListPDto GetXmppFederatedDomains()
         {
-            return null;
+            return HcPowerShell.GetXmppFederatedDomains();
         }
 
         public virtual StatusPDto AddMeetingConfiguration(MeetingConfigurationPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.AddMeetingConfiguration(inputPDto);
         }
 
         public virtual StatusPDto UpdateMeetingConfiguration(MeetingConfigurationPDto inputPDto)
         {
-            return null;
+            return HcPowerShell.UpdateMeetingConfiguration(inputPDto);
         }
 
         /// <summary>
@@ -694,12 +741,12 @@ namespace BRARENEX.Worker.Skype
         /// </summary>
         public virtual StatusPDto RemoveMeetingConfiguration(string siteName)
         {
-            return null;
+            return HcPowerShell.RemoveMeetingConfiguration(siteName);
         }
 
         public virtual MeetingConfigurationListPDto GetMeetingConfigurations()
         {
-            return null;
+            return HcPowerShell.GetMeetingConfigurations();
         }
     }
 }
