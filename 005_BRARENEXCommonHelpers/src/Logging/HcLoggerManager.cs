@@ -16,6 +16,7 @@ namespace BRARENEX.Common.Logging
             IO,
             ServerInfo,
             WebStats,
+            CloudVirtualization,
             FtpServer
         }
 
