@@ -15,7 +15,8 @@ namespace BRARENEX.Common.Logging
             ActiveDirectory,
             IO,
             ServerInfo,
-            WebStats
+            WebStats,
+            MailServer
         }
 
         private static readonly HcLoggerManager m_Instance = new HcLoggerManager();
