@@ -128,6 +128,7 @@ namespace BRARENEX.Tests
             Assert.Equal(0, Auth("anna@" + name, "first-pw"));
 
             Assert.True(mail.SetUserSettings(Mailbox("anna", "second-pw", 20)).IsSuccess);
+            Thread.Sleep(1100); // Dovecot looks at its passwd file at most once a second
             Assert.Equal(0, Auth("anna@" + name, "second-pw"));
             Assert.NotEqual(0, Auth("anna@" + name, "first-pw"));
             Assert.Equal(20, mail.GetUserSettings(Mailbox("anna")).MailboxSize);
