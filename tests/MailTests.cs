@@ -5,6 +5,7 @@ using System.Linq;
 using System.ServiceModel;
 using System.Threading;
 using BRARENEX.Common.Provisioning.Dtos.MailServer;
+using BRARENEX.Common.Provisioning.Dtos.Rbx;
 using BRARENEX.Provisioning.Services.Interfaces;
 using Xunit;
 
@@ -69,6 +70,12 @@ namespace BRARENEX.Tests
 
             Send("anna@" + name);
             Assert.Equal(1, Messages("anna", 1));
+            var backup = dir + "-backup";
+            var domains = new RbxMailDomainsPDto { BackupPath = backup, MailServerType = "postfix", MailDomainsList = new[] { new RbxMailDomainPDto { MailDomainName = name } } };
+            Assert.True(mail.RbxBackupMailServer(domains).IsSuccess);
+            Assert.Single(Directory.GetFiles(Path.Combine(backup, name, "anna", "new")));
+            Assert.True(File.Exists(Path.Combine(backup, "mail.xml")));
+            Directory.Delete(backup, true);
 
             Assert.True(mail.DeleteUser(Mailbox("anna")).IsSuccess);
             Assert.False(Directory.Exists(Path.Combine(dir, "anna")));

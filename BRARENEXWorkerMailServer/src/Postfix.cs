@@ -117,7 +117,7 @@ namespace BRARENEX.Worker.MailServer
             return Change(new StatusPDto(), status =>
             {
                 string dir;
-                var address = Address(status, mailbox.UserName, mailbox.MailDomainName, out dir);
+                var address = Address(status, mailbox.UserName, "UserName", mailbox.MailDomainName, out dir);
                 if (address == null) return null;
                 if (Taken(status, address)) return null;
                 var maildir = dir + "/" + Key(mailbox.UserName);
@@ -204,7 +204,7 @@ namespace BRARENEX.Worker.MailServer
             {
                 string dir;
                 var target = Mailbox(status, mailbox, Read(Mailboxes));
-                var alias = target == null ? null : Address(status, mailbox.AliasName, mailbox.MailDomainName, out dir);
+                var alias = target == null ? null : Address(status, mailbox.AliasName, "AliasName", mailbox.MailDomainName, out dir);
                 if (alias == null || Taken(status, alias)) return null;
                 var aliases = Read(Aliases);
                 aliases[alias] = target;
@@ -244,7 +244,7 @@ namespace BRARENEX.Worker.MailServer
             return Change(new StatusPDto(), status =>
             {
                 string dir;
-                var list = Address(status, distributionList.ListName, distributionList.MailDomainName, out dir);
+                var list = Address(status, distributionList.ListName, "ListName", distributionList.MailDomainName, out dir);
                 if (list == null || Taken(status, list) || InvalidMembers(status, distributionList)) return null;
                 var lists = Read(Lists);
                 lists[list] = Join(list, (distributionList.Members ?? new List<string>()).Select(Key).Distinct());
@@ -389,11 +389,11 @@ namespace BRARENEX.Worker.MailServer
         }
 
         /// <summary>name@domain for a new address of an existing domain (dir: the domain's mail folder), else null.</summary>
-        private string Address(StatusPDto status, string name, string domainName, out string dir)
+        private string Address(StatusPDto status, string name, string member, string domainName, out string dir)
         {
             dir = null;
             var domain = Key(domainName);
-            if (Invalid(status, name, "Name") || Invalid(status, domain, "MailDomainName")) return null;
+            if (Invalid(status, name, member) || Invalid(status, domain, "MailDomainName")) return null;
             if (!Read(Domains).TryGetValue(domain, out dir)) { Fail(status, "NotFound", "No such mail domain: " + domain); return null; }
             return Key(name) + "@" + domain;
         }
