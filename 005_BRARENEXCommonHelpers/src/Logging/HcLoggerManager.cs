@@ -16,7 +16,8 @@ namespace BRARENEX.Common.Logging
             IO,
             ServerInfo,
             WebStats,
-            MailServer
+            MailServer,
+            FtpServer
         }
 
         private static readonly HcLoggerManager m_Instance = new HcLoggerManager();
