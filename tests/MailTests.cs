@@ -15,13 +15,15 @@ namespace BRARENEX.Tests
     /// The mail job over SOAP against the running program, Debian's Postfix and Dovecot (.ci/services/70-mail.sh).
     /// </summary>
     [Collection("program")]
-    public class MailTests
+    public class MailTests : IDisposable
     {
         readonly IMailServerService mail;
         readonly string name = "m" + Guid.NewGuid().ToString("N").Substring(0, 10) + ".test";
         readonly string dir = Path.Combine(Path.GetTempPath(), "mail-" + Guid.NewGuid().ToString("N"));
 
         public MailTests(ProgramFixture fixture) => mail = fixture.Host.Open<IMailServerService>("MailServerService");
+
+        public void Dispose() => mail.DeleteMailDomain(Domain());
 
         MailServerPDto NewDomain() => new MailServerPDto { MailServerType = "postfix", MailDomainName = name, MailDomainDir = dir };
 
@@ -124,7 +126,6 @@ namespace BRARENEX.Tests
             Assert.True(mail.DeleteMailboxAlias(alias).IsSuccess);
             Assert.True(mail.DeleteList(List()).IsSuccess);
             Assert.Empty(mail.GetAllLists(Domain()).DistributionLists);
-            Assert.True(mail.DeleteMailDomain(Domain()).IsSuccess);
         }
 
         [Fact]
@@ -132,14 +133,14 @@ namespace BRARENEX.Tests
         {
             Assert.True(mail.CreateMailDomain(NewDomain()).IsSuccess);
             Assert.True(mail.CreateUser(Mailbox("anna", "first-pw", 10)).IsSuccess);
+            Thread.Sleep(1100); // Dovecot looks at its passwd file at most once a second
             Assert.Equal(0, Auth("anna@" + name, "first-pw"));
 
             Assert.True(mail.SetUserSettings(Mailbox("anna", "second-pw", 20)).IsSuccess);
-            Thread.Sleep(1100); // Dovecot looks at its passwd file at most once a second
+            Thread.Sleep(1100);
             Assert.Equal(0, Auth("anna@" + name, "second-pw"));
             Assert.NotEqual(0, Auth("anna@" + name, "first-pw"));
             Assert.Equal(20, mail.GetUserSettings(Mailbox("anna")).MailboxSize);
-            Assert.True(mail.DeleteMailDomain(Domain()).IsSuccess);
         }
     }
 }

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.MailServer;
 
@@ -23,7 +24,6 @@ namespace BRARENEX.Worker.MailServer
     public class Postfix : MailServerBase
     {
         private const string Domains = "virtual_domains", Mailboxes = "virtual_mailboxes", Aliases = "virtual_aliases", Lists = "virtual_lists";
-        private static readonly object Changes = new object();
         private readonly string _maps = ConfigurationManager.AppSettings["PostfixMapsFolder"] ?? "/etc/brarenex/mail";
         private readonly string _passwd = ConfigurationManager.AppSettings["DovecotPasswdFile"] ?? "/etc/brarenex/mail/dovecot-passwd";
         private readonly string _owner = ConfigurationManager.AppSettings["MailOwner"] ?? "vmail";
@@ -330,19 +330,16 @@ namespace BRARENEX.Worker.MailServer
         #region Maps, passwd file and programs
 
         /// <summary>
-        /// Runs a change under one lock (the maps are read and written whole); the change answers the maps
-        /// it wrote, which are then rebuilt with postmap before Postfix reloads, or null when it failed.
+        /// The change answers the maps it wrote, which are then rebuilt with postmap before Postfix reloads, or
+        /// null when it failed.
         /// </summary>
         private T Change<T>(T status, Func<T, IEnumerable<string>> change) where T : StatusPDto
         {
             return Do(status, s =>
             {
-                lock (Changes)
-                {
-                    var maps = change(s)?.ToList();
-                    if (maps == null || maps.Any(map => Run(s, "postmap", "hash:" + Path.Combine(_maps, map)))) return;
-                    if (maps.Count > 0) Run(s, "postfix", "reload");
-                }
+                var maps = change(s)?.ToList();
+                if (maps == null || maps.Any(map => Run(s, "postmap", "hash:" + Path.Combine(_maps, map)))) return;
+                if (maps.Count > 0) Run(s, "postfix", "reload");
             });
         }
 
@@ -350,7 +347,7 @@ namespace BRARENEX.Worker.MailServer
         {
             try
             {
-                work(status);
+                using (Lock()) work(status);
             }
             catch (Exception ex)
             {
@@ -358,6 +355,31 @@ namespace BRARENEX.Worker.MailServer
             }
             if (!status.IsSuccess) _log.Error(status.ErrorCode + ": " + status.ErrorDesc);
             return status;
+        }
+
+        /// <summary>
+        /// The maps and the passwd file are read and written whole, by each program on this machine that uses
+        /// them: an operation holds the file .lock in PostfixMapsFolder, which only one can create; one older
+        /// than a minute was left by a program that ended and is taken over.
+        /// </summary>
+        private FileStream Lock()
+        {
+            var file = Path.Combine(_maps, ".lock");
+            while (true)
+            {
+                try
+                {
+                    return new FileStream(file, FileMode.CreateNew, FileAccess.Write, FileShare.None, 1, FileOptions.DeleteOnClose);
+                }
+                catch (IOException) when (File.Exists(file) && File.GetLastWriteTimeUtc(file) > DateTime.UtcNow.AddMinutes(-1))
+                {
+                    Thread.Sleep(50);
+                }
+                catch (IOException)
+                {
+                    File.Delete(file);
+                }
+            }
         }
 
         private static IEnumerable<string> Fail(StatusPDto status, string code, string description)
