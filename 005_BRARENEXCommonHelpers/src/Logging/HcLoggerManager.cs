@@ -17,6 +17,7 @@ namespace BRARENEX.Common.Logging
             ServerInfo,
             WebStats,
             CloudVirtualization,
+            MailServer,
             FtpServer
         }
 
