@@ -16,6 +16,8 @@ namespace BRARENEX.Common.Logging
             IO,
             ServerInfo,
             WebStats,
+            CloudVirtualization,
+            MailServer,
             FtpServer
         }
 
