@@ -90,5 +90,13 @@ namespace BRARENEX.Common.Helpers
             }
             return mainStr;
         }
+
+        /// <summary>
+        /// The message of the exception and of each inner exception, one per line.
+        /// </summary>
+        public static string HCGetCompleteError(this Exception ex)
+        {
+            return Logging.LogHelper.FormatException(ex, false);
+        }
     }
 }

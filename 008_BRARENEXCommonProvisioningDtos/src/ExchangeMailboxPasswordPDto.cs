@@ -1,6 +1,6 @@
 namespace BRARENEX.Common.Provisioning.Dtos
 {
-    public class ExchangeMailboxPasswordPDto : StatusPDto
+    public class ExchangeMailboxPasswordPDto : Exchange.ExchangeMailboxSettingsPDto
     {
     }
 }

@@ -5,8 +5,6 @@ using System.Security;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Lifetime;
 
-using Microsoft.Exchange.WebServices;
-using Microsoft.Exchange.WebServices.Data;
 using BRARENEX.Common.Provisioning.Dtos.Office365;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Worker.Office365.Base;

@@ -6,10 +6,8 @@ namespace BRARENEX.Worker.Office365
     using BRARENEX.Common.Helpers;
     using BRARENEX.Common.Logging;
     using BRARENEX.Common.Provisioning.Dtos;
-    using BRARENEX.Common.Provisioning.Dtos.Constants;
     using BRARENEX.Common.Provisioning.Dtos.Office365;
     using BRARENEX.Worker.Office365.PS;
-    using BRARENEX.Worker.ExchangeServer.Dto;
     using System.Management.Automation;
     using BRARENEX.Worker.ExchangeServer;
     using System;
@@ -21,17 +19,6 @@ namespace BRARENEX.Worker.Office365
     using System.DirectoryServices;
     using System.Net.Http;
     using System.Net.Http.Headers;
-    using Microsoft.IdentityModel.Clients.ActiveDirectory;
-    using Microsoft.SharePoint.Client;
-    using Microsoft.Store.PartnerCenter;
-    using Microsoft.Store.PartnerCenter.Extensions;
-    using Microsoft.Store.PartnerCenter.Models;
-    using Microsoft.Store.PartnerCenter.Models.Customers;
-    using Microsoft.Store.PartnerCenter.Models.Licenses;
-    using Microsoft.Store.PartnerCenter.Models.Subscriptions;
-    using Microsoft.Store.PartnerCenter.Models.Users;
-    using Microsoft.Store.PartnerCenter.RequestContext;
-    using Microsoft.Store.PartnerCenter.Models.Domains;
     using System.Runtime.Serialization.Json;
     #endregion
 
@@ -81,7 +68,8 @@ namespace BRARENEX.Worker.Office365
             this.AdminUserName = settings.AdminUserName;
             this.PrimaryDomain = settings.PrimaryDomain;
 
-            this._powershell = new HCSkypeOnlinePowerShell(this.AdminUserName, this.AdminPassword);
+            this._powershell = new HCSkypeOnlinePowerShell(this.AdminUserName, this.AdminPassword, this.PrimaryDomain);
+            this._powershell.InitializeSkypeOnlinePowerShell();
         }
 
         public SkypeOnlineTenantDetailsPDto GetSkypeTenantDetails(SkypeOnlineSettingsPDto settings)
@@ -90,7 +78,7 @@ namespace BRARENEX.Worker.Office365
             {
                 var result = this._powershell.Invoke(HcSkypeConstants.GetSkypeTenantDetails);
 
-                return null;
+                return result.Resolve<SkypeOnlineTenantDetailsPDto>("tenant");
             }
             catch (Exception e)
             {
@@ -272,7 +260,7 @@ namespace BRARENEX.Worker.Office365
             try
             {
                 var response = this._powershell.Invoke(
-                    string.Format(HcSkypeConstants.GetSkypeOnlineUser, settings.Identity));
+                    string.Format(HcSkypeConstants.GetSkypeOnlineUser, settings.UserName));
 
                 return response.Resolve<SkypeOnlineUserDetailsPDto>("User");
             }
@@ -325,8 +313,8 @@ namespace BRARENEX.Worker.Office365
             var response = this._powershell.Invoke(
                 HcSkypeConstants.GetAllowedDomainsFromSkypeOnline);
 
-            return response.Resolve<List<SkypeOnlineFederatedDomainPDto>>(
-                new List<SkypeOnlineFederatedDomainPDto>().GetType()).ToList();
+            return new SkypeOnlineFederatedDomainListPDto { FederatedDomains = response.Resolve<List<SkypeOnlineFederatedDomainPDto>>(
+                new List<SkypeOnlineFederatedDomainPDto>().GetType()).ToList() };
         }
 
         public SkypeOnlineFederatedDomainListPDto GetBlockedFederatedDomains(
@@ -335,8 +323,8 @@ namespace BRARENEX.Worker.Office365
             var response = this._powershell.Invoke(
                 HcSkypeConstants.GetBlockedDomainsFromSkypeOnline);
 
-            return response.Resolve<List<SkypeOnlineFederatedDomainPDto>>(
-                new List<SkypeOnlineFederatedDomainPDto>().GetType()).ToList();
+            return new SkypeOnlineFederatedDomainListPDto { FederatedDomains = response.Resolve<List<SkypeOnlineFederatedDomainPDto>>(
+                new List<SkypeOnlineFederatedDomainPDto>().GetType()).ToList() };
         }
 
         public StatusPDto RemoveBlockedFederatedDomain(SkypeOnlineFederatedDomainPDto domain)
@@ -375,8 +363,8 @@ namespace BRARENEX.Worker.Office365
             var response =
                 this._powershell.Invoke(
                     string.Format(
-                        HcSkypeConstants.SetFederationSettings, settings.IsEnabled, settings.IsPartnerDiscoveryEnabled,
-                        settings.AllowedDomainMode));
+                        HcSkypeConstants.SetFederationSettings, settings.AllowFederatedUsers, settings.AllowPublicUsers,
+                        settings.TreatDiscoveredPartnersAsUnverified, settings.SharedSipAddressSpace));
 
             return response.Resolve("tenantfederationconfiguration");
         }
@@ -401,7 +389,7 @@ namespace BRARENEX.Worker.Office365
         {
             var response = this._powershell.Invoke(
                 string.Format(
-                    HcSkypeConstants.SkypeOnlineAssignVoicePolicyToUser, userPolicy.UserId,
+                    HcSkypeConstants.SkypeOnlineAssignVoicePolicyToUser, userPolicy.UserName,
                     userPolicy.PolicyName));
 
             return response.Resolve("GrantPolicy");
@@ -415,7 +403,7 @@ namespace BRARENEX.Worker.Office365
         {
             var response = this._powershell.Invoke(
                 string.Format(
-                    HcSkypeConstants.SkypeOnlineAssignDialPlanPolicyToUser, userPolicy.UserId,
+                    HcSkypeConstants.SkypeOnlineAssignDialPlanPolicyToUser, userPolicy.UserName,
                     userPolicy.PolicyName));
 
             return response.Resolve("GrantPolicy");
@@ -429,7 +417,7 @@ namespace BRARENEX.Worker.Office365
         {
             var response = this._powershell.Invoke(
                 string.Format(
-                    HcSkypeConstants.SkypeOnlineAssignConferencingPolicyToUser, userPolicy.UserId,
+                    HcSkypeConstants.SkypeOnlineAssignConferencingPolicyToUser, userPolicy.UserName,
                     userPolicy.PolicyName));
 
             return response.Resolve("GrantPolicy");
@@ -443,7 +431,7 @@ namespace BRARENEX.Worker.Office365
         {
             var response = this._powershell.Invoke(
                 string.Format(
-                    HcSkypeConstants.SkypeOnlineAssignExternalAccessPolicyToUser, userPolicy.UserId,
+                    HcSkypeConstants.SkypeOnlineAssignExternalAccessPolicyToUser, userPolicy.UserName,
                     userPolicy.PolicyName));
 
             return response.Resolve("GrantPolicy");
@@ -457,7 +445,7 @@ namespace BRARENEX.Worker.Office365
         {
             var response = this._powershell.Invoke(
                 string.Format(
-                    HcSkypeConstants.SkypeOnlineAssignArchivingPolicyToUser, userPolicy.UserId,
+                    HcSkypeConstants.SkypeOnlineAssignArchivingPolicyToUser, userPolicy.UserName,
                     userPolicy.PolicyName));
 
             return response.Resolve("GrantPolicy");
@@ -471,7 +459,7 @@ namespace BRARENEX.Worker.Office365
         {
             var response = this._powershell.Invoke(
                 string.Format(
-                    HcSkypeConstants.SkypeOnlineAssignLocationPolicyToUser, userPolicy.UserId,
+                    HcSkypeConstants.SkypeOnlineAssignLocationPolicyToUser, userPolicy.UserName,
                     userPolicy.PolicyName));
 
             return response.Resolve("GrantPolicy");
@@ -485,7 +473,7 @@ namespace BRARENEX.Worker.Office365
         {
             var response = this._powershell.Invoke(
                 string.Format(
-                    HcSkypeConstants.SkypeOnlineAssignClientPolicyToUser, userPolicy.UserId,
+                    HcSkypeConstants.SkypeOnlineAssignClientPolicyToUser, userPolicy.UserName,
                     userPolicy.PolicyName));
 
             return response.Resolve("GrantPolicy");
@@ -499,7 +487,7 @@ namespace BRARENEX.Worker.Office365
         {
             var response = this._powershell.Invoke(
                 string.Format(
-                    HcSkypeConstants.SkypeOnlineAssignMobilityPolicyToUser, userPolicy.UserId,
+                    HcSkypeConstants.SkypeOnlineAssignMobilityPolicyToUser, userPolicy.UserName,
                     userPolicy.PolicyName));
 
             return response.Resolve("GrantPolicy");
@@ -514,8 +502,8 @@ namespace BRARENEX.Worker.Office365
             var response = this._powershell.Invoke(
                 HcSkypeConstants.SkypeOnlineGetConferencingPolicies);
 
-            return response.Resolve<List<SkypeOnlinePolicyPDto>>(
-                new List<SkypeOnlinePolicyPDto>().GetType()).ToList();
+            return new SkypeOnlinePolicyListPDto { Policies = response.Resolve<List<SkypeOnlinePolicyPDto>>(
+                new List<SkypeOnlinePolicyPDto>().GetType()).ToList() };
         }
 
         /// <summary>
@@ -527,8 +515,8 @@ namespace BRARENEX.Worker.Office365
             var response = this._powershell.Invoke(
                 HcSkypeConstants.SkypeOnlineGetExternalAccessPolicies);
 
-            return response.Resolve<List<SkypeOnlinePolicyPDto>>(
-                new List<SkypeOnlinePolicyPDto>().GetType()).ToList();
+            return new SkypeOnlinePolicyListPDto { Policies = response.Resolve<List<SkypeOnlinePolicyPDto>>(
+                new List<SkypeOnlinePolicyPDto>().GetType()).ToList() };
         }
 
         /// <summary>
@@ -540,8 +528,8 @@ namespace BRARENEX.Worker.Office365
             var response = this._powershell.Invoke(
                 HcSkypeConstants.SkypeOnlineGetMobilityPoliciess);
 
-            return response.Resolve<List<SkypeOnlinePolicyPDto>>(
-                new List<SkypeOnlinePolicyPDto>().GetType()).ToList();
+            return new SkypeOnlinePolicyListPDto { Policies = response.Resolve<List<SkypeOnlinePolicyPDto>>(
+                new List<SkypeOnlinePolicyPDto>().GetType()).ToList() };
         }
 
         /// <summary>
@@ -552,8 +540,8 @@ namespace BRARENEX.Worker.Office365
             var response = this._powershell.Invoke(
                 HcSkypeConstants.SkypeOnlineGetClientPolicies);
 
-            return response.Resolve<List<SkypeOnlinePolicyPDto>>(
-                new List<SkypeOnlinePolicyPDto>().GetType()).ToList();
+            return new SkypeOnlinePolicyListPDto { Policies = response.Resolve<List<SkypeOnlinePolicyPDto>>(
+                new List<SkypeOnlinePolicyPDto>().GetType()).ToList() };
         }
 
         /// <summary>
@@ -564,8 +552,8 @@ namespace BRARENEX.Worker.Office365
             var response = this._powershell.Invoke(
                 HcSkypeConstants.SkypeOnlineGetVoicePolicies);
 
-            return response.Resolve<List<SkypeOnlinePolicyPDto>>(
-                new List<SkypeOnlinePolicyPDto>().GetType()).ToList();
+            return new SkypeOnlinePolicyListPDto { Policies = response.Resolve<List<SkypeOnlinePolicyPDto>>(
+                new List<SkypeOnlinePolicyPDto>().GetType()).ToList() };
         }
 
         /// <summary>
@@ -576,8 +564,8 @@ namespace BRARENEX.Worker.Office365
             var response = this._powershell.Invoke(
                 HcSkypeConstants.SkypeOnlineGetDialPlanPolicies);
 
-            return response.Resolve<List<SkypeOnlinePolicyPDto>>(
-                new List<SkypeOnlinePolicyPDto>().GetType()).ToList();
+            return new SkypeOnlinePolicyListPDto { Policies = response.Resolve<List<SkypeOnlinePolicyPDto>>(
+                new List<SkypeOnlinePolicyPDto>().GetType()).ToList() };
         }
 
         /// <summary>
@@ -588,8 +576,8 @@ namespace BRARENEX.Worker.Office365
             var response = this._powershell.Invoke(
                 HcSkypeConstants.SkypeOnlineGetBroadcastMeetingPolicies);
 
-            return response.Resolve<List<SkypeOnlinePolicyPDto>>(
-                new List<SkypeOnlinePolicyPDto>().GetType()).ToList();
+            return new SkypeOnlinePolicyListPDto { Policies = response.Resolve<List<SkypeOnlinePolicyPDto>>(
+                new List<SkypeOnlinePolicyPDto>().GetType()).ToList() };
         }
 
         /// <summary>
@@ -600,8 +588,8 @@ namespace BRARENEX.Worker.Office365
             var response = this._powershell.Invoke(
                 HcSkypeConstants.SkypeOnlineGetOnlineDialOutPolicies);
 
-            return response.Resolve<List<SkypeOnlinePolicyPDto>>(
-                new List<SkypeOnlinePolicyPDto>().GetType()).ToList();
+            return new SkypeOnlinePolicyListPDto { Policies = response.Resolve<List<SkypeOnlinePolicyPDto>>(
+                new List<SkypeOnlinePolicyPDto>().GetType()).ToList() };
         }
 
         /// <summary>
@@ -612,7 +600,7 @@ namespace BRARENEX.Worker.Office365
         {
             var response = this._powershell.Invoke(
                 string.Format(
-                    HcSkypeConstants.SkypeOnlineGetSkypeOnlineUserPolicies, userPolicy.UserId));
+                    HcSkypeConstants.SkypeOnlineGetSkypeOnlineUserPolicies, userPolicy.UserName));
 
             return response.ResolveUserPolicy();
         }

@@ -3,20 +3,6 @@ namespace BRARENEX.Worker.Office365.CSP
     using BRARENEX.Common.Helpers;
     using BRARENEX.Common.Provisioning.Dtos;
     using BRARENEX.Common.Provisioning.Dtos.Office365;
-    using Microsoft.Store.PartnerCenter;
-    using Microsoft.Store.PartnerCenter.Exceptions;
-    using Microsoft.Store.PartnerCenter.Models;
-    using Microsoft.Store.PartnerCenter.Models.Assets;
-    using Microsoft.Store.PartnerCenter.Models.Customers;
-    using Microsoft.Store.PartnerCenter.Models.Invoices;
-    using Microsoft.Store.PartnerCenter.Models.Licenses;
-    using Microsoft.Store.PartnerCenter.Models.Marketplace;
-    using Microsoft.Store.PartnerCenter.Models.Offers;
-    using Microsoft.Store.PartnerCenter.Models.Orders;
-    using Microsoft.Store.PartnerCenter.Models.Query;
-    using Microsoft.Store.PartnerCenter.Models.Subscriptions;
-    using Microsoft.Store.PartnerCenter.Models.Users;
-    using Microsoft.IdentityModel.Clients.ActiveDirectory;
     using Newtonsoft.Json;
     using NullGuard;
     using Office365Provisioning;
@@ -24,7 +10,6 @@ namespace BRARENEX.Worker.Office365.CSP
     using System.DirectoryServices;
     using System.Security;
     using System.Security.AccessControl;
-    using CreditCard = Microsoft.Store.PartnerCenter.Models.Customers.CreditCard;
     using Office365OrganizationPDto = Common.Provisioning.Dtos.Office365.Office365OrganizationPDto;
     using Office365UserLicencesPDto = Common.Provisioning.Dtos.Office365.Office365UserLicencesPDto;
 

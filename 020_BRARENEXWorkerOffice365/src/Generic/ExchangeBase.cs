@@ -3,9 +3,7 @@ using System.Management.Automation.Runspaces;
 using System.Security.Principal;
 using System.Security;
 
-using Microsoft.Exchange.WebServices.Data;
 
-using BRARENEX.Common.Logging.BusinessObjects;
 
 namespace BRARENEX.Worker.Office365.Generic
 {

@@ -4,13 +4,12 @@ using System.Security;
 using System.DirectoryServices;
 using System.Collections;
 using System.Management.Automation;
+using BRARENEX.Worker.ExchangeServer.PS;
 using System.Management.Automation.Runspaces;
 using System.Text.RegularExpressions;
 
 using Newtonsoft.Json.Linq;
 using BRARENEX.Worker.Office365.Generic;
-using BRARENEX.Common.HcLogger;
-using BRARENEX.Common.Helper;
 using BRARENEX.Common.Provisioning.Dtos.Office365;
 using BRARENEX.Common.Provisioning.Dtos;
 
@@ -27,7 +26,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// commands.
         /// </summary>
         private HCRemotePowerShellEngine m_ExchangeEngine;
-        private HCO365PowerShellEngine  m_O365Engine;
+        private HCPowerShellEngine  m_O365Engine;
         private string m_EXCHProxy;
         private string m_TargetDomain;
         private string m_UserName;

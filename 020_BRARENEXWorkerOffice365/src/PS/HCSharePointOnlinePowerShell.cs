@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Management.Automation;
+using BRARENEX.Worker.ExchangeServer.PS;
 using System.Management.Automation.Language;
 using System.Management.Automation.Runspaces;
 using System.Security;
@@ -111,15 +113,15 @@ namespace BRARENEX.Worker.Office365.PS
 
             foreach (PSObject obj in results)
             {
-                SharePointOnlineWebTemplate template = new SharePointOnlineWebTemplate();
+                SharePointOnlineWebTemplatePDto template = new SharePointOnlineWebTemplatePDto();
                 // A member whose Value is null maps to an empty string, 0 or false instead of
                 // failing the whole list.
-                template.title = obj.Members["Title"].Value != null ? obj.Members["Title"].Value.ToString() : string.Empty;
-                template.name = obj.Members["Name"].Value != null ? obj.Members["Name"].Value.ToString() : string.Empty;
-                template.LocaleId = obj.Members["LocaleId"].Value != null ? uint.Parse(obj.Members["LocaleId"].Value.ToString()) : 0;
+                template.Name = obj.Members["Title"].Value != null ? obj.Members["Title"].Value.ToString() : string.Empty;
+                template.TemplateId = obj.Members["Name"].Value != null ? obj.Members["Name"].Value.ToString() : string.Empty;
+                template.Lcid = obj.Members["LocaleId"].Value != null ? obj.Members["LocaleId"].Value.ToString() : string.Empty;
                 template.IsHidden = obj.Members["IsCustomTemplate"].Value != null ? bool.Parse(obj.Members["IsCustomTemplate"].Value.ToString()) : false;
                 template.CompatibilityLevel = obj.Members["Compatibilitylevel"].Value != null ? int.Parse(obj.Members["Compatibilitylevel"].Value.ToString()) : 0;
-                siteTemplates.SharePointOnlineWebTemplates.Add(template);
+                siteTemplates.SharePointWebTemplates.Add(template);
             }
 
             return siteTemplates;
@@ -252,6 +254,26 @@ namespace BRARENEX.Worker.Office365.PS
         public virtual SharePointOnlineSiteDetails GetSharePointSiteDetails(SharePointOnlineSitePDto site)
         {
             SharePointOnlineSiteDetails details = new SharePointOnlineSiteDetails();
+            hcSharePointOnlinePowerShell.Streams.Error.Clear();
+            ICollection<PSObject> results = RunCommand("Get-SPOSite -Identity " + QuotePSArgument(site.Url) + " -Detailed");
+            PSObject obj = results == null ? null : results.FirstOrDefault();
+            if (obj == null)
+            {
+                details.ErrorCode = "1001";
+                details.ErrorMessage = string.Join(Environment.NewLine, hcSharePointOnlinePowerShell.Streams.Error);
+                return details;
+            }
+            details.Url = obj.Members["Url"].Value?.ToString();
+            details.Title = obj.Members["Title"].Value?.ToString();
+            details.Owner = obj.Members["Owner"].Value?.ToString();
+            details.LocaleId = obj.Members["LocaleId"].Value?.ToString();
+            details.TemplateId = obj.Members["Template"].Value?.ToString();
+            details.Status = obj.Members["Status"].Value?.ToString();
+            details.StorageQuota = Convert.ToInt32(obj.Members["StorageQuota"].Value);
+            details.ResourceQuota = Convert.ToInt32(obj.Members["ResourceQuota"].Value);
+            details.StorageUsageCurrent = Convert.ToInt32(obj.Members["StorageUsageCurrent"].Value);
+            details.ResourceUsageCurrent = Convert.ToInt32(obj.Members["ResourceUsageCurrent"].Value);
+            details.SubsiteCount = Convert.ToInt32(obj.Members["Webs"].Value);
             return details;
         }
 
@@ -269,22 +291,22 @@ namespace BRARENEX.Worker.Office365.PS
                 // it. For example, a null value or the text "n/a" both give 15.
                 int compLevel = 15;
 
-                SharePointOnlineSite site = new SharePointOnlineSite();
+                SharePointOnlineSiteDetails site = new SharePointOnlineSiteDetails();
                 site.Title = obj.Members["Title"].Value != null ? obj.Members["Title"].Value.ToString() : string.Empty;
-                site.Webs = obj.Members["Compatibilitylevel"].Value != null ? int.Parse(obj.Members["Compatibilitylevel"].Value.ToString()) : 0;
+                site.SubsiteCount = obj.Members["Compatibilitylevel"].Value != null ? int.Parse(obj.Members["Compatibilitylevel"].Value.ToString()) : 0;
                 site.Url = obj.Members["Url"].Value != null ? obj.Members["Url"].Value.ToString() : string.Empty;
                 // Unlike the other fields, this one uses TryParse, so bad text keeps the default
                 // instead of throwing.
                 if (obj.Members["DistributionGroupQuota"].Value != null)
                     int.TryParse(obj.Members["DistributionGroupQuota"].Value.ToString(), out compLevel);
-                site.StorageUsage = compLevel;
+                site.StorageUsageCurrent = compLevel;
                 // bool.Parse accepts only "True" or "False", in any letter case, and throws on
                 // anything else. The same applies to int.Parse in the other readers, which throws
                 // on non-integer text.
                 site.IsHubSite = obj.Members["IsHubSite"].Value != null ? bool.Parse(obj.Members["IsHubSite"].Value.ToString()) : false;
                 site.IsGroup = obj.Members["IsGroup"].Value != null ? bool.Parse(obj.Members["IsGroup"].Value.ToString()) : false;
                 site.IsTeams = obj.Members["IsTeamsConnected"].Value != null ? bool.Parse(obj.Members["IsTeamsConnected"].Value.ToString()) : false;
-                sitesList.SharePointOnlineSites.Add(site);
+                sitesList.Sites.Add(site);
             }
 
             return sitesList;
@@ -312,7 +334,7 @@ namespace BRARENEX.Worker.Office365.PS
         {
             StatusPDto result = new StatusPDto();
             result.Successful = false;
-            RunCommand("remove-sposito " + QuotePSArgument(group.Url));
+            RunCommand("Remove-SPOSiteGroup -Site " + QuotePSArgument(group.Url) + " -Identity " + QuotePSArgument(group.GroupName));
             Task.Delay(1500).Wait();
             result.Successful = true;
             return result;
@@ -322,20 +344,93 @@ namespace BRARENEX.Worker.Office365.PS
         {
             StatusPDto result = new StatusPDto();
             result.Successful = false;
+            foreach (SharePointOnlineUserPDto user in group.UsersToAdd ?? new List<SharePointOnlineUserPDto>())
+                RunChecked(result, "Add-SPOUser -Site " + QuotePSArgument(group.Url) + " -LoginName " + QuotePSArgument(user.UserName) + " -Group " + QuotePSArgument(group.GroupName));
+            foreach (SharePointOnlineUserPDto user in group.UsersToRemove ?? new List<SharePointOnlineUserPDto>())
+                RunChecked(result, "Remove-SPOUser -Site " + QuotePSArgument(group.Url) + " -LoginName " + QuotePSArgument(user.UserName) + " -Group " + QuotePSArgument(group.GroupName));
+            result.Successful = result.Errors.Count == 0;
             return result;
+        }
+
+        /// <summary>Runs the command; its errors go to the result's Errors and ErrorMessage.</summary>
+        private void RunChecked(StatusPDto result, string szPSCmd)
+        {
+            hcSharePointOnlinePowerShell.Streams.Error.Clear();
+            if (RunCommand(szPSCmd) != null && !hcSharePointOnlinePowerShell.HadErrors)
+                return;
+            foreach (ErrorRecord error in hcSharePointOnlinePowerShell.Streams.Error)
+                result.Errors.Add(error.ToString());
+            result.ErrorMessage = string.Join(Environment.NewLine, result.Errors);
+        }
+
+        /// <summary>The permission levels of the named group, or of all the site's groups when no group is named.</summary>
+        private SharePointOnlineRoleListPDto GetRoles(string url, string groupName)
+        {
+            SharePointOnlineRoleListPDto rolesList = new SharePointOnlineRoleListPDto { SharePointRoles = new List<SharePointOnlineRolePDto>() };
+            string szPSCmd = "Get-SPOSiteGroup -Site " + QuotePSArgument(url) + (groupName != null ? " -Group " + QuotePSArgument(groupName) : "");
+            hcSharePointOnlinePowerShell.Streams.Error.Clear();
+            ICollection<PSObject> results = RunCommand(szPSCmd);
+            if (results == null || hcSharePointOnlinePowerShell.HadErrors)
+            {
+                rolesList.ErrorCode = "1001";
+                rolesList.ErrorMessage = string.Join(Environment.NewLine, hcSharePointOnlinePowerShell.Streams.Error);
+                return rolesList;
+            }
+            foreach (PSObject obj in results)
+                foreach (object role in obj.Members["Roles"].Value as IEnumerable<object> ?? new object[0])
+                    if (!rolesList.SharePointRoles.Any(r => r.RoleName == role.ToString()))
+                        rolesList.SharePointRoles.Add(new SharePointOnlineRolePDto { RoleName = role.ToString() });
+            return rolesList;
+        }
+
+        /// <summary>The users of the site, of one of its groups, or the one user named.</summary>
+        private SharePointOnlineUserListPDto GetUsers(string url, string groupName, string loginName)
+        {
+            SharePointOnlineUserListPDto usersList = new SharePointOnlineUserListPDto { Users = new List<SharePointOnlineUserPDto>() };
+            string szPSCmd = "Get-SPOUser -Site " + QuotePSArgument(url) + (groupName != null ? " -Group " + QuotePSArgument(groupName) : "") +
+                (loginName != null ? " -LoginName " + QuotePSArgument(loginName) : "");
+            hcSharePointOnlinePowerShell.Streams.Error.Clear();
+            ICollection<PSObject> results = RunCommand(szPSCmd);
+            if (results == null || hcSharePointOnlinePowerShell.HadErrors)
+            {
+                usersList.ErrorCode = "1001";
+                usersList.ErrorMessage = string.Join(Environment.NewLine, hcSharePointOnlinePowerShell.Streams.Error);
+                return usersList;
+            }
+            foreach (PSObject obj in results)
+                usersList.Users.Add(new SharePointOnlineUserPDto
+                {
+                    UserName = obj.Members["LoginName"].Value?.ToString(),
+                    DisplayName = obj.Members["DisplayName"].Value?.ToString(),
+                    GroupName = groupName,
+                    SiteUrl = url
+                });
+            return usersList;
         }
 
         public virtual StatusPDto UpdateSharePointGroupRoles(SharePointOnlineUpdateGroupRolesPDto group)
         {
             StatusPDto result = new StatusPDto();
             result.Successful = false;
+            string szPSCmd = "Set-SPOSiteGroup -Site " + QuotePSArgument(group.Url) + " -Identity " + QuotePSArgument(group.GroupName);
+            if (group.SharePointRolesToAdd != null && group.SharePointRolesToAdd.Count > 0)
+                szPSCmd += " -PermissionLevelsToAdd " + string.Join(",", group.SharePointRolesToAdd.Select(r => QuotePSArgument(r.RoleName)));
+            if (group.SharePointRolesToRemove != null && group.SharePointRolesToRemove.Count > 0)
+                szPSCmd += " -PermissionLevelsToRemove " + string.Join(",", group.SharePointRolesToRemove.Select(r => QuotePSArgument(r.RoleName)));
+            RunChecked(result, szPSCmd);
+            result.Successful = result.Errors.Count == 0;
             return result;
         }
 
         public virtual SharePointOnlineRoleListPDto GetSharePointGroupRoles(SharePointOnlineGroupPDto group)
         {
-            SharePointOnlineRoleListPDto rolesList = new SharePointOnlineRoleListPDto();
-            return rolesList;
+            return GetRoles(group.Url, group.GroupName);
+        }
+
+        /// <summary>The permission levels the site's groups hold, each once.</summary>
+        public virtual SharePointOnlineRoleListPDto GetSharePointOnlineSiteRoles(SharePointOnlineSitePDto site)
+        {
+            return GetRoles(site.Url, null);
         }
 
         public virtual SharePointOnlineGroupListPDto GetSharePointSiteGroups(SharePointOnlineSitePDto site)
@@ -350,14 +445,14 @@ namespace BRARENEX.Worker.Office365.PS
 
             foreach (PSObject obj in results)
             {
-                SharePointOnlineGroup group = new SharePointOnlineGroup();
-                group.Name = obj.Members["Title"].Value != null ? obj.Members["Title"].Value.ToString() : string.Empty;
+                SharePointOnlineGroupPDto group = new SharePointOnlineGroupPDto();
+                group.GroupName = obj.Members["Title"].Value != null ? obj.Members["Title"].Value.ToString() : string.Empty;
                 group.DisplayName = obj.Members["OwnerTitle"].Value != null ? obj.Members["OwnerTitle"].Value.ToString() : string.Empty;
-                group.Owner = obj.Members["LoginName"].Value != null ? obj.Members["LoginName"].Value.ToString() : string.Empty;
+                group.LoginName = obj.Members["LoginName"].Value != null ? obj.Members["LoginName"].Value.ToString() : string.Empty;
                 // The site URL comes from the request, not from the returned object, so every
                 // group in the list carries the URL that was asked for.
                 group.Url = site.Url;
-                groupsList.SharePointOnlineGroups.Add(group);
+                groupsList.Groups.Add(group);
             }
 
             return groupsList;
@@ -365,8 +460,7 @@ namespace BRARENEX.Worker.Office365.PS
 
         public virtual SharePointOnlineUserListPDto GetSharePointGroupUsers(SharePointOnlineGroupPDto group)
         {
-            SharePointOnlineUserListPDto usersList = new SharePointOnlineUserListPDto();
-            return usersList;
+            return GetUsers(group.Url, group.GroupName, null);
         }
 
         public virtual StatusPDto CreateSharePointUser(SharePointOnlineUserPDto user)
@@ -410,19 +504,24 @@ namespace BRARENEX.Worker.Office365.PS
 
         public virtual SharePointOnlineUserPDto GetSharePointUserDetails(SharePointOnlineUserPDto user)
         {
-            SharePointOnlineUserPDto details = new SharePointOnlineUserPDto();
+            SharePointOnlineUserListPDto usersList = GetUsers(user.SiteUrl, null, user.UserName);
+            SharePointOnlineUserPDto details = usersList.Users.FirstOrDefault() ?? new SharePointOnlineUserPDto
+            {
+                ErrorCode = "1001",
+                ErrorMessage = usersList.ErrorMessage ?? "User " + user.UserName + " not found"
+            };
             return details;
         }
 
         public virtual SharePointOnlineUserListPDto GetSharePointSiteUsers(SharePointOnlineSitePDto site)
         {
-            SharePointOnlineUserListPDto usersList = new SharePointOnlineUserListPDto();
-            return usersList;
+            return GetUsers(site.Url, null, null);
         }
 
+        /// <summary>Runs the command text as RunCommand does; false when it failed or reported errors.</summary>
         public bool ExcecutePSCommand(string szPipelinedCmd)
         {
-            return true;
+            return RunCommand(szPipelinedCmd) != null && !hcSharePointOnlinePowerShell.HadErrors;
         }
 
         /// <summary>

@@ -1,18 +1,16 @@
+using System;
 using System.Collections.Generic;
+using System.Security;
 using System.Collections.ObjectModel;
 using System.Management.Automation;
+using BRARENEX.Worker.ExchangeServer.PS;
 using System.Management.Automation.Runspaces;
 
 using BRARENEX.Common;
-using BRARENEX.Common.CLI;
 using BRARENEX.Common.Helpers;
-using BRARENEX.Common.Constants.BusinessRules.Database;
-using BRARENEX.Common.Providers;
 
 using BRARENEX.Common.Logging;
-using BRARENEX.Common.Logging.Enums;
 
-using BRARENEX.Common.Engines.Session;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.Office365;
 
@@ -61,9 +59,32 @@ namespace BRARENEX.Worker.Office365.PS
 
         #region General Method
 
+        /// <summary>
+        /// Signs in to the tenant (New-CsOnlineSession with the administrator account) and imports the session into
+        /// this engine's runspace; a refused sign-in throws with the shell's message.
+        /// </summary>
         public bool InitializeSkypeOnlinePowerShell()
         {
+            SecureString password = new SecureString();
+            foreach (char c in this.szDomainPassword ?? string.Empty)
+                password.AppendChar(c);
+            this.myRunSpace.SessionStateProxy.SetVariable("cred", new PSCredential(this.szDomainUser, password));
+            this.ps = PowerShell.Create();
+            this.ps.Runspace = this.myRunSpace;
+            SkypeOnlineResponse response = this.Invoke("$session = New-CsOnlineSession -Credential $cred\nImport-PSSession $session");
+            if (response.ErrorMessage.Length > 0)
+                throw new InvalidOperationException(response.ErrorMessage);
             return true;
+        }
+
+        /// <summary>Runs the command text in the signed-in session and gives its objects and errors.</summary>
+        public SkypeOnlineResponse Invoke(string szCommand)
+        {
+            this.ps.Commands.Clear();
+            this.ps.Streams.Error.Clear();
+            this.ps.AddScript(szCommand);
+            ICollection<PSObject> results = this.ps.Invoke();
+            return new SkypeOnlineResponse(results, this.ps.Streams.Error.ReadAll());
         }
         #endregion general methods
 

@@ -1,7 +1,6 @@
 using System.Net.Http;
 using Newtonsoft.Json;
 using Microsoft.Rest;
-using BRARENEX.Worker.Office365.CSP.Models;
 
 namespace BRARENEX.Worker.Office365.CSP.Network
 {
