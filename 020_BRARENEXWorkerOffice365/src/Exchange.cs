@@ -1,6 +1,9 @@
 using BRARENEX.Common.Helpers;
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Management.Automation.Runspaces;
 using System.Security;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Lifetime;
@@ -33,7 +36,7 @@ namespace BRARENEX.Worker.Office365
         private BRARENEX.Worker.Office365.PS.HCRemotePowerShellO365 pHCO365NonAdminPSSrvc;
 
         /// <summary>
-        /// Starts false. No member shown here changes it.
+        /// Whether both sessions (Exchange Online and MSOnline) opened in the constructor.
         /// </summary>
         private bool isConnected = false;
         /// <summary>
@@ -58,21 +61,36 @@ namespace BRARENEX.Worker.Office365
         private string m_sScriptLog;
 
         /// <summary>
-        /// As written, the getter always returns null. Callers that read it after a failed call get
-        /// null, never a message.
+        /// The error text of the last command that failed, or of a session that could not be opened.
         /// </summary>
         public string ErrorReason
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return pHCO365AdminPSSrvc?.ErrorMsg; }
+        }
+
+        private const string FullAccess = "FullAccess";
+        private const string SendAs = "SendAs";
+
+        private PS.HCRemotePowerShellO365 Shell
+        {
+            get { return pHCO365AdminPSSrvc; }
         }
 
         /// <summary>
-        /// The constructor body is empty. The host, user, password and tenant id passed in are not
-        /// copied into the m_s fields, so those fields keep their default of null.
+        /// Copies the host, user, password and tenant id into the m_s fields and opens the admin
+        /// sessions: Exchange Online (remote PowerShell on the host) and MSOnline.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Exchange(string szHost, string szUser, string szPwd, string szTenantId){}
+        public Exchange(string szHost, string szUser, string szPwd, string szTenantId)
+        {
+            m_sHCHost = szHost;
+            m_sHCUser = szUser;
+            m_sHCPassword = szPwd;
+            m_sO365TenantId = szTenantId;
+            pHCO365AdminPSSrvc = new PS.HCRemotePowerShellO365(szHost, szUser, szPwd, false, szTenantId);
+            isConnected = pHCO365AdminPSSrvc.CheckRpsServerConnectivity() && pHCO365AdminPSSrvc.CheckO365Connectivity();
+        }
 
         /// <summary>
         /// Does nothing as written. It is safe to call any number of times and in any order.
@@ -80,17 +98,24 @@ namespace BRARENEX.Worker.Office365
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CommitLog() { }
         /// <summary>
-        /// Always returns true, whatever the connection state and whatever isConnected holds.
+        /// Whether the constructor could open both sessions with the credentials it was given.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool CheckConnectivity() { return true; }
+        public bool CheckConnectivity()
+        {
+            return isConnected;
+        }
 
         /// <summary>
-        /// Has an empty body and releases nothing. The class does not declare IDisposable here, so
-        /// a using block will not call this method unless the base type implements that interface.
+        /// Closes the sessions. The class does not declare IDisposable here, so a using block will
+        /// not call this method unless the base type implements that interface.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Dispose() { }
+        public void Dispose()
+        {
+            if (pHCO365AdminPSSrvc != null)
+                pHCO365AdminPSSrvc.Dispose();
+        }
 
         #region Mail Domain Actions With Service
         /// <summary>
@@ -98,27 +123,39 @@ namespace BRARENEX.Worker.Office365
         /// result must check for null first.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddOrganizationMailDomain(ExchangeMailDomainPDto domainInfo) { return null; }
+        public override StatusPDto AddOrganizationMailDomain(ExchangeMailDomainPDto domainInfo)
+        {
+            return Status(Shell.AddDomain(domainInfo.MailDomain));
+        }
 
         /// <summary>
         /// Returns null. Treat a null result as "no status reported", never as success.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto DeleteOrganizationMailDomain(ExchangeMailDomainPDto domainInfo) { return null; }
+        public override StatusPDto DeleteOrganizationMailDomain(ExchangeMailDomainPDto domainInfo)
+        {
+            return Status(Shell.RemoveDomain(domainInfo.MailDomain));
+        }
 
         /// <summary>
         /// Returns null, so a confirmation result cannot be told apart from a failure by the value
         /// alone.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto ConfirmMailDomain(ExchangeMailDomainPDto domainInfo) { return null; }
+        public override StatusPDto ConfirmMailDomain(ExchangeMailDomainPDto domainInfo)
+        {
+            return Status(Shell.ConfirmDomain(domainInfo.MailDomain));
+        }
 
         /// <summary>
         /// Returns null, not a StatusPDto that says the domain exists or does not. An existence
         /// check must not dereference the result.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto CheckMailDomainExists(ExchangeMailDomainPDto domainInfo){return null;}
+        public override StatusPDto CheckMailDomainExists(ExchangeMailDomainPDto domainInfo)
+        {
+            return new StatusPDto { Count = Shell.CheckDomainExists(domainInfo.MailDomain) ? 1 : 0 };
+        }
         
             #endregion
 
@@ -128,18 +165,28 @@ namespace BRARENEX.Worker.Office365
         /// Returns null, not an empty list. Code that iterates the domains must guard against null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeMailDomainListPDto GetMailDomains() { return null; }
+        public override ExchangeMailDomainListPDto GetMailDomains()
+        {
+            return Shell.GetDomains("Verified");
+        }
         
         /// <summary>
         /// Same contract as GetMailDomains: the result is null, not an empty list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeMailDomainListPDto GetUnverifiedMailDomains() { return null; }
+        public override ExchangeMailDomainListPDto GetUnverifiedMailDomains()
+        {
+            return Shell.GetUnverifiedDomains();
+        }
         /// <summary>
         /// The argument is ignored and the result is null, so no DNS record data comes back.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeMailDomainPDto GetUnverifiedMailDomainDnsRecord(ExchangeMailDomainPDto mailDomainPDto) { return null; }        
+        public override ExchangeMailDomainPDto GetUnverifiedMailDomainDnsRecord(ExchangeMailDomainPDto mailDomainPDto)
+        {
+            var text = Shell.GetUnverifiedDomainDnsRecord(mailDomainPDto.MailDomain);
+            return text == null ? null : new ExchangeMailDomainPDto { MailDomain = mailDomainPDto.MailDomain, MailDomainType = "TXT", ReturnedObject = text };
+        }
 
         #endregion
 
@@ -149,7 +196,10 @@ namespace BRARENEX.Worker.Office365
         /// Returns null whatever mailboxInfo holds, including when it is null itself.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto DeleteUser(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override StatusPDto DeleteUser(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Status(Shell.DeleteMailbox(mailboxInfo.UserName, false));
+        }
 
 
 
@@ -158,38 +208,56 @@ namespace BRARENEX.Worker.Office365
         /// object.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchGeneralPropertiesPDto GetMailboxGeneralSettings(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override ExchGeneralPropertiesPDto GetMailboxGeneralSettings(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Shell.GetMailboxGeneralSettings(mailboxInfo.UserName);
+        }
 
         /// <summary>
         /// Returns null for the advanced settings in every case.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchAdvancePropertiesPDto GetMailboxAdvancedSettings(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override ExchAdvancePropertiesPDto GetMailboxAdvancedSettings(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Shell.GetMailboxAdvancedSettings(mailboxInfo.UserName);
+        }
 
 
         /// <summary>
         /// Both arguments are ignored and the result is null. Nothing is written to the mailbox.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto UpdateMailboxGeneralSettings(ExchangeMailboxSettingsPDto mailboxInfo, ExchGeneralPropertiesPDto oProperties) { return null; }
+        public override StatusPDto UpdateMailboxGeneralSettings(ExchangeMailboxSettingsPDto mailboxInfo, ExchGeneralPropertiesPDto oProperties)
+        {
+            return Status(Shell.UpdateMailboxGeneralSettings(mailboxInfo.UserName, oProperties));
+        }
         
         /// <summary>
         /// Both arguments are ignored and the result is null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto UpdateMailboxAdvancedSettings(ExchangeMailboxSettingsPDto mailboxInfo, ExchAdvancePropertiesPDto oProperties) { return null; }
+        public override StatusPDto UpdateMailboxAdvancedSettings(ExchangeMailboxSettingsPDto mailboxInfo, ExchAdvancePropertiesPDto oProperties)
+        {
+            return Status(Shell.UpdateMailboxAdvancedSettings(mailboxInfo.UserName, oProperties));
+        }
 
         /// <summary>
         /// Returns null, not a forwarding object with an empty address.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeMailboxForwardingPDto GetUserForwardingAddress(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override ExchangeMailboxForwardingPDto GetUserForwardingAddress(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Shell.GetMailboxForwardingAdress(mailboxInfo.UserName);
+        }
 
         /// <summary>
         /// Returns null, and forwardingInfo is not read.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto UpdateUserForwardingAddress(ExchangeMailboxForwardingPDto forwardingInfo) { return null; }
+        public override StatusPDto UpdateUserForwardingAddress(ExchangeMailboxForwardingPDto forwardingInfo)
+        {
+            return Status(Shell.SetMailboxForwardingAdress(forwardingInfo.UserIdentity, forwardingInfo.MailboxForwardAddress, forwardingInfo.DeliverToMailboxAndForward));
+        }
 
 
 
@@ -197,20 +265,29 @@ namespace BRARENEX.Worker.Office365
         /// Returns null, not an empty recipient list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetAllListsOfUser(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override ExchangeRecipientListPDto GetAllListsOfUser(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Shell.GetUserDistributionGroups(string.IsNullOrEmpty(mailboxInfo.EmailAddress) ? mailboxInfo.UserName : mailboxInfo.EmailAddress);
+        }
 
         /// <summary>
         /// The password DTO is not read and the result is null. Nothing here logs or stores the
         /// password.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto ChangeUserPassword(ExchangeMailboxPasswordPDto userMailboxPasswordPDto) { return null; }
+        public override StatusPDto ChangeUserPassword(ExchangeMailboxPasswordPDto userMailboxPasswordPDto)
+        {
+            return Status(Shell.SetUserPassword(userMailboxPasswordPDto.UserName, userMailboxPasswordPDto.UserPassword, userMailboxPasswordPDto.ResetPasswordOnNextLogon));
+        }
 
         /// <summary>
         /// Returns null. Statistics such as size or item count are never filled in.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeMailboxStatsPDto GetUserStatistics(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override ExchangeMailboxStatsPDto GetUserStatistics(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Shell.GetMailboxStatistics(mailboxInfo.UserName, mailboxInfo.IsArchiveMailbox);
+        }
 
 
         /// <summary>
@@ -232,20 +309,29 @@ namespace BRARENEX.Worker.Office365
         /// Returns null for the send-on-behalf list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetUserSendOnBehalfUsers(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override ExchangeRecipientListPDto GetUserSendOnBehalfUsers(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Shell.GetMailboxSendOnBehalfToUsers(mailboxInfo.UserName);
+        }
 
         /// <summary>
         /// The ToUsers list is not read. The result is null whether the list is empty, null or
         /// holds duplicates.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddUserSendOnBehalfUsers(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto ToUsers) { return null; }
+        public override StatusPDto AddUserSendOnBehalfUsers(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto ToUsers)
+        {
+            return Status(Shell.AddMailboxSendOnBehalfToUsers(mailboxInfo.UserName, Emails(ToUsers)));
+        }
 
         /// <summary>
         /// Returns null and removes nothing.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveUserSendOnBehalfUsers(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto ToUsers) { return null; }
+        public override StatusPDto RemoveUserSendOnBehalfUsers(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto ToUsers)
+        {
+            return Status(Shell.RemoveMailboxSendOnBehalfToUsers(mailboxInfo.UserName, Emails(ToUsers)));
+        }
 
         #endregion
 
@@ -255,21 +341,30 @@ namespace BRARENEX.Worker.Office365
         /// Returns null, not an empty permission list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangePermissionUserListPDto GetUserFullAccessPermission(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override ExchangePermissionUserListPDto GetUserFullAccessPermission(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Shell.GetMailboxFullAccessPermission(mailboxInfo.UserName, mailboxInfo.OrganizationOU);
+        }
 
         /// <summary>
         /// Returns null. Note the argument type: an ExchangePermissionUserListPDto here, while the
         /// matching remove method takes an ExchangeRecipientListPDto.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddUserFullAccessPermission(ExchangeMailboxSettingsPDto mailboxInfo, ExchangePermissionUserListPDto permissionUsers) { return null; }
+        public override StatusPDto AddUserFullAccessPermission(ExchangeMailboxSettingsPDto mailboxInfo, ExchangePermissionUserListPDto permissionUsers)
+        {
+            return Status(permissionUsers.ExchangePermissionUsers.All(user => Shell.AddMailboxPermission(mailboxInfo.UserName, user.EmailAddress ?? user.SamAccName, FullAccess, !string.Equals(user.AutoMapping, bool.FalseString, StringComparison.OrdinalIgnoreCase))));
+        }
 
         /// <summary>
         /// Returns null. It takes a recipient list, unlike AddUserFullAccessPermission, so the add
         /// and remove methods cannot share one input object.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveUserFullAccessPermission(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto permissionUsers) { return null; }
+        public override StatusPDto RemoveUserFullAccessPermission(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto permissionUsers)
+        {
+            return Status(Emails(permissionUsers).Cast<string>().All(user => Shell.RemoveMailboxPermission(mailboxInfo.UserName, user, FullAccess)));
+        }
 
         #endregion
 
@@ -280,19 +375,28 @@ namespace BRARENEX.Worker.Office365
         /// Returns null whatever permissionUsers holds.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddUserSendAsPermission(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto permissionUsers) { return null; }
+        public override StatusPDto AddUserSendAsPermission(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto permissionUsers)
+        {
+            return Status(Emails(permissionUsers).Cast<string>().All(user => Shell.AddRecipientPermission(mailboxInfo.UserName, user, SendAs)));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveUserSendAsPermission(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto permissionUsers) { return null; }
+        public override StatusPDto RemoveUserSendAsPermission(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto permissionUsers)
+        {
+            return Status(Emails(permissionUsers).Cast<string>().All(user => Shell.RemoveRecipientPermission(mailboxInfo.UserName, user, SendAs)));
+        }
 
         /// <summary>
         /// Returns null, not an empty permission list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangePermissionUserListPDto GetUserSendAsPermission(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override ExchangePermissionUserListPDto GetUserSendAsPermission(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Shell.GetRecipientSendAsPermission(mailboxInfo.UserName);
+        }
 
         #endregion
 
@@ -303,26 +407,38 @@ namespace BRARENEX.Worker.Office365
         /// Returns null, not an empty address list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override EmailAddressListPDto GetUserEmailAddresses(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override EmailAddressListPDto GetUserEmailAddresses(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Shell.GetMailboxEmailAddresses(mailboxInfo.UserName);
+        }
 
         /// <summary>
         /// The address to add is expected inside mailboxInfo, since there is no separate parameter
         /// for it. Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddUserEmailAddress(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override StatusPDto AddUserEmailAddress(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Status(Shell.AddMailboxEmailAddress(mailboxInfo.UserName, mailboxInfo.EmailAddress));
+        }
 
         /// <summary>
         /// Same input shape as AddUserEmailAddress. Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto DeleteUserEmailAddress(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override StatusPDto DeleteUserEmailAddress(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Status(Shell.DeleteMailboxEmailAddress(mailboxInfo.UserName, mailboxInfo.EmailAddress));
+        }
 
         /// <summary>
         /// Returns null. No address is promoted to primary.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto SetPrimaryEmailAddress(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override StatusPDto SetPrimaryEmailAddress(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Status(Shell.SetAsPrimaryEmailAddress(mailboxInfo.UserName, mailboxInfo.EmailAddress));
+        }
 
         #endregion
 
@@ -332,19 +448,28 @@ namespace BRARENEX.Worker.Office365
         /// Returns null for the accepted-sender list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetUserAcceptedSenders(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override ExchangeRecipientListPDto GetUserAcceptedSenders(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Shell.GetMailboxAcceptedSenders(mailboxInfo.UserName);
+        }
 
         /// <summary>
         /// Returns null whatever toUsers holds.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddUserAcceptedSenders(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto AddUserAcceptedSenders(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.AddMailboxAcceptedSenders(mailboxInfo.UserName, Emails(toUsers)));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveUserAcceptedSenders(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto RemoveUserAcceptedSenders(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.RemoveMailboxAcceptedSenders(mailboxInfo.UserName, Emails(toUsers)));
+        }
 
 
         #endregion
@@ -355,19 +480,28 @@ namespace BRARENEX.Worker.Office365
         /// Returns null for the rejected-sender list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetUserRejectedSenders(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override ExchangeRecipientListPDto GetUserRejectedSenders(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Shell.GetMailboxRejectedSenders(mailboxInfo.UserName);
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddUserRejectedSenders(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto AddUserRejectedSenders(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.AddMailboxRejectedSenders(mailboxInfo.UserName, Emails(toUsers)));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveUserRejectedSenders(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto RemoveUserRejectedSenders(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.RemoveMailboxRejectedSenders(mailboxInfo.UserName, Emails(toUsers)));
+        }
 
         #endregion
 
@@ -375,13 +509,19 @@ namespace BRARENEX.Worker.Office365
         /// Returns null, not a settings object with the hold switched off.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override LitigationHoldSettingsPDto GetMailboxLitigationHoldSettings(ExchangeMailboxSettingsPDto mailboxInfo) { return null; }
+        public override LitigationHoldSettingsPDto GetMailboxLitigationHoldSettings(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return Shell.GetMailboxLitigationHold(mailboxInfo.UserName);
+        }
 
         /// <summary>
         /// The settings argument is not read and the result is null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto UpdateMailboxLitigationHoldSettings(ExchangeMailboxSettingsPDto mailboxInfo, LitigationHoldSettingsPDto settings) { return null; }
+        public override StatusPDto UpdateMailboxLitigationHoldSettings(ExchangeMailboxSettingsPDto mailboxInfo, LitigationHoldSettingsPDto settings)
+        {
+            return Status(Shell.SetMailboxLitigationHoldSettings(mailboxInfo.UserName, settings));
+        }
 
         #region Exchange Archive Mail Operations
 
@@ -390,21 +530,27 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreateArchiveMailbox(ExchangeMailboxSettingsPDto mailboxInfo)
-        { return null; }
+        {
+            return Archive(mailboxInfo.UserName, true);
+        }
         
         /// <summary>
         /// isEnabled is not read. The result is null for both true and false.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateArchiveMailbox(ExchangeMailboxSettingsPDto mailboxInfo, bool isEnabled)
-        { return null; }
+        {
+            return Archive(mailboxInfo.UserName, isEnabled);
+        }
 
         /// <summary>
         /// Returns null, not an empty archive list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeArchiveMailboxListPDto GetArchiveMailboxSetting(ExchangeMailboxSettingsPDto mailboxInfo)
-        { return null; }        
+        {
+            return Shell.GetArchiveMailboxSettings(mailboxInfo.UserName);
+        }
         #endregion
 
         /// <summary>
@@ -412,21 +558,29 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateUserActiveSyncSettings(MailboxActiveSyncSettingsPDto asSettingsPDto)
-        { return null; }
+        {
+            return Status(Shell.UpdateMailboxActiveSyncSettings(asSettingsPDto.UserName, asSettingsPDto.OrganizationName, asSettingsPDto.IsActivated, asSettingsPDto.ActiveSyncMailboxPolicy));
+        }
 
         /// <summary>
         /// Returns null for the policy list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ActiveSyncPolicyListPDto GetAllActiveSyncPoliciesSettings()
-        { return null; }
+        {
+            var policies = Shell.GetAllActiveSyncMailboxPoliciesSettings();
+            return policies == null ? null : new ActiveSyncPolicyListPDto { ActiveSyncPolicies = policies };
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override MailboxActiveSyncSettingsListPDto GetUserActiveSyncSettings(ExchangeMailboxSettingsPDto mbxSettingsPDto)
-        { return null; }
+        {
+            var settings = Shell.GetMailboxActiveSyncSettings(mbxSettingsPDto.UserName, mbxSettingsPDto.OrganizationName);
+            return settings == null ? null : new MailboxActiveSyncSettingsListPDto { Username = mbxSettingsPDto.UserName, ActiveSyncSettings = new List<MailboxActiveSyncSettingsPDto> { settings } };
+        }
 
         /// <summary>
         /// Takes no input. Despite the name, it is typed to return mailbox ActiveSync settings
@@ -434,14 +588,19 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override MailboxActiveSyncSettingsListPDto GetActiveSyncPolicies()
-        { return null; }
+        {
+            return Shell.GetAllActiveSyncMailboxPolicies();
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ActiveSyncPolicyPDto GetActiveSyncPolicySettings(ActiveSyncPolicySettingPDto activeSyncPolicySto)
-        { return null; }
+        {
+            var policy = new ActiveSyncPolicyPDto();
+            return Shell.GetActiveSyncMailboxPolicySettings(activeSyncPolicySto.PolicyName, policy) ? policy : null;
+        }
 
         #region ResourceMailboxes
 
@@ -451,7 +610,10 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreateResourceMailbox(ExchangeMailboxSettingsPDto mbxSettingsPDto)
-        { return null; }
+        {
+            return Status(Shell.CreateUserResourceMailbox(mbxSettingsPDto.UserName, mbxSettingsPDto.DisplayName ?? mbxSettingsPDto.UserName, mbxSettingsPDto.UserPassword,
+                mbxSettingsPDto.FirstName, mbxSettingsPDto.LastName, mbxSettingsPDto.EmailAddress, mbxSettingsPDto.MailboxType) != null);
+        }
 
         /// <summary>
         /// Takes an organizational unit, not a folder DTO, and returns null rather than a yes or no
@@ -459,7 +621,9 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CheckPublicFolderExists(OrganizationalUnitPDto orgUnitPDto)
-        { return null; }
+        {
+            return new StatusPDto { Count = Shell.CheckPublicFolderExists(orgUnitPDto.Name, orgUnitPDto.Path) ? 1 : 0 };
+        }
 
         /// <summary>
         /// Returns null.
@@ -473,7 +637,9 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ResourceMailboxListPDto GetResourceMailboxList(ExchangeOrganizationPDto exgOrgPDto)
-        { return null; }
+        {
+            return Shell.GetResourceMailboxList(exgOrgPDto.SearchCriteria, exgOrgPDto.SearchCriteriaValue);
+        }
 
         #endregion
 
@@ -484,21 +650,27 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddDelegatesForResourceMailbox(ExchangeMailboxSettingsPDto exgMbxMailboxSettingsPDto, ExchangeRecipientListPDto toUsers)
-        { return null; }
+        {
+            return Status(Shell.AddDelegatesForResourceMailbox(exgMbxMailboxSettingsPDto.UserName, toUsers.ExchangeRecipients));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ResourceDelegateListPDto GetDelegatesForResourceMailbox(ExchangeMailboxSettingsPDto exgMbxMailboxSettingsPDto)
-        { return null; }
+        {
+            return Shell.GetResourceDelegates(exgMbxMailboxSettingsPDto.UserName);
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveDelegatesForResourceMailbox(ExchangeMailboxSettingsPDto exgMbxMailboxSettingsPDto, ExchangeRecipientListPDto toUsers)
-        { return null; }
+        {
+            return Status(Shell.RemoveDelegates(exgMbxMailboxSettingsPDto.UserName, toUsers.ExchangeRecipients));
+        }
         #endregion
 
         #region Booking policies methods        
@@ -507,21 +679,27 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddResourceMailboxBookInPolicyRequest(ExchangeMailboxSettingsPDto mbxSettingsPDto, ExchangeRecipientListPDto toUsers)
-        { return null; }
+        {
+            return Status(Shell.AddResourceBookInPolicyUsers(mbxSettingsPDto.UserName, toUsers.ExchangeRecipients));
+        }
 
         /// <summary>
         /// Returns null, not an empty policy user list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override PolicyUserListPDto GetResourceMailboxBookInPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto)
-        { return null; }
+        {
+            return Shell.GetBookInPolicyUsers(mbxSettingsPDto.UserName);
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveResourceMailboxBookInPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto, ExchangeRecipientListPDto toUsers)
-        { return null; }
+        {
+            return Status(Shell.RemoveBookInPolicyUsers(mbxSettingsPDto.UserName, toUsers.ExchangeRecipients));
+        }
 
 
 
@@ -530,21 +708,27 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddResourceMailboxRequestInPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto, ExchangeRecipientListPDto toUsers)
-        { return null; }
+        {
+            return Status(Shell.AddRequestInPolicyUsers(mbxSettingsPDto.UserName, toUsers.ExchangeRecipients));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override PolicyUserListPDto GetResourceMailboxRequestInPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto)
-        { return null; }
+        {
+            return Shell.GetRequestInPolicyUsers(mbxSettingsPDto.UserName);
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveResourceMailboxRequestInPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto, ExchangeRecipientListPDto toUsers)
-        { return null; }
+        {
+            return Status(Shell.RemoveRequestInPolicyUsers(mbxSettingsPDto.UserName, toUsers.ExchangeRecipients));
+        }
 
 
         /// <summary>
@@ -552,21 +736,27 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddResourceMailboxOutPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto, ExchangeRecipientListPDto toUsers)
-        { return null; }
+        {
+            return Status(Shell.AddOutPolicyUsers(mbxSettingsPDto.UserName, toUsers.ExchangeRecipients));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override PolicyUserListPDto GetResourceMailboxOutPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto)
-        { return null; }
+        {
+            return Shell.GetOutPolicyUsers(mbxSettingsPDto.UserName);
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveResourceMailboxOutPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto, ExchangeRecipientListPDto toUsers)
-        { return null; }
+        {
+            return Status(Shell.RemoveOutPolicyUsers(mbxSettingsPDto.UserName, toUsers.ExchangeRecipients));
+        }
 
         #endregion
 
@@ -575,14 +765,19 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateResourceMaiboxPolicySettings(ExchangeMailboxSettingsPDto exgMbxMailboxSettingsPDto, ResourceMailboxPropertiesPDto oProperties)
-        { return null; }
+        {
+            return Status(Shell.UpdateResourceMailboxSettings(exgMbxMailboxSettingsPDto.UserName, oProperties));
+        }
 
         /// <summary>
         /// Same spelling as the update method above. Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ResourceMailboxPropertiesPDto GetResourceMaiboxPolicySettings(ExchangeMailboxSettingsPDto exgMbxMailboxSettingsPDto)
-        { return null; }
+        {
+            var properties = new ResourceMailboxPropertiesPDto();
+            return Shell.GetResourceMailboxPolicySettings(exgMbxMailboxSettingsPDto.UserName, properties) ? properties : null;
+        }
 
 
         #endregion
@@ -596,51 +791,74 @@ namespace BRARENEX.Worker.Office365
         /// Returns null. No distribution list is created.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto CreateList(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override StatusPDto CreateList(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Status(Shell.CreateDistributionGroup(groupInfo.ListName, groupInfo.ModeratorAddress, groupInfo.IsDistribution, groupInfo.EmailAddress));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveList(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override StatusPDto RemoveList(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Status(Shell.DeleteDistributionGroup(List(groupInfo)));
+        }
 
         /// <summary>
         /// The member to add is expected inside groupInfo. Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddMemberToList(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override StatusPDto AddMemberToList(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Status(Shell.AddMemberToDistributionGroup(List(groupInfo), groupInfo.MemberAddress));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveMemberFromList(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override StatusPDto RemoveMemberFromList(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Status(Shell.RemoveMemberFromDistributionGroup(List(groupInfo), groupInfo.MemberAddress));
+        }
 
         /// <summary>
         /// The bulk variant takes its members in memberListPDto. Returns null whether that list is
         /// empty or null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddMemberToListBulk(ExchangeGroupSettingPDto groupInfo,MemberListPDto memberListPDto) { return null; }
+        public override StatusPDto AddMemberToListBulk(ExchangeGroupSettingPDto groupInfo,MemberListPDto memberListPDto)
+        {
+            return Status(memberListPDto.Members.All(member => Shell.AddMemberToDistributionGroup(List(groupInfo), member)));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveMemberFromListBulk(ExchangeGroupSettingPDto groupInfo, MemberListPDto memberListPDto){return null;}
+        public override StatusPDto RemoveMemberFromListBulk(ExchangeGroupSettingPDto groupInfo, MemberListPDto memberListPDto)
+        {
+            return Status(memberListPDto.Members.All(member => Shell.RemoveMemberFromDistributionGroup(List(groupInfo), member)));
+        }
 
         /// <summary>
         /// Returns null, not an empty member list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override MemberListPDto GetListMembers(ExchangeGroupSettingPDto groupInfo)
-        {return null;}
+        {
+            return Shell.GetAllDistributionGroupMembers(List(groupInfo));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeDistributionGroupListPDto GetAllLists(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override ExchangeDistributionGroupListPDto GetAllLists(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Shell.GetAllDistributionGroups(groupInfo.SearchCritera, groupInfo.CriteriaValue, groupInfo.ManagedBy);
+        }
 
 
 
@@ -649,7 +867,11 @@ namespace BRARENEX.Worker.Office365
         /// no count to read.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto GetListCount() { return null; }
+        public override StatusPDto GetListCount()
+        {
+            var count = Shell.GetDistributionGroupCount();
+            return count < 0 ? null : new StatusPDto { Count = count };
+        }
 
 
 
@@ -657,26 +879,39 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto UpdateListSettings(ExchangeGroupSettingPDto groupInfo, ExchAdvancePropertiesPDto oProperties) { return null; }
+        public override StatusPDto UpdateListSettings(ExchangeGroupSettingPDto groupInfo, ExchAdvancePropertiesPDto oProperties)
+        {
+            return Status(Shell.UpdateDistributionGroupSettings(List(groupInfo), oProperties));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchAdvancePropertiesPDto GetListSettings(ExchangeGroupSettingPDto groupInfo){return null;}
+        public override ExchAdvancePropertiesPDto GetListSettings(ExchangeGroupSettingPDto groupInfo)
+        {
+            var properties = new ExchAdvancePropertiesPDto();
+            return Shell.GetDistributionGroupSettings(List(groupInfo), properties) ? properties : null;
+        }
 
 
         /// <summary>
         /// Returns null. A null result must not be read as "not a member".
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto IsUserMemberOfGroup(ExchangeMailboxSettingsPDto mailboxInfo){return null;}
+        public override StatusPDto IsUserMemberOfGroup(ExchangeMailboxSettingsPDto mailboxInfo)
+        {
+            return new StatusPDto { Count = Shell.IsUserMemberOfGroup(string.IsNullOrEmpty(mailboxInfo.EmailAddress) ? mailboxInfo.UserName : mailboxInfo.EmailAddress, mailboxInfo.GroupName) ? 1 : 0 };
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto UpdateListAdministrator(ExchangeGroupSettingPDto groupInfo){return null;}
+        public override StatusPDto UpdateListAdministrator(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Status(Shell.UpdateDistributionGroupAdministrator(List(groupInfo), groupInfo.ModeratorAddress));
+        }
 
         #region List Email Address Methods
 
@@ -684,25 +919,37 @@ namespace BRARENEX.Worker.Office365
         /// Returns null for the list's addresses.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override EmailAddressListPDto GetListEmailAddresses(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override EmailAddressListPDto GetListEmailAddresses(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Shell.GetDistributionGroupEmailAddresses(List(groupInfo));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddListEmailAddress(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override StatusPDto AddListEmailAddress(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Status(Shell.AddDistributionGroupEmailAddress(List(groupInfo), groupInfo.EmailAddress));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto DeleteListEmailAddress(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override StatusPDto DeleteListEmailAddress(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Status(Shell.DeleteDistributionGroupEmailAddress(List(groupInfo), groupInfo.EmailAddress));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto SetListPrimaryEmailAddress(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override StatusPDto SetListPrimaryEmailAddress(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Status(Shell.SetAsListPrimaryEmailAddress(List(groupInfo), groupInfo.EmailAddress));
+        }
 
         #endregion
 
@@ -712,19 +959,28 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetListAcceptedSenders(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override ExchangeRecipientListPDto GetListAcceptedSenders(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Shell.GetDistributionGroupAcceptedSenders(List(groupInfo));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddListAcceptedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto AddListAcceptedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.AddDistributionGroupAcceptedSenders(List(groupInfo), Emails(toUsers)));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveListAcceptedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto RemoveListAcceptedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.RemoveDistributionGroupAcceptedSenders(List(groupInfo), Emails(toUsers)));
+        }
 
 
         #endregion
@@ -735,19 +991,28 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetListRejectedSenders(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override ExchangeRecipientListPDto GetListRejectedSenders(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Shell.GetDistributionGroupRejectedSenders(List(groupInfo));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddListRejectedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto AddListRejectedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.AddDistributionGroupRejectedSenders(List(groupInfo), Emails(toUsers)));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveListRejectedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto RemoveListRejectedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.RemoveDistributionGroupRejectedSenders(List(groupInfo), Emails(toUsers)));
+        }
 
         #endregion        
 
@@ -757,19 +1022,28 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetListsSendOnBehalfUsers(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override ExchangeRecipientListPDto GetListsSendOnBehalfUsers(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Shell.GetDistributionGroupSendOnBehalfToUsers(List(groupInfo));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddListSendOnBehalfUsers(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto AddListSendOnBehalfUsers(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.AddDistributionGroupSendOnBehalfToUsers(List(groupInfo), Emails(toUsers)));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveListSendOnBehalfUsers(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto RemoveListSendOnBehalfUsers(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.RemoveDistributionGroupSendOnBehalfToUsers(List(groupInfo), Emails(toUsers)));
+        }
 
 
         #endregion
@@ -780,19 +1054,28 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddListSendAsPermission(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto permissionUsers) { return null; }
+        public override StatusPDto AddListSendAsPermission(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto permissionUsers)
+        {
+            return Status(Emails(permissionUsers).Cast<string>().All(user => Shell.AddRecipientPermission(List(groupInfo), user, SendAs)));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveListSendAsPermission(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto permissionUsers) { return null; }
+        public override StatusPDto RemoveListSendAsPermission(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto permissionUsers)
+        {
+            return Status(Emails(permissionUsers).Cast<string>().All(user => Shell.RemoveRecipientPermission(List(groupInfo), user, SendAs)));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangePermissionUserListPDto GetListSendAsPermission(ExchangeGroupSettingPDto groupInfo) { return null; }
+        public override ExchangePermissionUserListPDto GetListSendAsPermission(ExchangeGroupSettingPDto groupInfo)
+        {
+            return Shell.GetRecipientSendAsPermission(List(groupInfo));
+        }
 
         #endregion
 
@@ -808,31 +1091,46 @@ namespace BRARENEX.Worker.Office365
         /// Returns null. No contact is created.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto CreateContact(ExchangeContactSettingPDto contactInfo) { return null; }
+        public override StatusPDto CreateContact(ExchangeContactSettingPDto contactInfo)
+        {
+            return Status(Shell.CreateMailContact(null, contactInfo.OrganizationOU, contactInfo.ContactName, contactInfo.ExternalEmailAddress, contactInfo.FirstName, contactInfo.LastName, null, contactInfo.InternalEmailAddress));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto DeleteContact(ExchangeContactSettingPDto contactInfo) { return null; }
+        public override StatusPDto DeleteContact(ExchangeContactSettingPDto contactInfo)
+        {
+            return Status(Shell.DeleteMailContact(contactInfo.ContactName));
+        }
 
         /// <summary>
         /// Kept apart from DeleteContact. Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto DisableContact(ExchangeContactSettingPDto contactInfo) { return null; }
+        public override StatusPDto DisableContact(ExchangeContactSettingPDto contactInfo)
+        {
+            return Status(Shell.DisableMailContact(contactInfo.ContactName));
+        }
 
         /// <summary>
         /// An extended variant of GetContacts that takes the same input. Both return null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeContactsListPDto GetContactsEx(ExchangeContactSettingPDto contactInfo) { return null; }
+        public override ExchangeContactsListPDto GetContactsEx(ExchangeContactSettingPDto contactInfo)
+        {
+            return Shell.GetMailContactList(contactInfo.OrganizationOU, contactInfo.SearchCritera, contactInfo.CriteriaValue);
+        }
 
         /// <summary>
         /// Returns null, not an empty contact list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeContactsListPDto GetContacts(ExchangeContactSettingPDto contactInfo) { return null; }
+        public override ExchangeContactsListPDto GetContacts(ExchangeContactSettingPDto contactInfo)
+        {
+            return Shell.GetMailContactList(contactInfo.OrganizationOU, contactInfo.SearchCritera, contactInfo.CriteriaValue);
+        }
 
 
 
@@ -842,14 +1140,19 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateContactAdvancedSettings(ExchangeContactSettingPDto contactInfo, ExchAdvancePropertiesPDto oProperties)
-        { return null; }
+        {
+            return Status(Shell.UpdateMailContactSettings(contactInfo.ContactName, oProperties));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchAdvancePropertiesPDto GetContactAdvancedSettings(ExchangeContactSettingPDto contactInfo)
-        { return null; }
+        {
+            var properties = new ExchAdvancePropertiesPDto();
+            return Shell.GetMailContactSettings(contactInfo.ContactName, properties) ? properties : null;
+        }
 
 
 
@@ -859,14 +1162,19 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateContactGeneralSettings(ExchangeContactSettingPDto contactInfo, ExchGeneralPropertiesPDto oProperties)
-        { return null; }
+        {
+            return Status(Shell.UpdateMailContactSettings(contactInfo.ContactName, oProperties));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchGeneralPropertiesPDto GetContactGeneralSettings(ExchangeContactSettingPDto contactInfo)
-        { return null; }
+        {
+            var properties = new ExchGeneralPropertiesPDto();
+            return Shell.GetMailContactSettings(contactInfo.ContactName, properties) ? properties : null;
+        }
 
 
         
@@ -881,21 +1189,30 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddContactAcceptedSenders(ExchangeContactSettingPDto contactInfo, ExchangeRecipientListPDto senders) { return null; }
+        public override StatusPDto AddContactAcceptedSenders(ExchangeContactSettingPDto contactInfo, ExchangeRecipientListPDto senders)
+        {
+            return Status(Shell.AddMailContactAcceptedSenders(contactInfo.ContactName, Emails(senders)));
+        }
 
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveContactAcceptedSenders(ExchangeContactSettingPDto contactInfo, ExchangeRecipientListPDto senders) { return null; }
+        public override StatusPDto RemoveContactAcceptedSenders(ExchangeContactSettingPDto contactInfo, ExchangeRecipientListPDto senders)
+        {
+            return Status(Shell.RemoveMailContactAcceptedSenders(contactInfo.ContactName, Emails(senders)));
+        }
 
         /// <summary>
         /// The name carries a "Mail" prefix, unlike the add and remove methods beside it. Returns
         /// null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetMailContactAcceptedSenders(ExchangeContactSettingPDto contactInfo) { return null; }
+        public override ExchangeRecipientListPDto GetMailContactAcceptedSenders(ExchangeContactSettingPDto contactInfo)
+        {
+            return Shell.GetMailContactAcceptedSenders(contactInfo.ContactName);
+        }
 
 
         #endregion
@@ -906,7 +1223,10 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddContactRejectedSenders(ExchangeContactSettingPDto contactInfo, ExchangeRecipientListPDto senders) { return null; }
+        public override StatusPDto AddContactRejectedSenders(ExchangeContactSettingPDto contactInfo, ExchangeRecipientListPDto senders)
+        {
+            return Status(Shell.AddMailContactRejectedSenders(contactInfo.ContactName, Emails(senders)));
+        }
 
 
 
@@ -914,13 +1234,19 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveContactRejectedSenders(ExchangeContactSettingPDto contactInfo, ExchangeRecipientListPDto senders) { return null; }
+        public override StatusPDto RemoveContactRejectedSenders(ExchangeContactSettingPDto contactInfo, ExchangeRecipientListPDto senders)
+        {
+            return Status(Shell.RemoveMailContactRejectedSenders(contactInfo.ContactName, Emails(senders)));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetMailContactRejectedSenders(ExchangeContactSettingPDto contactInfo) { return null; }
+        public override ExchangeRecipientListPDto GetMailContactRejectedSenders(ExchangeContactSettingPDto contactInfo)
+        {
+            return Shell.GetMailContactRejectedSenders(contactInfo.ContactName);
+        }
 
         #endregion
 
@@ -931,25 +1257,37 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override EmailAddressListPDto GetContactEmailAddresses(ExchangeContactSettingPDto contactInfo) { return null; }
+        public override EmailAddressListPDto GetContactEmailAddresses(ExchangeContactSettingPDto contactInfo)
+        {
+            return Shell.GetMailContactEmailAddresses(contactInfo.ContactName);
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddContactEmailAddress(ExchangeContactSettingPDto contactInfo) { return null; }
+        public override StatusPDto AddContactEmailAddress(ExchangeContactSettingPDto contactInfo)
+        {
+            return Status(Shell.AddMailContactEmailAddress(contactInfo.ContactName, contactInfo.EmailID));
+        }
 
         /// <summary>
         /// Called Remove here, where the user and list versions say Delete. Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveContactEmailAddress(ExchangeContactSettingPDto contactInfo) { return null; }
+        public override StatusPDto RemoveContactEmailAddress(ExchangeContactSettingPDto contactInfo)
+        {
+            return Status(Shell.RemoveMailContactEmailAddress(contactInfo.ContactName, contactInfo.EmailID));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto SetContactPrimaryEmailAddress(ExchangeContactSettingPDto contactInfo) { return null; }
+        public override StatusPDto SetContactPrimaryEmailAddress(ExchangeContactSettingPDto contactInfo)
+        {
+            return Status(Shell.SetAsMailContactPrimaryEmailAddress(contactInfo.ContactName, contactInfo.EmailID));
+        }
 
         #endregion
 
@@ -961,20 +1299,29 @@ namespace BRARENEX.Worker.Office365
         /// Returns null. No public folder is created.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto CreatePublicFolder(ExchangePFSettingPDto pfInfo) { return null; }
+        public override StatusPDto CreatePublicFolder(ExchangePFSettingPDto pfInfo)
+        {
+            return Status(Shell.CreatePublicFolder(pfInfo.PFName, Parent(pfInfo), pfInfo.PFMailbox));
+        }
 
         /// <summary>
         /// An extended variant that takes the same DTO as CreatePublicFolder. Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto CreatePublicFolderEx(ExchangePFSettingPDto pfInfo) { return null; }
+        public override StatusPDto CreatePublicFolderEx(ExchangePFSettingPDto pfInfo)
+        {
+            return Status(Shell.CreatePublicFolder(pfInfo.PFName, Parent(pfInfo), pfInfo.PFMailbox));
+        }
 
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto DeletePublicFolder(ExchangePFSettingPDto pfInfo) { return null; }
+        public override StatusPDto DeletePublicFolder(ExchangePFSettingPDto pfInfo)
+        {
+            return Status(Shell.DeletePublicFolder(pfInfo.PFName, Parent(pfInfo), true));
+        }
 
 
 
@@ -984,13 +1331,19 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddPublicFolderClientPermission(ExchangePFSettingPDto pfInfo) { return null; }
+        public override StatusPDto AddPublicFolderClientPermission(ExchangePFSettingPDto pfInfo)
+        {
+            return Status(Shell.AddPublicFolderClientPermission(pfInfo.PFName, Parent(pfInfo), pfInfo.ClientEmailAddress, pfInfo.AccessRight));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemovePublicFolderClientPermission(ExchangePFSettingPDto pfInfo) { return null; }
+        public override StatusPDto RemovePublicFolderClientPermission(ExchangePFSettingPDto pfInfo)
+        {
+            return Status(Shell.RemovePublicFolderClientPermission(pfInfo.PFName, Parent(pfInfo), pfInfo.ClientEmailAddress));
+        }
 
         /// <summary>
         /// Returns null. No permission is changed.
@@ -998,14 +1351,18 @@ namespace BRARENEX.Worker.Office365
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdatePublicFolderClientPermission(ExchangePFSettingPDto pfInfo)
         {
-            return null;
+            return Status(Shell.RemovePublicFolderClientPermission(pfInfo.PFName, Parent(pfInfo), pfInfo.ClientEmailAddress)
+                && Shell.AddPublicFolderClientPermission(pfInfo.PFName, Parent(pfInfo), pfInfo.ClientEmailAddress, pfInfo.NewAccessRight));
         }
 
         /// <summary>
         /// Returns null, not an empty user list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangePFUsersListPDto GetPublicFolderClientPermission(ExchangePFSettingPDto pfInfo) { return null; }
+        public override ExchangePFUsersListPDto GetPublicFolderClientPermission(ExchangePFSettingPDto pfInfo)
+        {
+            return Shell.GetPFClientPermission(pfInfo.PFName, Parent(pfInfo));
+        }
         #endregion
 
 
@@ -1016,13 +1373,18 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto MailEnablePublicFolder(ExchangePFSettingPDto pfInfo)
-        { return null; }
+        {
+            return Status(Shell.MailEnablePublicFolder(pfInfo.PFName, Parent(pfInfo)));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto MailDisablePublicFolder(ExchangePFSettingPDto pfInfo) { return null; }
+        public override StatusPDto MailDisablePublicFolder(ExchangePFSettingPDto pfInfo)
+        {
+            return Status(Shell.MailDisablePublicFolder(pfInfo.PFName, Parent(pfInfo)));
+        }
         #endregion
 
 
@@ -1032,13 +1394,19 @@ namespace BRARENEX.Worker.Office365
         /// Returns null, not an empty address.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override EmailAddressPDto GetPFEmailAddress(ExchangePFSettingPDto pfInfo) { return null; }
+        public override EmailAddressPDto GetPFEmailAddress(ExchangePFSettingPDto pfInfo)
+        {
+            return Shell.GetPFPrimarySMTPEmail(pfInfo.PFName, Parent(pfInfo));
+        }
         
         /// <summary>
         /// Returns null, so no folder type is reported.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangePublicFolderPDto GetPFType(ExchangePFSettingPDto pfInfo) { return null; }
+        public override ExchangePublicFolderPDto GetPFType(ExchangePFSettingPDto pfInfo)
+        {
+            return Shell.GetPFType(pfInfo.PFName, Parent(pfInfo));
+        }
         #endregion
 
         #region Public Folder Quota
@@ -1046,7 +1414,10 @@ namespace BRARENEX.Worker.Office365
         /// Returns null, not an empty list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangePublicFoldersListPDto GetPublicFoldersQuota(ExchangePFSettingPDto pfInfo) { return null; }
+        public override ExchangePublicFoldersListPDto GetPublicFoldersQuota(ExchangePFSettingPDto pfInfo)
+        {
+            return Shell.GetPublicFoldersQuotas(pfInfo.PFName, Parent(pfInfo));
+        }
         #endregion
 
 
@@ -1057,13 +1428,20 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto UpdatePublicFolderSettings(ExchangePFSettingPDto pfInfo, ExchAdvancePropertiesPDto oProperties){return null;}
+        public override StatusPDto UpdatePublicFolderSettings(ExchangePFSettingPDto pfInfo, ExchAdvancePropertiesPDto oProperties)
+        {
+            return Status(Shell.UpdatePublicFolderSettings(pfInfo.PFName, Parent(pfInfo), oProperties));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchAdvancePropertiesPDto GetPublicFolderSettings(ExchangePFSettingPDto pfInfo) { return null; }
+        public override ExchAdvancePropertiesPDto GetPublicFolderSettings(ExchangePFSettingPDto pfInfo)
+        {
+            var properties = new ExchAdvancePropertiesPDto();
+            return Shell.GetPublicFolderSettings(pfInfo.PFName, Parent(pfInfo), properties) ? properties : null;
+        }
 
 
 
@@ -1073,7 +1451,9 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdatePublicFolderMailSettings(ExchangePFSettingPDto pfInfo, ExchAdvancePropertiesPDto oProperties)
-        { return null; }
+        {
+            return Status(Shell.UpdatePublicFolderMailSettings(pfInfo.PFName, Parent(pfInfo), oProperties));
+        }
 
 
         /// <summary>
@@ -1081,7 +1461,10 @@ namespace BRARENEX.Worker.Office365
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchAdvancePropertiesPDto GetPublicFolderMailSettings(ExchangePFSettingPDto pfInfo)
-        { return null; }
+        {
+            var properties = new ExchAdvancePropertiesPDto();
+            return Shell.GetPublicFolderMailSettings(pfInfo.PFName, Parent(pfInfo), properties) ? properties : null;
+        }
 
         #region Public Folder Email Address Methods
 
@@ -1089,25 +1472,37 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]        
-        public override EmailAddressListPDto GetPublicFolderEmailAddresses(ExchangePFSettingPDto pfInfo) { return null; }
+        public override EmailAddressListPDto GetPublicFolderEmailAddresses(ExchangePFSettingPDto pfInfo)
+        {
+            return Shell.GetPFEmailAddresses(pfInfo.PFName, Parent(pfInfo));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddPublicFolderEmailAddress(ExchangePFSettingPDto pfInfo) { return null; }
+        public override StatusPDto AddPublicFolderEmailAddress(ExchangePFSettingPDto pfInfo)
+        {
+            return Status(Shell.AddPFEmailAddress(pfInfo.PFName, Parent(pfInfo), pfInfo.EmailID));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto DeletePublicFolderEmailAddress(ExchangePFSettingPDto pfInfo) { return null; }
+        public override StatusPDto DeletePublicFolderEmailAddress(ExchangePFSettingPDto pfInfo)
+        {
+            return Status(Shell.DeletePFEmailAddress(pfInfo.PFName, Parent(pfInfo), pfInfo.EmailID));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto SetPublicFolderPrimaryEmailAddress(ExchangePFSettingPDto pfInfo) { return null; }
+        public override StatusPDto SetPublicFolderPrimaryEmailAddress(ExchangePFSettingPDto pfInfo)
+        {
+            return Status(Shell.SetAsPFPrimaryEmailAddress(pfInfo.PFName, Parent(pfInfo), pfInfo.EmailID));
+        }
 
         #endregion
 
@@ -1117,20 +1512,29 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetPublicFolderAcceptedSenders(ExchangePFSettingPDto pfInfo) { return null; }
+        public override ExchangeRecipientListPDto GetPublicFolderAcceptedSenders(ExchangePFSettingPDto pfInfo)
+        {
+            return Shell.GetPFAcceptedSenders(pfInfo.PFName, Parent(pfInfo));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddPublicFolderAcceptedSenders(ExchangePFSettingPDto pfInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto AddPublicFolderAcceptedSenders(ExchangePFSettingPDto pfInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.AddPFAcceptedSenders(pfInfo.PFName, Parent(pfInfo), Emails(toUsers)));
+        }
 
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemovePublicFolderAcceptedSenders(ExchangePFSettingPDto pfInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto RemovePublicFolderAcceptedSenders(ExchangePFSettingPDto pfInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.RemovePFAcceptedSenders(pfInfo.PFName, Parent(pfInfo), Emails(toUsers)));
+        }
 
         #endregion
 
@@ -1140,20 +1544,29 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetPublicFolderRejectedSenders(ExchangePFSettingPDto pfInfo) { return null; }
+        public override ExchangeRecipientListPDto GetPublicFolderRejectedSenders(ExchangePFSettingPDto pfInfo)
+        {
+            return Shell.GetPFRejectedSenders(pfInfo.PFName, Parent(pfInfo), pfInfo.OUPath);
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto AddPublicFolderRejectedSenders(ExchangePFSettingPDto pfInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto AddPublicFolderRejectedSenders(ExchangePFSettingPDto pfInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.AddPFRejectedSenders(pfInfo.PFName, Parent(pfInfo), Emails(toUsers)));
+        }
 
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemovePublicFolderRejectedSenders(ExchangePFSettingPDto pfInfo, ExchangeRecipientListPDto toUsers) { return null; }
+        public override StatusPDto RemovePublicFolderRejectedSenders(ExchangePFSettingPDto pfInfo, ExchangeRecipientListPDto toUsers)
+        {
+            return Status(Shell.RemovePFRejectedSenders(pfInfo.PFName, Parent(pfInfo), Emails(toUsers)));
+        }
 
         #endregion
 
@@ -1163,13 +1576,19 @@ namespace BRARENEX.Worker.Office365
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override PfForwardingListPDto GetPublicFolderForwardingAddresses(ExchangePFSettingPDto pfInfo) { return null; }
+        public override PfForwardingListPDto GetPublicFolderForwardingAddresses(ExchangePFSettingPDto pfInfo)
+        {
+            return Shell.GetPFForwardingAdress(pfInfo.PFName, Parent(pfInfo));
+        }
 
         /// <summary>
         /// Returns null, and forwardingInfo is not read.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto UpdatePublicFolderForwardingAddresses(ExchangePFSettingPDto pfInfo, ExchangeMailboxForwardingPDto forwardingInfo) { return null; }
+        public override StatusPDto UpdatePublicFolderForwardingAddresses(ExchangePFSettingPDto pfInfo, ExchangeMailboxForwardingPDto forwardingInfo)
+        {
+            return Status(Shell.SetPFForwardingAdress(pfInfo.PFName, Parent(pfInfo), forwardingInfo.ForwardType, forwardingInfo.MailboxForwardAddress, forwardingInfo.DeliverToMailboxAndForward));
+        }
 
         #endregion Public Folder Forwarding Address Methods
 
@@ -1199,40 +1618,59 @@ namespace BRARENEX.Worker.Office365
         /// The flag is not read. The result is null for both true and false.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto CreatePublicFolderMailbox(ExchangePFSettingPDto pfInfo, bool bIsExcludedFromServingHierarchy) { return null; }
+        public override StatusPDto CreatePublicFolderMailbox(ExchangePFSettingPDto pfInfo, bool bIsExcludedFromServingHierarchy)
+        {
+            return Status(Shell.CreatePublicFolderMailbox(pfInfo.PFMailbox, bIsExcludedFromServingHierarchy));
+        }
 
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto DeletePublicFolderMailbox(ExchangePFSettingPDto pfInfo) { return null; }
+        public override StatusPDto DeletePublicFolderMailbox(ExchangePFSettingPDto pfInfo)
+        {
+            return Status(Shell.DeletePublicFolderMailbox(pfInfo.PFMailbox));
+        }
 
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchAdvancePropertiesPDto GetPFMailboxSettings(ExchangePFSettingPDto pfInfo) { return null; }
+        public override ExchAdvancePropertiesPDto GetPFMailboxSettings(ExchangePFSettingPDto pfInfo)
+        {
+            var properties = new ExchAdvancePropertiesPDto();
+            return Shell.GetMBAdvancedSettings(pfInfo.PFMailbox, properties) ? properties : null;
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto UpdatePFMailboxSettings(ExchangePFSettingPDto pfInfo, ExchAdvancePropertiesPDto oProperties) { return null; }
+        public override StatusPDto UpdatePFMailboxSettings(ExchangePFSettingPDto pfInfo, ExchAdvancePropertiesPDto oProperties)
+        {
+            return Status(Shell.UpdateMBAdvanceSettings(pfInfo.PFMailbox, oProperties));
+        }
 
 
         /// <summary>
         /// Returns null, not an empty recipient list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetPublicFolderMailboxes(ExchangePFSettingPDto pfInfo) { return null; }
+        public override ExchangeRecipientListPDto GetPublicFolderMailboxes(ExchangePFSettingPDto pfInfo)
+        {
+            return Shell.GetPFMailboxes();
+        }
 
         /// <summary>
         /// Takes the same input as GetPublicFolderMailboxes. Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override ExchangeRecipientListPDto GetPublicFolderMailboxesEx(ExchangePFSettingPDto pfInfo) { return null; }
+        public override ExchangeRecipientListPDto GetPublicFolderMailboxesEx(ExchangePFSettingPDto pfInfo)
+        {
+            return Shell.GetPFMailboxesEx();
+        }
 
 
 
@@ -1252,7 +1690,11 @@ namespace BRARENEX.Worker.Office365
         /// Returns null. No migration endpoint is created.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto CreateHybridMigrationEndpoint(ExchangeMigrationEndpointPDto migrationEndpointPDto) { return null; }
+        public override StatusPDto CreateHybridMigrationEndpoint(ExchangeMigrationEndpointPDto migrationEndpointPDto)
+        {
+            return Status(Shell.CreateMigrationEndpoint(migrationEndpointPDto.EndpointName, migrationEndpointPDto.RemoteServer, migrationEndpointPDto.EmailAddress, migrationEndpointPDto.PrivilegedUserLogin,
+                migrationEndpointPDto.PrivilegedUserPassword, migrationEndpointPDto.MaxConcurrentMigrations, migrationEndpointPDto.MaxConcurrentIncrementalSyncs));
+        }
 
 
         #endregion
@@ -1263,40 +1705,58 @@ namespace BRARENEX.Worker.Office365
         /// endpointName is not read. Returns null, not an empty batch list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override MigrationBatchListPDto GetMigrationBatches(string endpointName) { return null; }
+        public override MigrationBatchListPDto GetMigrationBatches(string endpointName)
+        {
+            return Shell.GetMigrationBatches(endpointName);
+        }
 
 
         /// <summary>
         /// Returns null for any batch name, including an empty or null one.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override MigrationBatchInfoPDto GetMigrationBatchDetail(string batchName) { return null; }
+        public override MigrationBatchInfoPDto GetMigrationBatchDetail(string batchName)
+        {
+            return Shell.GetMigrationBatchDetail(batchName);
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto StartMigrationBatch(string batchName) { return null; }
+        public override StatusPDto StartMigrationBatch(string batchName)
+        {
+            return Status(Shell.StartMigrationBatch(batchName));
+        }
 
         
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto CompleteMigrationBatch(string batchName) { return null; }
+        public override StatusPDto CompleteMigrationBatch(string batchName)
+        {
+            return Status(Shell.CompleteMigrationBatch(batchName));
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveMigrationBatch(string batchName) { return null; }
+        public override StatusPDto RemoveMigrationBatch(string batchName)
+        {
+            return Status(Shell.RemoveMigrationBatch(batchName));
+        }
 
 
         /// <summary>
         /// Returns null. No migration batch is created.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto CreateMigrationBatch(NewMigrationBatchPDto batch) { return null; }
+        public override StatusPDto CreateMigrationBatch(NewMigrationBatchPDto batch)
+        {
+            return Shell.CreateMigrationBatch(batch);
+        }
         
 
         #endregion
@@ -1307,16 +1767,58 @@ namespace BRARENEX.Worker.Office365
         /// Returns null, not an empty user list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override MigrationUserListPDto GetMigrationUsers(string batchName) { return null; }
+        public override MigrationUserListPDto GetMigrationUsers(string batchName)
+        {
+            return Shell.GetMigrationUsers(batchName);
+        }
 
         /// <summary>
         /// Returns null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override StatusPDto RemoveMigrationUser(string migrationUser) { return null; }
+        public override StatusPDto RemoveMigrationUser(string migrationUser)
+        {
+            return Status(Shell.RemoveMigrationUser(migrationUser));
+        }
 
         #endregion
 
+        #endregion
+            #region Table-driven routines
+        /// <summary>The status of a cmdlet routine: failed, with the shell's error, when it answered false.</summary>
+        private StatusPDto Status(bool done)
+        {
+            return done ? new StatusPDto() : new StatusPDto { ErrorCode = "1001", ErrorDesc = ErrorReason ?? "The operation failed." };
+        }
+
+        /// <summary>The addresses of the recipients (an empty list for none).</summary>
+        private static ArrayList Emails(ExchangeRecipientListPDto users)
+        {
+            return new ArrayList((users?.ExchangeRecipients ?? new List<ExchangeRecipientPDto>()).Select(user => user.EmailAddress).ToList());
+        }
+
+        /// <summary>A list is named by its name, else by its address.</summary>
+        private static string List(ExchangeGroupSettingPDto groupInfo)
+        {
+            return string.IsNullOrEmpty(groupInfo.ListName) ? groupInfo.EmailAddress : groupInfo.ListName;
+        }
+
+        /// <summary>The organization's public folders stand under \&lt;OrganizationName&gt;.</summary>
+        private static string Parent(ExchangePFSettingPDto pfInfo)
+        {
+            return string.IsNullOrEmpty(pfInfo.OrganizationName) ? "\\" : "\\" + pfInfo.OrganizationName;
+        }
+
+        /// <summary>Enable-Mailbox -Archive or Disable-Mailbox -Archive.</summary>
+        private StatusPDto Archive(string identity, bool enable)
+        {
+            var command = new Command(enable ? Generic.Commands.EnableMailbox : Generic.Commands.DisableMailbox);
+            command.Parameters.Add(Generic.Parameters.Identity, identity);
+            command.Parameters.Add(Generic.Parameters.Archive, true);
+            if (!enable)
+                command.Parameters.Add(Generic.Parameters.Confirm, false);
+            return Status(Shell.RunCommandEx(command));
+        }
         #endregion
     }
 }

@@ -493,6 +493,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
                             {
                                 LogInformation("Powershell command error: ");
                                 LogError(new Exception(err.ToString()));
+                                szError += err.ToString() + "\r\n";
                             }
                             return null;
                         }
@@ -538,6 +539,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
                 }
                 catch (Exception ex)
                 {
+                    szError += ex.Message + "\r\n";
                     LogError(ex);
 
                     return null;

@@ -1,4 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
 using System.Web;
 using System.Security;
 using System.DirectoryServices;
@@ -33,6 +38,10 @@ namespace BRARENEX.Worker.Office365.PS
         private string m_Password;
         private string m_MailDatabase;
         private string m_EXCHUri;
+        private bool m_bExchangeSession;
+        private bool m_bO365Session;
+        private ICollection<PSObject> m_O365Result;
+        private string m_ErrorMsg;
 
         /// <summary>
         /// Public field, so any caller can change it after construction.
@@ -44,13 +53,12 @@ namespace BRARENEX.Worker.Office365.PS
         public string[] CommandList;
 
         /// <summary>
-        /// The getter always yields null and the setter discards the value, so no error text can be
-        /// read back through this property.
+        /// The error text of the last command that failed (or of a session that could not be opened).
         /// </summary>
         public string ErrorMsg
         {
-            get { return null; }
-            set { }
+            get { return m_ErrorMsg; }
+            set { m_ErrorMsg = value; }
         }
 
         /// <summary>
@@ -61,6 +69,14 @@ namespace BRARENEX.Worker.Office365.PS
         /// <param name="szPwd"></param>
         public HCRemotePowerShellO365(string szHost, string szUser, string szPwd, bool bImportSessionLocally, string szTenantId)
         {
+            m_EXCHProxy = szHost;
+            m_UserName = szUser;
+            m_Password = szPwd;
+            m_bImportSessionLocally = bImportSessionLocally;
+            m_TargetDomain = szTenantId;
+            m_EXCHUri = "https://" + szHost + "/powershell";
+            m_bExchangeSession = InitializeExchangeSession(szHost, szUser, szPwd);
+            m_bO365Session = InitializeO365Session(szHost, szUser, szPwd);
         }
 
         /// <summary>
@@ -68,17 +84,29 @@ namespace BRARENEX.Worker.Office365.PS
         /// </summary>
         public void Dispose()
         {
-
+            if (m_ExchangeEngine != null)
+                m_ExchangeEngine.Dispose();
+            if (m_O365Engine != null)
+                m_O365Engine.Dispose();
         }
 
         private bool InitializeExchangeSession(string szHost, string szUser, string szPwd)
         {
-            return true;
+            m_ExchangeEngine = new HCRemotePowerShellEngine();
+            if (m_ExchangeEngine.InitializeRemoteRunspace(szUser, szPwd, szHost))
+                return true;
+            ErrorMsg = "Could not open the Exchange Online session at " + m_EXCHUri + " as " + szUser + ".";
+            return false;
         }
 
         private bool InitializeO365Session(string szHost, string szUser, string szPwd)
         {
-            return true;
+            m_O365Engine = new HCPowerShellEngine();
+            var password = new SecureString();
+            foreach (char c in szPwd ?? string.Empty)
+                password.AppendChar(c);
+            return RunCommandEx(Cmd("Import-Module", Parameters.Name, "MSOnline"), m_O365Engine)
+                && RunCommandEx(Cmd("Connect-MsolService", "Credential", new PSCredential(szUser, password)), m_O365Engine);
         }
 
         /// <summary>
@@ -88,14 +116,13 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool CheckRpsServerConnectivity()
         {
-            return true;
+            return m_bExchangeSession;
         }
 
 
         public bool CheckO365Connectivity()
         {
-
-            return true;
+            return m_bO365Session;
         }
 
         /// <summary>
@@ -106,7 +133,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool SetUsageLocation(string emailAddress, string usageLocation)
         {
-            return true;
+            return Msol(Cmd(Commands.SetMsolUser, Parameters.UserPrincipalName, emailAddress, Parameters.UsageLocation, usageLocation)) != null;
         }
 
         /// <summary>
@@ -117,9 +144,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool SetLicense(string emailAddress, string licenseSkuId)
         {
-            
-
-            return true;
+            return Msol(Cmd(Commands.SetMsolUserLicense, Parameters.UserPrincipalName, emailAddress, Parameters.AddLicenses, licenseSkuId)) != null;
         }
 
         /// <summary>
@@ -131,9 +156,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool SetUserPassword(string emailAddress, string password, bool forcePwdChangeOnLogon)
         {
-
-            
-            return true;
+            return Msol(Cmd(Commands.SetMsolUserPassword, Parameters.UserPrincipalName, emailAddress, Parameters.NewPassword, password, Parameters.ForceChangePassword, forcePwdChangeOnLogon)) != null;
         }
 
         /// <summary>
@@ -162,13 +185,12 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool DeleteMailbox(string szName, bool bPermanent)
         {
-
-            return true;
+            return RunCommandEx(Cmd(Commands.RemoveMailbox, Parameters.Identity, szName, "PermanentlyDelete", bPermanent ? (object)true : null, Parameters.Confirm, false));
         }
 
         public bool CheckMailboxExists(string szUserIdentity)
         {
-            return true;
+            return GetSingleObject(Cmd(Commands.GetMailbox, Parameters.Identity, szUserIdentity)) != null;
         }
 
         /// <summary>
@@ -276,7 +298,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public ExchGeneralPropertiesPDto GetMailboxGeneralSettings(string szUserName)
         {
-            return null;
+            return MapInto(new ExchGeneralPropertiesPDto(), GetSingleObject(GetUserCommand(szUserName)), GeneralNames);
         }
 
         /// <summary>
@@ -286,7 +308,8 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public ExchAdvancePropertiesPDto GetMailboxAdvancedSettings(string szUserName)
         {
-            return null;
+            var properties = new ExchAdvancePropertiesPDto();
+            return GetMBAdvancedSettings(szUserName, properties) ? properties : null;
         }
 
         /// <summary>
@@ -296,12 +319,17 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool GetMBAdvancedSettings(string szUserName, ExchAdvancePropertiesPDto oProperties)
         {
+            var mailbox = GetSingleObject(GetMailboxCommand(szUserName));
+            if (mailbox == null)
+                return false;
+            MapInto(oProperties, mailbox, null);
+            MapInto(oProperties, GetSingleObject(GetCasMailboxCommand(szUserName, null)), null);
             return true;
         }
 
         public bool UpdateMailboxGeneralSettings(string szUserName, ExchGeneralPropertiesPDto oProperties)
         {
-            return true;
+            return RunCommandEx(SetUpdated("Set-User", szUserName, oProperties, GeneralNames));
         }
 
         /// <summary>
@@ -311,17 +339,23 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool UpdateMailboxAdvancedSettings(string szUserName, ExchAdvancePropertiesPDto oProperties)
         {
-            return true;
+            return UpdateMBAdvanceSettings(szUserName, oProperties);
         }
 
         public bool UpdateMBAdvanceSettings(string szUserName, ExchAdvancePropertiesPDto oProperties)
         {
-            return true;
+            return RunCommandEx(SetUpdated(Commands.SetMailbox, szUserName, oProperties, null));
         }
 
         public ExchangeMailboxForwardingPDto GetMailboxForwardingAdress(string szUserName)
         {
-            return null;
+            var mailbox = GetSingleObject(GetMailboxCommand(szUserName));
+            return mailbox == null ? null : new ExchangeMailboxForwardingPDto
+            {
+                UserIdentity = szUserName,
+                MailboxForwardAddress = Text(mailbox, "ForwardingSmtpAddress"),
+                DeliverToMailboxAndForward = Text(mailbox, "DeliverToMailboxAndForward") == bool.TrueString
+            };
         }
 
         /// <summary>
@@ -332,8 +366,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool SetMailboxForwardingAdress(string szUserName, string szMailboxForwardAddress, bool bDeliverToMailboxAndForward)
         {
-
-            return true;
+            return RunCommandEx(Cmd(Commands.SetMailbox, Parameters.Identity, szUserName, "ForwardingSmtpAddress", szMailboxForwardAddress ?? string.Empty, "DeliverToMailboxAndForward", bDeliverToMailboxAndForward));
         }
 
         /// <summary>
@@ -343,8 +376,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public string GetPrimaryEmailAddress(string szCanonicalRecipientID)
         {
-
-            return null;
+            return Text(GetSingleObject(GetRecipientCommand(szCanonicalRecipientID)), Parameters.PrimarySmtpAddress);
         }
 
         /// <summary>
@@ -387,7 +419,7 @@ namespace BRARENEX.Worker.Office365.PS
 
         public ExchangeMailboxStatsPDto GetMailboxStatistics(string szUserName, bool bIsArchive)
         {
-            return null;
+            return MapInto(new ExchangeMailboxStatsPDto(), GetSingleObject(Cmd(Commands.GetMailboxStatistics, Parameters.Identity, szUserName, Parameters.Archive, bIsArchive ? (object)true : null)), null);
         }
 
         /// <summary>
@@ -407,8 +439,11 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public ExchangeRecipientListPDto GetUserDistributionGroups(string szUserEmailId)
         {
-            
-            return null;
+            var groups = RunCommand(Cmd(Commands.GetDistributionGroup));
+            return groups == null ? null : new ExchangeRecipientListPDto
+            {
+                ExchangeRecipients = groups.Where(g => Strings(g.Properties["Members"]?.Value).Contains(szUserEmailId, StringComparer.OrdinalIgnoreCase)).Select(ToRecipient).ToList()
+            };
         }
 
         /// <summary>
@@ -430,7 +465,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public ExchangeRecipientListPDto GetMailboxSendOnBehalfToUsers(string szUserName)
         {
-            return null;
+            return RecipientList(GetMailboxCommand(szUserName), Parameters.GrantSendOnBehalfTo);
         }
 
         /// <summary>
@@ -440,8 +475,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public List<string> GetMailboxSendOnBehalfToUsersEx(string szUserName)
         {
-
-            return null;
+            return Strings(GetSingleObject(GetMailboxCommand(szUserName))?.Properties[Parameters.GrantSendOnBehalfTo]?.Value);
         }
 
         /// <summary>
@@ -452,7 +486,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddMailboxSendOnBehalfToUsers(string szUserName, ArrayList alSenders)
         {
-            return true;
+            return Change(Commands.SetMailbox, szUserName, Parameters.GrantSendOnBehalfTo, true, alSenders);
         }
 
 
@@ -464,7 +498,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveMailboxSendOnBehalfToUsers(string szUserName, ArrayList alSenders)
         {
-            return true;
+            return Change(Commands.SetMailbox, szUserName, Parameters.GrantSendOnBehalfTo, false, alSenders);
         }
 
         #endregion
@@ -478,7 +512,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public ExchangePermissionUserListPDto GetMailboxFullAccessPermission(string szIdentity, string szOUDn)
         {
-            return null;
+            return PermissionUsers(Cmd("Get-MailboxPermission", Parameters.Identity, szIdentity), Parameters.User, "FullAccess");
         }
 
         /// <summary>
@@ -490,7 +524,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddMailboxPermission(string szUserName, string szToUser, string Permission, bool bAutoMapUser)
         {
-            return true;
+            return RunCommandEx(Cmd("Add-MailboxPermission", Parameters.Identity, szUserName, Parameters.User, szToUser, Parameters.AccessRights, Permission, "AutoMapping", bAutoMapUser));
         }
 
         /// <summary>
@@ -502,7 +536,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveMailboxPermission(string szUserName, string szToUser, string Permission)
         {
-            return true;
+            return RunCommandEx(Cmd("Remove-MailboxPermission", Parameters.Identity, szUserName, Parameters.User, szToUser, Parameters.AccessRights, Permission, Parameters.Confirm, false));
         }
 
         #endregion
@@ -515,7 +549,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public EmailAddressListPDto GetMailboxEmailAddresses(string szUserName)
         {
-            return null;
+            return Addresses(GetMailboxCommand(szUserName));
         }
 
         /// <summary>
@@ -526,7 +560,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddMailboxEmailAddress(string szUserName, string szEmailID)
         {
-            return true;
+            return ChangeAddress("Mailbox", szUserName, szEmailID, true);
         }
 
         /// <summary>
@@ -537,7 +571,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool DeleteMailboxEmailAddress(string szUserName, string szEmailID)
         {
-            return true;
+            return ChangeAddress("Mailbox", szUserName, szEmailID, false);
         }
 
         /// <summary>
@@ -548,7 +582,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool SetAsPrimaryEmailAddress(string szUserName, string szEmailID)
         {
-            return true;
+            return ChangeAddress("Mailbox", szUserName, szEmailID, null);
         }
 
         /// <summary>
@@ -558,7 +592,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool CheckEmailIDExists(string szEmailID)
         {
-            return true;
+            return CheckRecipientExists(szEmailID);
         }
         #endregion
 
@@ -570,7 +604,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public ExchangeRecipientListPDto GetMailboxAcceptedSenders(string szUserName)
         {
-            return null;
+            return RecipientList(GetMailboxCommand(szUserName), AcceptedSenders);
         }
 
         /// <summary>
@@ -580,8 +614,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public List<string> GetMailboxAcceptedSendersEx(string szUserName)
         {
-
-            return null;
+            return Strings(GetSingleObject(GetMailboxCommand(szUserName))?.Properties[AcceptedSenders]?.Value);
         }
 
         /// <summary>
@@ -592,7 +625,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddMailboxAcceptedSenders(string szUserName, ArrayList alSenders)
         {
-            return true;
+            return Change(Commands.SetMailbox, szUserName, AcceptedSenders, true, alSenders);
         }
 
 
@@ -604,7 +637,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveMailboxAcceptedSenders(string szUserName, ArrayList alSenders)
         {
-            return true;
+            return Change(Commands.SetMailbox, szUserName, AcceptedSenders, false, alSenders);
         }
         #endregion
 
@@ -612,7 +645,7 @@ namespace BRARENEX.Worker.Office365.PS
 
         public ExchangeRecipientListPDto GetMailboxRejectedSenders(string szUserName)
         {
-            return null;
+            return RecipientList(GetMailboxCommand(szUserName), RejectedSenders);
         }
 
         /// <summary>
@@ -622,8 +655,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public List<string> GetMailboxRejectedSendersEx(string szUserName)
         {
-
-            return null;
+            return Strings(GetSingleObject(GetMailboxCommand(szUserName))?.Properties[RejectedSenders]?.Value);
         }
 
         /// <summary>
@@ -634,7 +666,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddMailboxRejectedSenders(string szUserName, ArrayList alSenders)
         {
-            return true;
+            return Change(Commands.SetMailbox, szUserName, RejectedSenders, true, alSenders);
         }
 
         /// <summary>
@@ -645,8 +677,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveMailboxRejectedSenders(string szUserName, ArrayList alSenders)
         {
-
-            return true;
+            return Change(Commands.SetMailbox, szUserName, RejectedSenders, false, alSenders);
         }
 
         #endregion
@@ -655,14 +686,12 @@ namespace BRARENEX.Worker.Office365.PS
         {
             // Always returns a new settings object and never null, so callers can read its fields
             // without a null check.
-            LitigationHoldSettingsPDto settings = new LitigationHoldSettingsPDto();
-
-            return settings;
+            return MapInto(new LitigationHoldSettingsPDto(), GetSingleObject(GetMailboxCommand(szUserIdentity)), null);
         }
 
         public bool SetMailboxLitigationHoldSettings(string szUserIdentity, LitigationHoldSettingsPDto settings)
         {
-            return true;
+            return RunCommandEx(Cmd(Commands.SetMailbox, Parameters.Identity, szUserIdentity, "LitigationHoldEnabled", settings.LitigationHoldEnabled, "RetentionUrl", settings.RetentionUrl, "RetentionComment", settings.RetentionComment, "LitigationHoldDuration", settings.LitigationHoldDuration));
         }
 
         #region Exchange Online Protection
@@ -676,12 +705,13 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool UpdateArchiveMailboxStorageQuotas(string szUserName, string szArchiveQuota, string szArchiveWarningQuota)
         {
-            return true;
+            return RunCommandEx(Cmd(Commands.SetMailbox, Parameters.Identity, szUserName, "ArchiveQuota", szArchiveQuota, "ArchiveWarningQuota", szArchiveWarningQuota));
         }
 
         public ExchangeArchiveMailboxListPDto GetArchiveMailboxSettings(string szUserName)
         {
-            return null;
+            var mailbox = GetSingleObject(GetMailboxCommand(szUserName));
+            return mailbox == null ? null : new ExchangeArchiveMailboxListPDto { ArchiveMailboxes = new List<ExchangeArchiveMailboxPDto> { MapInto(new ExchangeArchiveMailboxPDto { UserName = szUserName }, mailbox, null) } };
         }
 
         public bool GetDisableArchiveSettings(string szIdentity, string szMailboxDatabase, ref bool disabledArchiveExists, ref bool isArchiveMailbox, ref string archiveSize)
@@ -728,14 +758,22 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public PSObject CreateUserResourceMailbox(string szName, string szDisplayName, string szPassword, string szFirstName, string szLastName, string szEmailId, string szMailboxType)
         {
-
-            return null;
-
+            var room = string.Equals(szMailboxType, "Room", StringComparison.OrdinalIgnoreCase);
+            var equipment = string.Equals(szMailboxType, "Equipment", StringComparison.OrdinalIgnoreCase);
+            var password = string.IsNullOrEmpty(szPassword) ? null : new PSCredential(szName, ToSecure(szPassword)).Password;
+            var created = RunCommand(Cmd(Commands.NewMailbox, Parameters.Name, szName, Parameters.DisplayName, szDisplayName, Parameters.FirstName, szFirstName, Parameters.LastName, szLastName,
+                Parameters.PrimarySmtpAddress, szEmailId, Parameters.MicrosoftOnlineServicesID, room || equipment ? null : szEmailId, Parameters.Password, password, "Room", room ? (object)true : null, "Equipment", equipment ? (object)true : null));
+            return created?.FirstOrDefault() ?? (created == null ? null : GetSingleObject(GetMailboxCommand(szEmailId ?? szName)));
         }
 
         public ResourceMailboxListPDto GetResourceMailboxList(string szSearchCriteria, string szCriteriaValue)
         {
-            return null;
+            var mailboxes = RunCommand(Cmd(Commands.GetMailbox));
+            if (mailboxes == null)
+                return null;
+            var resources = mailboxes.Where(m => ResourceType(m) != null && (string.IsNullOrEmpty(szCriteriaValue) || (Text(m, szSearchCriteria ?? Parameters.Name) ?? string.Empty).IndexOf(szCriteriaValue, StringComparison.OrdinalIgnoreCase) >= 0))
+                .Select(m => new ResourceMailboxPDto { PrimarySmtpAddress = Text(m, Parameters.PrimarySmtpAddress), DisplayName = Text(m, Parameters.DisplayName), MailboxType = ResourceType(m), SamAccName = Text(m, Parameters.Name) }).ToList();
+            return new ResourceMailboxListPDto { ResourceMailboxes = resources, RecordCount = resources.Count };
         }
 
         /// <summary>
@@ -745,7 +783,11 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public ResourceDelegateListPDto GetResourceDelegates(string szUserName)
         {
-            return null;
+            var processing = GetSingleObject(Cmd(GetCalendarProcessing, Parameters.Identity, szUserName));
+            if (processing == null)
+                return null;
+            var delegates = Strings(processing.Properties["ResourceDelegates"]?.Value).Select(Recipient).Select(r => new ResourceDelegatePDto { EmailAddress = r.EmailAddress, DisplayName = r.DisplayName }).ToList();
+            return new ResourceDelegateListPDto { Username = szUserName, ExchangeRecipients = delegates, RecordCount = delegates.Count };
         }
 
         /// <summary>
@@ -756,7 +798,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddDelegatesForResourceMailbox(string szUserName, IList<ExchangeRecipientPDto> alDelegates)
         {
-            return true;
+            return Change(SetCalendarProcessing, szUserName, "ResourceDelegates", true, alDelegates.Select(r => r.EmailAddress));
         }
 
         /// <summary>
@@ -767,7 +809,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveDelegates(string szUserName, IList<ExchangeRecipientPDto> alDelegates)
         {
-            return true;
+            return Change(SetCalendarProcessing, szUserName, "ResourceDelegates", false, alDelegates.Select(r => r.EmailAddress));
         }
 
         /// <summary>
@@ -777,7 +819,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public PolicyUserListPDto GetBookInPolicyUsers(string szUserName)
         {
-            return null;
+            return PolicyUsers(szUserName, "BookInPolicy");
         }
 
         /// <summary>
@@ -788,7 +830,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddResourceBookInPolicyUsers(string szUserName, IList<ExchangeRecipientPDto> alUsers)
         {
-            return true;
+            return Change(SetCalendarProcessing, szUserName, "BookInPolicy", true, alUsers.Select(r => r.EmailAddress));
         }
 
         /// <summary>
@@ -799,7 +841,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveBookInPolicyUsers(string szUserName, IList<ExchangeRecipientPDto> alUsers)
         {
-            return true;
+            return Change(SetCalendarProcessing, szUserName, "BookInPolicy", false, alUsers.Select(r => r.EmailAddress));
         }
 
         /// <summary>
@@ -809,7 +851,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public PolicyUserListPDto GetRequestInPolicyUsers(string szUserName)
         {
-            return null;
+            return PolicyUsers(szUserName, "RequestInPolicy");
         }
 
         /// <summary>
@@ -820,7 +862,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddRequestInPolicyUsers(string szUserName, IList<ExchangeRecipientPDto> alUsers)
         {
-            return true;
+            return Change(SetCalendarProcessing, szUserName, "RequestInPolicy", true, alUsers.Select(r => r.EmailAddress));
         }
 
         /// <summary>
@@ -831,7 +873,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveRequestInPolicyUsers(string szUserName, IList<ExchangeRecipientPDto> alUsers)
         {
-            return true;
+            return Change(SetCalendarProcessing, szUserName, "RequestInPolicy", false, alUsers.Select(r => r.EmailAddress));
         }
 
         /// <summary>
@@ -841,7 +883,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public PolicyUserListPDto GetOutPolicyUsers(string szUserName)
         {
-            return null;
+            return PolicyUsers(szUserName, "RequestOutOfPolicy");
         }
 
         /// <summary>
@@ -852,7 +894,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddOutPolicyUsers(string szUserName, IList<ExchangeRecipientPDto> alUsers)
         {
-            return true;
+            return Change(SetCalendarProcessing, szUserName, "RequestOutOfPolicy", true, alUsers.Select(r => r.EmailAddress));
         }
 
         /// <summary>
@@ -863,12 +905,12 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveOutPolicyUsers(string szUserName, IList<ExchangeRecipientPDto> alUsers)
         {
-            return true;
+            return Change(SetCalendarProcessing, szUserName, "RequestOutOfPolicy", false, alUsers.Select(r => r.EmailAddress));
         }
 
         public bool UpdateResourceMailboxSettings(string szUserName, ResourceMailboxPropertiesPDto oProperties)
         {
-            return true;
+            return RunCommandEx(SetUpdated(SetCalendarProcessing, szUserName, oProperties, null));
         }
 
         /// <summary>
@@ -879,7 +921,9 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool GetResourceMailboxPolicySettings(string szUserName, ResourceMailboxPropertiesPDto oProperties)
         {
-            return true;
+            var processing = GetSingleObject(Cmd(GetCalendarProcessing, Parameters.Identity, szUserName));
+            MapInto(oProperties, processing, null);
+            return processing != null;
         }
         #endregion
 
@@ -891,23 +935,25 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public List<ActiveSyncPolicyPDto> GetAllActiveSyncMailboxPoliciesSettings()
         {
-            return null;
+            return RunCommand(Cmd(GetMobilePolicy))?.Select(p => MapInto(new ActiveSyncPolicyPDto(), p, null)).ToList();
         }
 
 
         public bool UpdateMailboxActiveSyncSettings(string szUserName, string szOrgName, bool bIsActivated, string szActiveSyncMailboxPolicy)
         {
-            return true;
+            return RunCommandEx(Cmd("Set-CASMailbox", Parameters.Identity, szUserName, "ActiveSyncEnabled", bIsActivated, "ActiveSyncMailboxPolicy", szActiveSyncMailboxPolicy));
         }
 
         public MailboxActiveSyncSettingsPDto GetMailboxActiveSyncSettings(string szUserName, string szOrgName)
         {
-            return null;
+            var cas = GetSingleObject(GetCasMailboxCommand(szUserName, szOrgName));
+            return cas == null ? null : new MailboxActiveSyncSettingsPDto { UserName = szUserName, IsActivated = Text(cas, "ActiveSyncEnabled") == bool.TrueString, ActivesyncEnabled = Text(cas, "ActiveSyncEnabled"), ActiveSyncMailboxPolicy = Text(cas, "ActiveSyncMailboxPolicy"), DisplayName = Text(cas, Parameters.DisplayName) };
         }
 
         public MailboxActiveSyncSettingsListPDto GetAllActiveSyncMailboxPolicies()
         {
-            return null;
+            var policies = RunCommand(Cmd(GetMobilePolicy));
+            return policies == null ? null : new MailboxActiveSyncSettingsListPDto { ActiveSyncSettings = policies.Select(p => new MailboxActiveSyncSettingsPDto { Name = Text(p, Parameters.Name), Identity = Text(p, Parameters.Identity), IsDefault = Text(p, "IsDefault"), DisplayName = Text(p, Parameters.Name) }).ToList() };
         }
         public string GetAllActiveSyncMailboxPolicies2()
         {
@@ -921,7 +967,9 @@ namespace BRARENEX.Worker.Office365.PS
 
         public bool GetActiveSyncMailboxPolicySettings(string szPolicyName, ActiveSyncPolicyPDto asProperties)
         {
-            return true;
+            var policy = GetSingleObject(Cmd(GetMobilePolicy, Parameters.Identity, szPolicyName));
+            MapInto(asProperties, policy, null);
+            return policy != null;
         }
 
         public bool UpdateActiveSyncMailboxPolicySettings(string szPolicyName, ASyncPolicyProperties asProperties)
@@ -960,12 +1008,12 @@ namespace BRARENEX.Worker.Office365.PS
 
         public bool CreateDistributionGroup(string szGroupName, string szModeratorAddress, bool bIsDistribution, string szEmailID)
         {
-            return true;
+            return CreateDistributionGroup(szGroupName, null, szModeratorAddress, bIsDistribution, szEmailID, null);
         }
 
         public bool CreateDistributionGroup(string szGroupName, string szOrganizationalUnit, string szModeratorAddress, bool bIsDistribution, string szEmailID, string szSamAccountName)
         {
-            return true;
+            return RunCommandEx(Cmd(Commands.NewDistributionGroup, Parameters.Name, szGroupName, Parameters.PrimarySmtpAddress, szEmailID, Parameters.ManagedBy, string.IsNullOrEmpty(szModeratorAddress) ? null : szModeratorAddress, "Type", bIsDistribution ? "Distribution" : "Security", Parameters.OrganizationalUnit, szOrganizationalUnit, Parameters.SamAccountName, szSamAccountName));
         }
 
         public bool EnableMailGroup(string szGroupName, string szEmailID)
@@ -980,7 +1028,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool DeleteDistributionGroup(string szIdentity)
         {
-            return true;
+            return RunCommandEx(Cmd(Commands.RemoveDistributionGroup, Parameters.Identity, szIdentity, Parameters.BypassSecurityGroupManagerCheck, true, Parameters.Confirm, false));
         }
 
         /// <summary>
@@ -991,7 +1039,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddMemberToDistributionGroup(string szIdentity, string szMemberEmail)
         {
-            return true;
+            return RunCommandEx(Cmd(Commands.AddDistributionGroupMember, Parameters.Identity, szIdentity, "Member", szMemberEmail, Parameters.BypassSecurityGroupManagerCheck, true));
         }
 
         /// <summary>
@@ -1002,7 +1050,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveMemberFromDistributionGroup(string szIdentity, string szMemberEmail)
         {
-            return true;
+            return RunCommandEx(Cmd(Commands.RemoveDistributionGroupMember, Parameters.Identity, szIdentity, "Member", szMemberEmail, Parameters.BypassSecurityGroupManagerCheck, true, Parameters.Confirm, false));
         }
 
         /// <summary>
@@ -1012,47 +1060,49 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public MemberListPDto GetAllDistributionGroupMembers(string szIdentity)
         {
-            return null;
+            var members = RunCommand(Cmd(Commands.GetDistributionGroupMember, Parameters.Identity, szIdentity));
+            return members == null ? null : new MemberListPDto { Members = members.Select(m => Text(m, Parameters.PrimarySmtpAddress) ?? Text(m, Parameters.Identity)).ToList() };
         }
 
         public bool CheckDistributionGroupExists(string szIdentity)
         {
-            return true;
+            return GetSingleObject(Cmd(Commands.GetDistributionGroup, Parameters.Identity, szIdentity)) != null;
         }
 
         public bool IsUserMemberOfGroup(string szUserEmail, string szGroup)
         {
-
-            return true;
+            var members = RunCommand(Cmd(Commands.GetDistributionGroupMember, Parameters.Identity, szGroup));
+            return members != null && members.Any(m => new[] { Parameters.PrimarySmtpAddress, Parameters.Name, Parameters.Identity }.Any(p => string.Equals(Text(m, p), szUserEmail, StringComparison.OrdinalIgnoreCase)));
         }
 
         public ExchangeDistributionGroupListPDto GetAllDistributionGroups(string szSearchCriteria, string szCriteriaValue, string szManagedBy)
         {
-            return null;
+            var groups = RunCommand(Cmd(Commands.GetDistributionGroup, Parameters.ManagedBy, string.IsNullOrEmpty(szManagedBy) ? null : szManagedBy));
+            return groups == null ? null : new ExchangeDistributionGroupListPDto
+            {
+                GroupList = groups.Where(g => string.IsNullOrEmpty(szCriteriaValue) || (Text(g, szSearchCriteria ?? Parameters.Name) ?? string.Empty).IndexOf(szCriteriaValue, StringComparison.OrdinalIgnoreCase) >= 0)
+                    .Select(g => MapInto(new ExchangeDistributionGroupPDto { ListName = Text(g, Parameters.Name), EmailAddress = Text(g, Parameters.PrimarySmtpAddress), ListAdmin = string.Join(";", Strings(g.Properties[Parameters.ManagedBy]?.Value)) }, g, null)).ToList()
+            };
         }
 
         public int GetDistributionGroupCount()
         {
-
-            return 0;
+            return RunCommand(Cmd(Commands.GetDistributionGroup))?.Count ?? -1;
         }
         public bool GetDistributionGroupSettings(string szIdentity, ExchAdvancePropertiesPDto oProperties)
         {
-            PSObject mailbox;
-
-
-            return true;
+            var group = GetSingleObject(Cmd(Commands.GetDistributionGroup, Parameters.Identity, szIdentity));
+            MapInto(oProperties, group, null);
+            return group != null;
         }
 
         public bool UpdateDistributionGroupSettings(string szIdentity, ExchAdvancePropertiesPDto oProperties)
         {
-            bool bRequireSenderAuthenticationEnabled = false;
-
-            return true;
+            return RunCommandEx(SetUpdated(Commands.SetDistributionGroup, szIdentity, oProperties, null));
         }
         public bool UpdateDistributionGroupAdministrator(string szIdentity, string szModeratorAddress)
         {
-            return true;
+            return RunCommandEx(Cmd(Commands.SetDistributionGroup, Parameters.Identity, szIdentity, Parameters.ManagedBy, szModeratorAddress, Parameters.BypassSecurityGroupManagerCheck, true));
         }
         #endregion
 
@@ -1066,7 +1116,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public EmailAddressListPDto GetDistributionGroupEmailAddresses(string szIdentity)
         {
-            return null;
+            return Addresses(Cmd(Commands.GetDistributionGroup, Parameters.Identity, szIdentity));
         }
 
         /// <summary>
@@ -1077,7 +1127,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddDistributionGroupEmailAddress(string szIdentity, string szEmailID)
         {
-            return true;
+            return ChangeAddress("DistributionGroup", szIdentity, szEmailID, true);
         }
 
         /// <summary>
@@ -1088,7 +1138,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool DeleteDistributionGroupEmailAddress(string szIdentity, string szEmailID)
         {
-            return true;
+            return ChangeAddress("DistributionGroup", szIdentity, szEmailID, false);
         }
 
         /// <summary>
@@ -1099,8 +1149,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool SetAsListPrimaryEmailAddress(string szIdentity, string szEmailID)
         {
-
-            return true;
+            return ChangeAddress("DistributionGroup", szIdentity, szEmailID, null);
         }
         #endregion
 
@@ -1118,7 +1167,7 @@ namespace BRARENEX.Worker.Office365.PS
 
         public ExchangeRecipientListPDto GetDistributionGroupAcceptedSenders(string szIdentity)
         {
-            return null;
+            return RecipientList(Cmd(Commands.GetDistributionGroup, Parameters.Identity, szIdentity), AcceptedSenders);
         }
 
         /// <summary>
@@ -1129,7 +1178,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddDistributionGroupAcceptedSenders(string szIdentity, ArrayList alSenders)
         {
-            return true;
+            return Change(Commands.SetDistributionGroup, szIdentity, AcceptedSenders, true, alSenders);
         }
 
 
@@ -1141,7 +1190,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveDistributionGroupAcceptedSenders(string szIdentity, ArrayList alSenders)
         {
-            return true;
+            return Change(Commands.SetDistributionGroup, szIdentity, AcceptedSenders, false, alSenders);
         }
         #endregion
 
@@ -1159,7 +1208,7 @@ namespace BRARENEX.Worker.Office365.PS
 
         public ExchangeRecipientListPDto GetDistributionGroupRejectedSenders(string szIdentity)
         {
-            return null;
+            return RecipientList(Cmd(Commands.GetDistributionGroup, Parameters.Identity, szIdentity), RejectedSenders);
         }
 
         /// <summary>
@@ -1170,7 +1219,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddDistributionGroupRejectedSenders(string szIdentity, ArrayList alSenders)
         {
-            return true;
+            return Change(Commands.SetDistributionGroup, szIdentity, RejectedSenders, true, alSenders);
         }
         /// <summary>
         /// Add SendAs Perms to a Group
@@ -1180,7 +1229,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveDistributionGroupRejectedSenders(string szIdentity, ArrayList alSenders)
         {
-            return true;
+            return Change(Commands.SetDistributionGroup, szIdentity, RejectedSenders, false, alSenders);
         }
 
         #endregion
@@ -1199,7 +1248,7 @@ namespace BRARENEX.Worker.Office365.PS
 
         public ExchangeRecipientListPDto GetDistributionGroupSendOnBehalfToUsers(string szIdentity)
         {
-            return null;
+            return RecipientList(Cmd(Commands.GetDistributionGroup, Parameters.Identity, szIdentity), Parameters.GrantSendOnBehalfTo);
         }
 
         /// <summary>
@@ -1210,7 +1259,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddDistributionGroupSendOnBehalfToUsers(string szIdentity, ArrayList alSenders)
         {
-            return true;
+            return Change(Commands.SetDistributionGroup, szIdentity, Parameters.GrantSendOnBehalfTo, true, alSenders);
         }
 
 
@@ -1222,8 +1271,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveDistributionGroupSendOnBehalfToUsers(string szIdentity, ArrayList alSenders)
         {
-
-            return true;
+            return Change(Commands.SetDistributionGroup, szIdentity, Parameters.GrantSendOnBehalfTo, false, alSenders);
         }
 
         #endregion
@@ -1237,58 +1285,61 @@ namespace BRARENEX.Worker.Office365.PS
 
         public bool CreateMailContact(string szMailDomainName, string szOU, string szName, string szExternalEmail, string szFirstName, string szLastName, string szAlias, string szInternalEmailAddress)
         {
-
-            return true;
+            return RunCommandEx(Cmd("New-MailContact", Parameters.Name, szName, "ExternalEmailAddress", szExternalEmail, Parameters.FirstName, szFirstName, Parameters.LastName, szLastName, Parameters.Alias, szAlias, Parameters.OrganizationalUnit, szOU));
         }
 
         public bool CheckMailContactExists(string szAlias)
         {
-            return true;
+            return GetSingleObject(Cmd(GetMailContact, Parameters.Identity, szAlias)) != null;
         }
 
         public bool DeleteMailContact(string szAlias)
         {
-            return true;
+            return RunCommandEx(Cmd(Commands.RemoveMailContact, Parameters.Identity, szAlias, Parameters.Confirm, false));
         }
 
         public bool DisableMailContact(string szAlias)
         {
-            return true;
+            return RunCommandEx(Cmd("Disable-MailContact", Parameters.Identity, szAlias, Parameters.Confirm, false));
         }
 
         public ExchangeContactsListPDto GetMailContactList(string szOrganizationOU)
         {
-            return null;
+            return GetMailContactList(szOrganizationOU, null, null);
         }
 
         public ExchangeContactsListPDto GetMailContactList(string szOrganizationOU, string szSearchCriteria, string szCriteriaValue)
         {
-            return null;
+            var contacts = RunCommand(Cmd(GetMailContact, Parameters.OrganizationalUnit, string.IsNullOrEmpty(szOrganizationOU) ? null : szOrganizationOU));
+            if (contacts == null)
+                return null;
+            var list = contacts.Where(c => string.IsNullOrEmpty(szCriteriaValue) || (Text(c, szSearchCriteria ?? Parameters.Name) ?? string.Empty).IndexOf(szCriteriaValue, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Select(c => MapInto(new ExchangeContactPDto { ContactName = Text(c, Parameters.Name), PrimaryEmailAddress = Text(c, Parameters.PrimarySmtpAddress) ?? Text(c, "ExternalEmailAddress") }, c, null)).ToList();
+            return new ExchangeContactsListPDto { ContactsList = list, RecordCount = list.Count.ToString() };
         }
 
         public bool UpdateMailContactSettings(string szAlias, ExchAdvancePropertiesPDto oProperties)
         {
-
-            return true;
+            return RunCommandEx(SetUpdated("Set-MailContact", szAlias, oProperties, null));
         }
 
         public bool GetMailContactSettings(string szAlias, ExchAdvancePropertiesPDto oProperties)
         {
-            PSObject mailbox;
-
-            return true;
+            var contact = GetSingleObject(Cmd(GetMailContact, Parameters.Identity, szAlias));
+            MapInto(oProperties, contact, null);
+            return contact != null;
         }
 
         public bool UpdateMailContactSettings(string szAlias, ExchGeneralPropertiesPDto oProperties)
         {
-            return true;
+            return RunCommandEx(SetUpdated("Set-Contact", szAlias, oProperties, GeneralNames));
         }
 
         public bool GetMailContactSettings(string szAlias, ExchGeneralPropertiesPDto oProperties)
         {
-            PSObject mailbox;
-
-            return true;
+            var contact = GetSingleObject(Cmd("Get-Contact", Parameters.Identity, szAlias));
+            MapInto(oProperties, contact, GeneralNames);
+            return contact != null;
         }
         #endregion
 
@@ -1296,12 +1347,12 @@ namespace BRARENEX.Worker.Office365.PS
 
         public bool AddMailContactAcceptedSenders(string szAlias, ArrayList alSenders)
         {
-            return true;
+            return Change("Set-MailContact", szAlias, AcceptedSenders, true, alSenders);
         }
 
         public bool RemoveMailContactAcceptedSenders(string szAlias, ArrayList alSenders)
         {
-            return true;
+            return Change("Set-MailContact", szAlias, AcceptedSenders, false, alSenders);
         }
 
         /// <summary>
@@ -1316,7 +1367,7 @@ namespace BRARENEX.Worker.Office365.PS
 
         public ExchangeRecipientListPDto GetMailContactAcceptedSenders(string szContactName)
         {
-            return null;
+            return RecipientList(Cmd(GetMailContact, Parameters.Identity, szContactName), AcceptedSenders);
         }
         #endregion
 
@@ -1329,7 +1380,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddMailContactRejectedSenders(string szAlias, ArrayList alSenders)
         {
-            return true;
+            return Change("Set-MailContact", szAlias, RejectedSenders, true, alSenders);
         }
         /// <summary>
         /// Remove rejected senders
@@ -1339,8 +1390,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveMailContactRejectedSenders(string szAlias, ArrayList alSenders)
         {
-
-            return true;
+            return Change("Set-MailContact", szAlias, RejectedSenders, false, alSenders);
         }
 
         /// <summary>
@@ -1355,7 +1405,7 @@ namespace BRARENEX.Worker.Office365.PS
 
         public ExchangeRecipientListPDto GetMailContactRejectedSenders(string szContactName)
         {
-            return null;
+            return RecipientList(Cmd(GetMailContact, Parameters.Identity, szContactName), RejectedSenders);
         }
         #endregion
 
@@ -1368,7 +1418,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public EmailAddressListPDto GetMailContactEmailAddresses(string szAlias)
         {
-            return null;
+            return Addresses(Cmd(GetMailContact, Parameters.Identity, szAlias));
         }
         /// <summary>
         /// Add Contact email address, MC:xxxx, Also Classified SMTP:xxxx
@@ -1378,7 +1428,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddMailContactEmailAddress(string szAlias, string szEmailID)
         {
-            return true;
+            return ChangeAddress("MailContact", szAlias, szEmailID, true);
         }
         /// <summary>
         /// Delete contact smtp/mail address
@@ -1388,7 +1438,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveMailContactEmailAddress(string szAlias, string szEmailID)
         {
-            return true;
+            return ChangeAddress("MailContact", szAlias, szEmailID, false);
         }
         /// <summary>
         /// Set as primary contact email address
@@ -1398,8 +1448,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool SetAsMailContactPrimaryEmailAddress(string szIdentity, string szEmailID)
         {
-
-            return true;
+            return ChangeAddress("MailContact", szIdentity, szEmailID, null);
         }
         /// <summary>
         /// Set as contact external email address
@@ -1420,27 +1469,27 @@ namespace BRARENEX.Worker.Office365.PS
 
         public bool CheckPublicFolderExists(string szPFName, string szParentPath)
         {
-            return true;
+            return GetSingleObject(Cmd("Get-PublicFolder", Parameters.Identity, FolderPath(szPFName, szParentPath))) != null;
         }
 
         public bool CreatePublicFolder(string szPFName, string szParentPath, string szPFMailbox)
         {
-            return true;
+            return RunCommandEx(Cmd("New-PublicFolder", Parameters.Name, szPFName, "Path", string.IsNullOrEmpty(szParentPath) ? "\\" : szParentPath, "Mailbox", string.IsNullOrEmpty(szPFMailbox) ? null : szPFMailbox));
         }
 
         public bool DeletePublicFolder(string szPFName, string szParentPath, bool bDeleteChildren)
         {
-            return true;
+            return RunCommandEx(Cmd("Remove-PublicFolder", Parameters.Identity, FolderPath(szPFName, szParentPath), "Recurse", bDeleteChildren ? (object)true : null, Parameters.Confirm, false));
         }
 
         public bool MailEnablePublicFolder(string szPFName, string szParentPath)
         {
-            return true;
+            return RunCommandEx(Cmd("Enable-MailPublicFolder", Parameters.Identity, FolderPath(szPFName, szParentPath)));
         }
 
         public bool MailDisablePublicFolder(string szPFName, string szParentPath)
         {
-            return true;
+            return RunCommandEx(Cmd("Disable-MailPublicFolder", Parameters.Identity, FolderPath(szPFName, szParentPath), Parameters.Confirm, false));
         }
         public int GetPublicFolderImediateChildrenCount(string szPFName, string szParentPath)
         {
@@ -1457,7 +1506,8 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public ExchangePublicFolderPDto GetPFType(string szPFName, string szParentPath)
         {
-            return null;
+            var folder = GetSingleObject(Cmd("Get-PublicFolder", Parameters.Identity, FolderPath(szPFName, szParentPath)));
+            return folder == null ? null : new ExchangePublicFolderPDto { Identity = Text(folder, Parameters.Identity), PublicFolderType = Text(folder, "MailEnabled") == bool.TrueString ? "MailEnabled" : "Normal", Quota = Text(folder, "ProhibitPostQuota") };
         }
 
         /// <summary>
@@ -1469,7 +1519,8 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public ExchangePublicFoldersListPDto GetPublicFoldersQuotas(string szPFName, string szParentPath)
         {
-            return null;
+            var folders = RunCommand(Cmd("Get-PublicFolder", Parameters.Identity, FolderPath(szPFName, szParentPath), "Recurse", true));
+            return folders == null ? null : new ExchangePublicFoldersListPDto { PFList = folders.Select(f => new ExchangePublicFolderPDto { Identity = Text(f, Parameters.Identity), Quota = Text(f, "ProhibitPostQuota") }).ToList(), TotalCount = folders.Count.ToString() };
         }
 
         public Hashtable GetMultiplePFsProperty(string szCmd, RecipientPropertyType eType)
@@ -1483,29 +1534,26 @@ namespace BRARENEX.Worker.Office365.PS
 
         public bool UpdatePublicFolderSettings(string szPFName, string szParentPath, ExchAdvancePropertiesPDto oProperties)
         {
-
-            return true;
+            return RunCommandEx(SetUpdated("Set-PublicFolder", FolderPath(szPFName, szParentPath), oProperties, null));
         }
 
         public bool GetPublicFolderSettings(string szPFName, string szParentPath, ExchAdvancePropertiesPDto oProperties)
         {
-            PSObject mailbox;
-
-
-            return true;
+            var folder = GetSingleObject(Cmd("Get-PublicFolder", Parameters.Identity, FolderPath(szPFName, szParentPath)));
+            MapInto(oProperties, folder, null);
+            return folder != null;
         }
 
         public bool GetPublicFolderMailSettings(string szPFName, string szParentPath, ExchAdvancePropertiesPDto oProperties)
         {
-            PSObject mailbox;
-
-            return true;
+            var folder = GetSingleObject(Cmd(Commands.GetMailPublicFolder, Parameters.Identity, FolderPath(szPFName, szParentPath)));
+            MapInto(oProperties, folder, null);
+            return folder != null;
         }
 
         public bool UpdatePublicFolderMailSettings(string szPFName, string szParentPath, ExchAdvancePropertiesPDto oProperties)
         {
-
-            return true;
+            return RunCommandEx(SetUpdated(Commands.SetMailPublicFolder, FolderPath(szPFName, szParentPath), oProperties, null));
         }
 
         /// <summary>
@@ -1517,18 +1565,18 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddPublicFolderClientPermission(string szPFName, string szParentPath, string szUser, string szAccessRight)
         {
-            return true;
+            return RunCommandEx(Cmd("Add-PublicFolderClientPermission", Parameters.Identity, FolderPath(szPFName, szParentPath), Parameters.User, szUser, Parameters.AccessRights, szAccessRight));
         }
 
         public bool RemovePublicFolderClientPermission(string szPFName, string szParentPath, string szUser)
         {
-            return true;
+            return RunCommandEx(Cmd("Remove-PublicFolderClientPermission", Parameters.Identity, FolderPath(szPFName, szParentPath), Parameters.User, szUser, Parameters.Confirm, false));
         }
 
         public ExchangePFUsersListPDto GetPFClientPermission(string szPFName, string szParentPath)
         {
-
-            return null;
+            var entries = RunCommand(Cmd("Get-PublicFolderClientPermission", Parameters.Identity, FolderPath(szPFName, szParentPath)));
+            return entries == null ? null : new ExchangePFUsersListPDto { PFUsersList = entries.Select(e => new ExchangePFUserPDto { PFName = szPFName, UserName = Text(e, Parameters.User), DisplayName = Text(e, Parameters.User), Permission = string.Join(",", Strings(e.Properties[Parameters.AccessRights]?.Value)) }).ToList(), TotalCount = entries.Count.ToString() };
         }
 
         /// <summary>
@@ -1538,7 +1586,8 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public EmailAddressPDto GetPFPrimarySMTPEmail(string szPFName, string szParentPath)
         {
-            return null;
+            var folder = GetSingleObject(Cmd(Commands.GetMailPublicFolder, Parameters.Identity, FolderPath(szPFName, szParentPath)));
+            return folder == null ? null : new EmailAddressPDto(Text(folder, Parameters.PrimarySmtpAddress), true);
         }
 
         public string GetPFEmailAddress(string szPFName, string szParentPath, string szServer, string szMailDomain)
@@ -1553,7 +1602,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public EmailAddressListPDto GetPFEmailAddresses(string szPFName, string szParentPath)
         {
-            return null;
+            return Addresses(Cmd(Commands.GetMailPublicFolder, Parameters.Identity, FolderPath(szPFName, szParentPath)));
         }
 
         /// <summary>
@@ -1564,18 +1613,17 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddPFEmailAddress(string szPFName, string szParentPath, string szEmailID)
         {
-
-            return true;
+            return ChangeAddress("MailPublicFolder", FolderPath(szPFName, szParentPath), szEmailID, true);
         }
 
         public bool DeletePFEmailAddress(string szPFName, string szParentPath, string szEmailID)
         {
-            return true;
+            return ChangeAddress("MailPublicFolder", FolderPath(szPFName, szParentPath), szEmailID, false);
         }
 
         public bool SetAsPFPrimaryEmailAddress(string szPFName, string szParentPath, string szEmailID)
         {
-            return true;
+            return ChangeAddress("MailPublicFolder", FolderPath(szPFName, szParentPath), szEmailID, null);
         }
 
         /// <summary>
@@ -1597,8 +1645,7 @@ namespace BRARENEX.Worker.Office365.PS
 
         public ExchangeRecipientListPDto GetPFAcceptedSenders(string szPFName, string szParentPath)
         {
-
-            return null;
+            return RecipientList(Cmd(Commands.GetMailPublicFolder, Parameters.Identity, FolderPath(szPFName, szParentPath)), AcceptedSenders);
         }
 
         /// <summary>
@@ -1609,14 +1656,12 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddPFAcceptedSenders(string szPFName, string szParentPath, ArrayList alSenders)
         {
-            return true;
-
+            return Change(Commands.SetMailPublicFolder, FolderPath(szPFName, szParentPath), AcceptedSenders, true, alSenders);
         }
 
         public bool RemovePFAcceptedSenders(string szPFName, string szParentPath, ArrayList alSenders)
         {
-
-            return true;
+            return Change(Commands.SetMailPublicFolder, FolderPath(szPFName, szParentPath), AcceptedSenders, false, alSenders);
         }
 
         public List<string> GetPFRejectedSendersEx(string szPFName, string szParentPath)
@@ -1626,26 +1671,25 @@ namespace BRARENEX.Worker.Office365.PS
 
         public ExchangeRecipientListPDto GetPFRejectedSenders(string szPFName, string szParentPath, string szOUPath)
         {
-            return null;
+            return RecipientList(Cmd(Commands.GetMailPublicFolder, Parameters.Identity, FolderPath(szPFName, szParentPath)), RejectedSenders);
         }
 
         public bool AddPFRejectedSenders(string szPFName, string szParentPath, ArrayList alSenders)
         {
-            return true;
-
+            return Change(Commands.SetMailPublicFolder, FolderPath(szPFName, szParentPath), RejectedSenders, true, alSenders);
         }
 
         public bool RemovePFRejectedSenders(string szPFName, string szParentPath, ArrayList alSenders)
         {
-
-            return true;
+            return Change(Commands.SetMailPublicFolder, FolderPath(szPFName, szParentPath), RejectedSenders, false, alSenders);
         }
 
         #region PublicFolderEmailForwarding
 
         public PfForwardingListPDto GetPFForwardingAdress(string szPFName, string szParentPath)
         {
-            return null;
+            var folder = GetSingleObject(Cmd(Commands.GetMailPublicFolder, Parameters.Identity, FolderPath(szPFName, szParentPath)));
+            return folder == null ? null : new PfForwardingListPDto { PfForwardingList = new List<ExchangeMailboxForwardingPDto> { new ExchangeMailboxForwardingPDto { UserIdentity = FolderPath(szPFName, szParentPath), MailboxForwardAddress = Text(folder, "ForwardingAddress"), DeliverToMailboxAndForward = Text(folder, "DeliverToMailboxAndForward") == bool.TrueString } }, TotalCount = "1" };
         }
 
         /// <summary>
@@ -1657,7 +1701,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool SetPFForwardingAdress(string szPFName, string szParentPath,string szForwardType, string szMailboxForwardAddress, bool bDeliverToMailboxAndForward)
         {
-            return true;
+            return RunCommandEx(Cmd(Commands.SetMailPublicFolder, Parameters.Identity, FolderPath(szPFName, szParentPath), "ForwardingAddress", szMailboxForwardAddress ?? string.Empty, "DeliverToMailboxAndForward", bDeliverToMailboxAndForward));
         }
 
         #endregion
@@ -1672,29 +1716,28 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool CheckPublicFolderMailboxExists(string szEmailID)
         {
-
-            return true;
+            return GetSingleObject(Cmd(Commands.GetMailbox, Parameters.Identity, szEmailID, "PublicFolder", true)) != null;
         }
         public bool CreatePublicFolderMailbox(string szName, bool bIsExcludedFromServingHierarchy)
         {
-
-            return true;
+            return RunCommandEx(Cmd(Commands.NewMailbox, Parameters.Name, szName, "PublicFolder", true, "IsExcludedFromServingHierarchy", bIsExcludedFromServingHierarchy));
         }
 
         public bool DeletePublicFolderMailbox(string szIdentity)
         {
-            return true;
+            return RunCommandEx(Cmd(Commands.RemoveMailbox, Parameters.Identity, szIdentity, "PublicFolder", true, Parameters.Confirm, false));
         }
 
         public ExchangeRecipientListPDto GetPFMailboxes()
         {
-            return null;
+            return GetPFMailboxesEx();
         }
 
         public ExchangeRecipientListPDto GetPFMailboxesEx()
         {
-
-            return null;
+            var mailboxes = RunCommand(Cmd(Commands.GetMailbox, "PublicFolder", true));
+            return mailboxes == null ? null : new ExchangeRecipientListPDto { ExchangeRecipients = mailboxes.Where(m => Text(m, "PublicFolder") == bool.TrueString || Text(m, "RecipientTypeDetails") == "PublicMailbox")
+                .Select(m => { var r = ToRecipient(m); r.IsExcludedFromServingHierarchy = Text(m, "IsExcludedFromServingHierarchy") == bool.TrueString; return r; }).ToList() };
         }
         #endregion
 
@@ -1710,7 +1753,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool AddRecipientPermission(string szIdentity, string szToUser, string Permission)
         {
-            return true;
+            return RunCommandEx(Cmd("Add-RecipientPermission", Parameters.Identity, szIdentity, "Trustee", szToUser, Parameters.AccessRights, Permission, Parameters.Confirm, false));
         }
 
         /// <summary>
@@ -1722,7 +1765,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveRecipientPermission(string szIdentity, string szToUser, string Permission)
         {
-            return true;
+            return RunCommandEx(Cmd("Remove-RecipientPermission", Parameters.Identity, szIdentity, "Trustee", szToUser, Parameters.AccessRights, Permission, Parameters.Confirm, false));
         }
 
         /// <summary>
@@ -1732,14 +1775,18 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public ExchangePermissionUserListPDto GetRecipientSendAsPermission(string szIdentity)
         {
-            return null;
+            return PermissionUsers(Cmd("Get-RecipientPermission", Parameters.Identity, szIdentity), "Trustee", "SendAs");
         }
         #endregion
 
         public ExchangeMailDomainListPDto GetDomains(string status)
         {
-
-           return null;
+            var domains = Msol(Cmd(Commands.GetMsolDomain, Parameters.Status, string.IsNullOrEmpty(status) ? null : status));
+            return domains == null ? null : new ExchangeMailDomainListPDto
+            {
+                MailDomains = domains.Where(d => string.IsNullOrEmpty(status) || string.Equals(Text(d, Parameters.Status), status, StringComparison.OrdinalIgnoreCase))
+                    .Select(d => new ExchangeMailDomainPDto { MailDomain = Text(d, Parameters.Name), MailDomainType = Text(d, "Authentication"), StatusValue = Text(d, Parameters.Status), IsDisable = Text(d, Parameters.Status) != "Verified" }).ToList()
+            };
         }
 
         /// <summary>
@@ -1749,12 +1796,12 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public ExchangeMailDomainListPDto GetUnverifiedDomains()
         {
-            return null;
+            return GetDomains("Unverified");
         }
 
         public bool AddDomain(string domainName)
         {
-            return true;
+            return Msol(Cmd(Commands.NewMsolDomain, Parameters.Name, domainName)) != null;
         }
 
         /// <summary>
@@ -1764,7 +1811,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool RemoveDomain(string domainName)
         {
-            return true;
+            return Msol(Cmd(Commands.RemoveMsolDomain, Parameters.DomainName, domainName, "Force", true)) != null;
         }
 
         /// <summary>
@@ -1774,12 +1821,15 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool ConfirmDomain(string domainName)
         {
-            return true;
+            return Msol(Cmd(Commands.ConfirmMsolDomain, Parameters.DomainName, domainName)) != null;
         }
 
         public bool CheckDomainExists(string domainName)
         {
-            return true;
+            var error = ErrorMsg;
+            var found = Msol(Cmd(Commands.GetMsolDomain, Parameters.DomainName, domainName))?.Count > 0;
+            ErrorMsg = error;
+            return found;
         }
 
         /// <summary>
@@ -1789,7 +1839,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public string GetUnverifiedDomainDnsRecord(string domainName)
         {
-            return null;
+            return Text(Msol(Cmd(Commands.GetMsolDomainVerificationDns, Parameters.DomainName, domainName, Parameters.Mode, "DnsTxtRecord"))?.FirstOrDefault(), Parameters.Text);
         }
 
 
@@ -1802,7 +1852,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool ExcecutePSCommand(string szPipelinedCmd)
         {
-            return true;
+            return m_bExchangeSession && m_ExchangeEngine.RunPowerShellCommand(szPipelinedCmd);
         }
 
         /// <summary>
@@ -1812,8 +1862,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool ExcecutePSCommand2(string szPipelinedCmd)
         {
-
-            return true;
+            return ExcecutePSCommand(szPipelinedCmd);
         }
 
         /// <summary>
@@ -1822,8 +1871,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// <param name="szCmd"></param>
         public ICollection<PSObject> RunCommand(Command cmd)
         {
-            return null;
-
+            return RunCommand(new List<Command> { cmd });
         }
 
         /// <summary>
@@ -1833,19 +1881,35 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public ICollection<PSObject> RunCommand(List<Command> commands)
         {
-
-            return null;
-
+            if (!m_bExchangeSession)
+                return null;
+            m_ExchangeEngine.szError = string.Empty;
+            var result = m_ExchangeEngine.RunPowerShellGetCommand(commands);
+            if (!string.IsNullOrEmpty(m_ExchangeEngine.szError))
+            {
+                ErrorMsg = m_ExchangeEngine.szError.Trim();
+                return null;
+            }
+            return result ?? new List<PSObject>();
         }
 
         public bool RunCommandEx(Command cmd)
         {
-            return true;
+            return RunCommand(cmd) != null;
         }
 
         public bool RunCommandEx(Command cmd, HCPowerShellEngine PowerShellEngine)
         {
-            return true;
+            using (var ps = PowerShell.Create())
+            {
+                ps.Runspace = PowerShellEngine.myRunSpace;
+                ps.Commands.AddCommand(cmd);
+                m_O365Result = ps.Invoke();
+                if (!ps.HadErrors)
+                    return true;
+                ErrorMsg = string.Join("\r\n", ps.Streams.Error.Select(e => e.ToString()));
+                return false;
+            }
         }
 
         /// <summary>
@@ -1883,8 +1947,7 @@ namespace BRARENEX.Worker.Office365.PS
 
         public PSObject GetSingleObject(Command szCmd)
         {
-
-            return null;
+            return RunCommand(szCmd)?.FirstOrDefault();
         }
 
         /// <summary>
@@ -1912,13 +1975,12 @@ namespace BRARENEX.Worker.Office365.PS
         }
         public PSObject GetRecipientObject(Command szCmd)
         {
-
-            return null;
+            return GetSingleObject(szCmd);
         }
 
         public string GetPSObjectProperty(PSObject obj, string szProperty)
         {
-            return null;
+            return Text(obj, szProperty);
         }
         /// <summary>
         /// Run powershell get single user / mailbox servr object ...
@@ -1953,26 +2015,26 @@ namespace BRARENEX.Worker.Office365.PS
         #endregion
         private Command GetMailboxCommand(string szIdentity)
         {
-            return null;
+            return Cmd(Commands.GetMailbox, Parameters.Identity, szIdentity);
         }
         private Command GetUserCommand(string szIdentity)
         {
-            return null;
+            return Cmd("Get-User", Parameters.Identity, szIdentity);
         }
 
         private Command GetCasMailboxCommand(string szIdentity, string szOrgName)
         {
-            return null;
+            return Cmd("Get-CASMailbox", Parameters.Identity, szIdentity);
         }
 
         private Command GetRecipientCommand(string szIdentity)
         {
-            return null;
+            return Cmd(Commands.GetRecipient, Parameters.Identity, szIdentity);
         }
 
         private Command SetCasMailboxCommand(string szIdentity, string szOrgName)
         {
-            return null;
+            return Cmd("Set-CASMailbox", Parameters.Identity, szIdentity);
         }
 
         #region Recipients Exists
@@ -1983,8 +2045,10 @@ namespace BRARENEX.Worker.Office365.PS
         /// <returns></returns>
         public bool CheckRecipientExists(string szIdentity)
         {
-
-            return true;
+            var error = ErrorMsg;
+            var found = GetSingleObject(GetRecipientCommand(szIdentity)) != null;
+            ErrorMsg = error;
+            return found;
         }
         #endregion
 
@@ -2002,7 +2066,7 @@ namespace BRARENEX.Worker.Office365.PS
         /// </summary>
         public List<string> GetLicenseSKUs()
         {
-            return null;
+            return Msol(Cmd(Commands.GetMsolAccountSku))?.Select(s => Text(s, Parameters.AccountSkuId)).ToList();
         }
         #endregion
 
@@ -2016,51 +2080,244 @@ namespace BRARENEX.Worker.Office365.PS
         public bool CreateMigrationEndpoint(string endpointName, string remoteServer, string emailAddress, string privilegedUserLogin, 
             string privilegedUserPassword, int maxConcurrentMigrations, int maxConcurrentIncrementalSyncs)
         {
-            
-            return true;
+            var credentials = new PSCredential(privilegedUserLogin, ToSecure(privilegedUserPassword));
+            var autodiscover = string.IsNullOrEmpty(remoteServer);
+            return RunCommandEx(Cmd(Commands.NewMigrationEndpoint, Parameters.Name, endpointName, "ExchangeRemoteMove", true, Parameters.RemoteServer, autodiscover ? null : remoteServer,
+                "Autodiscover", autodiscover ? (object)true : null, Parameters.EmailAddress, autodiscover ? emailAddress : null, Parameters.Credentials, credentials,
+                Parameters.MaxConcurrentMigrations, maxConcurrentMigrations > 0 ? (object)maxConcurrentMigrations : null, Parameters.MaxConcurrentIncrementalSyncs, maxConcurrentIncrementalSyncs > 0 ? (object)maxConcurrentIncrementalSyncs : null));
         }
 
         public MigrationBatchListPDto GetMigrationBatches(string endpointName)
         {
-            return null;
+            var batches = RunCommand(Cmd(Commands.GetMigrationBatch, Parameters.Endpoint, string.IsNullOrEmpty(endpointName) ? null : endpointName));
+            return batches == null ? null : new MigrationBatchListPDto { MigrationBatches = batches.Where(b => string.IsNullOrEmpty(endpointName) || string.Equals(Text(b, "SourceEndpoint"), endpointName, StringComparison.OrdinalIgnoreCase)).Select(b => MapInto(new MigrationBatchInfoPDto(), b, MigrationNames)).ToList() };
         }
 
         public MigrationBatchInfoPDto GetMigrationBatchDetail(string batchName)
         {
-            return null;
+            var batch = GetSingleObject(Cmd(Commands.GetMigrationBatch, Parameters.Identity, batchName));
+            return batch == null ? null : MapInto(new MigrationBatchInfoPDto(), batch, MigrationNames);
         }
 
         public bool StartMigrationBatch(string batchName)
         {
-
-            return true;
+            return RunCommandEx(Cmd(Commands.StartMigrationBatch, Parameters.Identity, batchName));
         }
 
         public bool CompleteMigrationBatch(string batchName)
         {
-
-            return true;
+            return RunCommandEx(Cmd(Commands.CompleteMigrationBatch, Parameters.Identity, batchName, Parameters.Confirm, false));
         }
 
         public bool RemoveMigrationBatch(string batchName)
         {
-
-            return true;
+            return RunCommandEx(Cmd(Commands.RemoveMigrationBatch, Parameters.Identity, batchName, Parameters.Confirm, false));
         }
 
         public StatusPDto CreateMigrationBatch(NewMigrationBatchPDto batch)
         {
-            return null;
+            var csv = batch.CsvBytes ?? (string.IsNullOrEmpty(batch.UserCsvFilePath) ? Encoding.UTF8.GetBytes("EmailAddress\r\n" + string.Join("\r\n", batch.UsersToMigrate ?? new List<string>())) : File.ReadAllBytes(batch.UserCsvFilePath));
+            var created = RunCommandEx(Cmd(Commands.NewMigrationBatch, Parameters.Name, batch.Name, "SourceEndpoint", batch.EndpointName, "TargetDeliveryDomain", batch.TargetDeliveryDomain, "CSVData", csv));
+            return created ? new StatusPDto() : new StatusPDto { ErrorCode = "1001", ErrorDesc = ErrorMsg };
         }
 
         public MigrationUserListPDto GetMigrationUsers(string batchName)
         {
-            return null;
+            var users = RunCommand(Cmd("Get-MigrationUser", "BatchId", batchName));
+            return users == null ? null : new MigrationUserListPDto { MigrationUsers = users.Select(u => MapInto(new MigrationUserPDto { Username = Text(u, Parameters.Identity) }, u, null)).ToList() };
         }
 
         public bool RemoveMigrationUser(string migrationUser)
         {
-            return true;
+            return RunCommandEx(Cmd(Commands.RemoveMigrationUser, Parameters.Identity, migrationUser, Parameters.Confirm, false));
+        }
+        #endregion
+            #region Table-driven routines
+        private const string AcceptedSenders = "AcceptMessagesOnlyFromSendersOrMembers";
+        private const string RejectedSenders = "RejectMessagesFromSendersOrMembers";
+        private const string GetCalendarProcessing = "Get-CalendarProcessing";
+        private const string SetCalendarProcessing = "Set-CalendarProcessing";
+        private const string GetMobilePolicy = "Get-MobileDeviceMailboxPolicy";
+        private const string GetMailContact = "Get-MailContact";
+
+        /// <summary>The DTO's general properties whose cmdlet parameter (Get-/Set-User, Get-/Set-Contact) has another name.</summary>
+        private static readonly Dictionary<string, string> GeneralNames = new Dictionary<string, string>
+        {
+            ["OfficeLocation"] = "Office", ["State"] = "StateOrProvince", ["ZipCode"] = "PostalCode", ["Country"] = "CountryOrRegion",
+            ["JobTitle"] = "Title", ["BusinessPhone"] = "Phone"
+        };
+
+        private static readonly Dictionary<string, string> MigrationNames = new Dictionary<string, string>
+        {
+            ["SourceEndPoint"] = "SourceEndpoint", ["TargetEndPoint"] = "TargetEndpoint"
+        };
+
+        /// <summary>A command with the named parameters (name, value, name, value...) whose value is not null.</summary>
+        private static Command Cmd(string name, params object[] parameters)
+        {
+            var command = new Command(name);
+            for (int i = 0; i + 1 < parameters.Length; i += 2)
+                if (parameters[i + 1] != null)
+                    command.Parameters.Add((string)parameters[i], parameters[i + 1]);
+            return command;
+        }
+
+        /// <summary>The objects an MSOnline command answers, or null when it failed (ErrorMsg says why).</summary>
+        private ICollection<PSObject> Msol(Command cmd)
+        {
+            return m_bO365Session && RunCommandEx(cmd, m_O365Engine) ? m_O365Result : null;
+        }
+
+        private static SecureString ToSecure(string text)
+        {
+            var secure = new SecureString();
+            foreach (char c in text ?? string.Empty)
+                secure.AppendChar(c);
+            return secure;
+        }
+
+        /// <summary>A property of the object as text, or null when it has none.</summary>
+        private static string Text(PSObject obj, string property)
+        {
+            var value = obj?.Properties[property]?.Value;
+            value = value is PSObject o ? o.BaseObject : value;
+            var text = value is IEnumerable list && !(value is string) ? string.Join(",", Strings(list)) : Convert.ToString(value, CultureInfo.InvariantCulture);
+            return string.IsNullOrEmpty(text) ? null : text;
+        }
+
+        /// <summary>The values of a multi-valued property (one value, a list, or none).</summary>
+        private static List<string> Strings(object value)
+        {
+            value = value is PSObject o ? o.BaseObject : value;
+            if (value == null)
+                return new List<string>();
+            if (value is IEnumerable list && !(value is string))
+                return list.Cast<object>().Where(v => v != null).Select(v => Convert.ToString(v is PSObject p ? p.BaseObject : v, CultureInfo.InvariantCulture)).ToList();
+            return new List<string> { Convert.ToString(value, CultureInfo.InvariantCulture) };
+        }
+
+        /// <summary>Fills the DTO's properties from the object's properties of the same (or the mapped) name; null when there is no object.</summary>
+        private static T MapInto<T>(T dto, PSObject obj, Dictionary<string, string> names) where T : class
+        {
+            if (obj == null || dto == null)
+                return null;
+            var members = dto.GetType().GetProperties().Where(p => p.CanWrite && p.DeclaringType != typeof(StatusPDto))
+                .Select(p => (p.Name, p.PropertyType, (Action<object>)(v => p.SetValue(dto, v))))
+                .Concat(dto.GetType().GetFields().Select(f => (f.Name, f.FieldType, (Action<object>)(v => f.SetValue(dto, v)))));
+            foreach (var (member, memberType, set) in members)
+            {
+                var text = Text(obj, names != null && names.TryGetValue(member, out var name) ? name : member);
+                var type = Nullable.GetUnderlyingType(memberType) ?? memberType;
+                if (text != null && (type == typeof(string) || type == typeof(bool) || type == typeof(int)))
+                    set(type == typeof(string) ? text : type == typeof(bool) ? (object)(text == bool.TrueString) : int.Parse(text, CultureInfo.InvariantCulture));
+            }
+            return dto;
+        }
+
+        /// <summary>A Set- command with the DTO's properties whose flag (m_bXUpdated, bIsXUpdated or XUpdated) is set.</summary>
+        private static Command SetUpdated(string cmdlet, string identity, object dto, Dictionary<string, string> names)
+        {
+            var command = Cmd(cmdlet, Parameters.Identity, identity);
+            var properties = dto.GetType().GetProperties();
+            foreach (var property in properties.Where(p => p.DeclaringType != typeof(StatusPDto)))
+            {
+                var flag = properties.FirstOrDefault(f => f.PropertyType == typeof(bool) && new[] { "m_b" + property.Name + "Updated", "bIs" + property.Name + "Updated", property.Name + "Updated" }.Contains(f.Name));
+                if (flag != null && (bool)flag.GetValue(dto))
+                    command.Parameters.Add(names != null && names.TryGetValue(property.Name, out var name) ? name : property.Name, property.GetValue(dto));
+            }
+            return command;
+        }
+
+        /// <summary>Adds the values to (or removes them from) a multi-valued property: -Property @{Add=...} / @{Remove=...}.</summary>
+        private bool Change(string cmdlet, string identity, string property, bool add, IEnumerable values)
+        {
+            return RunCommandEx(Cmd(cmdlet, Parameters.Identity, identity, property, new Hashtable { { add ? "Add" : "Remove", Strings(values).ToArray() } }));
+        }
+
+        private static ExchangeRecipientPDto ToRecipient(PSObject obj)
+        {
+            return new ExchangeRecipientPDto(Text(obj, Parameters.PrimarySmtpAddress) ?? Text(obj, Parameters.Identity), Text(obj, Parameters.DisplayName))
+            {
+                Name = Text(obj, Parameters.Name), DistinguishedName = Text(obj, "DistinguishedName")
+            };
+        }
+
+        /// <summary>The recipient the server knows by that name or address, else the name alone.</summary>
+        private ExchangeRecipientPDto Recipient(string identity)
+        {
+            var error = ErrorMsg;
+            var found = GetSingleObject(GetRecipientCommand(identity));
+            ErrorMsg = error;
+            return found == null ? new ExchangeRecipientPDto(identity, identity) { Name = identity } : ToRecipient(found);
+        }
+
+        /// <summary>The recipients a multi-valued property of the object names; null when there is no object.</summary>
+        private ExchangeRecipientListPDto RecipientList(Command get, string property)
+        {
+            var obj = GetSingleObject(get);
+            return obj == null ? null : new ExchangeRecipientListPDto { ExchangeRecipients = Strings(obj.Properties[property]?.Value).Select(Recipient).ToList() };
+        }
+
+        private PolicyUserListPDto PolicyUsers(string identity, string property)
+        {
+            var users = RecipientList(Cmd(GetCalendarProcessing, Parameters.Identity, identity), property);
+            return users == null ? null : new PolicyUserListPDto
+            {
+                Username = identity, RecordCount = users.ExchangeRecipients.Count,
+                ExchangeRecipients = users.ExchangeRecipients.Select(r => new PolicyUserPDto { EmailAddress = r.EmailAddress, DisplayName = r.DisplayName }).ToList()
+            };
+        }
+
+        /// <summary>The users of the permission entries that carry the right (User or Trustee).</summary>
+        private ExchangePermissionUserListPDto PermissionUsers(Command get, string userProperty, string right)
+        {
+            var entries = RunCommand(get);
+            return entries == null ? null : new ExchangePermissionUserListPDto
+            {
+                ExchangePermissionUsers = entries.Where(e => Strings(e.Properties[Parameters.AccessRights]?.Value).Contains(right, StringComparer.OrdinalIgnoreCase))
+                    .Select(e => new ExchangePermissionUserPDto { EmailAddress = Text(e, userProperty), SamAccName = Text(e, userProperty), Name = Text(e, userProperty), AutoMapping = Text(e, "AutoMapping") }).ToList()
+            };
+        }
+
+        /// <summary>The SMTP addresses of the object: "SMTP:" marks the primary one (else PrimarySmtpAddress).</summary>
+        private EmailAddressListPDto Addresses(Command get)
+        {
+            var obj = GetSingleObject(get);
+            if (obj == null)
+                return null;
+            var primary = Text(obj, Parameters.PrimarySmtpAddress);
+            var addresses = Strings(obj.Properties[Parameters.EmailAddresses]?.Value).Where(a => !a.Contains(":") || a.StartsWith("smtp:", StringComparison.OrdinalIgnoreCase))
+                .Select(a => a.Contains(":") ? new EmailAddressPDto(a.Substring(5), a.StartsWith("SMTP:", StringComparison.Ordinal)) : new EmailAddressPDto(a, string.Equals(a, primary, StringComparison.OrdinalIgnoreCase))).ToList();
+            if (primary != null && !addresses.Any(a => a.IsPrimary))
+                addresses.RemoveAll(a => string.Equals(a.EmailAddress, primary, StringComparison.OrdinalIgnoreCase));
+            if (primary != null && !addresses.Any(a => a.IsPrimary))
+                addresses.Insert(0, new EmailAddressPDto(primary, true));
+            return new EmailAddressListPDto { EmailAddresses = addresses };
+        }
+
+        /// <summary>Adds (true) or removes (false) an SMTP address of the object, or (null) makes it the primary one.</summary>
+        private bool ChangeAddress(string noun, string identity, string address, bool? add)
+        {
+            if (add.HasValue)
+                return Change("Set-" + noun, identity, Parameters.EmailAddresses, add.Value, new[] { "smtp:" + address });
+            var addresses = Addresses(Cmd("Get-" + noun, Parameters.Identity, identity));
+            if (addresses == null)
+                return false;
+            var list = addresses.EmailAddresses.Where(a => !string.Equals(a.EmailAddress, address, StringComparison.OrdinalIgnoreCase)).Select(a => "smtp:" + a.EmailAddress).ToList();
+            list.Insert(0, "SMTP:" + address);
+            return RunCommandEx(Cmd("Set-" + noun, Parameters.Identity, identity, Parameters.EmailAddresses, list.ToArray()));
+        }
+
+        /// <summary>Room or Equipment for a resource mailbox, else null.</summary>
+        private static string ResourceType(PSObject mailbox)
+        {
+            return Text(mailbox, "ResourceType") ?? (Text(mailbox, "Room") == bool.TrueString ? "Room" : Text(mailbox, "Equipment") == bool.TrueString ? "Equipment" : null);
+        }
+
+        /// <summary>The identity of a public folder: its parent path and name.</summary>
+        private static string FolderPath(string name, string parentPath)
+        {
+            return (string.IsNullOrEmpty(parentPath) ? string.Empty : parentPath.TrimEnd('\\')) + "\\" + name;
         }
         #endregion
     }
