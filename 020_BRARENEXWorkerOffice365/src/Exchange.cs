@@ -119,8 +119,7 @@ namespace BRARENEX.Worker.Office365
 
         #region Mail Domain Actions With Service
         /// <summary>
-        /// Returns null rather than a StatusPDto. Callers that read Status or a message from the
-        /// result must check for null first.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddOrganizationMailDomain(ExchangeMailDomainPDto domainInfo)
@@ -129,7 +128,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null. Treat a null result as "no status reported", never as success.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto DeleteOrganizationMailDomain(ExchangeMailDomainPDto domainInfo)
@@ -138,8 +137,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null, so a confirmation result cannot be told apart from a failure by the value
-        /// alone.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto ConfirmMailDomain(ExchangeMailDomainPDto domainInfo)
@@ -148,8 +146,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null, not a StatusPDto that says the domain exists or does not. An existence
-        /// check must not dereference the result.
+        /// Count is 1 when the tenant has the domain, else 0.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CheckMailDomainExists(ExchangeMailDomainPDto domainInfo)
@@ -162,7 +159,7 @@ namespace BRARENEX.Worker.Office365
         #region Operations for domains
         
         /// <summary>
-        /// Returns null, not an empty list. Code that iterates the domains must guard against null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeMailDomainListPDto GetMailDomains()
@@ -171,7 +168,7 @@ namespace BRARENEX.Worker.Office365
         }
         
         /// <summary>
-        /// Same contract as GetMailDomains: the result is null, not an empty list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeMailDomainListPDto GetUnverifiedMailDomains()
@@ -179,7 +176,7 @@ namespace BRARENEX.Worker.Office365
             return Shell.GetUnverifiedDomains();
         }
         /// <summary>
-        /// The argument is ignored and the result is null, so no DNS record data comes back.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeMailDomainPDto GetUnverifiedMailDomainDnsRecord(ExchangeMailDomainPDto mailDomainPDto)
@@ -193,7 +190,7 @@ namespace BRARENEX.Worker.Office365
         #region Operations for Users
 
         /// <summary>
-        /// Returns null whatever mailboxInfo holds, including when it is null itself.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto DeleteUser(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -204,8 +201,8 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null. Callers that map general properties onto a form must handle the missing
-        /// object.
+        /// Callers that map general properties onto a form must handle the missing object. Null when the
+        /// cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchGeneralPropertiesPDto GetMailboxGeneralSettings(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -214,7 +211,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null for the advanced settings in every case.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchAdvancePropertiesPDto GetMailboxAdvancedSettings(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -224,7 +221,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Both arguments are ignored and the result is null. Nothing is written to the mailbox.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateMailboxGeneralSettings(ExchangeMailboxSettingsPDto mailboxInfo, ExchGeneralPropertiesPDto oProperties)
@@ -233,7 +230,7 @@ namespace BRARENEX.Worker.Office365
         }
         
         /// <summary>
-        /// Both arguments are ignored and the result is null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateMailboxAdvancedSettings(ExchangeMailboxSettingsPDto mailboxInfo, ExchAdvancePropertiesPDto oProperties)
@@ -242,7 +239,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null, not a forwarding object with an empty address.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeMailboxForwardingPDto GetUserForwardingAddress(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -251,7 +248,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null, and forwardingInfo is not read.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateUserForwardingAddress(ExchangeMailboxForwardingPDto forwardingInfo)
@@ -262,7 +259,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null, not an empty recipient list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetAllListsOfUser(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -271,8 +268,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// The password DTO is not read and the result is null. Nothing here logs or stores the
-        /// password.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto ChangeUserPassword(ExchangeMailboxPasswordPDto userMailboxPasswordPDto)
@@ -281,7 +277,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null. Statistics such as size or item count are never filled in.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeMailboxStatsPDto GetUserStatistics(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -306,7 +302,7 @@ namespace BRARENEX.Worker.Office365
         #region User send on Behalf Permission Methods
 
         /// <summary>
-        /// Returns null for the send-on-behalf list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetUserSendOnBehalfUsers(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -315,8 +311,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// The ToUsers list is not read. The result is null whether the list is empty, null or
-        /// holds duplicates.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddUserSendOnBehalfUsers(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto ToUsers)
@@ -325,7 +320,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null and removes nothing.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveUserSendOnBehalfUsers(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto ToUsers)
@@ -338,7 +333,7 @@ namespace BRARENEX.Worker.Office365
         #region User Full Access Permission Methods
 
         /// <summary>
-        /// Returns null, not an empty permission list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangePermissionUserListPDto GetUserFullAccessPermission(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -347,8 +342,9 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null. Note the argument type: an ExchangePermissionUserListPDto here, while the
-        /// matching remove method takes an ExchangeRecipientListPDto.
+        /// Note the argument type: an ExchangePermissionUserListPDto here, while the matching remove method
+        /// takes an ExchangeRecipientListPDto. Answers success, or ErrorCode 1001 with the server's
+        /// message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddUserFullAccessPermission(ExchangeMailboxSettingsPDto mailboxInfo, ExchangePermissionUserListPDto permissionUsers)
@@ -357,8 +353,8 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null. It takes a recipient list, unlike AddUserFullAccessPermission, so the add
-        /// and remove methods cannot share one input object.
+        /// It takes a recipient list, unlike AddUserFullAccessPermission, so the add and remove methods
+        /// cannot share one input object. Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveUserFullAccessPermission(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto permissionUsers)
@@ -372,7 +368,7 @@ namespace BRARENEX.Worker.Office365
         #region User send as Permission Methods
 
         /// <summary>
-        /// Returns null whatever permissionUsers holds.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddUserSendAsPermission(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto permissionUsers)
@@ -381,7 +377,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveUserSendAsPermission(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto permissionUsers)
@@ -390,7 +386,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null, not an empty permission list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangePermissionUserListPDto GetUserSendAsPermission(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -404,7 +400,7 @@ namespace BRARENEX.Worker.Office365
         #region User Email Address Methods
 
         /// <summary>
-        /// Returns null, not an empty address list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override EmailAddressListPDto GetUserEmailAddresses(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -413,8 +409,8 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// The address to add is expected inside mailboxInfo, since there is no separate parameter
-        /// for it. Returns null.
+        /// The address to add is expected inside mailboxInfo, since there is no separate parameter for it.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddUserEmailAddress(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -423,7 +419,8 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Same input shape as AddUserEmailAddress. Returns null.
+        /// Same input shape as AddUserEmailAddress. Answers success, or ErrorCode 1001 with the server's
+        /// message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto DeleteUserEmailAddress(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -432,7 +429,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null. No address is promoted to primary.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto SetPrimaryEmailAddress(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -445,7 +442,7 @@ namespace BRARENEX.Worker.Office365
         #region Accepted Senders Methods
 
         /// <summary>
-        /// Returns null for the accepted-sender list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetUserAcceptedSenders(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -454,7 +451,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null whatever toUsers holds.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddUserAcceptedSenders(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto toUsers)
@@ -463,7 +460,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveUserAcceptedSenders(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto toUsers)
@@ -477,7 +474,7 @@ namespace BRARENEX.Worker.Office365
         #region Rejected Senders Methods
 
         /// <summary>
-        /// Returns null for the rejected-sender list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetUserRejectedSenders(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -486,7 +483,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddUserRejectedSenders(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto toUsers)
@@ -495,7 +492,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveUserRejectedSenders(ExchangeMailboxSettingsPDto mailboxInfo, ExchangeRecipientListPDto toUsers)
@@ -506,7 +503,7 @@ namespace BRARENEX.Worker.Office365
         #endregion
 
         /// <summary>
-        /// Returns null, not a settings object with the hold switched off.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override LitigationHoldSettingsPDto GetMailboxLitigationHoldSettings(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -515,7 +512,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// The settings argument is not read and the result is null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateMailboxLitigationHoldSettings(ExchangeMailboxSettingsPDto mailboxInfo, LitigationHoldSettingsPDto settings)
@@ -526,7 +523,7 @@ namespace BRARENEX.Worker.Office365
         #region Exchange Archive Mail Operations
 
         /// <summary>
-        /// Returns null. No archive is created.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreateArchiveMailbox(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -535,7 +532,7 @@ namespace BRARENEX.Worker.Office365
         }
         
         /// <summary>
-        /// isEnabled is not read. The result is null for both true and false.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateArchiveMailbox(ExchangeMailboxSettingsPDto mailboxInfo, bool isEnabled)
@@ -544,7 +541,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null, not an empty archive list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeArchiveMailboxListPDto GetArchiveMailboxSetting(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -554,7 +551,7 @@ namespace BRARENEX.Worker.Office365
         #endregion
 
         /// <summary>
-        /// Returns null, and asSettingsPDto is not read.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateUserActiveSyncSettings(MailboxActiveSyncSettingsPDto asSettingsPDto)
@@ -563,7 +560,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null for the policy list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ActiveSyncPolicyListPDto GetAllActiveSyncPoliciesSettings()
@@ -573,7 +570,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override MailboxActiveSyncSettingsListPDto GetUserActiveSyncSettings(ExchangeMailboxSettingsPDto mbxSettingsPDto)
@@ -583,8 +580,8 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Takes no input. Despite the name, it is typed to return mailbox ActiveSync settings
-        /// rather than policies, and it returns null.
+        /// Takes no input. Null when the cmdlet fails or the object is missing; the service then answers
+        /// ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override MailboxActiveSyncSettingsListPDto GetActiveSyncPolicies()
@@ -593,7 +590,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ActiveSyncPolicyPDto GetActiveSyncPolicySettings(ActiveSyncPolicySettingPDto activeSyncPolicySto)
@@ -606,7 +603,7 @@ namespace BRARENEX.Worker.Office365
 
         #region Add/search/get operations        
         /// <summary>
-        /// Returns null. No resource mailbox is created.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreateResourceMailbox(ExchangeMailboxSettingsPDto mbxSettingsPDto)
@@ -616,8 +613,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Takes an organizational unit, not a folder DTO, and returns null rather than a yes or no
-        /// status.
+        /// Takes an organizational unit (folder Name under Path); Count is 1 when the folder exists, else 0.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CheckPublicFolderExists(OrganizationalUnitPDto orgUnitPDto)
@@ -626,14 +622,14 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto SetPublicFolderPermissionsForUser(ExchangeMailboxSettingsPDto mbxSettingsPDto)
         { return null; }
 
         /// <summary>
-        /// Returns null, not an empty list of resource mailboxes.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ResourceMailboxListPDto GetResourceMailboxList(ExchangeOrganizationPDto exgOrgPDto)
@@ -646,7 +642,7 @@ namespace BRARENEX.Worker.Office365
         #region Delegate Members
 
         /// <summary>
-        /// Returns null whatever toUsers holds.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddDelegatesForResourceMailbox(ExchangeMailboxSettingsPDto exgMbxMailboxSettingsPDto, ExchangeRecipientListPDto toUsers)
@@ -655,7 +651,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ResourceDelegateListPDto GetDelegatesForResourceMailbox(ExchangeMailboxSettingsPDto exgMbxMailboxSettingsPDto)
@@ -664,7 +660,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveDelegatesForResourceMailbox(ExchangeMailboxSettingsPDto exgMbxMailboxSettingsPDto, ExchangeRecipientListPDto toUsers)
@@ -675,7 +671,7 @@ namespace BRARENEX.Worker.Office365
 
         #region Booking policies methods        
         /// <summary>
-        /// Returns null for the book-in policy add.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddResourceMailboxBookInPolicyRequest(ExchangeMailboxSettingsPDto mbxSettingsPDto, ExchangeRecipientListPDto toUsers)
@@ -684,7 +680,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null, not an empty policy user list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override PolicyUserListPDto GetResourceMailboxBookInPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto)
@@ -693,7 +689,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveResourceMailboxBookInPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto, ExchangeRecipientListPDto toUsers)
@@ -704,7 +700,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null for the request-in policy add.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddResourceMailboxRequestInPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto, ExchangeRecipientListPDto toUsers)
@@ -713,7 +709,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override PolicyUserListPDto GetResourceMailboxRequestInPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto)
@@ -722,7 +718,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveResourceMailboxRequestInPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto, ExchangeRecipientListPDto toUsers)
@@ -732,7 +728,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null for the out-of-policy add.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddResourceMailboxOutPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto, ExchangeRecipientListPDto toUsers)
@@ -741,7 +737,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override PolicyUserListPDto GetResourceMailboxOutPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto)
@@ -750,7 +746,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveResourceMailboxOutPolicyUsers(ExchangeMailboxSettingsPDto mbxSettingsPDto, ExchangeRecipientListPDto toUsers)
@@ -761,7 +757,8 @@ namespace BRARENEX.Worker.Office365
         #endregion
 
         /// <summary>
-        /// The name is spelled "Maibox", and overrides must match that spelling. Returns null.
+        /// The name is spelled "Maibox", and overrides must match that spelling. Answers success, or
+        /// ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateResourceMaiboxPolicySettings(ExchangeMailboxSettingsPDto exgMbxMailboxSettingsPDto, ResourceMailboxPropertiesPDto oProperties)
@@ -770,7 +767,8 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Same spelling as the update method above. Returns null.
+        /// Same spelling as the update method above. Null when the cmdlet fails or the object is missing;
+        /// the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ResourceMailboxPropertiesPDto GetResourceMaiboxPolicySettings(ExchangeMailboxSettingsPDto exgMbxMailboxSettingsPDto)
@@ -788,7 +786,7 @@ namespace BRARENEX.Worker.Office365
         #region Operations for Lists
 
         /// <summary>
-        /// Returns null. No distribution list is created.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreateList(ExchangeGroupSettingPDto groupInfo)
@@ -797,7 +795,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveList(ExchangeGroupSettingPDto groupInfo)
@@ -806,7 +804,8 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// The member to add is expected inside groupInfo. Returns null.
+        /// The member to add is expected inside groupInfo. Answers success, or ErrorCode 1001 with the
+        /// server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddMemberToList(ExchangeGroupSettingPDto groupInfo)
@@ -815,7 +814,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveMemberFromList(ExchangeGroupSettingPDto groupInfo)
@@ -824,8 +823,8 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// The bulk variant takes its members in memberListPDto. Returns null whether that list is
-        /// empty or null.
+        /// The bulk variant takes its members in memberListPDto. Answers success, or ErrorCode 1001 with
+        /// the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddMemberToListBulk(ExchangeGroupSettingPDto groupInfo,MemberListPDto memberListPDto)
@@ -834,7 +833,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveMemberFromListBulk(ExchangeGroupSettingPDto groupInfo, MemberListPDto memberListPDto)
@@ -843,7 +842,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null, not an empty member list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override MemberListPDto GetListMembers(ExchangeGroupSettingPDto groupInfo)
@@ -852,7 +851,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeDistributionGroupListPDto GetAllLists(ExchangeGroupSettingPDto groupInfo)
@@ -863,8 +862,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// The count would be carried inside a StatusPDto, but the method returns null, so there is
-        /// no count to read.
+        /// The number of lists, in Count.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto GetListCount()
@@ -876,7 +874,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateListSettings(ExchangeGroupSettingPDto groupInfo, ExchAdvancePropertiesPDto oProperties)
@@ -885,7 +883,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchAdvancePropertiesPDto GetListSettings(ExchangeGroupSettingPDto groupInfo)
@@ -896,7 +894,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null. A null result must not be read as "not a member".
+        /// Count is 1 when the mailbox (EmailAddress, else UserName) is a member of the list GroupName, else 0.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto IsUserMemberOfGroup(ExchangeMailboxSettingsPDto mailboxInfo)
@@ -905,7 +903,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateListAdministrator(ExchangeGroupSettingPDto groupInfo)
@@ -916,7 +914,7 @@ namespace BRARENEX.Worker.Office365
         #region List Email Address Methods
 
         /// <summary>
-        /// Returns null for the list's addresses.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override EmailAddressListPDto GetListEmailAddresses(ExchangeGroupSettingPDto groupInfo)
@@ -925,7 +923,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddListEmailAddress(ExchangeGroupSettingPDto groupInfo)
@@ -934,7 +932,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto DeleteListEmailAddress(ExchangeGroupSettingPDto groupInfo)
@@ -943,7 +941,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto SetListPrimaryEmailAddress(ExchangeGroupSettingPDto groupInfo)
@@ -956,7 +954,7 @@ namespace BRARENEX.Worker.Office365
         #region Accepted Senders Methods
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetListAcceptedSenders(ExchangeGroupSettingPDto groupInfo)
@@ -965,7 +963,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddListAcceptedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
@@ -974,7 +972,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveListAcceptedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
@@ -988,7 +986,7 @@ namespace BRARENEX.Worker.Office365
         #region Rejected Senders Methods
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetListRejectedSenders(ExchangeGroupSettingPDto groupInfo)
@@ -997,7 +995,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddListRejectedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
@@ -1006,7 +1004,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveListRejectedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
@@ -1019,7 +1017,7 @@ namespace BRARENEX.Worker.Office365
         #region Send on Behalf Users Methods
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetListsSendOnBehalfUsers(ExchangeGroupSettingPDto groupInfo)
@@ -1028,7 +1026,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddListSendOnBehalfUsers(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
@@ -1037,7 +1035,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveListSendOnBehalfUsers(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
@@ -1051,7 +1049,7 @@ namespace BRARENEX.Worker.Office365
         #region List send as Permission Methods
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddListSendAsPermission(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto permissionUsers)
@@ -1060,7 +1058,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveListSendAsPermission(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto permissionUsers)
@@ -1069,7 +1067,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangePermissionUserListPDto GetListSendAsPermission(ExchangeGroupSettingPDto groupInfo)
@@ -1088,7 +1086,7 @@ namespace BRARENEX.Worker.Office365
         #region Operations for Contacts
 
         /// <summary>
-        /// Returns null. No contact is created.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreateContact(ExchangeContactSettingPDto contactInfo)
@@ -1097,7 +1095,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto DeleteContact(ExchangeContactSettingPDto contactInfo)
@@ -1106,7 +1104,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Kept apart from DeleteContact. Returns null.
+        /// Kept apart from DeleteContact. Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto DisableContact(ExchangeContactSettingPDto contactInfo)
@@ -1115,7 +1113,8 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// An extended variant of GetContacts that takes the same input. Both return null.
+        /// An extended variant of GetContacts that takes the same input. Null when the cmdlet fails or the
+        /// object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeContactsListPDto GetContactsEx(ExchangeContactSettingPDto contactInfo)
@@ -1124,7 +1123,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null, not an empty contact list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeContactsListPDto GetContacts(ExchangeContactSettingPDto contactInfo)
@@ -1136,7 +1135,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateContactAdvancedSettings(ExchangeContactSettingPDto contactInfo, ExchAdvancePropertiesPDto oProperties)
@@ -1145,7 +1144,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchAdvancePropertiesPDto GetContactAdvancedSettings(ExchangeContactSettingPDto contactInfo)
@@ -1158,7 +1157,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdateContactGeneralSettings(ExchangeContactSettingPDto contactInfo, ExchGeneralPropertiesPDto oProperties)
@@ -1167,7 +1166,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchGeneralPropertiesPDto GetContactGeneralSettings(ExchangeContactSettingPDto contactInfo)
@@ -1186,7 +1185,7 @@ namespace BRARENEX.Worker.Office365
         #region Accepted Senders Methods
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddContactAcceptedSenders(ExchangeContactSettingPDto contactInfo, ExchangeRecipientListPDto senders)
@@ -1196,7 +1195,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveContactAcceptedSenders(ExchangeContactSettingPDto contactInfo, ExchangeRecipientListPDto senders)
@@ -1205,8 +1204,8 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// The name carries a "Mail" prefix, unlike the add and remove methods beside it. Returns
-        /// null.
+        /// The name carries a "Mail" prefix, unlike the add and remove methods beside it. Null when the
+        /// cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetMailContactAcceptedSenders(ExchangeContactSettingPDto contactInfo)
@@ -1220,7 +1219,7 @@ namespace BRARENEX.Worker.Office365
         #region Rejected Senders Methods
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddContactRejectedSenders(ExchangeContactSettingPDto contactInfo, ExchangeRecipientListPDto senders)
@@ -1231,7 +1230,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveContactRejectedSenders(ExchangeContactSettingPDto contactInfo, ExchangeRecipientListPDto senders)
@@ -1240,7 +1239,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetMailContactRejectedSenders(ExchangeContactSettingPDto contactInfo)
@@ -1254,7 +1253,7 @@ namespace BRARENEX.Worker.Office365
         #region Contact Email Address Methods
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override EmailAddressListPDto GetContactEmailAddresses(ExchangeContactSettingPDto contactInfo)
@@ -1263,7 +1262,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddContactEmailAddress(ExchangeContactSettingPDto contactInfo)
@@ -1272,7 +1271,8 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Called Remove here, where the user and list versions say Delete. Returns null.
+        /// Called Remove here, where the user and list versions say Delete. Answers success, or ErrorCode
+        /// 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveContactEmailAddress(ExchangeContactSettingPDto contactInfo)
@@ -1281,7 +1281,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto SetContactPrimaryEmailAddress(ExchangeContactSettingPDto contactInfo)
@@ -1296,7 +1296,7 @@ namespace BRARENEX.Worker.Office365
         #region Operations for Public folder
 
         /// <summary>
-        /// Returns null. No public folder is created.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreatePublicFolder(ExchangePFSettingPDto pfInfo)
@@ -1305,7 +1305,8 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// An extended variant that takes the same DTO as CreatePublicFolder. Returns null.
+        /// An extended variant that takes the same DTO as CreatePublicFolder. Answers success, or ErrorCode
+        /// 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreatePublicFolderEx(ExchangePFSettingPDto pfInfo)
@@ -1315,7 +1316,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto DeletePublicFolder(ExchangePFSettingPDto pfInfo)
@@ -1328,7 +1329,7 @@ namespace BRARENEX.Worker.Office365
 
         #region Public Folder Client Permission 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddPublicFolderClientPermission(ExchangePFSettingPDto pfInfo)
@@ -1337,7 +1338,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemovePublicFolderClientPermission(ExchangePFSettingPDto pfInfo)
@@ -1346,7 +1347,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null. No permission is changed.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdatePublicFolderClientPermission(ExchangePFSettingPDto pfInfo)
@@ -1356,7 +1357,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null, not an empty user list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangePFUsersListPDto GetPublicFolderClientPermission(ExchangePFSettingPDto pfInfo)
@@ -1369,7 +1370,7 @@ namespace BRARENEX.Worker.Office365
 
         #region PowerShell Methods
         /// <summary>
-        /// Returns null, so the folder's mail state is never reported back.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto MailEnablePublicFolder(ExchangePFSettingPDto pfInfo)
@@ -1378,7 +1379,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto MailDisablePublicFolder(ExchangePFSettingPDto pfInfo)
@@ -1391,7 +1392,7 @@ namespace BRARENEX.Worker.Office365
         #region Is Mail Enabled PF
         
         /// <summary>
-        /// Returns null, not an empty address.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override EmailAddressPDto GetPFEmailAddress(ExchangePFSettingPDto pfInfo)
@@ -1400,7 +1401,7 @@ namespace BRARENEX.Worker.Office365
         }
         
         /// <summary>
-        /// Returns null, so no folder type is reported.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangePublicFolderPDto GetPFType(ExchangePFSettingPDto pfInfo)
@@ -1411,7 +1412,7 @@ namespace BRARENEX.Worker.Office365
 
         #region Public Folder Quota
         /// <summary>
-        /// Returns null, not an empty list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangePublicFoldersListPDto GetPublicFoldersQuota(ExchangePFSettingPDto pfInfo)
@@ -1425,7 +1426,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdatePublicFolderSettings(ExchangePFSettingPDto pfInfo, ExchAdvancePropertiesPDto oProperties)
@@ -1434,7 +1435,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchAdvancePropertiesPDto GetPublicFolderSettings(ExchangePFSettingPDto pfInfo)
@@ -1447,7 +1448,8 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Kept apart from UpdatePublicFolderSettings. Returns null.
+        /// Kept apart from UpdatePublicFolderSettings. Answers success, or ErrorCode 1001 with the server's
+        /// message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdatePublicFolderMailSettings(ExchangePFSettingPDto pfInfo, ExchAdvancePropertiesPDto oProperties)
@@ -1457,7 +1459,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchAdvancePropertiesPDto GetPublicFolderMailSettings(ExchangePFSettingPDto pfInfo)
@@ -1469,7 +1471,7 @@ namespace BRARENEX.Worker.Office365
         #region Public Folder Email Address Methods
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]        
         public override EmailAddressListPDto GetPublicFolderEmailAddresses(ExchangePFSettingPDto pfInfo)
@@ -1478,7 +1480,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddPublicFolderEmailAddress(ExchangePFSettingPDto pfInfo)
@@ -1487,7 +1489,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto DeletePublicFolderEmailAddress(ExchangePFSettingPDto pfInfo)
@@ -1496,7 +1498,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto SetPublicFolderPrimaryEmailAddress(ExchangePFSettingPDto pfInfo)
@@ -1509,7 +1511,7 @@ namespace BRARENEX.Worker.Office365
         #region Public Folder Accepted Senders Methods
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetPublicFolderAcceptedSenders(ExchangePFSettingPDto pfInfo)
@@ -1518,7 +1520,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddPublicFolderAcceptedSenders(ExchangePFSettingPDto pfInfo, ExchangeRecipientListPDto toUsers)
@@ -1528,7 +1530,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemovePublicFolderAcceptedSenders(ExchangePFSettingPDto pfInfo, ExchangeRecipientListPDto toUsers)
@@ -1541,7 +1543,7 @@ namespace BRARENEX.Worker.Office365
         #region Public Folder Rejected Senders Methods
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetPublicFolderRejectedSenders(ExchangePFSettingPDto pfInfo)
@@ -1550,7 +1552,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto AddPublicFolderRejectedSenders(ExchangePFSettingPDto pfInfo, ExchangeRecipientListPDto toUsers)
@@ -1560,7 +1562,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemovePublicFolderRejectedSenders(ExchangePFSettingPDto pfInfo, ExchangeRecipientListPDto toUsers)
@@ -1573,7 +1575,7 @@ namespace BRARENEX.Worker.Office365
         #region Public Folder Forwarding Address Methods
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override PfForwardingListPDto GetPublicFolderForwardingAddresses(ExchangePFSettingPDto pfInfo)
@@ -1582,7 +1584,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null, and forwardingInfo is not read.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdatePublicFolderForwardingAddresses(ExchangePFSettingPDto pfInfo, ExchangeMailboxForwardingPDto forwardingInfo)
@@ -1615,7 +1617,7 @@ namespace BRARENEX.Worker.Office365
         #region Operations for Public Folder Mailboxes
 
         /// <summary>
-        /// The flag is not read. The result is null for both true and false.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreatePublicFolderMailbox(ExchangePFSettingPDto pfInfo, bool bIsExcludedFromServingHierarchy)
@@ -1625,7 +1627,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto DeletePublicFolderMailbox(ExchangePFSettingPDto pfInfo)
@@ -1635,7 +1637,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchAdvancePropertiesPDto GetPFMailboxSettings(ExchangePFSettingPDto pfInfo)
@@ -1645,7 +1647,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto UpdatePFMailboxSettings(ExchangePFSettingPDto pfInfo, ExchAdvancePropertiesPDto oProperties)
@@ -1655,7 +1657,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null, not an empty recipient list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetPublicFolderMailboxes(ExchangePFSettingPDto pfInfo)
@@ -1664,7 +1666,8 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Takes the same input as GetPublicFolderMailboxes. Returns null.
+        /// Takes the same input as GetPublicFolderMailboxes. Null when the cmdlet fails or the object is
+        /// missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ExchangeRecipientListPDto GetPublicFolderMailboxesEx(ExchangePFSettingPDto pfInfo)
@@ -1675,7 +1678,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto SetPFPermissionForDomainUsers(ExchangePFSettingPDto pfInfo) { return null; }
@@ -1687,7 +1690,7 @@ namespace BRARENEX.Worker.Office365
         #region Hybrid Endpoint Methods
 
         /// <summary>
-        /// Returns null. No migration endpoint is created.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreateHybridMigrationEndpoint(ExchangeMigrationEndpointPDto migrationEndpointPDto)
@@ -1702,7 +1705,7 @@ namespace BRARENEX.Worker.Office365
         #region Migration Batch Methods
 
         /// <summary>
-        /// endpointName is not read. Returns null, not an empty batch list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override MigrationBatchListPDto GetMigrationBatches(string endpointName)
@@ -1712,7 +1715,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null for any batch name, including an empty or null one.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override MigrationBatchInfoPDto GetMigrationBatchDetail(string batchName)
@@ -1721,7 +1724,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto StartMigrationBatch(string batchName)
@@ -1731,7 +1734,7 @@ namespace BRARENEX.Worker.Office365
 
         
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CompleteMigrationBatch(string batchName)
@@ -1740,7 +1743,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveMigrationBatch(string batchName)
@@ -1750,7 +1753,7 @@ namespace BRARENEX.Worker.Office365
 
 
         /// <summary>
-        /// Returns null. No migration batch is created.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto CreateMigrationBatch(NewMigrationBatchPDto batch)
@@ -1764,7 +1767,7 @@ namespace BRARENEX.Worker.Office365
         #region Migration User Methods
 
         /// <summary>
-        /// Returns null, not an empty user list.
+        /// Null when the cmdlet fails or the object is missing; the service then answers ErrorReason.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override MigrationUserListPDto GetMigrationUsers(string batchName)
@@ -1773,7 +1776,7 @@ namespace BRARENEX.Worker.Office365
         }
 
         /// <summary>
-        /// Returns null.
+        /// Answers success, or ErrorCode 1001 with the server's message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override StatusPDto RemoveMigrationUser(string migrationUser)

@@ -760,7 +760,7 @@ namespace BRARENEX.Worker.Office365.PS
         {
             var room = string.Equals(szMailboxType, "Room", StringComparison.OrdinalIgnoreCase);
             var equipment = string.Equals(szMailboxType, "Equipment", StringComparison.OrdinalIgnoreCase);
-            var password = string.IsNullOrEmpty(szPassword) ? null : new PSCredential(szName, ToSecure(szPassword)).Password;
+            var password = string.IsNullOrEmpty(szPassword) ? null : ToSecure(szPassword);
             var created = RunCommand(Cmd(Commands.NewMailbox, Parameters.Name, szName, Parameters.DisplayName, szDisplayName, Parameters.FirstName, szFirstName, Parameters.LastName, szLastName,
                 Parameters.PrimarySmtpAddress, szEmailId, Parameters.MicrosoftOnlineServicesID, room || equipment ? null : szEmailId, Parameters.Password, password, "Room", room ? (object)true : null, "Equipment", equipment ? (object)true : null));
             return created?.FirstOrDefault() ?? (created == null ? null : GetSingleObject(GetMailboxCommand(szEmailId ?? szName)));
@@ -1736,7 +1736,7 @@ namespace BRARENEX.Worker.Office365.PS
         public ExchangeRecipientListPDto GetPFMailboxesEx()
         {
             var mailboxes = RunCommand(Cmd(Commands.GetMailbox, "PublicFolder", true));
-            return mailboxes == null ? null : new ExchangeRecipientListPDto { ExchangeRecipients = mailboxes.Where(m => Text(m, "PublicFolder") == bool.TrueString || Text(m, "RecipientTypeDetails") == "PublicMailbox")
+            return mailboxes == null ? null : new ExchangeRecipientListPDto { ExchangeRecipients = mailboxes.Where(m => Text(m, "PublicFolder") == bool.TrueString || Text(m, "RecipientTypeDetails") == "PublicFolderMailbox")
                 .Select(m => { var r = ToRecipient(m); r.IsExcludedFromServingHierarchy = Text(m, "IsExcludedFromServingHierarchy") == bool.TrueString; return r; }).ToList() };
         }
         #endregion
