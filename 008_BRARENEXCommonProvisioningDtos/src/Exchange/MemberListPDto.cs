@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace BRARENEX.Common.Provisioning.Dtos
 {
-    [Serializable]
+    // Not [Serializable]: its base StatusPDto is a plain data contract, and a serializable type cannot derive from one.
     public class MemberListPDto : StatusPDto
     {
         /// <summary>

@@ -35,7 +35,6 @@ public class ExchangeMailboxSettingsPDto : ExchangeOrganizationPDto
         /// <summary>
         /// Name and value of a lookup, used as a pair.
         /// </summary>
-        public string SearchCriteria { get; set; }
-        public string SearchCriteriaValue { get; set; }
+        // SearchCriteria and SearchCriteriaValue are ExchangeOrganizationPDto's (declared twice they made the schema ambiguous).
     } // ExchangeMailboxSettingsPDto
 }

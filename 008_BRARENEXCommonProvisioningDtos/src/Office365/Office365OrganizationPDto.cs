@@ -35,10 +35,8 @@ namespace BRARENEX.Common.Provisioning.Dtos.Office365
         /// Address line2, part of billing address.
         /// </summary>
         public string AddressLine2 { get; set; }
-        /// <summary>
-        /// The city of the billling address
-        /// </summary>
-        public string City { get; set; }
+        // The city of the billing address is Office365CspSettingsPDto.City (a second City here would make the
+        // contract's schema ambiguous, and the service's metadata could not be published).
         /// <summary>
         /// The company administrative contact - first name.
         /// </summary>
