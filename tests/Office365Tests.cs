@@ -104,7 +104,7 @@ namespace BRARENEX.Tests
         }
 
         [Fact]
-        public void SharePointOnlineUserOfAnotherGroupAndRoleChanges()
+        public void SharePointOnlineGroupUsersRolesAndRemoval()
         {
             var site = Site("https://contoso-test.sharepoint.com/sites/r" + Guid.NewGuid().ToString("N").Substring(0, 8));
             Assert.True(office365.CreateSharePointSite(site).IsSuccess);

@@ -254,15 +254,10 @@ namespace BRARENEX.Worker.Office365.PS
         public virtual SharePointOnlineSiteDetails GetSharePointSiteDetails(SharePointOnlineSitePDto site)
         {
             SharePointOnlineSiteDetails details = new SharePointOnlineSiteDetails();
-            hcSharePointOnlinePowerShell.Streams.Error.Clear();
-            ICollection<PSObject> results = RunCommand("Get-SPOSite -Identity " + QuotePSArgument(site.Url) + " -Detailed");
+            ICollection<PSObject> results = RunChecked(details, "Get-SPOSite -Identity " + QuotePSArgument(site.Url) + " -Detailed");
             PSObject obj = results == null ? null : results.FirstOrDefault();
             if (obj == null)
-            {
-                details.ErrorCode = "1001";
-                details.ErrorMessage = string.Join(Environment.NewLine, hcSharePointOnlinePowerShell.Streams.Error);
                 return details;
-            }
             details.Url = obj.Members["Url"].Value?.ToString();
             details.Title = obj.Members["Title"].Value?.ToString();
             details.Owner = obj.Members["Owner"].Value?.ToString();
@@ -352,15 +347,20 @@ namespace BRARENEX.Worker.Office365.PS
             return result;
         }
 
-        /// <summary>Runs the command; its errors go to the result's Errors and ErrorMessage.</summary>
-        private void RunChecked(StatusPDto result, string szPSCmd)
+        /// <summary>Runs the command; null when it failed, its errors then in the result's Errors, ErrorCode and ErrorMessage.</summary>
+        private ICollection<PSObject> RunChecked(StatusPDto result, string szPSCmd)
         {
             hcSharePointOnlinePowerShell.Streams.Error.Clear();
-            if (RunCommand(szPSCmd) != null && !hcSharePointOnlinePowerShell.HadErrors)
-                return;
+            ICollection<PSObject> results = RunCommand(szPSCmd);
+            if (results != null && !hcSharePointOnlinePowerShell.HadErrors)
+                return results;
             foreach (ErrorRecord error in hcSharePointOnlinePowerShell.Streams.Error)
                 result.Errors.Add(error.ToString());
+            if (!hcSharePointOnlinePowerShell.HadErrors)
+                result.Errors.Add("Cannot run " + szPSCmd);
+            result.ErrorCode = "1001";
             result.ErrorMessage = string.Join(Environment.NewLine, result.Errors);
+            return null;
         }
 
         /// <summary>The permission levels of the named group, or of all the site's groups when no group is named.</summary>
@@ -368,14 +368,9 @@ namespace BRARENEX.Worker.Office365.PS
         {
             SharePointOnlineRoleListPDto rolesList = new SharePointOnlineRoleListPDto { SharePointRoles = new List<SharePointOnlineRolePDto>() };
             string szPSCmd = "Get-SPOSiteGroup -Site " + QuotePSArgument(url) + (groupName != null ? " -Group " + QuotePSArgument(groupName) : "");
-            hcSharePointOnlinePowerShell.Streams.Error.Clear();
-            ICollection<PSObject> results = RunCommand(szPSCmd);
-            if (results == null || hcSharePointOnlinePowerShell.HadErrors)
-            {
-                rolesList.ErrorCode = "1001";
-                rolesList.ErrorMessage = string.Join(Environment.NewLine, hcSharePointOnlinePowerShell.Streams.Error);
+            ICollection<PSObject> results = RunChecked(rolesList, szPSCmd);
+            if (results == null)
                 return rolesList;
-            }
             foreach (PSObject obj in results)
                 foreach (object role in obj.Members["Roles"].Value as IEnumerable<object> ?? new object[0])
                     if (!rolesList.SharePointRoles.Any(r => r.RoleName == role.ToString()))
@@ -389,14 +384,9 @@ namespace BRARENEX.Worker.Office365.PS
             SharePointOnlineUserListPDto usersList = new SharePointOnlineUserListPDto { Users = new List<SharePointOnlineUserPDto>() };
             string szPSCmd = "Get-SPOUser -Site " + QuotePSArgument(url) + (groupName != null ? " -Group " + QuotePSArgument(groupName) : "") +
                 (loginName != null ? " -LoginName " + QuotePSArgument(loginName) : "");
-            hcSharePointOnlinePowerShell.Streams.Error.Clear();
-            ICollection<PSObject> results = RunCommand(szPSCmd);
-            if (results == null || hcSharePointOnlinePowerShell.HadErrors)
-            {
-                usersList.ErrorCode = "1001";
-                usersList.ErrorMessage = string.Join(Environment.NewLine, hcSharePointOnlinePowerShell.Streams.Error);
+            ICollection<PSObject> results = RunChecked(usersList, szPSCmd);
+            if (results == null)
                 return usersList;
-            }
             foreach (PSObject obj in results)
                 usersList.Users.Add(new SharePointOnlineUserPDto
                 {
