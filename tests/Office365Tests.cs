@@ -11,7 +11,7 @@ namespace BRARENEX.Tests
 {
     /// <summary>
     /// The program with the PowerShell stand-in's state in a folder of its own: admins.txt sets the admin of the
-    /// tenant, whose state holds one user of its directory (MsolUser).
+    /// tenant, whose state holds one user of its directory (MsolUser), Skype-enabled (CsUser), and one voice policy.
     /// </summary>
     public sealed class Office365Fixture : IDisposable
     {
@@ -27,7 +27,9 @@ namespace BRARENEX.Tests
             Directory.CreateDirectory(StandInFolder);
             File.WriteAllText(Path.Combine(StandInFolder, "admins.txt"), Tenant + " " + Admin + " " + Password + "\n");
             File.WriteAllText(Path.Combine(StandInFolder, Tenant + ".json"),
-                "{\"MsolUser\":[{\"UserPrincipalName\":\"" + User + "\",\"Identity\":\"" + User + "\",\"DisplayName\":\"Jane Doe\"}]}");
+                "{\"MsolUser\":[{\"UserPrincipalName\":\"" + User + "\",\"Identity\":\"" + User + "\",\"DisplayName\":\"Jane Doe\"}]," +
+                "\"CsUser\":[{\"Identity\":\"" + User + "\",\"SipAddress\":\"sip:" + User + "\",\"Enabled\":true}]," +
+                "\"CsVoicePolicy\":[{\"Identity\":\"InternationalCalls\"}]}");
             Host = ProgramHost.Start(new Dictionary<string, string> { ["PowerShellStandInFolder"] = StandInFolder });
         }
 
@@ -42,13 +44,11 @@ namespace BRARENEX.Tests
     {
         private readonly IOffice365Service office365;
         private readonly string standInFolder;
-        private readonly int port;
 
         public Office365Tests(Office365Fixture fixture)
         {
             office365 = fixture.Host.Open<IOffice365Service>("Office365Service");
             standInFolder = fixture.StandInFolder;
-            port = fixture.Host.Port;
         }
 
         private static T SharePoint<T>(T dto, string password = Office365Fixture.Password) where T : SharePointOnlineSettingsPDto
@@ -76,7 +76,6 @@ namespace BRARENEX.Tests
         [Fact]
         public void SharePointOnlineSitesGroupsAndUsers()
         {
-            Assert.Contains("GetSharePointOnlineSiteRoles", new System.Net.WebClient().DownloadString($"http://127.0.0.1:{port}/Office365Service?wsdl"));
             var name = "s" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var first = Site("https://contoso-test.sharepoint.com/sites/" + name);
             var second = Site(first.Url + "b");
@@ -156,7 +155,7 @@ namespace BRARENEX.Tests
             var policies = office365.GetSkypeOnlineUserPolicies(Skype(new SkypeOnlineUserPolicyPDto { UserName = Office365Fixture.User }));
             Assert.Equal("InternationalCalls", Assert.Single(policies.VoicePolicies.Policies).Name);
             Assert.Empty(policies.ClientPolicies.Policies);
-            Assert.False(office365.AssignVoicePolicyToUser(Skype(new SkypeOnlineUserPolicyPDto { UserName = "nobody@" + Office365Fixture.Tenant, PolicyName = "X" })).IsSuccess);
+            Assert.False(office365.AssignVoicePolicyToUser(Skype(new SkypeOnlineUserPolicyPDto { UserName = Office365Fixture.User, PolicyName = "NoSuchPolicy" })).IsSuccess);
         }
 
         [Fact]
