@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace BRARENEX.Common.Provisioning.Dtos
 {
+    // Not [Serializable]: its base StatusPDto is a plain data contract, and a serializable type cannot derive from one.
     public class MemberListPDto : StatusPDto
     {
         /// <summary>

@@ -1,9 +1,9 @@
 // Stand-in for the PowerShell runtime: what SharePoint Online and Skype for Business Online derive for the cmdlets of
 // the Office 365 worker (020), in the tenant's state. SharePoint Online: a site checks its template against the web
 // template table of its language and gets its status and usage; groups and users belong to a site (a user to some of
-// its groups), and go with it. Skype Online: New-CsOnlineSession signs in to the tenant; each configuration is the
-// tenant's "Global" one, the federation's allowed and blocked domains are lists of domains; the users are the
-// tenant's (MsolUser), each with the policies granted to it.
+// its groups, its display name the directory's, MsolUser), and go with it. Skype Online: New-CsOnlineSession signs in
+// to the tenant; each configuration is the tenant's "Global" one, the federation's allowed and blocked domains are
+// lists of domains; Get-CsOnlineUser shows the Skype users (CsUser; Handlers/Skype.cs grants their policies).
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -296,13 +296,7 @@ namespace System.Management.Automation.Handlers
             return new List<object> { Values.ToPSObject(table[0]) };
         });
 
-        /// <summary>The tenant user named by -Identity, or the error that it is not found.</summary>
-        static List<object> OnUser(Call call, Func<Dictionary<string, object>, List<object>> action) => call.WithState(state =>
-        {
-            var user = Generic.Find(state.Table("MsolUser"), Generic.Identity(call));
-            return user == null ? Generic.NotFound(call, Generic.Identity(call)) : action(user);
-        });
-
+        /// <summary>A Skype user (CsUser, as Enable-CsUser makes it) as Get-CsOnlineUser shows it: each policy it was not granted is empty.</summary>
         static object AsOnlineUser(Dictionary<string, object> user)
         {
             var online = Values.NewBag();
@@ -310,33 +304,16 @@ namespace System.Management.Automation.Handlers
                 "LocationPolicy", "ClientPolicy", "MobilityPolicy" })
                 online[p] = null;
             online["AudioVideoDisabled"] = false;
-            online["Enabled"] = true;
             foreach (var p in user) online[p.Key] = p.Value;
-            online["SipAddress"] = "sip:" + Values.Text(user.TryGetValue("UserPrincipalName", out var upn) ? upn : user["Identity"]);
             return Values.ToPSObject(online);
         }
 
         [CmdletHandler("Get-CsOnlineUser")]
-        static IEnumerable<object> GetOnlineUser(Call call) =>
-            Generic.Identity(call) != null
-                ? OnUser(call, user => new List<object> { AsOnlineUser(user) })
-                : call.WithState(state => state.Table("MsolUser").Select(AsOnlineUser).ToList());
-
-        [CmdletHandler("Set-CsUser")]
-        static IEnumerable<object> SetUser(Call call) => OnUser(call, user =>
+        static IEnumerable<object> GetOnlineUser(Call call) => call.WithState(state =>
         {
-            Generic.Merge(user, call.Parameters.Where(p => !Same(p.Key, "Identity")));
-            return new List<object>();
-        });
-
-        /// <summary>Grant-CsXPolicy -PolicyName gives the user the policy as its property X Policy (an empty name takes it away).</summary>
-        [CmdletHandler("Grant-CsVoicePolicy", "Grant-CsTenantDialPlan", "Grant-CsConferencingPolicy", "Grant-CsExternalAccessPolicy",
-            "Grant-CsArchivingPolicy", "Grant-CsLocationPolicy", "Grant-CsClientPolicy", "Grant-CsMobilityPolicy")]
-        static IEnumerable<object> GrantPolicy(Call call) => OnUser(call, user =>
-        {
-            var policy = Text(call, "PolicyName");
-            user[call.Noun.Substring(2)] = policy.Length == 0 ? null : policy;
-            return new List<object>();
+            var id = Generic.Identity(call);
+            var users = id == null ? state.Table("CsUser") : new[] { Generic.Find(state.Table("CsUser"), id) }.Where(u => u != null).ToList();
+            return id != null && users.Count == 0 ? Generic.NotFound(call, id) : users.Select(AsOnlineUser).ToList();
         });
     }
 }
