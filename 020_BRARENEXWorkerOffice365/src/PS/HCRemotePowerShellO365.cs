@@ -102,11 +102,8 @@ namespace BRARENEX.Worker.Office365.PS
         private bool InitializeO365Session(string szHost, string szUser, string szPwd)
         {
             m_O365Engine = new HCPowerShellEngine();
-            var password = new SecureString();
-            foreach (char c in szPwd ?? string.Empty)
-                password.AppendChar(c);
             return RunCommandEx(Cmd("Import-Module", Parameters.Name, "MSOnline"), m_O365Engine)
-                && RunCommandEx(Cmd("Connect-MsolService", "Credential", new PSCredential(szUser, password)), m_O365Engine);
+                && RunCommandEx(Cmd("Connect-MsolService", "Credential", new PSCredential(szUser, ToSecure(szPwd))), m_O365Engine);
         }
 
         /// <summary>
