@@ -493,7 +493,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
                             {
                                 LogInformation("Powershell command error: ");
                                 LogError(new Exception(err.ToString()));
-                                szError += err.ToString() + "\r\n";
+                                szError = err.ToString();
                             }
                             return null;
                         }
@@ -539,7 +539,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
                 }
                 catch (Exception ex)
                 {
-                    szError += ex.Message + "\r\n";
+                    szError = ex.Message;
                     LogError(ex);
 
                     return null;
