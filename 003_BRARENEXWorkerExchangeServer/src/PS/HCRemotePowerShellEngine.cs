@@ -495,6 +495,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
                             {
                                 LogInformation("Powershell command error: ");
                                 LogError(new Exception(err.ToString()));
+                                szError = err.ToString();
                             }
                             return null;
                         }
@@ -540,6 +541,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
                 }
                 catch (Exception ex)
                 {
+                    szError = ex.Message;
                     LogError(ex);
 
                     return null;
