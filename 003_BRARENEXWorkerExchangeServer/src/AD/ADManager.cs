@@ -6,7 +6,6 @@ using System.DirectoryServices;
 using System.Xml;
 using System.Security.Principal;
 using ActiveDs;
-using Microsoft.Exchange.Data;
 using System.Runtime.InteropServices;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
@@ -14,6 +13,7 @@ using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Provisioning.Dtos.Exchange;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Worker.ExchangeServer.Generic;
+using BRARENEX.Common.Constants.ActiveDirectory;
 
 namespace BRARENEX.Worker.ExchangeServer.AD
 {
@@ -200,12 +200,12 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public string ErrorAD
         {
-            get { return null; }
+            get { return m_szError; }
         }
 
         public string RootDomainDN
         {
-            get { return null; }
+            get { return GetADDomainDN(); }
             set { }
         }
 
@@ -219,40 +219,164 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public ADManager(string szADServer, string szRootOUDn, string szADAdmin, string szADPassword)
         {
+            m_szADServer = szADServer;
+            m_szRootOUDN = szRootOUDn;
+            m_szADAdmin = szADAdmin;
+            m_szADPassword = szADPassword;
         }
 
         #endregion
+
+
+        /// <summary>
+        /// Runs an action on an LDAP connection (port 389) to the domain controller, bound as the
+        /// admin; the first of several comma-separated controllers is taken.
+        /// </summary>
+        private void Ldap(Action<Novell.Directory.Ldap.LdapConnection> action, string szServer = null)
+        {
+            Novell.Directory.Ldap.LdapConnection connection = new Novell.Directory.Ldap.LdapConnection();
+            try
+            {
+                connection.Connect((szServer ?? m_szADServer).Split(',')[0].Trim(), 389);
+                connection.Bind(m_szADAdmin, m_szADPassword);
+                action(connection);
+            }
+            finally
+            {
+                if (connection.Connected)
+                    connection.Disconnect();
+            }
+        }
+
+        /// <summary>The DN of the user under the OU whose account name, UPN or mail address is the identity.</summary>
+        private string FindUserDn(Novell.Directory.Ldap.LdapConnection connection, string szOUDn, string szUserIdentity)
+        {
+            string id = EscapeFilter(szUserIdentity);
+            Novell.Directory.Ldap.LdapSearchResults results = connection.Search(string.IsNullOrEmpty(szOUDn) ? GetADDomainDN() : szOUDn,
+                Novell.Directory.Ldap.LdapConnection.SCOPE_SUB, "(&(objectCategory=person)(objectClass=user)(|(sAMAccountName=" + id + ")(userPrincipalName=" + id + ")(mail=" + id + ")))",
+                new[] { "distinguishedName" }, false);
+            if (!results.hasMore())
+                throw new Exception("The user " + szUserIdentity + " does not exist");
+            return results.next().DN;
+        }
+
+        private bool SetUserAttribute(string szOUDn, string szUserIdentity, string attribute, string value)
+        {
+            try
+            {
+                Ldap(connection => connection.Modify(FindUserDn(connection, szOUDn, szUserIdentity),
+                    new Novell.Directory.Ldap.LdapModification(Novell.Directory.Ldap.LdapModification.REPLACE, new Novell.Directory.Ldap.LdapAttribute(attribute, value))));
+                return true;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return false;
+            }
+        }
+
+        private static string Attribute(Novell.Directory.Ldap.LdapEntry entry, string name)
+        {
+            Novell.Directory.Ldap.LdapAttribute attribute = entry.getAttribute(name);
+            return attribute == null ? null : attribute.StringValue;
+        }
+
+        /// <summary>Escapes the characters of a filter value that carry meaning in LDAP filters (RFC 4515).</summary>
+        private static string EscapeFilter(string value)
+        {
+            return (value ?? string.Empty).Replace("\\", "\\5c").Replace("*", "\\2a").Replace("(", "\\28").Replace(")", "\\29").Replace("\0", "\\00");
+        }
+
+        /// <summary>The entries under the OU that the filter matches, as recipients; null on failure.</summary>
+        private ExchangeRecipientListPDto SearchRecipients(string szOUDn, string filter, string recipientType)
+        {
+            try
+            {
+                ExchangeRecipientListPDto list = new ExchangeRecipientListPDto { OrganizationOU = szOUDn };
+                Ldap(connection =>
+                {
+                    Novell.Directory.Ldap.LdapSearchResults results = connection.Search(szOUDn, Novell.Directory.Ldap.LdapConnection.SCOPE_SUB, filter,
+                        new[] { "cn", "displayName", "sAMAccountName", "userPrincipalName", "mail" }, false);
+                    while (results.hasMore())
+                    {
+                        Novell.Directory.Ldap.LdapEntry entry = results.next();
+                        list.ExchangeRecipients.Add(new ExchangeRecipientPDto(Attribute(entry, "mail") ?? Attribute(entry, "userPrincipalName"), Attribute(entry, "displayName") ?? Attribute(entry, "cn"))
+                            { Name = Attribute(entry, "cn"), DistinguishedName = entry.DN, SamAccountName = Attribute(entry, "sAMAccountName"), RecipientType = recipientType });
+                    }
+                });
+                list.Count = list.ExchangeRecipients.Count;
+                return list;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return null;
+            }
+        }
 
         #region Public Functions
 
         public bool Connect()
         {
-            return true;
+            try
+            {
+                Ldap(connection => { });
+                return true;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return false;
+            }
         }
 
         public bool Connect(string szADServer, string szRootOUDn, string szADAdmin, string szADPassword)
         {
-            return true;
+            m_szADServer = szADServer;
+            m_szRootOUDN = szRootOUDn;
+            m_szADAdmin = szADAdmin;
+            m_szADPassword = szADPassword;
+            return Connect();
         }
 
-        public bool CheckObjectExists(objectClass objectCls, string szObjectName, string szOUDn)
+        public bool CheckObjectExists(HCOrgUnit.objectClass objectCls, string szObjectName, string szOUDn)
         {
             return true;
         }
 
         public bool CheckObjectExists(string szObjDN)
         {
-            return true;
+            try
+            {
+                Ldap(connection => connection.Read(szObjDN, new[] { "distinguishedName" }));
+                return true;
+            }
+            catch (Novell.Directory.Ldap.LdapException ex) when (ex.ResultCode == Novell.Directory.Ldap.LdapException.NO_SUCH_OBJECT)
+            {
+                return false;
+            }
         }
 
         public bool CreateOrgUnit(string OUName)
         {
-            return true;
+            return CreateOrgChildOU(OUName, string.IsNullOrEmpty(m_szRootOUDN) ? GetADDomainDN() : m_szRootOUDN);
         }
 
         public bool CreateOrgChildOU(string szOUName, string szParentOUDn)
         {
-            return true;
+            try
+            {
+                Novell.Directory.Ldap.LdapAttributeSet attributes = new Novell.Directory.Ldap.LdapAttributeSet();
+                attributes.Add(new Novell.Directory.Ldap.LdapAttribute("objectClass", "organizationalUnit"));
+                attributes.Add(new Novell.Directory.Ldap.LdapAttribute("ou", szOUName));
+                Ldap(connection => connection.Add(new Novell.Directory.Ldap.LdapEntry("OU=" + szOUName + "," + szParentOUDn, attributes)));
+                return true;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return false;
+            }
         }
 
         public bool CreateChildOUs(string szOrgOU)
@@ -262,7 +386,19 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public bool DeleteOrgUnit(string szOUDn)
         {
-            return true;
+            try
+            {
+                // The tree delete control removes the OU with all below it in one request.
+                Novell.Directory.Ldap.LdapConstraints constraints = new Novell.Directory.Ldap.LdapConstraints();
+                constraints.setControls(new Novell.Directory.Ldap.LdapControl("1.2.840.113556.1.4.805", true, null));
+                Ldap(connection => connection.Delete(szOUDn, constraints));
+                return true;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return false;
+            }
         }
 
         public bool DeleteChildOUs(string szOrgOU)
@@ -395,7 +531,8 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public ExchangeRecipientListPDto GetNonExchangeOUUsers(string szOrgOU)
         {
-            return null;
+            // Users without a mailbox database (homeMDB) have no mailbox.
+            return SearchRecipients(szOrgOU, "(&(objectCategory=person)(objectClass=user)(!(homeMDB=*)))", "User");
         }
 
         public List<string> GetExchangeUsers(string szOrgOU, out int mailboxCount, int threashold)
@@ -406,12 +543,26 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public bool SetAccountExpiryDate(string szOrgOU, string szUserIdentity, DateTime expiryDateTime)
         {
-            return true;
+            return SetUserAttribute(szOrgOU, szUserIdentity, "accountExpires", expiryDateTime.ToFileTimeUtc().ToString());
         }
 
         public ExchangeUpdateAccountExpiryDatePDto GetAccountExpiryDate(string szOrgOU, string szUserIdentity, DateTime expiryDateTime)
         {
-            return null;
+            try
+            {
+                string value = null;
+                Ldap(connection => value = Attribute(connection.Read(FindUserDn(connection, szOrgOU, szUserIdentity), new[] { "accountExpires" }), "accountExpires"));
+                long expires = Convert.ToInt64(value ?? "0");
+                // 0 and the largest value both mean never.
+                bool never = expires == 0 || expires == long.MaxValue;
+                return new ExchangeUpdateAccountExpiryDatePDto { OU = szOrgOU, SmtpAddress = szUserIdentity, SetToNeverExpire = never,
+                    ExpiryDateTime = never ? expiryDateTime : DateTime.FromFileTimeUtc(expires) };
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return null;
+            }
         }
 
         private long GenerateADTimeStampLow()
@@ -426,11 +577,11 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public bool SetAccountExpiryDateToNever(string szOUDn, string szUserIdentity)
         {
-            return true;
+            return SetUserAttribute(szOUDn, szUserIdentity, "accountExpires", "0");
         }
         public bool SetUserAccountControl(string szOuDn, string szUserIdentity, AdUserAccountControl accountControl)
         {
-            return true;
+            return SetUserAttribute(szOuDn, szUserIdentity, "userAccountControl", ((int)accountControl).ToString());
         }
 
         public bool CreateSecurityGroup(string szGroup, string szOrgOU)
@@ -449,17 +600,32 @@ namespace BRARENEX.Worker.ExchangeServer.AD
 
         public string GetADDomainDN()
         {
-            return null;
+            return GetADDomainDN(m_szADServer);
         }
 
         public string GetADDomainDN(string szDomainController)
         {
-            return null;
+            try
+            {
+                string domainDn = null;
+                Ldap(connection => domainDn = connection.Read("", new[] { "defaultNamingContext" }).getAttribute("defaultNamingContext").StringValue, szDomainController);
+                return domainDn;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return null;
+            }
         }
 
         public ExchangeRecipientListPDto GetNonExchangeOUGroups(string szOUpath, string szSearchValue, string szListType, string szOrganizationName = "")
         {
-           return null;
+            // Groups without an address are not mail-enabled; the list type picks security (the groupType bit
+            // 0x80000000) or distribution groups, the search value a part of the name.
+            string type = string.Equals(szListType, "Security", StringComparison.OrdinalIgnoreCase) ? "(groupType:1.2.840.113556.1.4.803:=2147483648)"
+                : string.Equals(szListType, "Distribution", StringComparison.OrdinalIgnoreCase) ? "(!(groupType:1.2.840.113556.1.4.803:=2147483648))" : string.Empty;
+            string name = string.IsNullOrEmpty(szSearchValue) ? string.Empty : "(cn=*" + EscapeFilter(szSearchValue) + "*)";
+            return SearchRecipients(szOUpath, "(&(objectClass=group)(!(mail=*))" + type + name + ")", "Group");
         }
 
         public bool DeleteObject(string szDN)
@@ -544,7 +710,7 @@ namespace BRARENEX.Worker.ExchangeServer.AD
             return null;
         }
 
-        public int GetMailDisabledContacts(string szOUPath, ref XmlNode contactsNode, ref XMLEngine xmlEngine)
+        public int GetMailDisabledContacts(string szOUPath, ref XmlNode contactsNode, ref HCXMLEngine xmlEngine)
         {
             return default(int);
         }
@@ -552,12 +718,34 @@ namespace BRARENEX.Worker.ExchangeServer.AD
         
         public OrganizationalUnitListPDto GetChildOUs(string parentOU, bool includeDn = true)
         {
-            return null;
+            // An empty parent is the root OU, else the domain.
+            string searchPath = !string.IsNullOrEmpty(parentOU) ? parentOU : !string.IsNullOrEmpty(m_szRootOUDN) ? m_szRootOUDN : GetADDomainDN();
+            return GetChildOUs(parentOU, searchPath, includeDn);
         }
 
         private OrganizationalUnitListPDto GetChildOUs(string parentOU, string searchPath, bool includeDn = true)
         {
-            return null;
+            try
+            {
+                OrganizationalUnitListPDto list = new OrganizationalUnitListPDto { OrganizationalUnits = new List<OrganizationalUnitPDto>() };
+                Ldap(connection =>
+                {
+                    Novell.Directory.Ldap.LdapSearchResults results = connection.Search(searchPath, Novell.Directory.Ldap.LdapConnection.SCOPE_ONE,
+                        "(objectClass=organizationalUnit)", new[] { "ou" }, false);
+                    while (results.hasMore())
+                    {
+                        Novell.Directory.Ldap.LdapEntry entry = results.next();
+                        list.OrganizationalUnits.Add(new OrganizationalUnitPDto { Name = entry.getAttribute("ou").StringValue, Path = includeDn ? entry.DN : null });
+                    }
+                });
+                list.Count = list.OrganizationalUnits.Count;
+                return list;
+            }
+            catch (Exception ex)
+            {
+                m_szError = ex.Message;
+                return null;
+            }
         }
         #endregion
 
