@@ -49,7 +49,7 @@ namespace BRARENEX.Tests
             directory = fixture.Host.Open<IActiveDirectoryService>("ActiveDirectoryService");
         }
 
-        private static T Settings<T>(T dto, string type = "exchange2016", string password = ExchangeFixture.ExchangePassword) where T : ExchangeSettingsPDto
+        internal static T Settings<T>(T dto, string type = "exchange2016", string password = ExchangeFixture.ExchangePassword) where T : ExchangeSettingsPDto
         {
             dto.ExchangeServerType = type;
             dto.Host = ExchangeFixture.ExchangeHost;

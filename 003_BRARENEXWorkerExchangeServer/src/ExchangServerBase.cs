@@ -16,6 +16,8 @@ using System.Management.Automation;
 using BRARENEX.Common.Logging;
 using Task = System.Threading.Tasks.Task;
 using BRARENEX.Common.Helpers;
+using BRARENEX.Worker.ExchangeServer.PS;
+using static BRARENEX.Worker.ExchangeServer.PS.HCRemotePowerShell;
 
 namespace BRARENEX.Worker.ExchangeServer
 {
@@ -49,10 +51,12 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto SetMailboxAutoReplyConfiguration(ExchangeMailboxOutOfOfficePDto mailboxInfo)
         {
-            
-            // Derived classes may override this; the base version returns null for any input, so
-            // callers must handle a null status.
-            return null;
+            // With a limit, an enabled auto reply is scheduled between StartTime and EndTime.
+            bool scheduled = mailboxInfo.SetLimit && mailboxInfo.AutoReplyState == "Enabled";
+            return Done(m_PowerShell.Run(Cmd("Set-MailboxAutoReplyConfiguration", "Identity", mailboxInfo.UserName,
+                "AutoReplyState", scheduled ? "Scheduled" : mailboxInfo.AutoReplyState, "InternalMessage", mailboxInfo.InternalMessage,
+                "ExternalMessage", mailboxInfo.ExternalMessage, "ExternalAudience", mailboxInfo.ExternalAudience,
+                "StartTime", scheduled ? (object)mailboxInfo.StartTime : null, "EndTime", scheduled ? (object)mailboxInfo.EndTime : null)));
         }
 
 
@@ -64,10 +68,18 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchangeMailboxOutOfOfficePDto GetMailboxAutoReplyConfiguration(ExchangeMailboxSettingsPDto mailboxInfo)
         {
-            
-            // The base version returns null for any input, so a caller reading the auto-reply
-            // settings must handle a null result.
-            return null;
+            PSObject configuration = m_PowerShell.GetOne(Cmd("Get-MailboxAutoReplyConfiguration", "Identity", IdentityOf(mailboxInfo)));
+            if (configuration == null)
+                return Failed(new ExchangeMailboxOutOfOfficePDto(), m_PowerShell.ErrorMsg ?? "The mailbox " + IdentityOf(mailboxInfo) + " does not exist");
+            ExchangeMailboxOutOfOfficePDto outOfOffice = HCRemotePowerShell.FillDeclared(new ExchangeMailboxOutOfOfficePDto(), configuration);
+            outOfOffice.UserName = IdentityOf(mailboxInfo);
+            outOfOffice.SetLimit = outOfOffice.AutoReplyState == "Scheduled";
+            DateTime time;
+            if (outOfOffice.SetLimit && DateTime.TryParse(Prop(configuration, "StartTime"), out time))
+                outOfOffice.StartTime = time;
+            if (outOfOffice.SetLimit && DateTime.TryParse(Prop(configuration, "EndTime"), out time))
+                outOfOffice.EndTime = time;
+            return outOfOffice;
         }
         /**
          * This method is used to set export request for a mailbox. OLD V3 Worker. 
@@ -76,8 +88,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public StatusPDto CreateMailboxExportRequest(ExchangeMailboxExportRequestPDto pDto)
         {
-            
-            return null;
+            return Done(m_PowerShell.CreateMailboxExportRequest(pDto.UserEmail, pDto.PstExportPath, pDto.RequestNameGuid));
         }
         
         /**
@@ -87,8 +98,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public StatusPDto CreateMailboxImportRequest(ExchangeMailboxImportRequestPDto pDto)
         {
-            
-            return null;
+            return Done(m_PowerShell.CreateMailboxImportRequest(pDto.UserEmail, pDto.PstImportPath, pDto.RequestNameGuid));
         }
         
         /**
@@ -98,8 +108,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ExgMbExportReqStatPDto GetExgMbExportReqStat(ExgMbImportExportReqStatInputPDto pDto)
         {
-            
-            return null;
+            return m_PowerShell.GetMailboxExportRequestStatistics(pDto.UserEmail, pDto.RequestName)
+                ?? Failed(new ExgMbExportReqStatPDto(), m_PowerShell.ErrorMsg ?? "No export request " + pDto.RequestName);
         }
 
         /**
@@ -109,8 +119,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ExgMbImportReqStatPDto GetExgMbImportReqStat(ExgMbImportExportReqStatInputPDto pDto)
         {
-            
-            return null;
+            return m_PowerShell.GetMailboxImportRequestStatistics(pDto.UserEmail, pDto.RequestName)
+                ?? Failed(new ExgMbImportReqStatPDto(), m_PowerShell.ErrorMsg ?? "No import request " + pDto.RequestName);
         }
         #endregion
         #region Mailbox Settings
@@ -120,8 +130,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ExchangeMailboxUserPhotoPdto SetUserPhoto(ExchangeMailboxUserPhotoPdto pDto)
         {
-          
-            return null;
+            return m_PowerShell.SetUserPhoto(pDto.UserEmail, pDto.PictuureBytes) ? pDto : Failed(pDto, m_PowerShell.ErrorMsg);
         }
 
         /**
@@ -130,8 +139,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ExchangeMailboxUserPhotoPdto GetUserPhoto(ExchangeMailboxUserPhotoPdto pDto)
         {
-            
-            return null;
+            // A mailbox without a photo answers IsSet false.
+            return m_PowerShell.GetUserPhoto(pDto.UserEmail) ?? new ExchangeMailboxUserPhotoPdto { UserEmail = pDto.UserEmail, IsSet = false };
         }
 
         /**
@@ -140,8 +149,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public StatusPDto RemoveUserPhoto(ExchangeMailboxUserPhotoPdto pDto)
         {
-            
-            return null;
+            return Done(m_PowerShell.RemoveUserPhoto(pDto.UserEmail));
         }
         /**
         * This method is used to set mailbox Email Signature.
@@ -149,8 +157,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchangeMailboxEmailSignaturePDto SetEmailSignature(ExchangeMailboxEmailSignaturePDto pDto)
         {
-            
-            return null;
+            return m_PowerShell.SetUserEmailSignature(pDto.UserEmail, pDto.SignatureHTML, pDto.AutoAdd, pDto.AutoAddOnReply, IncludeAutoAddOnReply)
+                ? pDto : Failed(pDto, m_PowerShell.ErrorMsg);
         }
 
         /**
@@ -159,8 +167,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchangeMailboxEmailSignaturePDto GetEmailSignature(ExchangeMailboxEmailSignaturePDto pDto)
         {
-            
-            return null;
+            return m_PowerShell.GetUserEmailSignature(pDto.UserEmail, IncludeAutoAddOnReply) ?? Failed(pDto, m_PowerShell.ErrorMsg);
         }
         /**
         * This method is used to change mailbox type.
@@ -168,8 +175,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public StatusPDto ChangeMailboxType(ExchangeChangeMailboxTypePDto pDto)
         {
-            
-            return null;
+            return Done(m_PowerShell.ChangeMailboxType(pDto.SmtpAddress, pDto.MailboxType));
         }
         #endregion
         #region OutlookWeb Policy[OWA]
@@ -179,8 +185,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto UpdateMailboxOWAPolicy(MailboxOWAPolicySettingsPDto owaPolicyPDto)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd("Set-CASMailbox", "Identity", owaPolicyPDto.UserName, "OWAEnabled", owaPolicyPDto.OWAEnabled,
+                "OwaMailboxPolicy", string.IsNullOrEmpty(owaPolicyPDto.OwaMailboxPolicy) ? null : owaPolicyPDto.OwaMailboxPolicy)));
         }
 
         /**
@@ -189,8 +195,13 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual MailboxOWAPolicySettingsPDto GetUserOWASettings(ExchangeMailboxSettingsPDto mbxSettingsPDto)
         {
-          
-            return null;
+            PSObject mailbox = m_PowerShell.GetOne(Cmd("Get-CASMailbox", "Identity", IdentityOf(mbxSettingsPDto)));
+            if (mailbox == null)
+                return Failed(new MailboxOWAPolicySettingsPDto(), "The mailbox " + IdentityOf(mbxSettingsPDto) + " does not exist");
+            MailboxOWAPolicySettingsPDto settings = HCRemotePowerShell.FillDeclared(new MailboxOWAPolicySettingsPDto(), mailbox);
+            settings.UserName = IdentityOf(mbxSettingsPDto);
+            settings.IsActivated = settings.OWAEnabled;
+            return settings;
         }
 
         /**
@@ -200,8 +211,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual OWAMailboxPolicyListPDto GetAllOWAMailboxPolicies()
         {
-            
-            return null;
+            return OwaPolicies(true);
         }
 
         /**
@@ -211,8 +221,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual OWAMailboxPolicyListPDto GetOWAMailboxPolicies()
         {
-            
-            return null;
+            // The names and the default flag only.
+            return OwaPolicies(false);
         }
 
         /**
@@ -221,8 +231,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchangeBulkUpdateUserListPDto UpdateBulkUserOWAPolicySettings(ExchangeBulkUpdateUserListPDto bulkPdto)
         {
-            
-            return null;
+            return BulkCasUpdate(bulkPdto, "OWAEnabled", "OwaMailboxPolicy");
         }
 
         /**
@@ -231,8 +240,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual OWAMailboxPolicyPDto GetOWAPolicySettings(ExchangePolicySettingPDto owaPolicyPDto)
         {
-            
-            return null;
+            PSObject policy = m_PowerShell.GetOne(Cmd("Get-OwaMailboxPolicy", "Identity", owaPolicyPDto.PolicyName));
+            return policy == null ? Failed(new OWAMailboxPolicyPDto(), "The OWA policy " + owaPolicyPDto.PolicyName + " does not exist") : OwaPolicy(policy, true);
         }
         #endregion
         #region Mailbox ActiveSync
@@ -242,8 +251,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto UpdateUserActiveSyncSettings(MailboxActiveSyncSettingsPDto asSettingsPDto)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd("Set-CASMailbox", "Identity", IdentityOf(asSettingsPDto), "ActiveSyncEnabled", asSettingsPDto.IsActivated,
+                "ActiveSyncMailboxPolicy", string.IsNullOrEmpty(asSettingsPDto.ActiveSyncMailboxPolicy) ? null : asSettingsPDto.ActiveSyncMailboxPolicy)));
         }
 
         /**
@@ -252,8 +261,13 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ActiveSyncPolicyListPDto GetAllActiveSyncPoliciesSettings()
         {
-            
-            return null;
+            ActiveSyncPolicyListPDto list = new ActiveSyncPolicyListPDto { ActiveSyncPolicies = new List<ActiveSyncPolicyPDto>() };
+            if (!m_PowerShell.Connected)
+                return Failed(list, m_PowerShell.ErrorMsg);
+            foreach (PSObject policy in m_PowerShell.Get(Cmd("Get-" + MobileDevicePolicyNoun)) ?? new PSObject[0])
+                list.ActiveSyncPolicies.Add(ActiveSyncPolicy(policy));
+            list.Count = list.ActiveSyncPolicies.Count;
+            return list;
         }
 
         /**
@@ -262,8 +276,14 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual MailboxActiveSyncSettingsListPDto GetUserActiveSyncSettings(ExchangeMailboxSettingsPDto mbxSettingsPDto)
         {
-            
-            return null;
+            PSObject mailbox = m_PowerShell.GetOne(Cmd("Get-CASMailbox", "Identity", IdentityOf(mbxSettingsPDto)));
+            if (mailbox == null)
+                return Failed(new MailboxActiveSyncSettingsListPDto(), "The mailbox " + IdentityOf(mbxSettingsPDto) + " does not exist");
+            MailboxActiveSyncSettingsPDto settings = HCRemotePowerShell.FillDeclared(new MailboxActiveSyncSettingsPDto(), mailbox);
+            settings.UserName = IdentityOf(mbxSettingsPDto);
+            settings.ActivesyncEnabled = Prop(mailbox, "ActiveSyncEnabled");
+            settings.IsActivated = settings.ActivesyncEnabled == "True";
+            return new MailboxActiveSyncSettingsListPDto { Username = settings.UserName, ActiveSyncSettings = new List<MailboxActiveSyncSettingsPDto> { settings }, Count = 1 };
         }
 
         /// <summary>
@@ -284,8 +304,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchangeBulkUpdateUserListPDto UpdateBulkUserASyncPolicySettings(ExchangeBulkUpdateUserListPDto bulkPdto)
         {
-            
-            return null;
+            return BulkCasUpdate(bulkPdto, "ActiveSyncEnabled", "ActiveSyncMailboxPolicy");
         }
 
         /**
@@ -294,8 +313,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ActiveSyncPolicyPDto GetActiveSyncPolicySettings(ExchangePolicySettingPDto activeSyncPolicySto)
         {
-            
-            return null;
+            PSObject policy = m_PowerShell.GetOne(Cmd("Get-" + MobileDevicePolicyNoun, "Identity", activeSyncPolicySto.PolicyName));
+            return policy == null ? Failed(new ActiveSyncPolicyPDto(), "The ActiveSync policy " + activeSyncPolicySto.PolicyName + " does not exist") : ActiveSyncPolicy(policy);
         }
 
         /**
@@ -304,8 +323,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto UpdateActiveSyncPolicySettings(ExchangePolicySettingPDto activeSyncPolicySto, ActiveSyncPolicyPDto asProperties)
         {
-            
-            return null;
+            // Only the values whose ...Updated flag is set are written.
+            return Done(m_PowerShell.Run(HCRemotePowerShell.Flagged(Cmd("Set-" + MobileDevicePolicyNoun, "Identity", activeSyncPolicySto.PolicyName), asProperties)));
         }
 
         /**
@@ -314,8 +333,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto CreateActiveSyncPolicy(ExchangePolicySettingPDto activeSyncPolicySto, ActiveSyncPolicyPDto asProperties)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(HCRemotePowerShell.Flagged(Cmd("New-" + MobileDevicePolicyNoun, "Name", activeSyncPolicySto.PolicyName,
+                DefaultPolicyParameter, asProperties.IsDefault ? (object)true : null), asProperties)));
         }
 
         /**
@@ -324,8 +343,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto DeleteActiveSyncPolicy(ExchangePolicySettingPDto activeSyncPolicySto)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd("Remove-" + MobileDevicePolicyNoun, "Identity", activeSyncPolicySto.PolicyName, "Confirm", false)));
         }
 
         /**
@@ -334,8 +352,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto MakeActiveSyncPolicyAsDefault(ExchangePolicySettingPDto activeSyncPolicySto)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd("Set-" + MobileDevicePolicyNoun, "Identity", activeSyncPolicySto.PolicyName, DefaultPolicyParameter, true)));
         }
         #endregion
 
@@ -346,8 +363,25 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual MailboxStatusPDto SetupOrganizationJournalRule(JournalRulePDto journalRulePDto)
         {
-            
-            return null;
+            // The journal mailbox receives the reports of the mail of the organization's journal group.
+            string orgOU = OrganizationOU(journalRulePDto, AD(journalRulePDto));
+            PSObject mailbox = m_PowerShell.GetOne(Cmd("Get-Mailbox", "Identity", journalRulePDto.JournalingMailbox));
+            if (mailbox == null)
+            {
+                string alias = journalRulePDto.JournalingMailbox.Split('@')[0];
+                mailbox = m_PowerShell.GetOne(Cmd("New-Mailbox", "Name", alias, "Alias", alias, "OrganizationalUnit", orgOU,
+                    "Database", journalRulePDto.MailboxDatabase, "Password", Secure(journalRulePDto.JournalingMailboxPassword),
+                    "UserPrincipalName", journalRulePDto.JournalingMailbox, "PrimarySmtpAddress", journalRulePDto.JournalingMailbox));
+                if (mailbox == null || (!string.IsNullOrEmpty(journalRulePDto.MailboxQuota) && !m_PowerShell.Run(Cmd("Set-Mailbox", "Identity", journalRulePDto.JournalingMailbox,
+                    "ProhibitSendReceiveQuota", journalRulePDto.MailboxQuota, "UseDatabaseQuotaDefaults", false))))
+                    return Failed(new MailboxStatusPDto(), m_PowerShell.ErrorMsg);
+            }
+            string group = JournalGroup(journalRulePDto);
+            if (!OrganizationGroup(journalRulePDto, orgOU, group, journalRulePDto.JournalingMailbox)
+                || !m_PowerShell.Run(Cmd("New-JournalRule", "Name", JournalRuleOf(journalRulePDto), "JournalEmailAddress", journalRulePDto.JournalingMailbox,
+                    "Recipient", group, "Scope", "Global", "Enabled", journalRulePDto.EnableJournalRule)))
+                return Failed(new MailboxStatusPDto(), m_PowerShell.ErrorMsg);
+            return new MailboxStatusPDto { SamAccountName = Prop(mailbox, "SamAccountName"), ReturnedObject = JournalRuleOf(journalRulePDto) };
         }
 
         /**
@@ -356,8 +390,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddUsersToJournalDistributionGroup(JournalRulePDto journalRulePDto)
         {
-            
-            return null;
+            return Done(OrganizationGroup(journalRulePDto, OrganizationOU(journalRulePDto, AD(journalRulePDto)), JournalGroup(journalRulePDto), journalRulePDto.JournalingMailbox));
         }
 
         /**
@@ -366,8 +399,9 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto RemoveOrganizationJournalRule(JournalRulePDto journalRulePDto)
         {
-            
-            return null;
+            // The journal mailbox stays with the reports it holds.
+            return Done(m_PowerShell.Run(Cmd("Remove-JournalRule", "Identity", JournalRuleOf(journalRulePDto), "Confirm", false))
+                && RemoveGroupIfAny(JournalGroup(journalRulePDto)));
         }
 
         /**
@@ -376,8 +410,11 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto UpdateOrganizationJournalRule(JournalRulePDto journalRulePDto)
         {
-            
-            return null;
+            string rule = JournalRuleOf(journalRulePDto);
+            return Done(m_PowerShell.Run(Cmd("Set-JournalRule", "Identity", rule, "JournalEmailAddress", journalRulePDto.JournalingMailbox))
+                && m_PowerShell.Run(Cmd(journalRulePDto.EnableJournalRule ? "Enable-JournalRule" : "Disable-JournalRule", "Identity", rule, "Confirm", false))
+                && (string.IsNullOrEmpty(journalRulePDto.MailboxQuota) || m_PowerShell.Run(Cmd("Set-Mailbox", "Identity", journalRulePDto.JournalingMailbox,
+                    "ProhibitSendReceiveQuota", journalRulePDto.MailboxQuota, "UseDatabaseQuotaDefaults", false))));
         }
 
         /**
@@ -386,8 +423,15 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual JournalRulePDto GetOrganizationJournalRule(JournalRulePDto journalRulePDto)
         {
-            
-            return null;
+            PSObject rule = m_PowerShell.GetOne(Cmd("Get-JournalRule", "Identity", JournalRuleOf(journalRulePDto)));
+            if (rule == null)
+                return Failed(journalRulePDto, "The journal rule " + JournalRuleOf(journalRulePDto) + " does not exist");
+            journalRulePDto.JournalRuleName = Prop(rule, "Name");
+            journalRulePDto.JournalingMailbox = Prop(rule, "JournalEmailAddress");
+            journalRulePDto.EnableJournalRule = journalRulePDto.IsEnabled = Prop(rule, "Enabled") == "True";
+            journalRulePDto.MailboxQuota = Prop(m_PowerShell.GetOne(Cmd("Get-Mailbox", "Identity", journalRulePDto.JournalingMailbox)), "ProhibitSendReceiveQuota");
+            journalRulePDto.MailboxSize = Prop(m_PowerShell.GetOne(Cmd("Get-MailboxStatistics", "Identity", journalRulePDto.JournalingMailbox)), "TotalItemSize");
+            return journalRulePDto;
         }
 
         /**
@@ -408,8 +452,11 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddOrganizationDisclaimer(ExchangeMailDisclaimerPDto mailDisclaimerPDto)
         {
-            
-            return null;
+            // The organization's rules are the transport rules whose comment names it.
+            return Done(m_PowerShell.Run(Cmd("New-TransportRule", "Name", mailDisclaimerPDto.DisplayName, "Comments", mailDisclaimerPDto.OrganizationName,
+                "SentToScope", string.IsNullOrEmpty(mailDisclaimerPDto.RecipientLocation) ? null : mailDisclaimerPDto.RecipientLocation,
+                "ApplyHtmlDisclaimerText", mailDisclaimerPDto.DisclaimerText, "ApplyHtmlDisclaimerLocation", mailDisclaimerPDto.Location,
+                "ApplyHtmlDisclaimerFallbackAction", mailDisclaimerPDto.FallbackAction, "Enabled", !mailDisclaimerPDto.IsDisabled)));
         }
 
         /// <summary>
@@ -430,8 +477,10 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto RemoveOrganizationDisclaimer(OrganizationPDto orgPdto)
         {
-            
-            return null;
+            bool ok = true;
+            foreach (ExchangeMailDisclaimerPDto disclaimer in Disclaimers(orgPdto.OrganizationName))
+                ok &= m_PowerShell.Run(Cmd("Remove-TransportRule", "Identity", disclaimer.DisplayName, "Confirm", false));
+            return Done(ok);
         }
 
         /**
@@ -440,8 +489,10 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto UpdateOrganizationDisclaimer(ExchangeMailDisclaimerPDto mailDisclaimerPDto)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd("Set-TransportRule", "Identity", mailDisclaimerPDto.DisplayName,
+                "SentToScope", string.IsNullOrEmpty(mailDisclaimerPDto.RecipientLocation) ? null : mailDisclaimerPDto.RecipientLocation,
+                "ApplyHtmlDisclaimerText", mailDisclaimerPDto.DisclaimerText, "ApplyHtmlDisclaimerLocation", mailDisclaimerPDto.Location,
+                "ApplyHtmlDisclaimerFallbackAction", mailDisclaimerPDto.FallbackAction)));
         }
 
         /**
@@ -450,8 +501,9 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchangeMailDisclaimerListPDto GetOrganizationDisclaimer(OrganizationPDto orgPdto)
         {
-            
-            return null;
+            List<ExchangeMailDisclaimerPDto> disclaimers = Disclaimers(orgPdto.OrganizationName);
+            return new ExchangeMailDisclaimerListPDto { OrganizationName = orgPdto.OrganizationName, MailDisclaimers = disclaimers,
+                Count = disclaimers.Count, TotalCount = disclaimers.Count.ToString() };
         }
         /**
        * This method is used to enable / disable OrganizationDisclaimer ServerExchange.
@@ -459,8 +511,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto EnableDisableOrganizationDisclaimer(ExchangeMailDisclaimerPDto mailDisclaimerPDto)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd(mailDisclaimerPDto.IsDisabled ? "Disable-TransportRule" : "Enable-TransportRule", "Identity", mailDisclaimerPDto.DisplayName, "Confirm", false)));
         }
 
         /**
@@ -469,8 +520,14 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddOrganizationBlockedDomainsRule(BlockedDomainsRulePDto blockedDomainsRulePDto)
         {
-            
-            return null;
+            // Mail from the blocked senders' addresses to the users of the rule's group is rejected.
+            string group = BlockedDomainsGroup(blockedDomainsRulePDto, blockedDomainsRulePDto.SentToMemberOf);
+            if (!OrganizationGroup(blockedDomainsRulePDto, OrganizationOU(blockedDomainsRulePDto, AD(blockedDomainsRulePDto)), group, null))
+                return Failed(new StatusPDto(), m_PowerShell.ErrorMsg);
+            return Done(m_PowerShell.Run(Cmd("New-TransportRule", "Name", blockedDomainsRulePDto.RuleName, "Comments", blockedDomainsRulePDto.Comments,
+                "FromAddressMatchesPatterns", Patterns(blockedDomainsRulePDto), "SentToMemberOf", group,
+                "SentToScope", string.IsNullOrEmpty(blockedDomainsRulePDto.SentToScope) ? null : blockedDomainsRulePDto.SentToScope,
+                "RejectMessageReasonText", blockedDomainsRulePDto.RejectMessageReasonText, "Enabled", blockedDomainsRulePDto.Enabled)));
         }
 
         /**
@@ -479,8 +536,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddUsersInBlockedDomainsRuleDG(ExchangeOrganizationPDto orgPdto)
         {
-            
-            return null;
+            return Done(OrganizationGroup(orgPdto, OrganizationOU(orgPdto, AD(orgPdto)), BlockedDomainsGroup(orgPdto, null), null));
         }
 
         /**
@@ -489,8 +545,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto RemoveOrganizationBlockedDomainsRule(BlockedDomainsRulePDto blockedDomainsRulePDto)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd("Remove-TransportRule", "Identity", blockedDomainsRulePDto.RuleName, "Confirm", false))
+                && RemoveGroupIfAny(BlockedDomainsGroup(blockedDomainsRulePDto, blockedDomainsRulePDto.SentToMemberOf)));
         }
 
         /**
@@ -499,8 +555,10 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto UpdateOrganizationBlockedDomainsRule(BlockedDomainsRulePDto blockedDomainsRulePDto)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd("Set-TransportRule", "Identity", blockedDomainsRulePDto.RuleName, "Comments", blockedDomainsRulePDto.Comments,
+                "FromAddressMatchesPatterns", Patterns(blockedDomainsRulePDto),
+                "SentToScope", string.IsNullOrEmpty(blockedDomainsRulePDto.SentToScope) ? null : blockedDomainsRulePDto.SentToScope,
+                "RejectMessageReasonText", blockedDomainsRulePDto.RejectMessageReasonText)));
         }
 
         /**
@@ -509,8 +567,16 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual BlockedDomainsRulePDto GetOrganizationBlockedDomainsRule(BlockedDomainsRulePDto blockedDomainsRulePDto)
         {
-            
-            return null;
+            PSObject rule = m_PowerShell.GetOne(Cmd("Get-TransportRule", "Identity", blockedDomainsRulePDto.RuleName));
+            if (rule == null)
+                return Failed(blockedDomainsRulePDto, "The rule " + blockedDomainsRulePDto.RuleName + " does not exist");
+            blockedDomainsRulePDto.Comments = Prop(rule, "Comments");
+            blockedDomainsRulePDto.RejectMessageReasonText = Prop(rule, "RejectMessageReasonText");
+            blockedDomainsRulePDto.SentToScope = Prop(rule, "SentToScope");
+            blockedDomainsRulePDto.SentToMemberOf = Props(rule, "SentToMemberOf").FirstOrDefault();
+            blockedDomainsRulePDto.FromAddressMatchesPatterns = string.Join(",", Props(rule, "FromAddressMatchesPatterns"));
+            blockedDomainsRulePDto.Enabled = Prop(rule, "State") == "Enabled";
+            return blockedDomainsRulePDto;
         }
 
         /**
@@ -519,8 +585,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto EnableDisableOrganizationBlockedDomainsRule(BlockedDomainsRulePDto blockedDomainsRulePDto)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd(blockedDomainsRulePDto.Enabled ? "Enable-TransportRule" : "Disable-TransportRule", "Identity", blockedDomainsRulePDto.RuleName, "Confirm", false)));
         }
         #endregion
 
@@ -531,10 +596,22 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ExchangeMailflowPDto GetMailflowRule(string ruleName)
         {
-            
-            // This returns null for any rule name, including one that does not exist, so callers
-            // cannot use null to tell that a rule is absent.
-            return null;
+            PSObject rule = m_PowerShell.GetOne(Cmd("Get-TransportRule", "Identity", ruleName));
+            if (rule == null)
+                return Failed(new ExchangeMailflowPDto { RuleName = ruleName }, "The rule " + ruleName + " does not exist");
+            int priority;
+            ExchangeMailflowPDto mailflow = new ExchangeMailflowPDto { RuleName = Prop(rule, "Name"), IsEnabled = Prop(rule, "State") == "Enabled",
+                Priority = int.TryParse(Prop(rule, "Priority"), out priority) ? priority : 0, Parameters = new List<ParameterNameValue>() };
+            // The rule's conditions, exceptions and actions: the properties that have a value.
+            foreach (PSPropertyInfo property in rule.Properties)
+                if (property.Value != null && !RuleProperties.Contains(property.Name))
+                {
+                    List<string> values = Props(rule, property.Name);
+                    bool isArray = property.Value is System.Collections.IEnumerable && !(property.Value is string);
+                    mailflow.Parameters.Add(new ParameterNameValue { ParameterName = property.Name, IsArray = isArray,
+                        ParameterValue = isArray ? null : Prop(rule, property.Name), ArrayParameterValue = isArray ? values : null });
+                }
+            return mailflow;
         }
 
         /**
@@ -543,8 +620,13 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ExchangeMailflowPDto CreateMailflowRule(ExchangeMailflowPDto mailflowRules)
         {
-            
-            return null;
+            // A new rule is made (and enabled or not), an existing one gets the parameters given.
+            Command command = mailflowRules.IsNewRule ? Cmd("New-TransportRule", "Name", mailflowRules.RuleName, "Enabled", mailflowRules.IsEnabled)
+                : Cmd("Set-TransportRule", "Identity", mailflowRules.RuleName);
+            command.Parameters.Add("Priority", mailflowRules.Priority);
+            foreach (ParameterNameValue parameter in mailflowRules.Parameters ?? new List<ParameterNameValue>())
+                command.Parameters.Add(parameter.ParameterName, parameter.IsArray ? (object)(parameter.ArrayParameterValue ?? new List<string>()).ToArray() : parameter.ParameterValue);
+            return m_PowerShell.Run(command) ? GetMailflowRule(mailflowRules.RuleName) : Failed(mailflowRules, m_PowerShell.ErrorMsg);
         }
 
         /**
@@ -553,8 +635,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public StatusPDto DeleteMailflowRule(string ruleName)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd("Remove-TransportRule", "Identity", ruleName, "Confirm", false)));
         }
 
         /**
@@ -563,8 +644,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public StatusPDto EnableDisableMailFlowRule(ExchangeMailflowPDto mailflowRule)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd(mailflowRule.IsEnabled ? "Enable-TransportRule" : "Disable-TransportRule", "Identity", mailflowRule.RuleName, "Confirm", false)));
         }
 
         #endregion 
@@ -575,10 +655,17 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchangeBulkDistributionGroupListPDto GetBulkDistributionListCreationFeasibility(ExchangeBulkDistributionGroupListPDto DistributionGroups)
         {
-            
-            // The base version returns null rather than the input list, so a caller must not
-            // assume each group gets a feasibility result.
-            return null;
+            // A list can be made when no recipient has its name or address and no other entry of the batch takes them.
+            HashSet<string> taken = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            foreach (ExchangeBulkDistributionGroupPDto group in DistributionGroups.DistributionList ?? new List<ExchangeBulkDistributionGroupPDto>())
+            {
+                string inUse = new[] { group.Name, group.EmailAddress }.FirstOrDefault(n => !string.IsNullOrEmpty(n) && (!taken.Add(n) || m_PowerShell.GetRecipient(n) != null));
+                group.Feasible = inUse == null && !string.IsNullOrEmpty(group.Name);
+                group.ErrorMsg = group.Feasible ? null : inUse == null ? "The list has no name" : inUse + " is in use";
+                if (!group.Feasible)
+                    DistributionGroups.NotCreatedCount++;
+            }
+            return DistributionGroups;
         }
         #region List Settings
 
@@ -588,8 +675,11 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto CreateList(ExchangeGroupSettingPDto groupInfo)
         {
-            
-            return null;
+            string orgOU = OrganizationOU(groupInfo, AD(groupInfo));
+            return Done(m_PowerShell.Run(Cmd("New-DistributionGroup", "Name", groupInfo.ListName, "Alias", groupInfo.ListName.Replace(" ", string.Empty),
+                "OrganizationalUnit", orgOU, "Type", groupInfo.IsDistribution ? "Distribution" : "Security",
+                "PrimarySmtpAddress", string.IsNullOrEmpty(groupInfo.EmailAddress) ? null : groupInfo.EmailAddress,
+                "ManagedBy", string.IsNullOrEmpty(groupInfo.ManagedBy) ? null : groupInfo.ManagedBy)));
         }
         /**
         * This method is used to Remove Distribution List.
@@ -597,8 +687,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto RemoveList(ExchangeGroupSettingPDto groupInfo)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd("Remove-DistributionGroup", "Identity", ListOf(groupInfo), "BypassSecurityGroupManagerCheck", true, "Confirm", false)));
         }
 
         /**
@@ -607,8 +696,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddMemberToList(ExchangeGroupSettingPDto groupInfo)
         {
-            
-            return null;
+            return Done(ChangeMember("Add", groupInfo, groupInfo.MemberAddress));
         }
 
         /**
@@ -617,8 +705,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddMemberToListBulk(ExchangeGroupSettingPDto groupInfo, MemberListPDto memberListPDto)
         {
-          
-            return null;
+            return MembersChanged("Add", groupInfo, memberListPDto);
         }
 
         /**
@@ -627,8 +714,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto RemoveMemberFromList(ExchangeGroupSettingPDto groupInfo)
         {
-            
-            return null;
+            return Done(ChangeMember("Remove", groupInfo, groupInfo.MemberAddress));
         }
 
         /**
@@ -637,8 +723,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto RemoveMemberFromListBulk(ExchangeGroupSettingPDto groupInfo, MemberListPDto memberListPDto)
         {
-            
-            return null;
+            return MembersChanged("Remove", groupInfo, memberListPDto);
         }
         /**
         * This method is used to Get members of the Distribution List.
@@ -646,8 +731,13 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual MemberListPDto GetListMembers(ExchangeGroupSettingPDto groupInfo)
         {
-            
-            return null;
+            if (m_PowerShell.GetOne(Cmd("Get-DistributionGroup", "Identity", ListOf(groupInfo))) == null)
+                return Failed(new MemberListPDto(), "The list " + ListOf(groupInfo) + " does not exist");
+            MemberListPDto members = new MemberListPDto { Members = new List<string>() };
+            foreach (PSObject member in m_PowerShell.Get(Cmd("Get-DistributionGroupMember", "Identity", ListOf(groupInfo))) ?? new PSObject[0])
+                members.Members.Add(Prop(member, "PrimarySmtpAddress") ?? Prop(member, "Name"));
+            members.Count = members.Members.Count;
+            return members;
         }
 
         /**
@@ -656,8 +746,18 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchangeDistributionGroupListPDto GetAllLists(ExchangeGroupSettingPDto groupInfo)
         {
-            
-            return null;
+            // The organization's lists, those whose SearchCritera property contains CriteriaValue when both are given.
+            ExchangeDistributionGroupListPDto lists = new ExchangeDistributionGroupListPDto { GroupList = new List<ExchangeDistributionGroupPDto>() };
+            string orgOU = OrganizationOU(groupInfo, AD(groupInfo));
+            if (!m_PowerShell.Connected || orgOU == null)
+                return Failed(lists, m_PowerShell.ErrorMsg ?? "The organization " + groupInfo.OrganizationName + " cannot be read");
+            foreach (PSObject group in m_PowerShell.Get(Cmd("Get-DistributionGroup", "OrganizationalUnit", orgOU, "ResultSize", "Unlimited")) ?? new PSObject[0])
+                if (string.IsNullOrEmpty(groupInfo.SearchCritera) || string.IsNullOrEmpty(groupInfo.CriteriaValue)
+                    || (Prop(group, groupInfo.SearchCritera) ?? string.Empty).IndexOf(groupInfo.CriteriaValue, StringComparison.OrdinalIgnoreCase) >= 0)
+                    lists.GroupList.Add(new ExchangeDistributionGroupPDto(Prop(group, "Name"), Prop(group, "PrimarySmtpAddress"), Props(group, "ManagedBy").FirstOrDefault(),
+                        Prop(group, "GroupType") ?? Prop(group, "Type")) { MaxSendSize = Prop(group, "MaxSendSize"), MaxReceiveSize = Prop(group, "MaxReceiveSize") });
+            lists.Count = lists.GroupList.Count;
+            return lists;
         }
 
 
@@ -679,8 +779,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto UpdateListSettings(ExchangeGroupSettingPDto groupInfo, ExchAdvancePropertiesPDto oProperties)
         {
-          
-            return null;
+            // Only the values whose m_b...Updated flag is set are written.
+            return Done(m_PowerShell.UpdateListSettings(ListOf(groupInfo), oProperties));
         }
         /**
          * This method is used to get  Distribution List attributes.
@@ -688,8 +788,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchAdvancePropertiesPDto GetListSettings(ExchangeGroupSettingPDto groupInfo)
         {
-            
-            return null;
+            ExchAdvancePropertiesPDto settings = new ExchAdvancePropertiesPDto();
+            return m_PowerShell.GetListSettings(ListOf(groupInfo), settings) ? settings : Failed(settings, "The list " + ListOf(groupInfo) + " does not exist");
         }
 
         /**
@@ -698,8 +798,12 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto IsUserMemberOfGroup(ExchangeMailboxSettingsPDto mailboxInfo)
         {
-            
-            return null;
+            // Count is 1 when the mailbox is a member of the list GroupName, else 0.
+            ExchangeRecipientPDto user = m_PowerShell.GetRecipient(IdentityOf(mailboxInfo));
+            if (user == null)
+                return Failed(new StatusPDto(), "The mailbox " + IdentityOf(mailboxInfo) + " does not exist");
+            ICollection<PSObject> members = m_PowerShell.Get(Cmd("Get-DistributionGroupMember", "Identity", mailboxInfo.GroupName));
+            return new StatusPDto { Count = (members ?? new PSObject[0]).Any(m => string.Equals(Prop(m, "PrimarySmtpAddress"), user.EmailAddress, StringComparison.OrdinalIgnoreCase)) ? 1 : 0 };
         }
 
         /**
@@ -708,8 +812,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto UpdateListAdministrator(ExchangeGroupSettingPDto groupInfo)
         {
-           
-            return null;
+            // ManagedBy replaces the list's managers.
+            return Done(m_PowerShell.Run(Cmd("Set-DistributionGroup", "Identity", ListOf(groupInfo), "ManagedBy", groupInfo.ManagedBy, "BypassSecurityGroupManagerCheck", true)));
         }
 
         /**
@@ -718,8 +822,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddListAdministrators(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
         {
-            
-            return null;
+            return Done(m_PowerShell.ChangeListRecipients(ListOf(groupInfo), "ManagedBy", "add", Identities(toUsers)));
         }
         /**
        * This method is used to get Distribution List managers.
@@ -727,8 +830,10 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual MemberListPDto GetListAdministrators(ExchangeGroupSettingPDto groupInfo)
         {
-            
-            return null;
+            ExchangeRecipientListPDto managers = m_PowerShell.GetListRecipients(ListOf(groupInfo), "ManagedBy", groupInfo.OrganizationOU);
+            if (managers == null)
+                return Failed(new MemberListPDto(), "The list " + ListOf(groupInfo) + " does not exist");
+            return new MemberListPDto { Members = managers.ExchangeRecipients.Select(m => m.EmailAddress ?? m.Name).ToList(), Count = managers.Count };
         }
         /**
        * This method is used to remove Distribution List managers.
@@ -736,8 +841,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto RemoveListAdministrators(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
         {
-          
-            return null;
+            return Done(m_PowerShell.ChangeListRecipients(ListOf(groupInfo), "ManagedBy", "remove", Identities(toUsers)));
         }
 
         /**
@@ -746,8 +850,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual EmailAddressListPDto GetListEmailAddresses(ExchangeGroupSettingPDto groupInfo)
         {
-            
-            return null;
+            return m_PowerShell.EmailAddresses("DistributionGroup", ListOf(groupInfo), groupInfo.OrganizationOU)
+                ?? Failed(new EmailAddressListPDto(), "The list " + ListOf(groupInfo) + " does not exist");
         }
 
         /**
@@ -756,8 +860,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddListEmailAddress(ExchangeGroupSettingPDto groupInfo)
         {
-          
-            return null;
+            // ListName names the list, EmailAddress the address.
+            return Done(m_PowerShell.Run(Cmd("Set-DistributionGroup", "Identity", groupInfo.ListName, "EmailAddresses", new System.Collections.Hashtable { { "add", "smtp:" + groupInfo.EmailAddress } })));
         }
         /**
        * This method is used to Delete Distribution List email addresses.
@@ -765,8 +869,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto DeleteListEmailAddress(ExchangeGroupSettingPDto groupInfo)
         {
-            
-            return null;
+            return Done(m_PowerShell.Run(Cmd("Set-DistributionGroup", "Identity", groupInfo.ListName, "EmailAddresses", new System.Collections.Hashtable { { "remove", "smtp:" + groupInfo.EmailAddress } })));
         }
 
         /**
@@ -775,8 +878,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto SetListPrimaryEmailAddress(ExchangeGroupSettingPDto groupInfo)
         {
-           
-            return null;
+            return Done(m_PowerShell.Run(Cmd("Set-DistributionGroup", "Identity", groupInfo.ListName, "PrimarySmtpAddress", groupInfo.EmailAddress, "EmailAddressPolicyEnabled", false)));
         }
 
         /**
@@ -785,8 +887,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchangeRecipientListPDto GetListAcceptedSenders(ExchangeGroupSettingPDto groupInfo)
         {
-           
-            return null;
+            return m_PowerShell.GetListRecipients(ListOf(groupInfo), "AcceptMessagesOnlyFrom", groupInfo.OrganizationOU)
+                ?? Failed(new ExchangeRecipientListPDto(), "The list " + ListOf(groupInfo) + " does not exist");
         }
 
         /**
@@ -795,8 +897,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddListAcceptedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
         {
-           
-            return null;
+            return Done(m_PowerShell.ChangeListRecipients(ListOf(groupInfo), "AcceptMessagesOnlyFrom", "add", Identities(toUsers)));
         }
 
         /**
@@ -805,8 +906,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto RemoveListAcceptedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
         {
-         
-            return null;
+            return Done(m_PowerShell.ChangeListRecipients(ListOf(groupInfo), "AcceptMessagesOnlyFrom", "remove", Identities(toUsers)));
         }
         /**
      * This method is used to get Distribution List Rejected senders.
@@ -814,8 +914,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchangeRecipientListPDto GetListRejectedSenders(ExchangeGroupSettingPDto groupInfo)
         {
-           
-            return null;
+            return m_PowerShell.GetListRecipients(ListOf(groupInfo), "RejectMessagesFrom", groupInfo.OrganizationOU)
+                ?? Failed(new ExchangeRecipientListPDto(), "The list " + ListOf(groupInfo) + " does not exist");
         }
 
         /**
@@ -824,8 +924,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddListRejectedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
         {
-           
-            return null;
+            return Done(m_PowerShell.ChangeListRecipients(ListOf(groupInfo), "RejectMessagesFrom", "add", Identities(toUsers)));
         }
 
         /**
@@ -834,8 +933,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto RemoveListRejectedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
         {
-           
-            return null;
+            return Done(m_PowerShell.ChangeListRecipients(ListOf(groupInfo), "RejectMessagesFrom", "remove", Identities(toUsers)));
         }
 
         /**
@@ -844,8 +942,8 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchangeRecipientListPDto GetListsSendOnBehalfUsers(ExchangeGroupSettingPDto groupInfo)
         {
-            
-            return null;
+            return m_PowerShell.GetListRecipients(ListOf(groupInfo), "GrantSendOnBehalfTo", groupInfo.OrganizationOU)
+                ?? Failed(new ExchangeRecipientListPDto(), "The list " + ListOf(groupInfo) + " does not exist");
         }
         /**
      * This method is used to Add List send on behalf users.
@@ -853,8 +951,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddListSendOnBehalfUsers(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
         {
-           
-            return null;
+            return Done(m_PowerShell.ChangeListRecipients(ListOf(groupInfo), "GrantSendOnBehalfTo", "add", Identities(toUsers)));
         }
         /**
       * This method is used to Remove List send on behalf users.
@@ -862,8 +959,7 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto RemoveListSendOnBehalfUsers(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
         {
-          
-            return null;
+            return Done(m_PowerShell.ChangeListRecipients(ListOf(groupInfo), "GrantSendOnBehalfTo", "remove", Identities(toUsers)));
         }
 
         /**
@@ -872,8 +968,10 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddListSendAsPermission(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto permissionUsers)
         {
-
-            return null;
+            bool ok = true;
+            foreach (string user in Identities(permissionUsers))
+                ok = ok && m_PowerShell.AddMailboxADPermission(ListOf(groupInfo), user, "Send-As");
+            return Done(ok);
         }
 
         /**
@@ -882,8 +980,10 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual StatusPDto RemoveListSendAsPermission(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto permissionUsers)
         {
-
-            return null;
+            bool ok = true;
+            foreach (string user in Identities(permissionUsers))
+                ok = ok && m_PowerShell.RemoveMailboxADPermission(ListOf(groupInfo), user, "Send-As");
+            return Done(ok);
         }
 
         /**
@@ -892,10 +992,146 @@ namespace BRARENEX.Worker.ExchangeServer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual ExchangePermissionUserListPDto GetListSendAsPermission(ExchangeGroupSettingPDto groupInfo)
         {
-            // Like the other list helpers, the base version returns null instead of an empty list,
-            // so callers must check for null before iterating.
-            return null;
+            if (m_PowerShell.GetOne(Cmd("Get-DistributionGroup", "Identity", ListOf(groupInfo))) == null)
+                return Failed(new ExchangePermissionUserListPDto(), "The list " + ListOf(groupInfo) + " does not exist");
+            return m_PowerShell.GetMailboxSendAsPermission(ListOf(groupInfo), groupInfo.OrganizationOU);
         }
+        #endregion
+
+        #region Part 2 helpers
+        /// <summary>The list a request names: ListName, else EmailAddress.</summary>
+        private static string ListOf(ExchangeGroupSettingPDto groupInfo)
+        {
+            return string.IsNullOrEmpty(groupInfo.ListName) ? groupInfo.EmailAddress : groupInfo.ListName;
+        }
+
+        /// <summary>Adds ("Add") a recipient to, or removes ("Remove") it from, the list.</summary>
+        private bool ChangeMember(string verb, ExchangeGroupSettingPDto groupInfo, string member)
+        {
+            return m_PowerShell.Run(Cmd(verb + "-DistributionGroupMember", "Identity", ListOf(groupInfo), "Member", member,
+                "BypassSecurityGroupManagerCheck", true, "Confirm", verb == "Remove" ? (object)false : null));
+        }
+
+        /// <summary>Changes each member; the status lists those that failed.</summary>
+        private StatusPDto MembersChanged(string verb, ExchangeGroupSettingPDto groupInfo, MemberListPDto memberListPDto)
+        {
+            StatusPDto status = new StatusPDto();
+            foreach (string member in memberListPDto.Members ?? new List<string>())
+                if (!ChangeMember(verb, groupInfo, member))
+                    status.Errors.Add(m_PowerShell.ErrorMsg);
+            return status.Errors.Count == 0 ? status : Failed(status, string.Join("; ", status.Errors));
+        }
+
+        /// <summary>Sets the protocol and policy of each mailbox of the batch as PolicySettings says.</summary>
+        private ExchangeBulkUpdateUserListPDto BulkCasUpdate(ExchangeBulkUpdateUserListPDto bulkPdto, string enabledParameter, string policyParameter)
+        {
+            PolicySettingsPDto policy = bulkPdto.PolicySettings ?? new PolicySettingsPDto();
+            foreach (ExchangeBulkUserPDto user in bulkPdto.ExchangeBulkUsers ?? new List<ExchangeBulkUserPDto>())
+                if (!m_PowerShell.Run(Cmd("Set-CASMailbox", "Identity", user.UserName, enabledParameter, policy.IsEnabled,
+                    policyParameter, string.IsNullOrEmpty(policy.PolicyName) ? null : policy.PolicyName)))
+                {
+                    Failed(user, m_PowerShell.ErrorMsg);
+                    bulkPdto.UsersNotUpdated++;
+                }
+            return bulkPdto;
+        }
+
+        private OWAMailboxPolicyListPDto OwaPolicies(bool withSettings)
+        {
+            OWAMailboxPolicyListPDto list = new OWAMailboxPolicyListPDto { OWAPolicies = new List<OWAMailboxPolicyPDto>() };
+            if (!m_PowerShell.Connected)
+                return Failed(list, m_PowerShell.ErrorMsg);
+            foreach (PSObject policy in m_PowerShell.Get(Cmd("Get-OwaMailboxPolicy")) ?? new PSObject[0])
+                list.OWAPolicies.Add(OwaPolicy(policy, withSettings));
+            list.Count = list.OWAPolicies.Count;
+            return list;
+        }
+
+        private static OWAMailboxPolicyPDto OwaPolicy(PSObject policy, bool withSettings)
+        {
+            OWAMailboxPolicyPDto owaPolicy = withSettings ? HCRemotePowerShell.FillDeclared(new OWAMailboxPolicyPDto(), policy)
+                : new OWAMailboxPolicyPDto { IsDefault = Prop(policy, "IsDefault") == "True" };
+            owaPolicy.DisplayName = Prop(policy, "Name");
+            return owaPolicy;
+        }
+
+        /// <summary>The parameter and property that mark the default mobile device policy.</summary>
+        private string DefaultPolicyParameter { get { return IsExchange2010 ? "IsDefaultPolicy" : "IsDefault"; } }
+
+        private ActiveSyncPolicyPDto ActiveSyncPolicy(PSObject policy)
+        {
+            ActiveSyncPolicyPDto activeSyncPolicy = HCRemotePowerShell.FillDeclared(new ActiveSyncPolicyPDto(), policy);
+            activeSyncPolicy.IsDefault = Prop(policy, DefaultPolicyParameter) == "True";
+            return activeSyncPolicy;
+        }
+
+        /// <summary>The journal rule: JournalRuleName, else "<organization> Journal Rule".</summary>
+        private static string JournalRuleOf(JournalRulePDto journalRulePDto)
+        {
+            return string.IsNullOrEmpty(journalRulePDto.JournalRuleName) ? journalRulePDto.OrganizationName + " Journal Rule" : journalRulePDto.JournalRuleName;
+        }
+
+        /// <summary>The distribution group of the organization's users whose mail is journaled.</summary>
+        private static string JournalGroup(JournalRulePDto journalRulePDto)
+        {
+            return journalRulePDto.OrganizationName + " Journal";
+        }
+
+        /// <summary>The group whose members the blocked domains rule protects: the one given, else "<organization> Blocked Domains".</summary>
+        private static string BlockedDomainsGroup(ExchangeOrganizationPDto orgPdto, string sentToMemberOf)
+        {
+            return string.IsNullOrEmpty(sentToMemberOf) ? orgPdto.OrganizationName + " Blocked Domains" : sentToMemberOf;
+        }
+
+        private static string[] Patterns(BlockedDomainsRulePDto blockedDomainsRulePDto)
+        {
+            string[] patterns = (blockedDomainsRulePDto.FromAddressMatchesPatterns ?? string.Empty).Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(p => p.Trim()).ToArray();
+            return patterns.Length == 0 ? null : patterns;
+        }
+
+        /// <summary>
+        /// Makes the distribution group in the organization's OU when it does not exist, and adds each mailbox of the OU
+        /// that is not a member yet (but the one excepted).
+        /// </summary>
+        private bool OrganizationGroup(ExchangeOrganizationPDto orgPdto, string orgOU, string group, string except)
+        {
+            if (orgOU == null || (m_PowerShell.GetOne(Cmd("Get-DistributionGroup", "Identity", group)) == null
+                && !m_PowerShell.Run(Cmd("New-DistributionGroup", "Name", group, "Alias", group.Replace(" ", string.Empty), "OrganizationalUnit", orgOU, "Type", "Distribution"))))
+                return false;
+            HashSet<string> members = new HashSet<string>((m_PowerShell.Get(Cmd("Get-DistributionGroupMember", "Identity", group)) ?? new PSObject[0])
+                .Select(m => Prop(m, "PrimarySmtpAddress") ?? string.Empty), StringComparer.OrdinalIgnoreCase);
+            if (except != null)
+                members.Add(except);
+            bool ok = true;
+            foreach (PSObject mailbox in m_PowerShell.Get(Cmd("Get-Mailbox", "OrganizationalUnit", orgOU, "ResultSize", "Unlimited")) ?? new PSObject[0])
+                if (!members.Contains(Prop(mailbox, "PrimarySmtpAddress") ?? string.Empty))
+                    ok &= m_PowerShell.Run(Cmd("Add-DistributionGroupMember", "Identity", group, "Member", Prop(mailbox, "PrimarySmtpAddress"), "BypassSecurityGroupManagerCheck", true));
+            return ok;
+        }
+
+        private bool RemoveGroupIfAny(string group)
+        {
+            return m_PowerShell.GetOne(Cmd("Get-DistributionGroup", "Identity", group)) == null
+                || m_PowerShell.Run(Cmd("Remove-DistributionGroup", "Identity", group, "BypassSecurityGroupManagerCheck", true, "Confirm", false));
+        }
+
+        /// <summary>The organization's disclaimers: the transport rules with a disclaimer whose comment names it.</summary>
+        private List<ExchangeMailDisclaimerPDto> Disclaimers(string organizationName)
+        {
+            List<ExchangeMailDisclaimerPDto> disclaimers = new List<ExchangeMailDisclaimerPDto>();
+            foreach (PSObject rule in m_PowerShell.Get(Cmd("Get-TransportRule")) ?? new PSObject[0])
+                if (Prop(rule, "Comments") == organizationName && Prop(rule, "ApplyHtmlDisclaimerText") != null)
+                    disclaimers.Add(new ExchangeMailDisclaimerPDto { OrganizationName = organizationName, DisplayName = Prop(rule, "Name"),
+                        DisclaimerText = Prop(rule, "ApplyHtmlDisclaimerText"), Location = Prop(rule, "ApplyHtmlDisclaimerLocation"),
+                        FallbackAction = Prop(rule, "ApplyHtmlDisclaimerFallbackAction"), RecipientLocation = Prop(rule, "SentToScope"),
+                        IsDisabled = Prop(rule, "State") != "Enabled" });
+            return disclaimers;
+        }
+
+        /// <summary>A transport rule's properties that are not among its conditions, exceptions and actions.</summary>
+        private static readonly HashSet<string> RuleProperties = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+            { "Name", "Identity", "Guid", "Priority", "State", "Enabled" };
         #endregion
     }
 }

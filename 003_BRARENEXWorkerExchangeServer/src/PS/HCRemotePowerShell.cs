@@ -224,9 +224,9 @@ namespace BRARENEX.Worker.ExchangeServer.PS
             return list;
         }
         /// <summary>The recipients a list property of the mailbox names; null when the mailbox does not exist.</summary>
-        private ExchangeRecipientListPDto MailboxRecipients(string szUserName, string property, string szOrgOU)
+        private ExchangeRecipientListPDto MailboxRecipients(string szUserName, string property, string szOrgOU, string noun = "Mailbox")
         {
-            PSObject mailbox = GetOne(Cmd("Get-Mailbox", "Identity", szUserName));
+            PSObject mailbox = GetOne(Cmd("Get-" + noun, "Identity", szUserName));
             if (mailbox == null)
                 return null;
             ExchangeRecipientListPDto list = new ExchangeRecipientListPDto { OrganizationOU = szOrgOU };
@@ -237,9 +237,9 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         }
 
         /// <summary>Adds the recipients to, or removes them from, a list property of the mailbox.</summary>
-        private bool ChangeMailboxList(string szUserName, string property, string change, ArrayList recipients)
+        private bool ChangeMailboxList(string szUserName, string property, string change, ArrayList recipients, string noun = "Mailbox")
         {
-            return Run(Cmd("Set-Mailbox", "Identity", szUserName, property, new Hashtable { { change, recipients.ToArray() } }));
+            return Run(Cmd("Set-" + noun, "Identity", szUserName, property, new Hashtable { { change, recipients.ToArray() } }));
         }
         /// <summary>ExchGeneralPropertiesPDto's values and the Get-User/Set-User properties they are.</summary>
         private static readonly Dictionary<string, string> GeneralFields = new Dictionary<string, string>
@@ -947,26 +947,27 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public bool CreateMailboxExportRequest(string szUserEmail, string szPstFileExportPath, string szRequestName)
         {
-            // Returns true whether or not the export path or request name is valid.
-            return true;
+            return Run(Cmd("New-MailboxExportRequest", "Mailbox", szUserEmail, "FilePath", szPstFileExportPath, "Name", szRequestName));
         }
 
         public bool CreateMailboxImportRequest(string szUserEmail, string szPstFileImportPath, string szRequestName)
         {
-            // Returns true whether or not the import file exists.
-            return true;
+            return Run(Cmd("New-MailboxImportRequest", "Mailbox", szUserEmail, "FilePath", szPstFileImportPath, "Name", szRequestName));
         }
 
         public ExgMbImportReqStatPDto GetMailboxImportRequestStatistics(string szUserEmail, string szRequestName)
         {
-            // Returns null, so a status poll loop gets no progress back.
-            return null;
+            // A request is named <mailbox>\<name>; null when there is none.
+            PSObject stats = GetOne(Cmd("Get-MailboxImportRequestStatistics", "Identity", szUserEmail + "\\" + szRequestName));
+            return stats == null ? null : new ExgMbImportReqStatPDto { TargetAlias = Prop(stats, "TargetAlias"), Name = Prop(stats, "Name"),
+                StatusDetail = Prop(stats, "StatusDetail"), PercentComplete = int.Parse(Prop(stats, "PercentComplete") ?? "0") };
         }
 
         public ExgMbExportReqStatPDto GetMailboxExportRequestStatistics(string szUserEmail, string szRequestName)
         {
-            // Returns null for every user and request name.
-            return null;
+            PSObject stats = GetOne(Cmd("Get-MailboxExportRequestStatistics", "Identity", szUserEmail + "\\" + szRequestName));
+            return stats == null ? null : new ExgMbExportReqStatPDto { SourceAlias = Prop(stats, "SourceAlias"), Name = Prop(stats, "Name"),
+                StatusDetail = Prop(stats, "StatusDetail"), PercentComplete = int.Parse(Prop(stats, "PercentComplete") ?? "0") };
         }
 
         public bool IsPstFileExist(string serverSharedPath, string pstFileName, string userName, string password)
@@ -984,40 +985,45 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public bool SetUserPhoto(string szUserEmail, byte[] szPictuureBytes)
         {
-            // Returns true for any byte array, including null or empty.
-            return true;
+            return Run(Cmd("Set-UserPhoto", "Identity", szUserEmail, "PictureData", szPictuureBytes, "Confirm", false));
         }
 
         public bool SetUserEmailSignature(string szUserEmail, string szSignatureHTML, bool bAutoAdd, bool bAutoAddOnReply, bool includeAutoAddOnReply = true)
         {
-            // Returns true whatever values the auto-add flags have.
-            return true;
+            return Run(Cmd("Set-MailboxMessageConfiguration", "Identity", szUserEmail, "SignatureHtml", szSignatureHTML ?? string.Empty,
+                "AutoAddSignature", bAutoAdd, "AutoAddSignatureOnReply", includeAutoAddOnReply ? (object)bAutoAddOnReply : null));
         }
 
         public ExchangeMailboxEmailSignaturePDto GetUserEmailSignature(string szUserEmail, bool includeAutoAddOnReply = true)
         {
-            // Returns null whatever value includeAutoAddOnReply has.
-            return null;
+            PSObject configuration = GetOne(Cmd("Get-MailboxMessageConfiguration", "Identity", szUserEmail));
+            if (configuration == null)
+                return null;
+            ExchangeMailboxEmailSignaturePDto signature = new ExchangeMailboxEmailSignaturePDto { UserEmail = szUserEmail,
+                SignatureHTML = Prop(configuration, "SignatureHtml"), AutoAdd = Prop(configuration, "AutoAddSignature") == "True" };
+            if (includeAutoAddOnReply)
+                signature.AutoAddOnReply = Prop(configuration, "AutoAddSignatureOnReply") == "True";
+            return signature;
         }
 
 
         public bool ChangeMailboxType(string szUserEmail, string mailboxType)
         {
-            // Returns true for any mailbox type string.
-            return true;
+            // Regular, Shared, Room or Equipment.
+            return Run(Cmd("Set-Mailbox", "Identity", szUserEmail, "Type", mailboxType));
         }
 
 
         public ExchangeMailboxUserPhotoPdto GetUserPhoto(string szUserEmail)
         {
-            // Returns null for every user.
-            return null;
+            PSObject photo = GetOne(Cmd("Get-UserPhoto", "Identity", szUserEmail));
+            PSPropertyInfo data = photo == null ? null : photo.Properties["PictureData"];
+            return photo == null ? null : new ExchangeMailboxUserPhotoPdto { UserEmail = szUserEmail, PictuureBytes = data == null ? null : data.Value as byte[] };
         }
 
         public bool RemoveUserPhoto(string szUserEmail)
         {
-            // Returns true even when the user has no photo.
-            return true;
+            return Run(Cmd("Remove-UserPhoto", "Identity", szUserEmail, "Confirm", false));
         }
 
         public InactiveUserListPDto GetInActiveMailboxes(string orgOU, int inactiveDays)
@@ -1048,7 +1054,13 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public EmailAddressListPDto GetMailboxEmailAddresses(string szUserName, string rootOu)
         {
-            PSObject mailbox = GetOne(Cmd("Get-Mailbox", "Identity", szUserName));
+            return EmailAddresses("Mailbox", szUserName, rootOu);
+        }
+
+        /// <summary>The addresses of the recipient of the noun (Mailbox, DistributionGroup); null when it does not exist.</summary>
+        internal EmailAddressListPDto EmailAddresses(string noun, string szUserName, string rootOu)
+        {
+            PSObject mailbox = GetOne(Cmd("Get-" + noun, "Identity", szUserName));
             if (mailbox == null)
                 return null;
             EmailAddressListPDto list = new EmailAddressListPDto { OrganizationOU = rootOu };

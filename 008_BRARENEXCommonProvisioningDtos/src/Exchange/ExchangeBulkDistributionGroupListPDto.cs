@@ -8,7 +8,6 @@ namespace BRARENEX.Common.Provisioning.Dtos.Exchange
     /// Bulk request and result for distribution lists; the list properties default to null, so
     /// callers must assign them before adding items.
     /// </summary>
-    [Serializable]
     public class ExchangeBulkDistributionGroupListPDto : StatusPDto
     {
         public string OU

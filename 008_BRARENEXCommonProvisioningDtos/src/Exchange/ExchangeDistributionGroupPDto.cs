@@ -18,8 +18,10 @@ namespace BRARENEX.Common.Provisioning.Dtos.Exchange
         {
         }
 
-        public ExchangeDistributionGroupPDto(string listName, string emailAddress, string listAdmin, string type)
+        public ExchangeDistributionGroupPDto(string listName, string emailAddress, string listAdmin, string type) : base(listName, emailAddress)
         {
+            ListAdmin = listAdmin;
+            Type = type;
         }
 
         #endregion

@@ -19,6 +19,8 @@ namespace BRARENEX.Common.Provisioning.Dtos.Exchange
 
         public ExchangeGroupSettingPDto(string listName, string emailAddress)
         {
+            ListName = listName;
+            EmailAddress = emailAddress;
         }
 
         #endregion
