@@ -77,11 +77,11 @@ namespace BRARENEX.Tests
 
             var remote = new HCPowerShellBase(Host, Admin, Password, "dc1");
             var alias = NewAlias();
-            Assert.Single(remote.RunCommand(Cmd("New-DistributionGroup", "Name", alias)));
-            Assert.True(remote.RunCommandEx(Cmd("Add-DistributionGroupMember", "Identity", alias, "Member", "someone")));
-            Assert.Equal("someone", remote.RunCommand(Cmd("Get-DistributionGroupMember", "Identity", alias)).Single().Properties["Name"].Value);
+            Assert.Single(remote.RunCommand(Cmd("New-RoleGroup", "Name", alias)));
+            Assert.True(remote.RunCommandEx(Cmd("Add-RoleGroupMember", "Identity", alias, "Member", "someone")));
+            Assert.Equal("someone", remote.RunCommand(Cmd("Get-RoleGroupMember", "Identity", alias)).Single().Properties["Name"].Value);
             // An unknown identity: the pipeline throws, and the base reports it as its own exception.
-            var error = Assert.Throws<HcPowershellInstanceException>(() => remote.RunCommand(Cmd("Get-DistributionGroup", "Identity", "no" + alias)));
+            var error = Assert.Throws<HcPowershellInstanceException>(() => remote.RunCommand(Cmd("Get-RoleGroup", "Identity", "no" + alias)));
             Assert.Contains("couldn't be found", error.InnerException.Message);
         }
     }

@@ -1,8 +1,9 @@
 // Stand-in for the PowerShell runtime: what an Exchange server derives for 003's ExchangServerBase.cs (lists, mailbox
 // settings, policies, rules, export and import requests), on top of the generic store.
 // - New-DistributionGroup gives a list its primary SMTP address (the one given, else alias@ the first accepted domain),
-//   EmailAddresses and type, and refuses an address in use; Add-/Remove-DistributionGroupMember take any name or address
-//   of a recipient and keep its primary address as the member.
+//   EmailAddresses and type, and refuses an address in use; Set-DistributionGroup -PrimarySmtpAddress makes an address
+//   the primary one; Add-/Remove-DistributionGroupMember take any name or address of a recipient and keep its primary
+//   address as the member.
 // - New-MailboxExportRequest/-ImportRequest queue a request <mailbox>\<name> of a mailbox; each read of its statistics
 //   moves it on, Queued, InProgress, Completed.
 // - Set-/Get-/Remove-UserPhoto keep a mailbox's photo as bytes; Get-/Set-MailboxMessageConfiguration and
@@ -50,6 +51,39 @@ namespace System.Management.Automation.Handlers
             return group.Generic();
         }
 
+        /// <summary>What the generic store does with the parameter set (a switch that only skips a manager check left out).</summary>
+        static List<object> GroupGeneric(Call call, string parameter, object value)
+        {
+            var change = call.With(parameter, value);
+            change.Parameters.Remove("BypassSecurityGroupManagerCheck");
+            return change.Generic();
+        }
+
+        [CmdletHandler("Set-DistributionGroup")]
+        static IEnumerable<object> SetDistributionGroup(Call call)
+        {
+            // A new primary address leads EmailAddresses; the old one stays as a secondary address.
+            var primary = Param(call, "PrimarySmtpAddress");
+            var id = Generic.Identity(call);
+            var error = primary == null ? null : call.WithState(state =>
+            {
+                var group = id == null ? null : Generic.Find(state.Table("DistributionGroup"), id);
+                var owner = Recipient(state, primary);
+                if (group == null || (owner != null && owner != group))
+                    return group == null ? "The operation couldn't be performed because object '" + id + "' couldn't be found on '" + call.ConnectionKey + "'."
+                        : "The proxy address \"SMTP:" + primary + "\" is already being used by another recipient.";
+                var addresses = (group.TryGetValue("EmailAddresses", out var a) && a is List<object> list ? list : new List<object>()).Select(Values.Text)
+                    .Where(x => !x.EndsWith(":" + primary, StringComparison.OrdinalIgnoreCase))
+                    .Select(x => (object)(x.StartsWith("SMTP:", StringComparison.Ordinal) ? "smtp:" + x.Substring(5) : x)).ToList();
+                addresses.Insert(0, "SMTP:" + primary);
+                group["EmailAddresses"] = addresses;
+                return null;
+            });
+            if (error != null)
+                return call.Error(error, ErrorCategory.InvalidArgument, primary);
+            return GroupGeneric(call, "Identity", id);
+        }
+
         [CmdletHandler("Add-DistributionGroupMember", "Remove-DistributionGroupMember")]
         static IEnumerable<object> ChangeMember(Call call)
         {
@@ -57,9 +91,7 @@ namespace System.Management.Automation.Handlers
             var address = member == null ? null : call.WithState(state => Value(Recipient(state, member), "PrimarySmtpAddress"));
             if (address == null)
                 return call.Error("Couldn't find object \"" + member + "\". Please make sure that it was spelled correctly or specify a different object.", ErrorCategory.ObjectNotFound, member);
-            var change = call.With("Member", address);
-            change.Parameters.Remove("BypassSecurityGroupManagerCheck");
-            return change.Generic();
+            return GroupGeneric(call, "Member", address);
         }
 
         [CmdletHandler("New-MailboxExportRequest", "New-MailboxImportRequest")]
