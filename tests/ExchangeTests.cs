@@ -49,7 +49,7 @@ namespace BRARENEX.Tests
             directory = fixture.Host.Open<IActiveDirectoryService>("ActiveDirectoryService");
         }
 
-        private static T Settings<T>(T dto, string type = "exchange2016", string password = ExchangeFixture.ExchangePassword) where T : ExchangeSettingsPDto
+        internal static T Settings<T>(T dto, string type = "exchange2016", string password = ExchangeFixture.ExchangePassword) where T : ExchangeSettingsPDto
         {
             dto.ExchangeServerType = type;
             dto.Host = ExchangeFixture.ExchangeHost;
@@ -61,7 +61,7 @@ namespace BRARENEX.Tests
             return dto;
         }
 
-        private static string NewName() => "Ex" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        internal static string NewName() => "Ex" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         private ExchangeMailboxSettingsPDto Mailbox(string org, string user, string domain) =>
             Settings(new ExchangeMailboxSettingsPDto { OrganizationName = org, UserName = user, MailDomainName = domain, UserPassword = "Us3r!" + user });

@@ -8,7 +8,6 @@ namespace BRARENEX.Common.Provisioning.Dtos.Exchange
     /// Settings for a rule-based dynamic group, built on the organization fields inherited from
     /// ExchangeOrganizationPDto.
     /// </summary>
-    [Serializable]
     public class ExchangeDynamicGroupSettingPDto : ExchangeOrganizationPDto
     {
         /// <summary>

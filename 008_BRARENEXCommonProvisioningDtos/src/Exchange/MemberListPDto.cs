@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace BRARENEX.Common.Provisioning.Dtos
 {
-    [Serializable]
     public class MemberListPDto : StatusPDto
     {
         /// <summary>

@@ -14,7 +14,7 @@ using System.Management.Automation.Engine;
 
 namespace System.Management.Automation.Handlers
 {
-    internal static class Exchange
+    internal static partial class Exchange
     {
         /// <summary>The nouns whose objects are recipients, and the RecipientType of each.</summary>
         static readonly Dictionary<string, string> RecipientNouns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
@@ -115,7 +115,7 @@ namespace System.Management.Automation.Handlers
                 string error = null;
                 change.WithState(state =>
                 {
-                    var mailbox = Generic.Find(state.Table("Mailbox"), id);
+                    var mailbox = Generic.Find(state.Table(change.Noun), id);
                     var owner = FindRecipient(state, primary, out _);
                     if (mailbox == null)
                         error = "The operation couldn't be performed because object '" + id + "' couldn't be found on '" + change.ConnectionKey + "'.";
@@ -142,6 +142,8 @@ namespace System.Management.Automation.Handlers
         [CmdletHandler("Get-Recipient")]
         static IEnumerable<object> GetRecipient(Call call)
         {
+            if (call.Has("RecipientPreviewFilter"))
+                return PreviewRecipients(call);
             var id = Generic.Identity(call);
             var ou = Param(call, "OrganizationalUnit");
             var found = call.WithState(state =>
