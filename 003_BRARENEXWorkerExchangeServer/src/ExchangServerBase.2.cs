@@ -121,11 +121,6 @@ namespace BRARENEX.Worker.ExchangeServer
         #region Dynamic Lists 
 
         /// <summary>
-        /// This method is not virtual, so a server-version subclass can only hide it with "new".
-        /// Any call made through an ExchangServerBase reference still lands here and gets null.
-        /// Callers must treat null as "not supported" rather than as an empty success.
-        /// </summary>
-        /// <summary>
         /// New-DynamicDistributionGroup in the organization's OU, its recipients taken from that OU (or the
         /// rules' container) by the rules' recipient types and conditions. Not virtual, so a server-version
         /// subclass can only hide it with "new".
@@ -145,11 +140,6 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>
-        /// Virtual default: returns null, meaning the server version does not support the
-        /// operation. Overriding versions should return a real StatusPDto so callers can tell
-        /// "unsupported" from "failed".
-        /// </summary>
-        /// <summary>
         /// Remove-DynamicDistributionGroup of the list that Name names.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -158,10 +148,6 @@ namespace BRARENEX.Worker.ExchangeServer
             return Done(m_PowerShell.Run(HCRemotePowerShell.Cmd("Remove-DynamicDistributionGroup", "Identity", groupInfo.Name, "Confirm", false)));
         }
 
-        /// <summary>
-        /// Not virtual. A subclass version is reached only when the caller holds the subclass type.
-        /// Through a base reference this always returns null instead of the settings passed in.
-        /// </summary>
         /// <summary>
         /// The settings of the list that DisplayName names, read into the DTO passed in. Not virtual, so a
         /// subclass version is reached only when the caller holds the subclass type.
@@ -183,10 +169,6 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>
-        /// Not virtual, so base-typed callers always get null here, even when a subclass defines
-        /// its own GetDynamicListRules.
-        /// </summary>
-        /// <summary>
         /// The recipient types, container and conditions of the list that DisplayName names. Not virtual, so
         /// base-typed callers get this body even when a subclass defines its own GetDynamicListRules.
         /// </summary>
@@ -203,10 +185,6 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>
-        /// Not virtual and takes a bare list name. Base-typed callers always receive null, which
-        /// they must not read as an empty member list.
-        /// </summary>
-        /// <summary>
         /// Not virtual and takes a bare list name. The members are the recipients that the list's filter
         /// selects now (by their addresses); a list that does not exist answers a failure, not an empty list.
         /// </summary>
@@ -221,10 +199,6 @@ namespace BRARENEX.Worker.ExchangeServer
             return list;
         }
 
-        /// <summary>
-        /// Not virtual. Through a base reference no update happens and the status returned is null,
-        /// not a failure status.
-        /// </summary>
         /// <summary>
         /// Not virtual. Writes the settings the DTO carries (the flags always, texts and lists when given) to
         /// the list that Name names.
@@ -244,11 +218,6 @@ namespace BRARENEX.Worker.ExchangeServer
             return Done(m_PowerShell.Run(command));
         }
 
-        /// <summary>
-        /// Not virtual, so a rules update made through a base reference does nothing and yields
-        /// null. It takes the same DTO type as UpdateDynamicListSettings, so only the method name
-        /// tells the two operations apart.
-        /// </summary>
         /// <summary>
         /// Not virtual. Writes the rules (or a RecipientFilter text) of the list that Name names. It takes the
         /// same DTO type as UpdateDynamicListSettings, so only the method name tells the two operations apart.
@@ -270,10 +239,6 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>
-        /// Not virtual. The rule to remove is named separately from the group DTO. Through a base
-        /// reference nothing is removed and null comes back.
-        /// </summary>
-        /// <summary>
         /// Not virtual. The condition to clear is named separately from the group DTO.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -286,10 +251,6 @@ namespace BRARENEX.Worker.ExchangeServer
             return Done(m_PowerShell.Run(command));
         }
 
-        /// <summary>
-        /// Virtual default: null, not an empty ExchangeDistributionGroupListPDto. Callers must
-        /// null-check before iterating.
-        /// </summary>
         /// <summary>
         /// The dynamic lists of the organization's OU; an organization without any answers an empty list.
         /// </summary>
@@ -309,10 +270,6 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>
-        /// Null here means the addresses could not be read for this server version, which is not
-        /// the same as a list with no addresses.
-        /// </summary>
-        /// <summary>
         /// The addresses of the list that ListName names; a list that does not exist answers a failure.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -321,9 +278,6 @@ namespace BRARENEX.Worker.ExchangeServer
             return Addresses(m_PowerShell, "DynamicDistributionGroup", groupInfo.ListName, groupInfo.OrganizationOU);
         }
 
-        /// <summary>
-        /// Adds one address carried inside groupInfo. The default does nothing and returns null.
-        /// </summary>
         /// <summary>
         /// Adds the address EmailAddress to the list that ListName names; an address in use is refused.
         /// </summary>
@@ -339,10 +293,6 @@ namespace BRARENEX.Worker.ExchangeServer
             return DoneOn(m_PowerShell, m_PowerShell.ChangeRecipientEmailAddress("DynamicDistributionGroup", groupInfo.ListName, "remove", groupInfo.EmailAddress));
         }
 
-        /// <summary>
-        /// Changing the primary address belongs to the version-specific override. The default
-        /// leaves the address untouched and returns null.
-        /// </summary>
         /// <summary>
         /// Makes EmailAddress the primary address of the list; the old one stays as a secondary address.
         /// </summary>
@@ -360,8 +310,8 @@ namespace BRARENEX.Worker.ExchangeServer
 
 
         /// <summary>
-        /// The senders to add come in toUsers, separate from the group being changed. An empty or
-        /// null toUsers is never examined here.
+        /// The senders to add come in toUsers (each named by its address, else its name), separate
+        /// from the group being changed.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual StatusPDto AddDynamicListAcceptedSenders(ExchangeGroupSettingPDto groupInfo, ExchangeRecipientListPDto toUsers)
@@ -417,10 +367,6 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>
-        /// Send-As rights go through permissionUsers, not toUsers. The default grants nothing and
-        /// returns null.
-        /// </summary>
-        /// <summary>
         /// Send-As rights go through permissionUsers, each named by its address (Add-ADPermission).
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -443,10 +389,6 @@ namespace BRARENEX.Worker.ExchangeServer
 
         /// <summary>
         /// Returns an ExchangePermissionUserListPDto rather than the ExchangeRecipientListPDto used
-        /// by the sender getters. The default is null.
-        /// </summary>
-        /// <summary>
-        /// Returns an ExchangePermissionUserListPDto rather than the ExchangeRecipientListPDto used
         /// by the sender getters.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -461,10 +403,6 @@ namespace BRARENEX.Worker.ExchangeServer
 
         #region Mail Contact
 
-        /// <summary>
-        /// Returns the general properties of the new contact rather than a StatusPDto. A null
-        /// result is therefore the only sign that nothing was created.
-        /// </summary>
         /// <summary>
         /// New-MailContact (ContactName, ExternalEmailAddress, InternalEmailAddress as its primary address when
         /// given) in the organization's OU. Returns the general properties of the new contact rather than a
@@ -499,10 +437,6 @@ namespace BRARENEX.Worker.ExchangeServer
             return Done(m_PowerShell.Run(HCRemotePowerShell.Cmd("Enable-MailContact", "Identity", ContactOf(contactInfo), "ExternalEmailAddress", Given(contactInfo.ExternalEmailAddress))));
         }
 
-        /// <summary>
-        /// GetContactsEx and GetContacts share the same signature and return type. Both default to
-        /// null, so each override decides how the two differ.
-        /// </summary>
         /// <summary>
         /// GetContactsEx and GetContacts share the same signature and return type; here both list the
         /// organization's contacts, and an override decides how the two differ.
@@ -540,10 +474,6 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>
-        /// A null status here is neither "exists" nor "does not exist". Callers must handle it
-        /// before deciding whether to create the contact.
-        /// </summary>
-        /// <summary>
         /// Count 1 when a contact of that name exists or a recipient has the external address, else 0, so a
         /// caller can decide whether to create the contact.
         /// </summary>
@@ -555,11 +485,6 @@ namespace BRARENEX.Worker.ExchangeServer
             return new StatusPDto { Count = exists ? 1 : 0 };
         }
 
-        /// <summary>
-        /// Overload taking advanced properties. The other UpdateContactSettings overload takes
-        /// general properties, and overload resolution on the second argument's type picks between
-        /// them.
-        /// </summary>
         /// <summary>
         /// Overload taking advanced properties (Set-MailContact: the sizes, hidden from address lists, sender
         /// authentication whose m_b...Updated flag is set). The other UpdateContactSettings overload takes
@@ -579,10 +504,6 @@ namespace BRARENEX.Worker.ExchangeServer
                 : Failed(properties, "The contact " + ContactOf(contactInfo) + " does not exist");
         }
 
-        /// <summary>
-        /// Overload taking general properties. Passing null as the second argument without a cast
-        /// makes the call ambiguous between the two overloads.
-        /// </summary>
         /// <summary>
         /// Overload taking general properties (Set-Contact). Passing null as the second argument without a cast
         /// makes the call ambiguous between the two overloads.
@@ -666,10 +587,6 @@ namespace BRARENEX.Worker.ExchangeServer
         #endregion
 
         /// <summary>
-        /// Feasibility check for a bulk contact import. The default returns null instead of echoing
-        /// bulkUsers, so callers cannot read per-entry results from it.
-        /// </summary>
-        /// <summary>
         /// Feasibility check for a bulk contact import: each entry of bulkUsers is marked feasible unless a
         /// contact of its name or a recipient with its external address exists; bulkUsers comes back.
         /// </summary>
@@ -693,10 +610,6 @@ namespace BRARENEX.Worker.ExchangeServer
         #region PF API's
 
         /// <summary>
-        /// CreatePublicFolder and CreatePublicFolderEx share the same input. Both default to null,
-        /// and each server version decides which it implements.
-        /// </summary>
-        /// <summary>
         /// New-PublicFolder at PFName, a path such as \Org\Sub (its parent must exist). CreatePublicFolderEx
         /// shares the same input and also hands out the folder's group permission.
         /// </summary>
@@ -711,9 +624,6 @@ namespace BRARENEX.Worker.ExchangeServer
             return new StatusPDto { ReturnedObject = path };
         }
 
-        /// <summary>
-        /// Default grants no permission to domain users and returns null.
-        /// </summary>
         /// <summary>
         /// Grants AccessRight (Author when none) on the folder to the domain's users.
         /// </summary>
@@ -807,10 +717,6 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>
-        /// Returns null, not a folder type. Callers must not assume a default type when this is
-        /// unimplemented.
-        /// </summary>
-        /// <summary>
         /// The folder's class (IPF.Note...) as its type, with its identity and quota; a folder that does not
         /// exist answers a failure, not a default type.
         /// </summary>
@@ -833,10 +739,6 @@ namespace BRARENEX.Worker.ExchangeServer
             return list;
         }
 
-        /// <summary>
-        /// Advanced folder settings and mail settings use the same properties DTO but separate
-        /// methods. Each pair must be overridden on its own.
-        /// </summary>
         /// <summary>
         /// Advanced folder settings (Set-PublicFolder: MailboxSize as ProhibitPostQuota, IssueWarningAt,
         /// MaxSendSize as MaxItemSize, RetainDeletedItemsFor) and mail settings (Set-MailPublicFolder) use the
@@ -948,10 +850,6 @@ namespace BRARENEX.Worker.ExchangeServer
 
 
         /// <summary>
-        /// Forwarding is read as a PfForwardingListPDto but written from an
-        /// ExchangeMailboxForwardingPDto. The default ignores both and returns null.
-        /// </summary>
-        /// <summary>
         /// Forwarding is read as a PfForwardingListPDto but written from an ExchangeMailboxForwardingPDto (a
         /// recipient; an empty address ends forwarding).
         /// </summary>
@@ -963,11 +861,6 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>
-        /// Returns true without doing anything, so callers that branch on this result always take
-        /// the success path unless a subclass supplies its own logic. Being protected and not
-        /// virtual, it cannot be overridden, only hidden.
-        /// </summary>
-        /// <summary>
         /// The organization's security group "&lt;org&gt; Public Folder Users" (made when missing) gets Author
         /// on the organization's root folder. Protected and not virtual: it can only be hidden.
         /// </summary>
@@ -978,10 +871,6 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>
-        /// Same as the domain-level handler: always true here and not virtual, so a base-typed call
-        /// never reports a failure.
-        /// </summary>
-        /// <summary>
         /// As the domain-level handler, for the mail domain's group on the folder szPFName (a path).
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -990,10 +879,6 @@ namespace BRARENEX.Worker.ExchangeServer
             return GrantPublicFolderGroup(szMailDomainName + " Public Folder Users", null, szPFName);
         }
 
-        /// <summary>
-        /// The flag is passed through untouched. Only an override decides whether the new mailbox
-        /// is kept out of serving the folder hierarchy.
-        /// </summary>
         /// <summary>
         /// New-Mailbox -PublicFolder named PFMailbox; the flag says whether the new mailbox is kept out of
         /// serving the folder hierarchy.
@@ -1019,9 +904,6 @@ namespace BRARENEX.Worker.ExchangeServer
                 : Failed(properties, "The public folder mailbox " + pfInfo.PFMailbox + " does not exist");
         }
 
-        /// <summary>
-        /// Default changes nothing on the public folder mailbox and returns null.
-        /// </summary>
         /// <summary>
         /// Writes the quota and size settings whose m_b...Updated flag is set on the public folder mailbox.
         /// </summary>

@@ -226,14 +226,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// <summary>The recipients a list property of the mailbox names; null when the mailbox does not exist.</summary>
         private ExchangeRecipientListPDto MailboxRecipients(string szUserName, string property, string szOrgOU)
         {
-            PSObject mailbox = GetOne(Cmd("Get-Mailbox", "Identity", szUserName));
-            if (mailbox == null)
-                return null;
-            ExchangeRecipientListPDto list = new ExchangeRecipientListPDto { OrganizationOU = szOrgOU };
-            foreach (string identity in Props(mailbox, property))
-                list.ExchangeRecipients.Add(GetRecipient(identity) ?? new ExchangeRecipientPDto { Name = identity });
-            list.Count = list.ExchangeRecipients.Count;
-            return list;
+            return GetRecipientList("Mailbox", szUserName, property, szOrgOU);
         }
 
         /// <summary>Adds the recipients to, or removes them from, a list property of the mailbox.</summary>
@@ -1048,19 +1041,7 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 
         public EmailAddressListPDto GetMailboxEmailAddresses(string szUserName, string rootOu)
         {
-            PSObject mailbox = GetOne(Cmd("Get-Mailbox", "Identity", szUserName));
-            if (mailbox == null)
-                return null;
-            EmailAddressListPDto list = new EmailAddressListPDto { OrganizationOU = rootOu };
-            foreach (string address in Props(mailbox, "EmailAddresses"))
-            {
-                int colon = address.IndexOf(':');
-                string prefix = colon < 0 ? "SMTP" : address.Substring(0, colon);
-                // The primary address is the one whose prefix is upper case.
-                list.EmailAddresses.Add(new EmailAddressPDto(address.Substring(colon + 1), prefix == "SMTP") { ProtocolPrefix = prefix });
-            }
-            list.Count = list.EmailAddresses.Count;
-            return list;
+            return GetRecipientEmailAddresses("Mailbox", szUserName, rootOu);
         }
         /// <summary>
         /// add user proxy address
