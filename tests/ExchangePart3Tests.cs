@@ -59,12 +59,17 @@ namespace BRARENEX.Tests
             Assert.True(created.IsSuccess, created.ErrorDesc);
             Assert.Equal(new[] { alice }, Members(list.Name));
 
-            var carol = Contact(org, "Carol" + org, "carol@partner.example");
-            var dave = Contact(org, "Dave" + org, "dave@partner.example");
+            var carol = Contact(org, "Carol" + org, "carol" + org + "@partner.example");
+            var dave = Contact(org, "Dave" + org, "dave" + org + "@partner.example");
             foreach (var contact in new[] { carol, dave })
                 Assert.True(exchange.CreateContact(contact).IsSuccess);
             Assert.True(exchange.UpdateContactGeneralSettings(carol, new ExchGeneralPropertiesPDto { FirstName = "Caroline", m_bFirstNameUpdated = true }).IsSuccess);
             Assert.Equal("Caroline", exchange.GetContactGeneralSettings(carol).FirstName);
+            var partners = Settings(new ExchangeGroupSettingPDto { OrganizationName = org, ListName = "Partners" + org });
+            Assert.True(exchange.CreateList(partners).IsSuccess);
+            partners.MemberAddress = carol.ExternalEmailAddress;
+            Assert.True(exchange.AddMemberToList(partners).IsSuccess);
+            Assert.Equal(new[] { carol.ExternalEmailAddress }, exchange.GetListMembers(partners).Members);
             Assert.True(exchange.DeleteContact(dave).IsSuccess);
             Assert.Equal(new[] { carol.ContactName }, exchange.GetContacts(Contact(org, null, null)).ContactsList.Select(c => c.Name));
 

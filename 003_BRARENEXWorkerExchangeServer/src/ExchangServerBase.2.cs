@@ -48,7 +48,7 @@ namespace BRARENEX.Worker.ExchangeServer
 
         private static EmailAddressListPDto Addresses(HCRemotePowerShell shell, string noun, string identity, string orgOU)
         {
-            return shell.GetRecipientEmailAddresses(noun, identity, orgOU) ?? Failed(new EmailAddressListPDto(), "The recipient " + identity + " does not exist");
+            return shell.EmailAddresses(noun, identity, orgOU) ?? Failed(new EmailAddressListPDto(), "The recipient " + identity + " does not exist");
         }
 
         /// <summary>Adds a secondary address; one that a recipient has already is refused.</summary>
@@ -65,7 +65,7 @@ namespace BRARENEX.Worker.ExchangeServer
         }
 
         /// <summary>The rule properties of the rules DTO (RuleCompany...), RuleRecipientContainer aside.</summary>
-        private static readonly PropertyInfo[] RuleProperties = typeof(ExchangeDynamicGroupRulesPDto).GetProperties()
+        private static readonly PropertyInfo[] DynamicRuleProperties = typeof(ExchangeDynamicGroupRulesPDto).GetProperties()
             .Where(p => p.Name.StartsWith("Rule") && p.Name != "RuleRecipientContainer").ToArray();
 
         /// <summary>The cmdlet parameter of a rule property: RuleCompany is ConditionalCompany.</summary>
@@ -81,7 +81,7 @@ namespace BRARENEX.Worker.ExchangeServer
                 return;
             if (rules.RecipientsTypes != null && rules.RecipientsTypes.Count > 0)
                 command.Parameters.Add("IncludedRecipients", string.Join(",", rules.RecipientsTypes));
-            foreach (PropertyInfo property in RuleProperties)
+            foreach (PropertyInfo property in DynamicRuleProperties)
             {
                 IList<string> values = (IList<string>)property.GetValue(rules);
                 if (values != null && values.Count > 0)
@@ -159,13 +159,7 @@ namespace BRARENEX.Worker.ExchangeServer
             if (list == null)
                 return Failed(groupInfo, "The dynamic list " + groupInfo.DisplayName + " does not exist");
             // Each setting is the list's property of the same name; one the server does not report keeps its default.
-            foreach (PropertyInfo property in typeof(ExchangeDynamicListAdvPropPDto).GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-            {
-                string value = HCRemotePowerShell.Prop(list, property.Name);
-                if (value != null)
-                    property.SetValue(groupInfo, property.PropertyType == typeof(bool) ? (object)(value == "True") : value);
-            }
-            return groupInfo;
+            return HCRemotePowerShell.FillDeclared(groupInfo, list);
         }
 
         /// <summary>
@@ -179,7 +173,7 @@ namespace BRARENEX.Worker.ExchangeServer
             if (list == null)
                 return Failed(groupInfo, "The dynamic list " + groupInfo.DisplayName + " does not exist");
             groupInfo.RecipientsTypes = HCRemotePowerShell.Props(list, "IncludedRecipients").SelectMany(t => t.Split(',')).Select(t => t.Trim()).ToList();
-            foreach (PropertyInfo property in RuleProperties)
+            foreach (PropertyInfo property in DynamicRuleProperties)
                 property.SetValue(groupInfo, HCRemotePowerShell.Props(list, RuleParameter(property.Name)));
             return groupInfo;
         }

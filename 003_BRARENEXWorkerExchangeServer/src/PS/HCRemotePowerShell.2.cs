@@ -14,14 +14,70 @@ namespace BRARENEX.Worker.ExchangeServer.PS
 {
     public partial class HCRemotePowerShell : ExchangeBase, IDisposable
     {
-        #region Part 3 (ExchangServerBase.2.cs)
-        /// <summary>The settings of mail contacts and mail-enabled public folders and the Get-/Set- properties they are.</summary>
-        private static readonly Dictionary<string, string> MailRecipientFields = new Dictionary<string, string>
+        
+        #region Part 2 (ExchangServerBase.cs)
+        /// <summary>The recipients a list property of the distribution group names; null when the group does not exist.</summary>
+        public BRARENEX.Common.Provisioning.Dtos.Exchange.ExchangeRecipientListPDto GetListRecipients(string szListName, string property, string szOrgOU)
         {
-            { "MaxSendSize", "MaxSendSize" }, { "MaxReceiveSize", "MaxReceiveSize" }, { "HiddenFromAddressLists", "HiddenFromAddressListsEnabled" },
-            { "RequireSenderAuthenticationEnabled", "RequireSenderAuthenticationEnabled" }
+            return MailboxRecipients(szListName, property, szOrgOU, "DistributionGroup");
+        }
+
+        /// <summary>Adds the recipients to ("add"), or removes them from ("remove"), a list property of the group.</summary>
+        public bool ChangeListRecipients(string szListName, string property, string change, System.Collections.ArrayList recipients)
+        {
+            return ChangeMailboxList(szListName, property, change, recipients, "DistributionGroup");
+        }
+
+        /// <summary>ExchAdvancePropertiesPDto's values that a distribution group has, and their Get-/Set-DistributionGroup names.</summary>
+        private static readonly System.Collections.Generic.Dictionary<string, string> ListFields = new System.Collections.Generic.Dictionary<string, string>
+        {
+            { "MaxSendSize", "MaxSendSize" }, { "MaxReceiveSize", "MaxReceiveSize" },
+            { "HiddenFromAddressLists", "HiddenFromAddressListsEnabled" }, { "RequireSenderAuthenticationEnabled", "RequireSenderAuthenticationEnabled" }
         };
 
+        /// <summary>Fills the group's settings; false when the group does not exist.</summary>
+        public bool GetListSettings(string szListName, BRARENEX.Common.Provisioning.Dtos.ExchAdvancePropertiesPDto oProperties)
+        {
+            PSObject group = GetOne(Cmd("Get-DistributionGroup", "Identity", szListName));
+            if (group != null)
+                Fill(oProperties, group, ListFields);
+            return group != null;
+        }
+
+        /// <summary>Writes the group's settings whose m_b...Updated flag is set.</summary>
+        public bool UpdateListSettings(string szListName, BRARENEX.Common.Provisioning.Dtos.ExchAdvancePropertiesPDto oProperties)
+        {
+            return Run(Changes("Set-DistributionGroup", szListName, oProperties, ListFields));
+        }
+
+        /// <summary>Sets the target type's own text and flag properties from the answer's properties of the same names.</summary>
+        internal static T FillDeclared<T>(T target, PSObject source)
+        {
+            foreach (System.Reflection.PropertyInfo property in typeof(T).GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+            {
+                string value = Prop(source, property.Name);
+                if (value != null && property.CanWrite && property.PropertyType == typeof(bool))
+                    property.SetValue(target, value == "True");
+                else if (value != null && property.CanWrite && property.PropertyType == typeof(string))
+                    property.SetValue(target, value);
+            }
+            return target;
+        }
+
+        /// <summary>The cmdlet with a parameter for each value of the source whose ...Updated flag is set.</summary>
+        internal static Command Flagged(Command command, object source)
+        {
+            foreach (System.Reflection.PropertyInfo flag in source.GetType().GetProperties())
+            {
+                System.Reflection.PropertyInfo value = flag.Name.EndsWith("Updated") ? source.GetType().GetProperty(flag.Name.Substring(0, flag.Name.Length - 7)) : null;
+                if (value != null && flag.PropertyType == typeof(bool) && (bool)flag.GetValue(source))
+                    command.Parameters.Add(value.Name, value.GetValue(source) ?? string.Empty);
+            }
+            return command;
+        }
+        #endregion
+
+        #region Part 3 (ExchangServerBase.2.cs)
         /// <summary>The settings of a public folder and the Get-/Set-PublicFolder properties they are.</summary>
         private static readonly Dictionary<string, string> PublicFolderFields = new Dictionary<string, string>
         {
@@ -29,10 +85,10 @@ namespace BRARENEX.Worker.ExchangeServer.PS
             { "RetainDeletedItemsFor", "RetainDeletedItemsFor" }
         };
 
-        /// <summary>The property set that a kind of settings reads and writes: General, Advanced, MailRecipient or PublicFolder.</summary>
+        /// <summary>The property set that a kind of settings reads and writes: General, Advanced, MailRecipient (ListFields) or PublicFolder.</summary>
         private static Dictionary<string, string> FieldsOf(string szKind)
         {
-            return szKind == "General" ? GeneralFields : szKind == "Advanced" ? AdvancedFields : szKind == "MailRecipient" ? MailRecipientFields : PublicFolderFields;
+            return szKind == "General" ? GeneralFields : szKind == "Advanced" ? AdvancedFields : szKind == "MailRecipient" ? ListFields : PublicFolderFields;
         }
 
         /// <summary>Reads the settings of the kind from Get-&lt;noun&gt;; false when the object does not exist.</summary>
@@ -52,23 +108,6 @@ namespace BRARENEX.Worker.ExchangeServer.PS
             return command.Parameters.Count == 1 || Run(command);
         }
 
-        /// <summary>The addresses of a recipient of the noun (primary: the upper-case prefix); null when it does not exist.</summary>
-        public EmailAddressListPDto GetRecipientEmailAddresses(string szNoun, string szIdentity, string szOrgOU)
-        {
-            PSObject recipient = GetOne(Cmd("Get-" + szNoun, "Identity", szIdentity));
-            if (recipient == null)
-                return null;
-            EmailAddressListPDto list = new EmailAddressListPDto { OrganizationOU = szOrgOU };
-            foreach (string address in Props(recipient, "EmailAddresses"))
-            {
-                int colon = address.IndexOf(':');
-                string prefix = colon < 0 ? "SMTP" : address.Substring(0, colon);
-                list.EmailAddresses.Add(new EmailAddressPDto(address.Substring(colon + 1), prefix == "SMTP") { ProtocolPrefix = prefix });
-            }
-            list.Count = list.EmailAddresses.Count;
-            return list;
-        }
-
         /// <summary>Adds ("add") or removes ("remove") a secondary address of a recipient of the noun.</summary>
         public bool ChangeRecipientEmailAddress(string szNoun, string szIdentity, string szChange, string szEmailId)
         {
@@ -84,20 +123,13 @@ namespace BRARENEX.Worker.ExchangeServer.PS
         /// <summary>The recipients a list property of a recipient of the noun names; null when it does not exist.</summary>
         public ExchangeRecipientListPDto GetRecipientList(string szNoun, string szIdentity, string szProperty, string szOrgOU)
         {
-            PSObject recipient = GetOne(Cmd("Get-" + szNoun, "Identity", szIdentity));
-            if (recipient == null)
-                return null;
-            ExchangeRecipientListPDto list = new ExchangeRecipientListPDto { OrganizationOU = szOrgOU };
-            foreach (string identity in Props(recipient, szProperty))
-                list.ExchangeRecipients.Add(GetRecipient(identity) ?? new ExchangeRecipientPDto { Name = identity });
-            list.Count = list.ExchangeRecipients.Count;
-            return list;
+            return MailboxRecipients(szIdentity, szProperty, szOrgOU, szNoun);
         }
 
-        /// <summary>Adds ("add") the recipients to, or removes ("remove") them from, a list property of a recipient of the noun.</summary>
+        /// <summary>Adds ("add") the recipients to, or removes them from ("remove"), a list property of a recipient of the noun.</summary>
         public bool ChangeRecipientList(string szNoun, string szIdentity, string szProperty, string szChange, ArrayList alRecipients)
         {
-            return Run(Cmd("Set-" + szNoun, "Identity", szIdentity, szProperty, new Hashtable { { szChange, alRecipients.ToArray() } }));
+            return ChangeMailboxList(szIdentity, szProperty, szChange, alRecipients, szNoun);
         }
 
         /// <summary>The recipients that a dynamic list's filter selects in its recipient container; null when the list does not exist.</summary>
