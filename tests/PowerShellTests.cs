@@ -78,8 +78,10 @@ namespace BRARENEX.Tests
             var remote = new HCPowerShellBase(Host, Admin, Password, "dc1");
             var alias = NewAlias();
             Assert.Single(remote.RunCommand(Cmd("New-DistributionGroup", "Name", alias)));
-            Assert.True(remote.RunCommandEx(Cmd("Add-DistributionGroupMember", "Identity", alias, "Member", "someone")));
-            Assert.Equal("someone", remote.RunCommand(Cmd("Get-DistributionGroupMember", "Identity", alias)).Single().Properties["Name"].Value);
+            // A member must be a recipient (Handlers/ExchangeLists.cs).
+            Assert.Single(remote.RunCommand(Cmd("New-MailContact", "Name", "m" + alias, "ExternalEmailAddress", "m" + alias + "@partner.example")));
+            Assert.True(remote.RunCommandEx(Cmd("Add-DistributionGroupMember", "Identity", alias, "Member", "m" + alias)));
+            Assert.Equal("m" + alias, remote.RunCommand(Cmd("Get-DistributionGroupMember", "Identity", alias)).Single().Properties["Name"].Value);
             // An unknown identity: the pipeline throws, and the base reports it as its own exception.
             var error = Assert.Throws<HcPowershellInstanceException>(() => remote.RunCommand(Cmd("Get-DistributionGroup", "Identity", "no" + alias)));
             Assert.Contains("couldn't be found", error.InnerException.Message);
