@@ -1,15 +1,30 @@
 namespace BRARENEX.Worker.Office365.CSP
 {
+    using BRARENEX.Common.Constants;
     using BRARENEX.Common.Helpers;
     using BRARENEX.Common.Provisioning.Dtos;
     using BRARENEX.Common.Provisioning.Dtos.Office365;
+    using Microsoft.Store.PartnerCenter;
+    using Microsoft.Store.PartnerCenter.Exceptions;
+    using Microsoft.Store.PartnerCenter.Models;
+    using Microsoft.Store.PartnerCenter.Models.Agreements;
+    using Microsoft.Store.PartnerCenter.Models.Customers;
+    using Microsoft.Store.PartnerCenter.Models.Licenses;
+    using Microsoft.Store.PartnerCenter.Models.Offers;
+    using Microsoft.Store.PartnerCenter.Models.Orders;
+    using Microsoft.Store.PartnerCenter.Models.Relationships;
+    using Microsoft.Store.PartnerCenter.Models.Subscriptions;
+    using Microsoft.Store.PartnerCenter.Models.Users;
     using Newtonsoft.Json;
     using NullGuard;
     using Office365Provisioning;
     using System;
+    using System.Collections.Generic;
     using System.DirectoryServices;
+    using System.Linq;
     using System.Security;
     using System.Security.AccessControl;
+    using BillingCycleType = Microsoft.Store.PartnerCenter.Models.Offers.BillingCycleType;
     using Office365OrganizationPDto = Common.Provisioning.Dtos.Office365.Office365OrganizationPDto;
     using Office365UserLicencesPDto = Common.Provisioning.Dtos.Office365.Office365UserLicencesPDto;
 
@@ -96,10 +111,13 @@ namespace BRARENEX.Worker.Office365.CSP
         public Office365CSPManager([AllowNull] Office365CspSettingsPDto settings, [AllowNull] HCLogging logger)
         {
             this.Logger = logger;
+            this.PartnerServiceApiRoot = settings.PartnerServiceApiRoot;
             this.ApplicationId = settings.ApplicationId;
             this.UserApplicationId = settings.ApplicationPartnerUserId;
             this.ApplicationSecret = settings.ApplicationSecret;
             this.ApplicationDomain = settings.prinmaryDomain;
+            this.UserName = settings.CSPUserName;
+            this.Password = settings.CSPUserPassword;
             this.Country = settings.Country;
             // ApplicationDomain has to be assigned first because the fallback authority is built
             // from it. If Authority is read before the domain is set, the fallback ends in an
@@ -116,30 +134,84 @@ namespace BRARENEX.Worker.Office365.CSP
             this.ApiEndpoint = settings.ConnectQuavovexConnectionEndPoint;
         }
 
+        /// <summary>
+        /// The partner's operations on Partner Center, signed in with the application's credentials on first use.
+        /// </summary>
+        private IAggregatePartner Partner
+        {
+            get
+            {
+                if (PartnerClient == null)
+                    PartnerClient = new PartnerCenterClient(PartnerServiceApiRoot, ApplicationId, ApplicationSecret, ApplicationDomain);
+                return PartnerClient.Partner;
+            }
+        }
+
         #region Customers
         /// <summary>
-        /// The input organization itself is returned with ErrorMessage set to "Error". The caller
-        /// gets the same instance back, not a copy.
+        /// Creates the customer (a new tenant) and returns the input organization itself, not a copy,
+        /// with its Id, TenantId, the tenant's administrator in UserAccount and, when Offers lists
+        /// any, their subscriptions ordered. A failure sets ErrorMessage and HasErrors.
         /// </summary>
         public Office365OrganizationPDto AddOffice365Organization(Office365OrganizationPDto organization)
         {
-            var messages = "Error";
-            organization.ErrorMessage = messages;
-            return organization;
+            try
+            {
+                var address = new Address
+                {
+                    FirstName = organization.FirstName, LastName = organization.LastName, AddressLine1 = organization.AddressLine1,
+                    AddressLine2 = organization.AddressLine2, City = organization.City, State = organization.State,
+                    PostalCode = organization.PostalCode, Region = organization.Region, Country = organization.Country, PhoneNumber = organization.PhoneNumber,
+                };
+                var customer = Partner.Customers.Create(new Customer
+                {
+                    CompanyProfile = new CustomerCompanyProfile { Domain = organization.Domain, CompanyName = organization.CompanyName },
+                    BillingProfile = new CustomerBillingProfile
+                    {
+                        Email = organization.Email, Culture = organization.Culture, Language = organization.Language,
+                        CompanyName = organization.CompanyName, DefaultAddress = address,
+                    },
+                });
+                organization.Id = customer.Id;
+                organization.TenantId = customer.CompanyProfile.TenantId;
+                organization.Domain = customer.CompanyProfile.Domain;
+                organization.UserAccount = new Office365UserAccountPDto
+                {
+                    TenantId = customer.Id, UserPrincipalName = customer.UserCredentials.UserName, Password = customer.UserCredentials.Password,
+                };
+                if (organization.Offers?.Offers?.Count > 0)
+                {
+                    organization.Offers.TenantId = customer.Id;
+                    organization.Offers = AddOrganizationSubscription(organization.Offers);
+                    return After(organization, organization.Offers);
+                }
+                return organization;
+            }
+            catch (Exception e)
+            {
+                return Failed(organization, e);
+            }
         }
 
         /// <summary>
-        /// Always reports failure: HasErrors is true and ReturnedMessage is "Error".
+        /// Deletes the customer TenantId names; a failure sets HasErrors and ReturnedMessage.
         /// </summary>
         public StatusPDto DeleteOffice365Organization(Office365DeleteOrganizationPDto organization)
         {
-            var messages = "Error";
-            return new StatusPDto() { ReturnedMessage = messages, HasErrors = true };
+            try
+            {
+                Partner.Customers.ById(organization.TenantId).Delete();
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
 
         /// <summary>
-        /// Returns a new, empty organization with a null ErrorMessage, whatever settings are passed
-        /// in.
+        /// Returns a new organization with the customer's profile, domain and subscriptions; the
+        /// customer is named by TenantId, else by Id.
         /// </summary>
         public Office365OrganizationPDto GetCustomerDetails(Office365OrganizationPDto settings)
         {
@@ -147,8 +219,38 @@ namespace BRARENEX.Worker.Office365.CSP
             // in it.
             ErrorCode = null;
             var info = new Office365OrganizationPDto();
-            info.ErrorMessage = null;
-            return info;
+            try
+            {
+                var tenantId = HCParseHelper.ShouldGet(settings.TenantId, settings.Id);
+                var customer = Partner.Customers.ById(tenantId).Get();
+                var address = customer.BillingProfile?.DefaultAddress ?? new Address();
+                info.Id = customer.Id;
+                info.TenantId = customer.CompanyProfile.TenantId;
+                info.CompanyName = customer.CompanyProfile.CompanyName;
+                info.Domain = customer.CompanyProfile.Domain;
+                info.OrganizationDomains = new List<Office365DomainPDto> { new Office365DomainPDto { DomainName = info.Domain } };
+                info.Email = customer.BillingProfile?.Email;
+                info.Culture = customer.BillingProfile?.Culture;
+                info.Language = customer.BillingProfile?.Language;
+                info.FirstName = address.FirstName;
+                info.LastName = address.LastName;
+                info.AddressLine1 = address.AddressLine1;
+                info.AddressLine2 = address.AddressLine2;
+                info.City = address.City;
+                info.State = address.State;
+                info.PostalCode = address.PostalCode;
+                info.Region = address.Region;
+                info.Country = address.Country;
+                info.PhoneNumber = address.PhoneNumber;
+                var subscriptions = GetCustomerSubscriptions(new Office365TenantSettingsPDto { TenantId = tenantId });
+                info.Subscriptions = subscriptions.Subscriptions;
+                info.ErrorMessage = null;
+                return After(info, subscriptions);
+            }
+            catch (Exception e)
+            {
+                return Failed(info, e);
+            }
         }
 
         /// <summary>
@@ -160,16 +262,18 @@ namespace BRARENEX.Worker.Office365.CSP
             try
             {
                 var list = new Office365OrganizationListPDto();
-
+                list.Organizations = Partner.Customers.Get().Items.Select(customer => new Office365OrganizationPDto
+                {
+                    Id = customer.Id, TenantId = customer.CompanyProfile.TenantId,
+                    CompanyName = customer.CompanyProfile.CompanyName, Domain = customer.CompanyProfile.Domain,
+                }).ToList();
+                list.Count = list.Organizations.Count;
                 return list;
 
             }
             catch (Exception e)
             {
-                return new Office365OrganizationListPDto
-                {
-                    ErrorMessage = e.HCGetCompleteError(),
-                };
+                return Failed(new Office365OrganizationListPDto(), e);
             }
 
         }
@@ -187,32 +291,75 @@ namespace BRARENEX.Worker.Office365.CSP
 
         #region Orders
         /// <summary>
-        /// Marks the given offers object with ErrorMessage "Error" and returns that same instance.
+        /// Orders one subscription per offer for the tenant and returns the given offers object, each
+        /// offer with its new SubscriptionId. BillingCycleType (Monthly, Annual, None) is optional.
         /// </summary>
         public Office365OfferOrdersPDto AddOrganizationSubscription(Office365OfferOrdersPDto offers)
         {
-            var messages = "Error";
-            offers.ErrorMessage = messages;
-            return offers;
+            try
+            {
+                var lines = offers.Offers ?? new List<Office365OfferOrderPDto>();
+                var order = Partner.Customers.ById(offers.TenantId).Orders.Create(new Order
+                {
+                    ReferenceCustomerId = offers.TenantId,
+                    BillingCycle = string.IsNullOrEmpty(offers.BillingCycleType) ? BillingCycleType.Unknown : (BillingCycleType)Enum.Parse(typeof(BillingCycleType), offers.BillingCycleType, true),
+                    LineItems = lines.Select((offer, i) => new OrderLineItem { LineItemNumber = i, OfferId = offer.OfferId, Quantity = offer.Quantity, FriendlyName = offer.FriendlyName }).ToList(),
+                });
+                foreach (var line in order.LineItems)
+                    lines[line.LineItemNumber].SubscriptionId = line.SubscriptionId;
+                return offers;
+            }
+            catch (Exception e)
+            {
+                return Failed(offers, e);
+            }
         }
         
         /// <summary>
-        /// Returns a new object, not the input, with HasErrors true and ErrorMessage "Error".
+        /// Sets the subscription's quantity (and its friendly name, when given) and returns a new
+        /// object, not the input, with what the subscription holds after the change.
         /// </summary>
         public Office365SubscriptionUpdatePDto UpdateOrganizationSubscription(Office365SubscriptionUpdatePDto subscription)
         {
-            var messages = "Error";
-            return new Office365SubscriptionUpdatePDto() { ErrorMessage = messages, HasErrors = true,};
+            try
+            {
+                var operations = Partner.Customers.ById(subscription.TenantId).Subscriptions.ById(subscription.SubscriptionId);
+                var current = operations.Get();
+                current.Quantity = subscription.Quantity;
+                current.FriendlyName = HCParseHelper.ShouldGet(subscription.FriendlyName, current.FriendlyName);
+                var updated = operations.Patch(current);
+                return new Office365SubscriptionUpdatePDto()
+                {
+                    TenantId = subscription.TenantId, SubscriptionId = updated.Id, FriendlyName = updated.FriendlyName, Quantity = updated.Quantity,
+                };
+            }
+            catch (Exception e)
+            {
+                return Failed(new Office365SubscriptionUpdatePDto(), e);
+            }
         }
 
         /// <summary>
-        /// Returns a new object with HasErrors true and ErrorMessage "Error"; the input is not
-        /// modified.
+        /// Sets the subscription's status (Active or Suspended) and returns a new object with the
+        /// status it has then; the input is not modified.
         /// </summary>
         public Office365SubscriptionStatusPDto UpdateOrganizationSubscriptionStatus(Office365SubscriptionStatusPDto subscription)
         {
-            var messages = "Error";
-            return new Office365SubscriptionStatusPDto() { ErrorMessage = messages, HasErrors = true,};
+            try
+            {
+                var operations = Partner.Customers.ById(subscription.TenantId).Subscriptions.ById(subscription.SubscriptionId);
+                var current = operations.Get();
+                current.Status = Convert<SubscriptionStatus>(subscription.Status);
+                var updated = operations.Patch(current);
+                return new Office365SubscriptionStatusPDto()
+                {
+                    TenantId = subscription.TenantId, SubscriptionId = updated.Id, Status = Convert<Office365SubscriptionStatus>(updated.Status),
+                };
+            }
+            catch (Exception e)
+            {
+                return Failed(new Office365SubscriptionStatusPDto(), e);
+            }
         }
         #endregion
 
@@ -228,16 +375,13 @@ namespace BRARENEX.Worker.Office365.CSP
                 // this call sees no earlier failure.
                 ErrorCode = null;
                 ErrorMessage = null;
-                
+                list.Subscriptions = Partner.Customers.ById(settings.TenantId).Subscriptions.Get().Items.Select(ToSubscription).ToList();
                 return list;
 
             }
             catch (Exception e)
             {
-                return new Office365SubscriptionListPDto
-                {
-                    ErrorMessage = e.HCGetCompleteError(),
-                };
+                return Failed(new Office365SubscriptionListPDto(), e);
             }
 
 
@@ -253,54 +397,124 @@ namespace BRARENEX.Worker.Office365.CSP
 
             try
             {
+                var upgrades = Partner.Customers.ById(inputPDto.TenantId).Subscriptions.ById(inputPDto.SubscriptionId).Upgrades.Get();
+                list.SubscriptionUpgrades = upgrades.Items.Select(upgrade => new Office365SubscriptionUpgradePDto
+                {
+                    IsEligible = upgrade.IsEligible, Quantity = upgrade.Quantity, TargetOffer = ToOffer(upgrade.TargetOffer),
+                    UpgradeType = Convert<Office365SubscriptionUpgradeType>(upgrade.UpgradeType),
+                }).ToList();
                 return list;
             }
             catch (Exception e)
             {
-                list.ErrorMessage = e.HCGetCompleteError();
-                return list;
+                return Failed(list, e);
             }
         }
 
         /// <summary>
-        /// Sets ErrorMessage "Error" on the input object and returns it.
+        /// Upgrades the subscription to TargetOffer (UpgradeType None takes the one Partner Center
+        /// offers) and returns the input with TargetSubscriptionId set.
         /// </summary>
         public Office365SubscriptionUpgradesOpsPDto UpgradeSubscription(Office365SubscriptionUpgradesOpsPDto inputPDto)
         {
-            inputPDto.ErrorMessage = "Error";
-            return inputPDto;
+            try
+            {
+                var upgrades = Partner.Customers.ById(inputPDto.TenantId).Subscriptions.ById(inputPDto.SubscriptionId).Upgrades;
+                var upgrade = upgrades.Get().Items.FirstOrDefault(u => u.TargetOffer.Id == inputPDto.TargetOfferId);
+                if (upgrade == null)
+                    throw new PartnerException("Offer '" + inputPDto.TargetOfferId + "' is no upgrade of subscription '" + inputPDto.SubscriptionId + "'");
+                if (inputPDto.UpgradeType != Office365SubscriptionUpgradeType.None)
+                    upgrade.UpgradeType = Convert<UpgradeType>(inputPDto.UpgradeType);
+                if (inputPDto.Quantity > 0)
+                    upgrade.Quantity = inputPDto.Quantity;
+                var result = upgrades.Create(upgrade);
+                inputPDto.TargetSubscriptionId = result.TargetSubscriptionId;
+                inputPDto.UpgradeType = Convert<Office365SubscriptionUpgradeType>(result.UpgradeType);
+                return inputPDto;
+            }
+            catch (Exception e)
+            {
+                return Failed(inputPDto, e);
+            }
         }
         #endregion
 
         #region Users
         /// <summary>
-        /// Sets ErrorMessage "Error" on the given user and returns the same instance.
+        /// Creates the user in the tenant (its usage location the user's, else the settings'
+        /// Country), assigns Licenses.LicensesToAdd when given, and returns the same instance with
+        /// UserId set.
         /// </summary>
         public Office365UserAccountPDto AddUserAccount(Office365UserAccountPDto user)
         {
-            var messages = "Error";
-            user.ErrorMessage = messages;
-            return user;
+            try
+            {
+                var created = Partner.Customers.ById(user.TenantId).Users.Create(new CustomerUser
+                {
+                    UserPrincipalName = user.UserPrincipalName, FirstName = user.FirstName, LastName = user.LastName,
+                    DisplayName = user.DisplayName, UsageLocation = HCParseHelper.ShouldGet(user.UsageLocation, Country),
+                    PasswordProfile = new PasswordProfile { Password = user.Password, ForceChangePassword = user.ForceChangePassword },
+                });
+                user.UserId = created.Id;
+                user.UsageLocation = created.UsageLocation;
+                user.UserDomainType = Convert<Office365UserDomainType>(created.UserDomainType);
+                if (user.Licenses?.LicensesToAdd?.Count > 0)
+                {
+                    user.Licenses.TenantId = user.TenantId;
+                    user.Licenses.UserId = created.Id;
+                    user.Licenses = UpdateUserAccountLicenses(user.Licenses);
+                    return After(user, user.Licenses);
+                }
+                return user;
+            }
+            catch (Exception e)
+            {
+                return Failed(user, e);
+            }
         }
 
         /// <summary>
-        /// Returns a new object holding only ErrorMessage "Error". None of the input user's fields
-        /// are carried over.
+        /// Deletes the user and returns a new object holding the user's and tenant's ids, or the
+        /// error.
         /// </summary>
         public Office365DeleteUserPDto DeleteUserAccount(Office365DeleteUserPDto user)
         {
-            var messages = "Error";
-            return new Office365DeleteUserPDto{ErrorMessage = messages};
+            try
+            {
+                Partner.Customers.ById(user.TenantId).Users.ById(user.UserId).Delete();
+                return new Office365DeleteUserPDto { UserId = user.UserId, TenantId = user.TenantId };
+            }
+            catch (Exception e)
+            {
+                return Failed(new Office365DeleteUserPDto(), e);
+            }
         }
 
         /// <summary>
-        /// Sets ErrorMessage "Error" on the given licences object and returns it.
+        /// Assigns LicensesToAdd and removes LicensesToRemove (each named by ProductId, else by the
+        /// product of its OfferId), after setting UsageLocation when given, and returns the given
+        /// licences object.
         /// </summary>
         public Office365UserLicencesPDto UpdateUserAccountLicenses(Office365UserLicencesPDto licenses)
         {
-            var messages = "Error";
-            licenses.ErrorMessage = messages;
-            return licenses;
+            try
+            {
+                var user = Partner.Customers.ById(licenses.TenantId).Users.ById(licenses.UserId);
+                if (!string.IsNullOrEmpty(licenses.UsageLocation))
+                    user.Patch(new CustomerUser { UsageLocation = licenses.UsageLocation });
+                Func<Office365UserLicensePDto, string> sku = license => HCParseHelper.ShouldGet(license.ProductId,
+                    string.IsNullOrEmpty(license.OfferId) ? null : Partner.Offers.ByCountry(Country).ById(license.OfferId).Get().Product?.Id);
+                user.LicenseUpdates.Create(new LicenseUpdate
+                {
+                    LicensesToAssign = (licenses.LicensesToAdd ?? new List<Office365UserLicensePDto>()).Select(l => new LicenseAssignment { SkuId = sku(l) }).ToList(),
+                    LicensesToRemove = (licenses.LicensesToRemove ?? new List<Office365UserLicensePDto>()).Select(sku).ToList(),
+                });
+                return licenses;
+            }
+            catch (Exception e)
+            {
+                return Failed(licenses, e);
+            }
         }
 
         /// <summary>
@@ -311,16 +525,19 @@ namespace BRARENEX.Worker.Office365.CSP
             try
             {
                 var list = new Office365UserAccountListPDto();
-                
+                list.Users = Partner.Customers.ById(settings.TenantId).Users.Get().Items.Select(user => new Office365UserAccountPDto
+                {
+                    UserId = user.Id, TenantId = settings.TenantId, UserPrincipalName = user.UserPrincipalName, FirstName = user.FirstName,
+                    LastName = user.LastName, DisplayName = user.DisplayName, UsageLocation = user.UsageLocation,
+                    UserDomainType = Convert<Office365UserDomainType>(user.UserDomainType),
+                }).ToList();
+                list.Count = list.Users.Count;
                 return list;
 
             }
             catch (Exception e)
             {
-                return new Office365UserAccountListPDto
-                {
-                    ErrorMessage = e.HCGetCompleteError(),
-                };
+                return Failed(new Office365UserAccountListPDto(), e);
             }
 
         }
@@ -337,63 +554,126 @@ namespace BRARENEX.Worker.Office365.CSP
         }
 
         /// <summary>
-        /// Always reports failure: HasErrors is true and ReturnedMessage is "Error".
+        /// Sets the user's password (ForceChangePassword: to be changed at the next sign-in); a
+        /// failure sets HasErrors and ReturnedMessage.
         /// </summary>
         public StatusPDto ChangeUserPassword(Office365UserPasswordPDto user)
         {
-            var messages = "Error";
-            return new StatusPDto(){ ReturnedMessage = messages, HasErrors = true };
+            try
+            {
+                Partner.Customers.ById(user.TenantId).Users.ById(user.UserId).Patch(new CustomerUser
+                {
+                    PasswordProfile = new PasswordProfile { Password = user.Password, ForceChangePassword = user.ForceChangePassword },
+                });
+                return new StatusPDto();
+            }
+            catch (Exception e)
+            {
+                return Failed(new StatusPDto(), e);
+            }
         }
         #endregion
 
         #region Partner Catalog
 
         /// <summary>
-        /// Sets the manager's ErrorMessage and copies it into the result, so both carry "Error"
-        /// after this call.
+        /// The offers sold in the settings' Country, of CategoryName when given. On a failure the
+        /// manager's ErrorMessage is set and copied into the result, so both carry it.
         /// </summary>
         public Office365OffersPDto GetOffers(Office365GetOfferPDto category)
         {
-            ErrorMessage = "Error";
-            return new Office365OffersPDto() { ErrorMessage = ErrorMessage};
+            try
+            {
+                var offers = Partner.Offers.ByCountry(category.Country).Get().Items
+                    .Where(offer => string.IsNullOrEmpty(category.CategoryName) || string.Equals(offer.Category?.Name, category.CategoryName, StringComparison.OrdinalIgnoreCase));
+                return new Office365OffersPDto() { Offers = offers.Select(ToOffer).ToList() };
+            }
+            catch (Exception e)
+            {
+                ErrorMessage = e.HCGetCompleteError();
+                return Failed(new Office365OffersPDto(), e);
+            }
         }
 
         /// <summary>
-        /// Like GetOffers, this leaves "Error" both on the manager and on the returned object.
+        /// Like GetOffers: the add-ons of the offer in the settings' Country, and on a failure the
+        /// error both on the manager and on the returned object.
         /// </summary>
         public Office365OfferAddOnsPDto GetOfferAddOns(string offerId)
         {
-            ErrorMessage = "Error";
-            return new Office365OfferAddOnsPDto() { ErrorMessage = ErrorMessage};
+            try
+            {
+                var addOns = Partner.Offers.ByCountry(Country).ById(offerId).AddOns.Get().Items;
+                return new Office365OfferAddOnsPDto()
+                {
+                    AddOnOffers = addOns.Select(addOn => new Office365OfferAddOnPDto
+                    {
+                        AddOnOfferId = addOn.Id, AddOnOfferName = addOn.Name, AddOnOfferDescription = addOn.Description, UnitType = addOn.UnitType,
+                        MinQuantity = addOn.MinimumQuantity, MaxQuantity = addOn.MaximumQuantity,
+                        SupportedBillingCycles = addOn.SupportedBillingCycles.Select(cycle => cycle.ToString()).ToList(),
+                    }).ToList(),
+                };
+            }
+            catch (Exception e)
+            {
+                ErrorMessage = e.HCGetCompleteError();
+                return Failed(new Office365OfferAddOnsPDto(), e);
+            }
         }
 
         public Office365SubscriptionListPDto GetSubscriptionAddOnSubscriptions(string tenantId, string parentSubscriptionId)
         {
-            var messages = "Error";
-            return new Office365SubscriptionListPDto() { ErrorMessage = messages };
+            try
+            {
+                var addOns = Partner.Customers.ById(tenantId).Subscriptions.ById(parentSubscriptionId).AddOns.Get().Items;
+                return new Office365SubscriptionListPDto() { Subscriptions = addOns.Select(ToSubscription).ToList() };
+            }
+            catch (Exception e)
+            {
+                return Failed(new Office365SubscriptionListPDto(), e);
+            }
         }
 
         /// <summary>
-        /// Sets ErrorMessage "Error" on the given add-on orders and returns the same instance.
+        /// Orders the add-ons on the subscription ParentSubscriptionId and returns the given add-on
+        /// orders, each with its new AddOnSubscriptionId.
         /// </summary>
         public Office365AddOnOfferOrdersPDto PurchaseAddOns(Office365AddOnOfferOrdersPDto addOnOffers)
         {
-            var messages = "Error";
-            addOnOffers.ErrorMessage = messages;
-            return addOnOffers;
+            try
+            {
+                var lines = addOnOffers.Offers ?? new List<Office365AddOnOfferOrderPDto>();
+                var order = Partner.Customers.ById(addOnOffers.TenantId).Orders.Create(new Order
+                {
+                    ReferenceCustomerId = addOnOffers.TenantId,
+                    LineItems = lines.Select((offer, i) => new OrderLineItem
+                    {
+                        LineItemNumber = i, OfferId = offer.AddOnOfferId, Quantity = offer.Quantity, FriendlyName = offer.FriendlyName,
+                        ParentSubscriptionId = addOnOffers.ParentSubscriptionId,
+                    }).ToList(),
+                });
+                foreach (var line in order.LineItems)
+                    lines[line.LineItemNumber].AddOnSubscriptionId = line.SubscriptionId;
+                return addOnOffers;
+            }
+            catch (Exception e)
+            {
+                return Failed(addOnOffers, e);
+            }
         }
         #endregion
 
         #region Channel
         /// <summary>
-        /// On success, ReturnedMessage is "Success" and HasErrors keeps its default. On an
-        /// exception, the message goes into both ReturnedMessage and Errors, and the exception
-        /// source goes into ReturnedObject.
+        /// Signs in and reads the partner's customers. On success, ReturnedMessage is "Success" and
+        /// HasErrors keeps its default. On an exception, the message goes into both ReturnedMessage
+        /// and Errors, and the exception source goes into ReturnedObject.
         /// </summary>
         public StatusPDto CheckConnectivity()
         {
             try
             {
+                Partner.Customers.Get();
                 var status = new StatusPDto();
                 status.ReturnedMessage = "Success";
                 return status;
@@ -420,27 +700,37 @@ namespace BRARENEX.Worker.Office365.CSP
             try
             {
                 var list= new Office365PartnerListPDto();
+                list.Partners = Partner.Relationships.Get(PartnerRelationshipType.IsIndirectResellerOf).Items.Select(partner => new Office365PartnerPDto
+                {
+                    Id = partner.Id, Name = partner.Name, MpnId = partner.MpnId, State = partner.State, Location = partner.Location,
+                    RelationshipType = Convert<Office365PartnerRelationshipType>(partner.RelationshipType),
+                }).ToList();
                 return list;
 
             }
             catch (Exception e)
             {
-                return new Office365PartnerListPDto
-                {
-                    ErrorMessage = e.HCGetCompleteError(),
-                };
+                return Failed(new Office365PartnerListPDto(), e);
             }
 
         }
 
         /// <summary>
-        /// Sets the manager's ErrorMessage to "Error" and returns a new profile, not the one passed
-        /// in.
+        /// Returns a new profile, not the one passed in, with the name of the partner that has
+        /// MpnId; on a failure the manager's ErrorMessage is set and copied into it.
         /// </summary>
         public Office365PartnerMpnProfile GetPartnerByMpnId(Office365PartnerMpnProfile partner)
         {
-            ErrorMessage = "Error";
-            return new Office365PartnerMpnProfile() { ErrorMessage = ErrorMessage };
+            try
+            {
+                var profile = Partner.Profiles.MpnProfile.Get(partner.MpnId);
+                return new Office365PartnerMpnProfile() { MpnId = profile.MpnId, PartnerName = profile.PartnerName };
+            }
+            catch (Exception e)
+            {
+                ErrorMessage = e.HCGetCompleteError();
+                return Failed(new Office365PartnerMpnProfile() { ErrorMessage = ErrorMessage }, e);
+            }
         }
 
         #endregion
@@ -448,8 +738,14 @@ namespace BRARENEX.Worker.Office365.CSP
         #region Relationships
         public RelationshipRequestUrlPDto GetRelationshipRequestUrl()
         {
-            var message = "Error";
-            return new RelationshipRequestUrlPDto() { ErrorMessage = message };
+            try
+            {
+                return new RelationshipRequestUrlPDto() { RelationshipRequestUrl = Partner.Customers.RelationshipRequests.Get().Url };
+            }
+            catch (Exception e)
+            {
+                return Failed(new RelationshipRequestUrlPDto(), e);
+            }
         }
 
         #endregion
@@ -457,45 +753,149 @@ namespace BRARENEX.Worker.Office365.CSP
         #region Qualifications
         public CustomerQualificationPDto GetCustomerQualification(string tenantId)
         {
-            var message = "Error";
-            return new CustomerQualificationPDto() { ErrorMessage = message };
+            try
+            {
+                return new CustomerQualificationPDto() { qualification = Partner.Customers.ById(tenantId).Qualification.Get().ToString() };
+            }
+            catch (Exception e)
+            {
+                return Failed(new CustomerQualificationPDto(), e);
+            }
         }
 
         /// <summary>
-        /// Returns a default StatusPDto with no message and no error flag set, for any tenantId.
+        /// Qualifies the customer as an education customer; a failure sets HasErrors and
+        /// ReturnedMessage.
         /// </summary>
         public StatusPDto UpdateCustomerQualificationToEducation(string tenantId)
         {
             var status = new StatusPDto();
-            return status;
+            try
+            {
+                Partner.Customers.ById(tenantId).Qualification.Update(CustomerQualification.Education);
+                return status;
+            }
+            catch (Exception e)
+            {
+                return Failed(status, e);
+            }
         }
         #endregion
 
         #region Customer Agreements
+        /// <summary>
+        /// The customer's latest agreement; with none yet, only TenantId is set.
+        /// </summary>
         public CustomerAgreementPDto GetCustomerAgreement(string tenantId)
         {
-            var message = "Error";
-            return new CustomerAgreementPDto() { ErrorMessage = message };
+            try
+            {
+                var agreement = Partner.Customers.ById(tenantId).Agreements.Get().Items.LastOrDefault();
+                var contact = agreement?.PrimaryContact ?? new Contact();
+                return new CustomerAgreementPDto()
+                {
+                    TenantId = tenantId, FirstName = contact.FirstName, LastName = contact.LastName, Email = contact.Email,
+                    PhoneNumber = contact.PhoneNumber, DateAgreed = agreement?.DateAgreed ?? default(DateTime),
+                };
+            }
+            catch (Exception e)
+            {
+                return Failed(new CustomerAgreementPDto(), e);
+            }
         }
 
         /// <summary>
-        /// Always reports failure with ReturnedMessage "Error"; the agreement passed in is not
-        /// modified.
+        /// Records the customer's acceptance of the partner's current agreement by the contact the
+        /// agreement passed in names (DateAgreed: now when unset); the agreement is not modified.
         /// </summary>
         public StatusPDto SetCustomerAgreement(CustomerAgreementPDto inputPDto)
         {
             var status = new StatusPDto();
-            status.ReturnedMessage = "Error";
-            status.HasErrors = true;
-            return status; 
+            try
+            {
+                var template = Partner.AgreementDetails.Get().Items.First();
+                Partner.Customers.ById(inputPDto.TenantId).Agreements.Create(new Agreement
+                {
+                    TemplateId = template.TemplateId,
+                    DateAgreed = inputPDto.DateAgreed == default(DateTime) ? DateTime.UtcNow : inputPDto.DateAgreed,
+                    PrimaryContact = new Contact { FirstName = inputPDto.FirstName, LastName = inputPDto.LastName, Email = inputPDto.Email, PhoneNumber = inputPDto.PhoneNumber },
+                });
+                return status; 
+            }
+            catch (Exception e)
+            {
+                return Failed(status, e);
+            }
         }
         #endregion
 
         #region Azure Spending
+        /// <summary>
+        /// Each customer's usage-based spending this month, and their total.
+        /// </summary>
         public Office365AzureSpendingListPDto GetAzureSpendings()
         {
-            var message = "Error";
-            return new Office365AzureSpendingListPDto() { ErrorMessage = message };
+            try
+            {
+                var records = Partner.Customers.UsageRecords.Get().Items;
+                var start = new DateTimeOffset(DateTime.UtcNow.Year, DateTime.UtcNow.Month, 1, 0, 0, 0, TimeSpan.Zero);
+                return new Office365AzureSpendingListPDto()
+                {
+                    BillingStartDate = start, BillingEndDate = start.AddMonths(1), TotalCost = records.Sum(record => record.TotalCost),
+                    AzureSpending = records.Select(record => new Office365AzureSpendingPDto { ResourceId = record.Id, ResourceName = record.Name, TotalCost = record.TotalCost }).ToList(),
+                };
+            }
+            catch (Exception e)
+            {
+                return Failed(new Office365AzureSpendingListPDto(), e);
+            }
+        }
+        #endregion
+
+        #region Results
+        private static T Failed<T>(T result, Exception e) where T : StatusPDto
+        {
+            result.ErrorMessage = e.HCGetCompleteError().Trim();
+            result.HasErrors = true;
+            return result;
+        }
+
+        /// <summary>The result, failed with the error of the step it took when that step failed.</summary>
+        private static T After<T>(T result, StatusPDto step) where T : StatusPDto
+        {
+            if (step.HasErrors)
+            {
+                result.ErrorMessage = step.ErrorMessage;
+                result.HasErrors = true;
+            }
+            return result;
+        }
+
+        private static TEnum Convert<TEnum>(Enum value) where TEnum : struct
+        {
+            return (TEnum)Enum.Parse(typeof(TEnum), value.ToString());
+        }
+
+        private static Office365SubscriptionPDto ToSubscription(Subscription subscription)
+        {
+            return new Office365SubscriptionPDto
+            {
+                SubscriptionId = subscription.Id, OfferId = subscription.OfferId, OfferName = subscription.OfferName, FriendlyName = subscription.FriendlyName,
+                Quantity = subscription.Quantity, Status = Convert<Office365SubscriptionStatus>(subscription.Status), AutoRenewEnabled = subscription.AutoRenewEnabled,
+                CreationDate = subscription.CreationDate, EffectiveStartDate = subscription.EffectiveStartDate, CommitmentEndDate = subscription.CommitmentEndDate,
+                ParentSubscriptionId = subscription.ParentSubscriptionId, PartnerId = subscription.PartnerId, UnitType = subscription.UnitType,
+                BillingCycle = subscription.BillingCycle.ToString(), SuspensionReasons = subscription.SuspensionReasons == null ? null : string.Join(",", subscription.SuspensionReasons),
+            };
+        }
+
+        private static Office365OfferPDto ToOffer(Offer offer)
+        {
+            return new Office365OfferPDto
+            {
+                OfferId = offer.Id, Name = offer.Name, Description = offer.Description, Category = offer.Category?.Name, MaxQuantity = offer.MaximumQuantity,
+                UnitType = offer.UnitType, IsAddOn = offer.IsAddOn, PrerequisiteOffers = offer.PrerequisiteOffers,
+                SupportedBillingCycles = offer.SupportedBillingCycles.Select(cycle => cycle.ToString()).ToList(),
+            };
         }
         #endregion
 
