@@ -12,7 +12,6 @@ using Microsoft.Store.PartnerCenter.Exceptions;
 using Microsoft.Store.PartnerCenter.Models.Agreements;
 using Microsoft.Store.PartnerCenter.Models.Customers;
 using Microsoft.Store.PartnerCenter.Models.Offers;
-using Microsoft.Store.PartnerCenter.Models.Orders;
 using Microsoft.Store.PartnerCenter.Models.Relationships;
 using Microsoft.Store.PartnerCenter.Models.Subscriptions;
 using Microsoft.Store.PartnerCenter.Models.Users;
@@ -96,7 +95,6 @@ namespace Microsoft.Store.PartnerCenter
     /// <summary>The in-memory partner: one per process, its account and catalogue read once.</summary>
     internal sealed class PartnerStore
     {
-        static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
         static readonly Lazy<PartnerStore> Instance = new Lazy<PartnerStore>(() => new PartnerStore());
         public static PartnerStore Current => Instance.Value;
 
@@ -107,8 +105,8 @@ namespace Microsoft.Store.PartnerCenter
         PartnerStore()
         {
             var folder = Path.Combine(Path.GetDirectoryName(typeof(PartnerStore).Assembly.Location), "PartnerCenterStandIn");
-            Account = Json.Deserialize<PartnerAccount>(File.ReadAllText(Path.Combine(folder, "partner.json")));
-            Catalogue = Json.Deserialize<List<CatalogueOffer>>(File.ReadAllText(Path.Combine(folder, "offers.json")));
+            Account = new JavaScriptSerializer().Deserialize<PartnerAccount>(File.ReadAllText(Path.Combine(folder, "partner.json")));
+            Catalogue = new JavaScriptSerializer().Deserialize<List<CatalogueOffer>>(File.ReadAllText(Path.Combine(folder, "offers.json")));
         }
 
         public sealed class Token : IPartnerCredentials
@@ -118,7 +116,11 @@ namespace Microsoft.Store.PartnerCenter
         }
 
         /// <summary>A copy of a stored resource as the type the caller reads (the stored one stays as it is).</summary>
-        public static T Copy<T>(object value) => value == null ? default(T) : Json.Deserialize<T>(Json.Serialize(value));
+        public static T Copy<T>(object value)
+        {
+            var json = new JavaScriptSerializer();
+            return value == null ? default(T) : json.Deserialize<T>(json.Serialize(value));
+        }
 
         public T Locked<T>(Func<T> read)
         {
