@@ -40,7 +40,7 @@ namespace System.Management.Automation.Handlers
 
         [CmdletHandler("Grant-CsVoicePolicy", "Grant-CsDialPlan", "Grant-CsConferencingPolicy", "Grant-CsClientVersionPolicy", "Grant-CsPinPolicy",
             "Grant-CsExternalAccessPolicy", "Grant-CsArchivingPolicy", "Grant-CsLocationPolicy", "Grant-CsClientPolicy",
-            "Grant-CsPersistentChatPolicy", "Grant-CsMobilityPolicy")]
+            "Grant-CsPersistentChatPolicy", "Grant-CsMobilityPolicy", "Grant-CsTenantDialPlan")]
         static IEnumerable<object> Grant(Call call)
         {
             var id = Generic.Identity(call);
