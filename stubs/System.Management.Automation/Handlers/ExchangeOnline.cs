@@ -2,8 +2,8 @@
 // of the generic store. MSOnline: a new domain is Unverified (Managed) until Confirm-MsolDomain verifies it, and
 // Get-MsolDomainVerificationDns gives the TXT record to publish, its text derived from the domain name. Exchange Online:
 // a migration batch takes its users from its CSV data and needs its source endpoint; Start-MigrationBatch sets it
-// Syncing and Complete-MigrationBatch Completing, and each read moves it on for the next one (Synced, Completed); a public folder is
-// named by its path; Get-/Set-CalendarProcessing are the booking settings of a mailbox that exists.
+// Syncing and Complete-MigrationBatch Completing, and each read moves it on for the next one (Synced, Completed). Public
+// folders and calendar processing are Exchange's own (Handlers/ExchangeRecipients.cs, ExchangeResources.cs).
 using System.Collections.Generic;
 using System.Linq;
 using System.Management.Automation.Engine;
@@ -157,33 +157,5 @@ namespace System.Management.Automation.Handlers
             state.Table("MigrationUser").RemoveAll(u => Same(u["BatchId"], batch["Name"]));
             return new List<object>();
         });
-
-        [CmdletHandler("New-PublicFolder")]
-        static IEnumerable<object> NewPublicFolder(Call call)
-        {
-            var path = Text(call, "Path");
-            return call.With("Identity", (path.Length == 0 ? "\\" : path.TrimEnd('\\') + "\\") + Text(call, "Name")).Generic();
-        }
-
-        [CmdletHandler("Get-CalendarProcessing", "Set-CalendarProcessing")]
-        static IEnumerable<object> CalendarProcessing(Call call)
-        {
-            var id = Generic.Identity(call);
-            var missing = call.WithState(state =>
-            {
-                var mailbox = Generic.Find(state.Table("Mailbox"), id);
-                if (mailbox != null && Generic.Find(state.Table("CalendarProcessing"), id) == null)
-                {
-                    var processing = Values.NewBag();
-                    processing["Identity"] = id;
-                    processing["AutomateProcessing"] = "AutoAccept";
-                    foreach (var list in new[] { "ResourceDelegates", "BookInPolicy", "RequestInPolicy", "RequestOutOfPolicy" })
-                        processing[list] = new List<object>();
-                    state.Table("CalendarProcessing").Add(processing);
-                }
-                return mailbox == null;
-            });
-            return missing ? Generic.NotFound(call, id) : call.Generic();
-        }
     }
 }
