@@ -894,8 +894,8 @@ namespace BRARENEX.Worker.Virtualization
             object[] result = WaitForValuesEx(taskmor,
                new string[]{"info.state", "info.error", "info.result"}, 
                new string[]{"info.state"},
-               new object[][]{ new object[]{ TaskInfoState.success,
-                    TaskInfoState.error }});
+               new object[][]{ new object[]{ TaskInfoState.success },
+                    new object[]{ TaskInfoState.error }});
 
             if(result == null)
             {

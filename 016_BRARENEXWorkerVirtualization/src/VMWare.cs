@@ -7,7 +7,6 @@ namespace BRARENEX.Worker.Virtualization
     using BRARENEX.Common.Provisioning.Dtos.VirtualizationServer;
     using BRARENEX.Worker.Virtualization.Interface;
     using System.Linq;
-    using WinSCP;
 
     using BRARENEX.Common.Provisioning.Dtos.IO;
     using BRARENEX.Common.Helpers;
@@ -40,57 +39,47 @@ namespace BRARENEX.Worker.Virtualization
 
         public override VirtualMachineOperationsStatusPDto CreateVirtualMachine(VirtualMachinePDto virtualMachinePDto)
         {
-            // Every lifecycle operation below returns null rather than a status object. Callers
-            // must treat null as "not performed" and never read fields off the result without
-            // checking it.
-            return null;
-            
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).CreateVirtualMachine(virtualMachinePDto);
         }
 
         public override VirtualMachinePDto GetVMSettings(VirtualMachinePDto virtualMachinePDto)
         {
-            // A null result gives no settings at all. Code that reads this result must handle null
-            // before touching any property.
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).GetVMSettings(virtualMachinePDto);
         }
 
         public override VirtualMachinePDto GetVMSettingsByMachineName(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).GetVMSettingsByMachineName(virtualMachinePDto);
         }
 
         public override VirtualMachineOperationsStatusPDto DeleteVirtualMachine(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).DeleteVirtualMachine(virtualMachinePDto);
         }
 
         public override VirtualMachineListPDto ListVirtualMachines(VirtualizationServerPDto serverPDto)
         {
-            // Null here is not an empty list. Code that counts or loops over the machines must
-            // check for null first.
-            return null;
+            return VMWareFactory.Create(Version(serverPDto)).ListVirtualMachines(serverPDto);
         }
 
         public override VirtualSwitchListPDto ListVirtualSwitches(VirtualizationServerPDto serverPDto)
         {
-            // Null, not an empty switch list. Callers must check for it before use.
-            return null;
+            return VMWareFactory.Create(Version(serverPDto)).ListVirtualSwitches(serverPDto);
         }
 
         public override DataStoreListPDto ListDataStores(VirtualizationServerPDto serverPDto)
         {
-            // Null, not an empty datastore list. Callers must check for it before use.
-            return null;
+            return VMWareFactory.Create(Version(serverPDto)).ListDataStores(serverPDto);
         }
 
         public override VHDDetails GetVhdDetails(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).GetVhdDetails(virtualMachinePDto);
         }
 
         public override DataStoreFolderPDto GetFolderSize(DataStoreFolderPDto dataStoreFolderPDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(dataStoreFolderPDto.VirtualizationServer)).GetFolderSize(dataStoreFolderPDto);
         }
 
         /// <summary>
@@ -100,99 +89,88 @@ namespace BRARENEX.Worker.Virtualization
         /// <returns></returns>
         public override VirtualMachineOperationsStatusPDto CopyVhd(VirtualMachinePDto virtualMachinePDto)
         {
-            // No copy takes place, so later steps that expect the disk at the destination path
-            // cannot rely on it being there.
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).CopyVhd(virtualMachinePDto);
         }
 
         /// <param name="virtualMachinePDto"></param>
         public override StatusPDto ValidateVhdMinSize(VirtualMachinePDto virtualMachinePDto)
         {
-            // A null status gives neither a pass nor a fail. Callers have to decide for themselves
-            // how to treat a size check that never ran.
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).ValidateVhdMinSize(virtualMachinePDto);
         }
 
         public override VirtualMachineOperationsStatusPDto ExpandVirtualHardDisk(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).ExpandVirtualHardDisk(virtualMachinePDto);
         }
 
         public override VirtualMachineOperationsStatusPDto StartVirtualMachine(VirtualMachinePDto virtualMachinePDto)
         {
-
-            // The machine is not started. Callers that then wait for start-up or try to talk to
-            // the machine will get null back from those calls too.
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).StartVirtualMachine(virtualMachinePDto);
         }
 
         public override StatusPDto WaitForMachineStart(VirtualMachinePDto virtualMachinePDto)
         {
-            // Null gives no running or timeout result, so a caller that keeps polling on this has
-            // no end condition from this class.
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).WaitForMachineStart(virtualMachinePDto);
         }
 
         public override StatusPDto ConfirmCommunication(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).ConfirmCommunication(virtualMachinePDto);
         }
 
         public override VirtualMachineOperationsStatusPDto UpdateVirtualMachine(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).UpdateVirtualMachine(virtualMachinePDto);
         }
 
         public override StatusPDto SetupVirtualMachineConfigurations(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).SetupVirtualMachineConfigurations(virtualMachinePDto);
         }
 
         public override VirtualMachineOperationsStatusPDto PauseVirtualMachine(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).PauseVirtualMachine(virtualMachinePDto);
         }
 
         public override VirtualMachineOperationsStatusPDto PowerOffVirtualMachine(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).PowerOffVirtualMachine(virtualMachinePDto);
         }
 
         public override VirtualMachineOperationsStatusPDto ResumeVirtualMachine(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).ResumeVirtualMachine(virtualMachinePDto);
         }
 
         public override VirtualMachineOperationsStatusPDto ShutDownVirtualMachine(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).ShutDownVirtualMachine(virtualMachinePDto);
         }
 
         public override VirtualMachineOperationsStatusPDto RestartVirtualMachine(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).RestartVirtualMachine(virtualMachinePDto);
         }
 
         public override VirtualMachineOperationsStatusPDto ApplyVirtualMachineSnapshot(VirtualMachinePDto virtualMachinePDto)
         {
-            // Snapshot operations do nothing here. Callers get null back and no snapshot is
-            // created, applied, removed or listed.
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).ApplyVirtualMachineSnapshot(virtualMachinePDto);
         }
 
         public override VirtualMachineSnapshot CreateVirtualMachineSnapshot(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).CreateVirtualMachineSnapshot(virtualMachinePDto);
         }
 
         public override StatusPDto DeleteVirtualMachineSnapshot(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).DeleteVirtualMachineSnapshot(virtualMachinePDto);
         }
 
         public override VirtualMachineSnapshotsListPDto ListVirtualMachineSnapshots(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).ListVirtualMachineSnapshots(virtualMachinePDto);
         }
 
         /// <summary>
@@ -205,9 +183,7 @@ namespace BRARENEX.Worker.Virtualization
         public override StatusPDto AddIpAddress(VirtualizationServerPDto virtualizationServerPDto,
             VmIpAddressesPDto ipAddressesPDto, VirtualMachineGuestOS guestOsInfo)
         {
-            // The guest OS information is accepted but not read. No adapter is changed and the
-            // result is null.
-            return null;
+            return VMWareFactory.Create(Version(virtualizationServerPDto)).AddIpAddress(virtualizationServerPDto, ipAddressesPDto, guestOsInfo);
         }
 
         /// <summary>
@@ -220,39 +196,33 @@ namespace BRARENEX.Worker.Virtualization
         public override StatusPDto DeleteIpAddress(VirtualizationServerPDto virtualizationServerPDto,
             VmIpAddressesPDto ipAddressesPDto, VirtualMachineGuestOS guestOsInfo)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualizationServerPDto)).DeleteIpAddress(virtualizationServerPDto, ipAddressesPDto, guestOsInfo);
         }
 
         public override VmIpAddressesPDto GetIpAddresses(VirtualizationServerPDto virtualizationServerPDto,
             string virtualMachineId)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualizationServerPDto)).GetIpAddresses(virtualizationServerPDto, virtualMachineId);
         }
 
         public override StatusPDto CheckJobStatus(VirtualMachinePDto virtualMachinePDto)
         {
-            // Null status, so job polling gets no finished or failed signal from this adapter.
-            return null;
-
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).CheckJobStatus(virtualMachinePDto);
         }
 
         public override VirtualMachineState GetVirtualMachineCurrentState(VirtualMachinePDto virtualMachinePDto)
         {
-            // The cast keeps the underlying number of StatusCode.Error and reads it as a
-            // VirtualMachineState. Callers get whichever state member has that number, or an
-            // unnamed value if none does. They should compare against that number rather than
-            // expect null.
-            return (VirtualMachineState)StatusCode.Error;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).GetVirtualMachineCurrentState(virtualMachinePDto);
         }
 
         public override StatusPDto ChangePassword(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).ChangePassword(virtualMachinePDto);
         }
 
         public override StatusPDto SetVLanId(VirtualMachinePDto virtualMachinePDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).SetVLanId(virtualMachinePDto);
         }
 
         /// <summary>
@@ -262,9 +232,7 @@ namespace BRARENEX.Worker.Virtualization
         /// <returns></returns>
         public override StatusPDto CheckConnection(VirtualizationServerPDto serverPDto)
         {
-            // A null status is neither success nor failure. Callers must not read a missing status
-            // as a working connection.
-            return null;
+            return VMWareFactory.Create(Version(serverPDto)).CheckConnection(serverPDto);
         }
 
         /// <summary>
@@ -274,19 +242,12 @@ namespace BRARENEX.Worker.Virtualization
         /// <returns></returns>
         public override FileFoldersPDto GetRootFolders(VirtualMachinePDto virtualMachinePDto)
         {
-            // This returns an empty, non-null list instead of null, so callers can iterate the
-            // result without a null check. An empty result here does not mean the server has no
-            // folders.
-            FileFoldersPDto fileFoldersPDto = new FileFoldersPDto();
-            return fileFoldersPDto;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).GetRootFolders(virtualMachinePDto);
         }
 
         public override FileFoldersPDto GetSubFolderStructure(VirtualMachinePDto virtualMachinePDto, FileFolderPDto fileFolderPDto)
         {
-            // Like GetRootFolders, this always returns a fresh, empty result whatever folder is
-            // passed in, so walking the folder tree stops at once instead of failing.
-            FileFoldersPDto fileFoldersPDto = new FileFoldersPDto();
-            return fileFoldersPDto;
+            return VMWareFactory.Create(Version(virtualMachinePDto.VirtualizationServer)).GetSubFolderStructure(virtualMachinePDto, fileFolderPDto);
         }
 
         /// <summary>
@@ -296,14 +257,12 @@ namespace BRARENEX.Worker.Virtualization
         /// <returns></returns>
         public override VirtualMachineThumbnailPDto GetVmThumbnail(VirtualMachineThumbnailInputPDto thumbnailPDto)
         {
-            return null;
+            return VMWareFactory.Create(Version(thumbnailPDto)).GetVmThumbnail(thumbnailPDto);
         }
 
         public override StatusPDto EnableResourceMetering(VmMeteringPDto vmMeteringPDto)
         {
-            // Resource metering calls all return null and never change the metering state, so
-            // usage figures from CalculateResourceMetering are never available.
-            return null;
+            return VMWareFactory.Create(vmMeteringPDto.VirtualizationServer?.Version ?? vmMeteringPDto.VirtualMachineVersion).EnableResourceMetering(vmMeteringPDto);
         }
 
         /// <summary>
@@ -313,23 +272,28 @@ namespace BRARENEX.Worker.Virtualization
         /// <returns></returns>
         public override StatusPDto ChangeVmMacAddress(VmMacAddressPDto vmMacAddressPDto)
         {
-            return null;
+            return VMWareFactory.Create(vmMacAddressPDto.VirtualMachineVersion).ChangeVmMacAddress(vmMacAddressPDto);
         }
 
         public override StatusPDto DisableResourceMetering(VmMeteringPDto vmMeteringPDto)
         {
-            return null;
+            return VMWareFactory.Create(vmMeteringPDto.VirtualizationServer?.Version ?? vmMeteringPDto.VirtualMachineVersion).DisableResourceMetering(vmMeteringPDto);
         }
 
         public override StatusPDto ResetResourceMetering(VmMeteringPDto vmMeteringPDto)
         {
-            return null;
+            return VMWareFactory.Create(vmMeteringPDto.VirtualizationServer?.Version ?? vmMeteringPDto.VirtualMachineVersion).ResetResourceMetering(vmMeteringPDto);
         }
 
         public override VmResourceStatsPDto CalculateResourceMetering(VmMeteringPDto vmMeteringPDto)
         {
-            return null;
+            return VMWareFactory.Create(vmMeteringPDto.VirtualizationServer?.Version ?? vmMeteringPDto.VirtualMachineVersion).CalculateResourceMetering(vmMeteringPDto);
         }
         #endregion Public Methods
+
+        static int Version(VirtualizationServerPDto server)
+        {
+            return server == null ? 0 : server.Version;
+        }
     }
 }

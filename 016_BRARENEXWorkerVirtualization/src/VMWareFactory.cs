@@ -10,11 +10,13 @@ namespace BRARENEX.Worker.Virtualization
 {
     public static class VMWareFactory
     {
+        /// <summary>
+        /// wmiVersion is the host's ESXi version times ten (65 for 6.5, 67 for 6.7, 70 for 7.0): from 6.7 on
+        /// VmWareEsxi67Plus, before it (and 0, not given) VMWareEsxi.
+        /// </summary>
         public static VMWareBase Create(int wmiVersion)
         {
-                // Every input, including any wmiVersion, gets null here, so callers must handle a
-                // null handler before using it.
-                return null;
+                return wmiVersion >= 67 ? (VMWareBase)new VmWareEsxi67Plus() : new VMWareEsxi();
         }
     }
 }

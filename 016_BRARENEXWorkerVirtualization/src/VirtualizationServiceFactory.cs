@@ -1,5 +1,5 @@
 using BRARENEX.Worker.Virtualization.Interface;
-using BRARENEX.Worker.Virtualization.Xen;
+using BRARENEX.Common.Constants;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 
@@ -9,11 +9,18 @@ namespace BRARENEX.Worker.Virtualization
     {
 
         /// <summary>
-        /// type is not read; every call returns a new RemoteVMwareService.
+        /// Picks the back end by the type the input carries (017 Providers): "vmware" gives VMWare. Hyper-V has no
+        /// back end in the build (HyperV.cs stays out, see README).
         /// </summary>
         public static VirtualizationBase CreateVirtulizationServerObject(string type)
         {
-            return new RemoteVMwareService();
+            switch ((type ?? "").ToLowerInvariant())
+            {
+                case Providers.Vmware:
+                    return new VMWare();
+                default:
+                    throw new System.Exception("Missing virtualization server implementation: " + type);
+            }
         }
     }
 }

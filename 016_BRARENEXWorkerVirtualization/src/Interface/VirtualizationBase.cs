@@ -1,7 +1,7 @@
 using BRARENEX.Common.Logging;
 using BRARENEX.Common.Provisioning.Dtos.IO;
 using BRARENEX.Common.Provisioning.Dtos.VirtualizationServer;
-using BRARENEX.Worker.Virtualization.Utilities;
+using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.IO.VirtualizationIO;
 
 namespace BRARENEX.Worker.Virtualization.Interface
@@ -18,7 +18,25 @@ namespace BRARENEX.Worker.Virtualization.Interface
         /// </summary>
         protected HcLogger _log;
 
-        public abstract VirtualMachineOperationsStatusPDto UploadTemplate(UploadOsTemplatePDto input);
+        /// <summary>
+        /// The shared upload: copies the template file SourcePath to TargetPath, a path of the datastore as this
+        /// machine reaches it (a mounted datastore folder).
+        /// </summary>
+        public virtual VirtualMachineOperationsStatusPDto UploadTemplate(UploadOsTemplatePDto input)
+        {
+            var status = new VirtualMachineOperationsStatusPDto { TargetVhdPath = input.TargetPath };
+            try
+            {
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(input.TargetPath)));
+                System.IO.File.Copy(input.SourcePath, input.TargetPath, true);
+            }
+            catch (System.Exception e)
+            {
+                status.ErrorCode = e is System.IO.FileNotFoundException || e is System.IO.DirectoryNotFoundException ? "NotFound" : "Failed";
+                status.ErrorDesc = e.Message;
+            }
+            return status;
+        }
         
         public abstract VirtualMachineOperationsStatusPDto CreateVirtualMachine(VirtualMachinePDto virtualMachinePDto);
 
