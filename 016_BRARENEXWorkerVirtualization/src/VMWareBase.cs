@@ -240,7 +240,7 @@ namespace BRARENEX.Worker.Virtualization
                         new VirtualDeviceConfigSpec
                         {
                             operation = VirtualDeviceConfigSpecOperation.add, operationSpecified = true, fileOperation = VirtualDeviceConfigSpecFileOperation.create, fileOperationSpecified = true,
-                            device = new VirtualDisk { key = -1, capacityInKB = (long)vm.VHDSize * 1024 * 1024, backing = new VirtualDiskFlatVer2BackingInfo { diskMode = "persistent", thinProvisioned = true } }
+                            device = new VirtualDisk { key = -1, capacityInKB = (long)vm.VHDSize * 1024 * 1024, backing = new VirtualDiskFlatVer2BackingInfo { thinProvisioned = true } }
                         },
                         new VirtualDeviceConfigSpec
                         {

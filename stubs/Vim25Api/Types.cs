@@ -6,11 +6,8 @@ namespace Vim25Api
 {
     public class ManagedObjectReference { public string type; public string Value; }
 
-    public class AboutInfo { public string name; public string fullName; public string version; public string apiVersion; }
-
     public class ServiceContent
     {
-        public AboutInfo about;
         public ManagedObjectReference rootFolder, propertyCollector, viewManager, sessionManager, searchIndex, fileManager, guestOperationsManager;
     }
 
@@ -23,11 +20,11 @@ namespace Vim25Api
     public class PropertyFilterSpec { public PropertySpec[] propSet; public ObjectSpec[] objectSet; }
     public class DynamicProperty { public string name; public object val; }
     public class ObjectContent { public ManagedObjectReference obj; public DynamicProperty[] propSet; }
-    public class RetrieveOptions { public int maxObjects; public bool maxObjectsSpecified; }
-    public class RetrieveResult { public string token; public ObjectContent[] objects; }
+    public class RetrieveOptions { }
+    public class RetrieveResult { public ObjectContent[] objects; }
     public class WaitOptions { public int maxWaitSeconds; public bool maxWaitSecondsSpecified; }
     public class UpdateSet { public string version; public PropertyFilterUpdate[] filterSet; }
-    public class PropertyFilterUpdate { public ManagedObjectReference filter; public ObjectUpdate[] objectSet; }
+    public class PropertyFilterUpdate { public ObjectUpdate[] objectSet; }
     public enum ObjectUpdateKind { modify, enter, leave }
     public class ObjectUpdate { public ObjectUpdateKind kind; public ManagedObjectReference obj; public PropertyChange[] changeSet; }
     public enum PropertyChangeOp { add, remove, assign, indirectRemove }
@@ -35,12 +32,7 @@ namespace Vim25Api
 
     public enum TaskInfoState { queued, running, success, error }
     public class LocalizedMethodFault { public string localizedMessage; }
-    public class TaskInfo
-    {
-        public string key; public ManagedObjectReference task; public string descriptionId; public ManagedObjectReference entity;
-        public string entityName; public TaskInfoState state; public LocalizedMethodFault error; public object result;
-        public DateTime queueTime; public DateTime completeTime;
-    }
+    public class TaskInfo { public string key; public ManagedObjectReference entity; public TaskInfoState state; public LocalizedMethodFault error; public object result; }
 
     public enum VirtualMachinePowerState { poweredOff, poweredOn, suspended }
     public class VirtualMachineRuntimeInfo { public VirtualMachinePowerState powerState; public DateTime? bootTime; }
@@ -48,7 +40,7 @@ namespace Vim25Api
     public class Description { public string label; public string summary; }
     public class VirtualDeviceBackingInfo { }
     public class VirtualDeviceFileBackingInfo : VirtualDeviceBackingInfo { public string fileName; public ManagedObjectReference datastore; }
-    public class VirtualDiskFlatVer2BackingInfo : VirtualDeviceFileBackingInfo { public string diskMode; public bool thinProvisioned; }
+    public class VirtualDiskFlatVer2BackingInfo : VirtualDeviceFileBackingInfo { public bool thinProvisioned; }
     public class VirtualEthernetCardNetworkBackingInfo : VirtualDeviceBackingInfo { public string deviceName; public ManagedObjectReference network; }
     public class VirtualDevice { public int key; public Description deviceInfo; public VirtualDeviceBackingInfo backing; }
     public class VirtualDisk : VirtualDevice { public long capacityInKB; }
@@ -60,14 +52,13 @@ namespace Vim25Api
         public string name; public string uuid; public bool template; public string guestId; public string guestFullName;
         public DateTime? createDate; public VirtualMachineFileInfo files; public VirtualHardware hardware;
     }
-    public class GuestNicInfo { public string network; public string macAddress; public bool connected; public string[] ipAddress; }
-    public class GuestInfo { public string toolsRunningStatus; public string guestState; public string hostName; public string ipAddress; public GuestNicInfo[] net; }
+    public class GuestNicInfo { public string macAddress; public string[] ipAddress; }
+    public class GuestInfo { public string toolsRunningStatus; public string hostName; public string ipAddress; public GuestNicInfo[] net; }
     public class VirtualMachineQuickStats { public int overallCpuUsage; public int guestMemoryUsage; public int uptimeSeconds; }
     public class VirtualMachineSummary { public VirtualMachineQuickStats quickStats; }
     public class VirtualMachineSnapshotTree
     {
-        public ManagedObjectReference snapshot; public ManagedObjectReference vm; public string name; public string description;
-        public int id; public DateTime createTime; public VirtualMachineSnapshotTree[] childSnapshotList;
+        public ManagedObjectReference snapshot; public string name; public DateTime createTime; public VirtualMachineSnapshotTree[] childSnapshotList;
     }
     public class VirtualMachineSnapshotInfo { public ManagedObjectReference currentSnapshot; public VirtualMachineSnapshotTree[] rootSnapshotList; }
 
@@ -85,16 +76,13 @@ namespace Vim25Api
         public VirtualDeviceConfigSpec[] deviceChange;
     }
     public class VirtualMachineRelocateSpec { public ManagedObjectReference datastore; public ManagedObjectReference pool; }
-    public class VirtualMachineCloneSpec
-    {
-        public VirtualMachineRelocateSpec location; public bool template; public bool powerOn; public VirtualMachineConfigSpec config;
-    }
+    public class VirtualMachineCloneSpec { public VirtualMachineRelocateSpec location; public VirtualMachineConfigSpec config; }
 
     public class CustomizationName { }
     public class CustomizationFixedName : CustomizationName { public string name; }
     public class CustomizationPassword { public string value; public bool plainText; }
-    public class CustomizationGuiUnattended { public CustomizationPassword password; public bool autoLogon; public int timeZone; }
-    public class CustomizationUserData { public string fullName; public string orgName; public CustomizationName computerName; public string productId; }
+    public class CustomizationGuiUnattended { public CustomizationPassword password; }
+    public class CustomizationUserData { public string fullName; public string orgName; public CustomizationName computerName; }
     public class CustomizationIdentification { public string joinWorkgroup; }
     public class CustomizationIdentitySettings { }
     public class CustomizationSysprep : CustomizationIdentitySettings
@@ -107,19 +95,19 @@ namespace Vim25Api
     public class CustomizationDhcpIpGenerator : CustomizationIpGenerator { }
     public class CustomizationIPSettings { public CustomizationIpGenerator ip; public string subnetMask; public string[] gateway; public string dnsDomain; }
     public class CustomizationAdapterMapping { public string macAddress; public CustomizationIPSettings adapter; }
-    public class CustomizationGlobalIPSettings { public string[] dnsSuffixList; public string[] dnsServerList; }
+    public class CustomizationGlobalIPSettings { }
     public class CustomizationSpec
     {
         public CustomizationIdentitySettings identity; public CustomizationGlobalIPSettings globalIPSettings; public CustomizationAdapterMapping[] nicSettingMap;
     }
 
-    public class GuestAuthentication { public bool interactiveSession; }
+    public class GuestAuthentication { }
     public class NamePasswordAuthentication : GuestAuthentication { public string username; public string password; }
 
-    public class DatastoreSummary { public ManagedObjectReference datastore; public string name; public string url; public long capacity; public long freeSpace; public string type; public bool accessible; }
-    public class FileQueryFlags { public bool fileType; public bool fileSize; public bool modification; public bool fileOwner; }
-    public class HostDatastoreBrowserSearchSpec { public FileQueryFlags details; public string[] matchPattern; }
-    public class FileInfo { public string path; public long fileSize; public bool fileSizeSpecified; public DateTime? modification; }
+    public class DatastoreSummary { public ManagedObjectReference datastore; public string name; public long freeSpace; public string type; }
+    public class FileQueryFlags { public bool fileType; public bool fileSize; public bool modification; }
+    public class HostDatastoreBrowserSearchSpec { public FileQueryFlags details; }
+    public class FileInfo { public string path; public long fileSize; public DateTime? modification; }
     public class FolderFileInfo : FileInfo { }
     public class HostDatastoreBrowserSearchResults { public ManagedObjectReference datastore; public string folderPath; public FileInfo[] file; }
 }

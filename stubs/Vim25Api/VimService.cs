@@ -110,7 +110,7 @@ namespace Vim25Api
             ds["_path"] = path;
             ds["summary"] = (Func<object>)(() => new DatastoreSummary
             {
-                datastore = ds.Ref, name = ds.Name, url = "ds://" + path + "/", capacity = capacity, type = (string)x.Attribute("type") ?? "VMFS", accessible = true,
+                datastore = ds.Ref, name = ds.Name, type = (string)x.Attribute("type") ?? "VMFS",
                 freeSpace = capacity - new DirectoryInfo(path).EnumerateFiles("*", SearchOption.AllDirectories).Sum(f => f.Length)
             });
             var browser = Add("HostDatastoreBrowser", null);
@@ -147,7 +147,6 @@ namespace Vim25Api
 
         public ServiceContent RetrieveServiceContent(ManagedObjectReference serviceInstance) => Run(() => new ServiceContent
         {
-            about = new AboutInfo { name = "VMware vCenter Server", version = (string)_settings.Attribute("version"), apiVersion = (string)_settings.Attribute("version"), fullName = "VMware vCenter Server " + _settings.Attribute("version") + " (stand-in)" },
             rootFolder = (ManagedObjectReference)_objects["ServiceInstance"]["_root"],
             propertyCollector = new ManagedObjectReference { type = "PropertyCollector", Value = "propertyCollector" },
             viewManager = new ManagedObjectReference { type = "ViewManager", Value = "ViewManager" },
@@ -273,7 +272,6 @@ namespace Vim25Api
                 version = (++_version).ToString(),
                 filterSet = _filters.Select(f => new PropertyFilterUpdate
                 {
-                    filter = new ManagedObjectReference { type = "PropertyFilter", Value = f.Key },
                     objectSet = f.Value.objectSet.Select(o =>
                     {
                         Mo mo;
@@ -295,13 +293,12 @@ namespace Vim25Api
 
         #region Tasks
 
-        ManagedObjectReference Task(string name, ManagedObjectReference entity, Func<object> work) => Run(() =>
+        ManagedObjectReference Task(ManagedObjectReference entity, Func<object> work) => Run(() =>
         {
             var task = Add("Task", null);
-            var info = new TaskInfo { key = task.Ref.Value, task = task.Ref, descriptionId = name, entity = entity, entityName = entity == null ? null : Get(entity).Name, queueTime = DateTime.UtcNow };
+            var info = new TaskInfo { key = task.Ref.Value, entity = entity };
             try { info.result = work(); info.state = TaskInfoState.success; }
             catch (SoapException e) { info.state = TaskInfoState.error; info.error = new LocalizedMethodFault { localizedMessage = e.Message }; }
-            info.completeTime = DateTime.UtcNow;
             task["info"] = info;
             return task.Ref;
         });
@@ -341,7 +338,7 @@ namespace Vim25Api
                 files = new VirtualMachineFileInfo { vmPathName = vmFolder + "/" + spec.name + ".vmx" }, hardware = new VirtualHardware { device = new VirtualDevice[0] }
             };
             vm["runtime"] = new VirtualMachineRuntimeInfo { powerState = VirtualMachinePowerState.poweredOff };
-            vm["guest"] = new GuestInfo { toolsRunningStatus = "guestToolsNotRunning", guestState = "notRunning", net = new GuestNicInfo[0] };
+            vm["guest"] = new GuestInfo { toolsRunningStatus = "guestToolsNotRunning", net = new GuestNicInfo[0] };
             vm["resourcePool"] = pool.Ref;
             vm["_hostName"] = spec.name;
             vm["summary"] = (Func<object>)(() => new VirtualMachineSummary { quickStats = QuickStats(vm) });
@@ -413,9 +410,9 @@ namespace Vim25Api
         }
 
         public ManagedObjectReference CreateVM_Task(ManagedObjectReference folder, VirtualMachineConfigSpec config, ManagedObjectReference pool, ManagedObjectReference host) =>
-            Task("Folder.createVm", folder, () => CreateVm(Get(folder, "Folder"), config, Get(pool, "ResourcePool")).Ref);
+            Task(folder, () => CreateVm(Get(folder, "Folder"), config, Get(pool, "ResourcePool")).Ref);
 
-        public ManagedObjectReference CloneVM_Task(ManagedObjectReference vm, ManagedObjectReference folder, string name, VirtualMachineCloneSpec spec) => Task("VirtualMachine.clone", vm, () =>
+        public ManagedObjectReference CloneVM_Task(ManagedObjectReference vm, ManagedObjectReference folder, string name, VirtualMachineCloneSpec spec) => Task(vm, () =>
         {
             var source = Vm(vm); var c = Config(source);
             var ds = spec.location?.datastore != null ? Get(spec.location.datastore, "Datastore") : _objects[((VirtualDeviceFileBackingInfo)c.hardware.device.OfType<VirtualDisk>().First().backing).datastore.Value];
@@ -431,13 +428,11 @@ namespace Vim25Api
                 }).ToArray()
             });
             if (spec.config != null) Reconfigure(copy, spec.config);
-            Config(copy).template = spec.template;
             copy["_guestUser"] = source["_guestUser"]; copy["_guestPassword"] = source["_guestPassword"];
-            if (spec.powerOn) PowerOn(copy);
             return copy.Ref;
         });
 
-        public ManagedObjectReference Destroy_Task(ManagedObjectReference obj) => Task("VirtualMachine.destroy", obj, () =>
+        public ManagedObjectReference Destroy_Task(ManagedObjectReference obj) => Task(obj, () =>
         {
             var vm = Vm(obj);
             Need(vm, VirtualMachinePowerState.poweredOff);
@@ -463,36 +458,36 @@ namespace Vim25Api
             Runtime(vm).powerState = VirtualMachinePowerState.poweredOn;
             var nics = Config(vm).hardware.device.OfType<VirtualEthernetCard>().ToList();
             var ips = (Dictionary<string, string[]>)vm["_ips"] ?? new Dictionary<string, string[]>();
-            guest.net = nics.Select(n => new GuestNicInfo { macAddress = n.macAddress, network = (n.backing as VirtualEthernetCardNetworkBackingInfo)?.deviceName, connected = true, ipAddress = ips.ContainsKey(n.macAddress) ? ips[n.macAddress] : new string[0] }).ToArray();
+            guest.net = nics.Select(n => new GuestNicInfo { macAddress = n.macAddress, ipAddress = ips.ContainsKey(n.macAddress) ? ips[n.macAddress] : new string[0] }).ToArray();
             guest.ipAddress = guest.net.SelectMany(n => n.ipAddress).FirstOrDefault();
             guest.hostName = (string)vm["_hostName"];
-            guest.toolsRunningStatus = "guestToolsRunning"; guest.guestState = "running";
+            guest.toolsRunningStatus = "guestToolsRunning";
         }
 
         static void Stop(Mo vm, VirtualMachinePowerState state)
         {
             Runtime(vm).powerState = state;
             if (state == VirtualMachinePowerState.poweredOff) Runtime(vm).bootTime = null;
-            vm["guest"] = new GuestInfo { toolsRunningStatus = "guestToolsNotRunning", guestState = "notRunning", hostName = ((GuestInfo)vm["guest"]).hostName, net = new GuestNicInfo[0] };
+            vm["guest"] = new GuestInfo { toolsRunningStatus = "guestToolsNotRunning", hostName = ((GuestInfo)vm["guest"]).hostName, net = new GuestNicInfo[0] };
         }
 
-        public ManagedObjectReference PowerOnVM_Task(ManagedObjectReference vm, ManagedObjectReference host) => Task("VirtualMachine.powerOn", vm, () => { PowerOn(Vm(vm)); return null; });
+        public ManagedObjectReference PowerOnVM_Task(ManagedObjectReference vm, ManagedObjectReference host) => Task(vm, () => { PowerOn(Vm(vm)); return null; });
 
-        public ManagedObjectReference PowerOffVM_Task(ManagedObjectReference vm) => Task("VirtualMachine.powerOff", vm, () =>
+        public ManagedObjectReference PowerOffVM_Task(ManagedObjectReference vm) => Task(vm, () =>
         {
             Need(Vm(vm), VirtualMachinePowerState.poweredOn, VirtualMachinePowerState.suspended);
             Stop(Vm(vm), VirtualMachinePowerState.poweredOff);
             return null;
         });
 
-        public ManagedObjectReference SuspendVM_Task(ManagedObjectReference vm) => Task("VirtualMachine.suspend", vm, () =>
+        public ManagedObjectReference SuspendVM_Task(ManagedObjectReference vm) => Task(vm, () =>
         {
             Need(Vm(vm), VirtualMachinePowerState.poweredOn);
             Stop(Vm(vm), VirtualMachinePowerState.suspended);
             return null;
         });
 
-        public ManagedObjectReference ResetVM_Task(ManagedObjectReference vm) => Task("VirtualMachine.reset", vm, () =>
+        public ManagedObjectReference ResetVM_Task(ManagedObjectReference vm) => Task(vm, () =>
         {
             Need(Vm(vm), VirtualMachinePowerState.poweredOn);
             Stop(Vm(vm), VirtualMachinePowerState.poweredOff);
@@ -509,7 +504,7 @@ namespace Vim25Api
 
         public void RebootGuest(ManagedObjectReference vm) => Run(() => { NeedTools(Vm(vm)); Stop(Vm(vm), VirtualMachinePowerState.poweredOff); PowerOn(Vm(vm)); });
 
-        public ManagedObjectReference ReconfigVM_Task(ManagedObjectReference vm, VirtualMachineConfigSpec spec) => Task("VirtualMachine.reconfigure", vm, () => { Reconfigure(Vm(vm), spec); return null; });
+        public ManagedObjectReference ReconfigVM_Task(ManagedObjectReference vm, VirtualMachineConfigSpec spec) => Task(vm, () => { Reconfigure(Vm(vm), spec); return null; });
 
         #endregion
 
@@ -535,7 +530,7 @@ namespace Vim25Api
         static IEnumerable<VirtualMachineSnapshotTree> Flatten(IEnumerable<VirtualMachineSnapshotTree> trees) =>
             (trees ?? new VirtualMachineSnapshotTree[0]).SelectMany(t => new[] { t }.Concat(Flatten(t.childSnapshotList)));
 
-        public ManagedObjectReference CreateSnapshot_Task(ManagedObjectReference vm, string name, string description, bool memory, bool quiesce) => Task("VirtualMachine.createSnapshot", vm, () =>
+        public ManagedObjectReference CreateSnapshot_Task(ManagedObjectReference vm, string name, string description, bool memory, bool quiesce) => Task(vm, () =>
         {
             var mo = Vm(vm);
             var info = (VirtualMachineSnapshotInfo)mo["snapshot"] ?? new VirtualMachineSnapshotInfo { rootSnapshotList = new VirtualMachineSnapshotTree[0] };
@@ -543,7 +538,7 @@ namespace Vim25Api
             snapshot["vm"] = vm; snapshot["config"] = Copy(Config(mo));
             snapshot["_power"] = memory ? Runtime(mo).powerState : VirtualMachinePowerState.poweredOff;
             foreach (var key in GuestDisk) snapshot[key] = mo[key];
-            var tree = new VirtualMachineSnapshotTree { snapshot = snapshot.Ref, vm = vm, name = name, description = description, id = _nextId, createTime = DateTime.UtcNow, childSnapshotList = new VirtualMachineSnapshotTree[0] };
+            var tree = new VirtualMachineSnapshotTree { snapshot = snapshot.Ref, name = name, createTime = DateTime.UtcNow, childSnapshotList = new VirtualMachineSnapshotTree[0] };
             var parent = Flatten(info.rootSnapshotList).FirstOrDefault(t => t.snapshot.Value == info.currentSnapshot?.Value);
             if (parent == null) info.rootSnapshotList = info.rootSnapshotList.Concat(new[] { tree }).ToArray();
             else parent.childSnapshotList = parent.childSnapshotList.Concat(new[] { tree }).ToArray();
@@ -552,7 +547,7 @@ namespace Vim25Api
             return snapshot.Ref;
         });
 
-        public ManagedObjectReference RevertToSnapshot_Task(ManagedObjectReference snapshot, ManagedObjectReference host, bool suppressPowerOn, bool suppressPowerOnSpecified) => Task("VirtualMachineSnapshot.revert", snapshot, () =>
+        public ManagedObjectReference RevertToSnapshot_Task(ManagedObjectReference snapshot, ManagedObjectReference host, bool suppressPowerOn, bool suppressPowerOnSpecified) => Task(snapshot, () =>
         {
             var snap = Get(snapshot, "VirtualMachineSnapshot");
             var vm = Vm((ManagedObjectReference)snap["vm"]);
@@ -565,7 +560,7 @@ namespace Vim25Api
             return null;
         });
 
-        public ManagedObjectReference RemoveSnapshot_Task(ManagedObjectReference snapshot, bool removeChildren, bool consolidate, bool consolidateSpecified) => Task("VirtualMachineSnapshot.remove", snapshot, () =>
+        public ManagedObjectReference RemoveSnapshot_Task(ManagedObjectReference snapshot, bool removeChildren, bool consolidate, bool consolidateSpecified) => Task(snapshot, () =>
         {
             var snap = Get(snapshot, "VirtualMachineSnapshot");
             var vm = Vm((ManagedObjectReference)snap["vm"]);
@@ -588,7 +583,7 @@ namespace Vim25Api
 
         #region Guest customization and guest authentication
 
-        public ManagedObjectReference CustomizeVM_Task(ManagedObjectReference vm, CustomizationSpec spec) => Task("VirtualMachine.customize", vm, () =>
+        public ManagedObjectReference CustomizeVM_Task(ManagedObjectReference vm, CustomizationSpec spec) => Task(vm, () =>
         {
             var mo = Vm(vm);
             Need(mo, VirtualMachinePowerState.poweredOff);
@@ -628,10 +623,10 @@ namespace Vim25Api
         #region Datastores and files
 
         public ManagedObjectReference SearchDatastore_Task(ManagedObjectReference browser, string datastorePath, HostDatastoreBrowserSearchSpec searchSpec) =>
-            Task("HostDatastoreBrowser.search", browser, () => Search(browser, datastorePath, false)[0]);
+            Task(browser, () => Search(browser, datastorePath, false)[0]);
 
         public ManagedObjectReference SearchDatastoreSubFolders_Task(ManagedObjectReference browser, string datastorePath, HostDatastoreBrowserSearchSpec searchSpec) =>
-            Task("HostDatastoreBrowser.searchSubFolders", browser, () => Search(browser, datastorePath, true));
+            Task(browser, () => Search(browser, datastorePath, true));
 
         static HostDatastoreBrowserSearchResults[] Search(ManagedObjectReference browser, string datastorePath, bool recurse)
         {
@@ -647,12 +642,12 @@ namespace Vim25Api
                 datastore = ds.Ref,
                 folderPath = ("[" + ds.Name + "] " + f.Substring(root.Length).TrimStart('/')).TrimEnd() + (f == root ? "" : "/"),
                 file = Directory.GetDirectories(f).Select(d => (FileInfo)new FolderFileInfo { path = Path.GetFileName(d), modification = Directory.GetLastWriteTimeUtc(d) })
-                    .Concat(Directory.GetFiles(f).Select(p => new FileInfo { path = Path.GetFileName(p), fileSize = new System.IO.FileInfo(p).Length, fileSizeSpecified = true, modification = File.GetLastWriteTimeUtc(p) })).ToArray()
+                    .Concat(Directory.GetFiles(f).Select(p => new FileInfo { path = Path.GetFileName(p), fileSize = new System.IO.FileInfo(p).Length, modification = File.GetLastWriteTimeUtc(p) })).ToArray()
             }).ToArray();
         }
 
         public ManagedObjectReference CopyDatastoreFile_Task(ManagedObjectReference fileManager, string sourceName, ManagedObjectReference sourceDatacenter, string destinationName, ManagedObjectReference destinationDatacenter, bool force, bool forceSpecified) =>
-            Task("FileManager.copyFile", null, () =>
+            Task(null, () =>
             {
                 var source = LocalPath(sourceName); var target = LocalPath(destinationName);
                 if (!File.Exists(source)) throw Fault("FileNotFound", "File " + sourceName + " was not found");

@@ -7,7 +7,7 @@ using BRARENEX.Common.Provisioning.Dtos.IO.VirtualizationIO;
 namespace BRARENEX.Worker.Virtualization.Interface
 {
     /// <summary>
-    /// Every member is abstract, so each back end must override all of them. Adding a member here
+    /// Every member but UploadTemplate is abstract, so each back end must override them. Adding a member here
     /// breaks every derived class until each one implements it.
     /// </summary>
     public abstract class VirtualizationBase
