@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using BRARENEX.Common.Provisioning.Dtos.IO;
 using BRARENEX.Common.Provisioning.Dtos.VirtualizationServer;
@@ -182,6 +182,20 @@ namespace BRARENEX.Tests
             Assert.False(backend.ChangePassword(vm).IsSuccess);
             vm.GuestOSInfo.OldAuthUserPass = "New-Pass2";
             Assert.True(backend.ChangePassword(vm).IsSuccess);
+        }
+
+        [Fact]
+        public void UploadTemplateCopiesTheFileToTheDatastoreFolder()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "upload-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "os.iso"), "iso");
+            var input = new UploadOsTemplatePDto { Type = "vmware", SourcePath = Path.Combine(dir, "os.iso"), TargetPath = Path.Combine(dir, "datastore1", "iso", "os.iso") };
+            Assert.True(Backend().UploadTemplate(input).IsSuccess);
+            Assert.Equal("iso", File.ReadAllText(input.TargetPath));
+            input.SourcePath = Path.Combine(dir, "missing.iso");
+            Assert.Equal("NotFound", Backend().UploadTemplate(input).ErrorCode);
+            Directory.Delete(dir, true);
         }
 
         [Fact]
