@@ -15,7 +15,10 @@ namespace BRARENEX.Common.Logging
             ActiveDirectory,
             IO,
             ServerInfo,
-            WebStats
+            WebStats,
+            CloudVirtualization,
+            MailServer,
+            FtpServer
         }
 
         private static readonly HcLoggerManager m_Instance = new HcLoggerManager();

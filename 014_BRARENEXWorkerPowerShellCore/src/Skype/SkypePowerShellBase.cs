@@ -1,27 +1,153 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
+using SessionHost;
 using BRARENEX.Common.Constants;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
 using BRARENEX.Common.Provisioning.Dtos;
 using BRARENEX.Common.Provisioning.Dtos.Skype;
-using BRARENEX.Worker.ActiveDirectory.Implementation;
 
 namespace BRARENEX.Worker.PowerShellCore.Skype
 {
     /// <summary>
     /// Base for the server-version classes. Every public operation is virtual, and each override
-    /// takes over its operation completely. A member left alone keeps the fixed result shown here
-    /// and runs no PowerShell command.
+    /// takes over its operation completely. Each runs the Skype Server cmdlets its name implies
+    /// (Cs* nouns) in the session, and a failure answers ErrorCode "Failed" with the server's message.
     /// </summary>
     public class SkypePowerShellBase : HCPowerShellBase
     {
         /// <summary>
-        /// Settable from outside. Nothing in this class reads it.
+        /// Settable from outside: the application service (pool) that holds response groups and
+        /// workflows where the settings name none.
         /// </summary>
         public string ApplicationServiceName { get; set; }
+
+        private StatusPDto Execute(Command command)
+        {
+            return Answer(() =>
+            {
+                RunCommand(command);
+                return new StatusPDto();
+            });
+        }
+
+        /// <summary>The body's answer, or a T with the innermost message of its failure.</summary>
+        private static T Answer<T>(Func<T> body) where T : StatusPDto, new()
+        {
+            try
+            {
+                return body();
+            }
+            catch (Exception e)
+            {
+                while (e.InnerException != null)
+                    e = e.InnerException;
+                return new T { ErrorCode = "Failed", ErrorDesc = e.Message };
+            }
+        }
+
+        /// <summary>The command with the parameter, left out when the value is null.</summary>
+        private static Command With(Command command, string name, object value)
+        {
+            if (value != null)
+                command.Parameters.Add(name, value);
+            return command;
+        }
+
+        /// <summary>The command with a parameter per value (or list of strings) the PDto itself declares, but the skipped.</summary>
+        private static Command WithProperties(Command command, object pdto, params string[] skip)
+        {
+            foreach (PropertyInfo property in pdto.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            {
+                object value = property.CanRead && !skip.Contains(property.Name) ? property.GetValue(pdto) : null;
+                if (value is string || value is ValueType)
+                    command.Parameters.Add(property.Name, value);
+                else if (value is IList<string> list)
+                    command.Parameters.Add(property.Name, list.ToArray());
+            }
+            return command;
+        }
+
+        /// <summary>The objects the command answers, each read into a T by property name; identityProperty takes the Identity.</summary>
+        private List<T> Query<T>(Command command, string identityProperty) where T : new()
+        {
+            List<T> found = new List<T>();
+            foreach (PSObject result in RunCommand(command))
+            {
+                T pdto = new T();
+                foreach (PropertyInfo property in typeof(T).GetProperties().Where(p => p.CanWrite && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0))
+                {
+                    object value = (result.Properties[property.Name] ?? (property.Name == identityProperty ? result.Properties["Identity"] : null))?.Value;
+                    if (value is PSObject wrapped)
+                        value = wrapped.BaseObject;
+                    if (value == null)
+                        continue;
+                    if (property.PropertyType == typeof(string))
+                        property.SetValue(pdto, value.ToString());
+                    else if (typeof(IEnumerable<string>).IsAssignableFrom(property.PropertyType))
+                        property.SetValue(pdto, Strings(value).ToList());
+                    else if (property.PropertyType.IsPrimitive)
+                        property.SetValue(pdto, Convert.ChangeType(value, property.PropertyType));
+                }
+                found.Add(pdto);
+            }
+            return found;
+        }
+
+        /// <summary>A property of the one object the command answers, as text.</summary>
+        private string ReadOne(Command command, string property)
+        {
+            return RunCommand(command).First().Properties[property]?.Value?.ToString();
+        }
+
+        private static IEnumerable<string> Strings(object value)
+        {
+            if (value is PSObject wrapped)
+                value = wrapped.BaseObject;
+            return value == null ? Enumerable.Empty<string>() : value is string text ? new[] { text } : ((IEnumerable)value).Cast<object>().Select(item => item.ToString());
+        }
+
+        /// <summary>Grants each named policy (Grant-Cs* cmdlet, policy name) to the user; empty names are left as they are.</summary>
+        private StatusPDto GrantPolicies(string userName, Dictionary<string, string> policies)
+        {
+            foreach (KeyValuePair<string, string> policy in policies.Where(p => !string.IsNullOrEmpty(p.Value)))
+            {
+                StatusPDto status = Execute(With(GetCommand(policy.Key, userName), "PolicyName", policy.Value));
+                if (!status.IsSuccess)
+                    return status;
+            }
+            return new StatusPDto();
+        }
+
+        /// <summary>The enabled users whose SIP address is in the domain.</summary>
+        private List<SkypeUserAdvancedSettingsPDto> DomainUsers(SkypeSipDomainPDto domain)
+        {
+            return Query<SkypeUserAdvancedSettingsPDto>(GetCommand("Get-CsUser"), "UserName")
+                .Where(user => user.SipAddress != null && user.SipAddress.EndsWith("@" + domain.DomainName, StringComparison.OrdinalIgnoreCase)).ToList();
+        }
+
+        private List<SkypeFederatedDomainPDto> FederatedDomains(Command command, string domainType)
+        {
+            List<SkypeFederatedDomainPDto> domains = Query<SkypeFederatedDomainPDto>(command, "DomainName");
+            domains.ForEach(domain => domain.DomainType = domainType);
+            return domains;
+        }
+
+        /// <summary>The response group service that holds the settings' groups, queues and workflows.</summary>
+        private string RgsService(SkypeServerSettingsPDto settings)
+        {
+            return "service:" + (settings.ApplicationServiceName ?? ApplicationServiceName);
+        }
+
+        private static string[] Members(string member, IList<string> members)
+        {
+            return (members ?? new List<string>()).Concat(string.IsNullOrEmpty(member) ? new string[0] : new[] { member }).ToArray();
+        }
 
         /// <summary>
         /// Private, so subclasses cannot call it. It always returns null, whatever string it is
@@ -37,9 +163,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto CheckConnectivity()
         {
-            // Callers get null, not a StatusPDto, unless a subclass overrides this. They must
-            // check for null before reading the status.
-            return null;
+            return Execute(GetCommand("Get-CsPool"));
         }
 
         /// <summary>
@@ -49,8 +173,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Site name.</returns>
         public virtual SkypeRegistrarPoolSitePDto GetRegistrarPoolSite(string poolName)
         {
-            // Returns null for any pool name, including null or empty.
-            return null;
+            return Answer(() => new SkypeRegistrarPoolSitePDto { SiteIdentity = ReadOne(GetCommand("Get-CsPool", poolName), "Site"), SiteDisplayName = ReadOne(GetCommand("Get-CsSite", ReadOne(GetCommand("Get-CsPool", poolName), "Site")), "DisplayName") });
         }
 
         /// <summary>
@@ -59,9 +182,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeRegistrarPoolListPDto.</returns>
         public virtual SkypeRegistrarPoolListPDto GetRegistrarPools()
         {
-            // Returns an empty list object rather than null, so callers can enumerate it without a
-            // null check.
-            return new SkypeRegistrarPoolListPDto();
+            return Answer(() => new SkypeRegistrarPoolListPDto { Pools = Query<SkypeRegistrarPoolPDto>(With(GetCommand("Get-CsService"), "Registrar", true), "PoolName") });
         }
 
         /// <summary>
@@ -70,8 +191,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeApplicationServiceListPDto.</returns>
         public virtual SkypeApplicationServiceListPDto GetApplicationServices()
         {
-            // Returns an empty list object, never null, in this class.
-            return new SkypeApplicationServiceListPDto();
+            return Answer(() => new SkypeApplicationServiceListPDto { ApplicationServices = Query<SkypeApplicationServicePDto>(With(GetCommand("Get-CsService"), "ApplicationServer", true), "ApplicationServiceName") });
         }
 
         /// <summary>
@@ -81,9 +201,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateAddressBook(string serverFqdn = "")
         {
-            // The default empty string lets callers omit the server. This class never reads the
-            // value, so an empty and a given FQDN behave the same here.
-            return null;
+            return Execute(With(GetCommand("Update-CsAddressBook"), "Fqdn", string.IsNullOrEmpty(serverFqdn) ? null : serverFqdn));
         }
 
         /// <summary>
@@ -93,9 +211,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AddSipDomain(SkypeSipDomainPDto domain)
         {
-            // Null result unless overridden. A caller that treats null as failure sees every add
-            // fail in this class.
-            return null;
+            return Execute(GetCommand("New-CsSipDomain", domain.DomainName));
         }
 
         /// <summary>
@@ -105,7 +221,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto DeleteSipDomain(SkypeSipDomainPDto domain)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsSipDomain", domain.DomainName));
         }
 
         /// <summary>
@@ -115,8 +231,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto CheckSipDomainExists(SkypeSipDomainPDto domain)
         {
-            // Null here, so a null check cannot tell "domain missing" apart from "not overridden".
-            return null;
+            return Execute(GetCommand("Get-CsSipDomain", domain.DomainName));
         }
         /// <summary>
         /// Adds the user to Skype Server.
@@ -125,7 +240,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AddUser(SkypeUserPDto user)
         {
-            return null;
+            return Execute(With(With(With(GetCommand("Enable-CsUser", user.UserName), "RegistrarPool", user.UserRegistrarPool), "SipAddress", user.SipAddress), "SipAddressType", user.SipAddressType));
         }
 
         /// <summary>
@@ -135,7 +250,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto DeleteUser(SkypeUserPDto user)
         {
-            return null;
+            return Execute(GetCommand("Disable-CsUser", user.UserName));
         }
 
         /// <summary>
@@ -145,9 +260,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserTelephonySettings(SkypeUserTelephonySettingsPDto user)
         {
-            // Overload chosen by argument type. A SkypeUserAdvancedSettingsPDto argument binds to
-            // the other overload, so overriding one leaves the other returning null.
-            return null;
+            return Execute(With(With(With(With(With(GetCommand("Set-CsUser", user.UserName), "AudioVideoDisabled", user.AudioVideoDisabled), "RemoteCallControlTelephonyEnabled", user.RemoteCallControlTelephonyEnabled), "EnterpriseVoiceEnabled", user.EnterpriseVoiceEnabled), "LineURI", user.LineURI), "LineServerURI", user.LineServerURI));
         }
 
         /// <summary>
@@ -157,9 +270,14 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserPolicySettings(SkypeUserPolicySettingsPDto user)
         {
-            // Overload chosen by argument type. The SkypeUserAdvancedSettingsPDto overload is
-            // separate and must be overridden on its own.
-            return null;
+            return GrantPolicies(user.UserName, new Dictionary<string, string>
+            {
+                { "Grant-CsVoicePolicy", user.VoicePolicy }, { "Grant-CsDialPlan", user.DialPlan }, { "Grant-CsConferencingPolicy", user.ConferencingPolicy },
+                { "Grant-CsClientVersionPolicy", user.ClientVersionPolicy }, { "Grant-CsPinPolicy", user.PinPolicy },
+                { "Grant-CsExternalAccessPolicy", user.ExternalAccessPolicy }, { "Grant-CsArchivingPolicy", user.ArchivingPolicy },
+                { "Grant-CsLocationPolicy", user.LocationPolicy }, { "Grant-CsClientPolicy", user.ClientPolicy },
+                { "Grant-CsPersistentChatPolicy", user.PersistentChatPolicy }, { "Grant-CsMobilityPolicy", user.MobilityPolicy }
+            });
         }
 
 
@@ -170,9 +288,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserTelephonySettings(SkypeUserAdvancedSettingsPDto user)
         {
-            // Same name as the telephony overload that takes SkypeUserTelephonySettingsPDto. The
-            // compiler picks between them by the static type of the argument.
-            return null;
+            return Execute(With(With(With(With(With(GetCommand("Set-CsUser", user.UserName), "AudioVideoDisabled", user.AudioVideoDisabled), "RemoteCallControlTelephonyEnabled", user.RemoteCallControlTelephonyEnabled), "EnterpriseVoiceEnabled", user.EnterpriseVoiceEnabled), "LineURI", user.LineURI), "LineServerURI", user.LineServerURI));
         }
 
         /// <summary>
@@ -182,9 +298,14 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserPolicySettings(SkypeUserAdvancedSettingsPDto user)
         {
-            // Separate overload from the one taking SkypeUserPolicySettingsPDto. Each returns null
-            // independently.
-            return null;
+            return GrantPolicies(user.UserName, new Dictionary<string, string>
+            {
+                { "Grant-CsVoicePolicy", user.VoicePolicy }, { "Grant-CsDialPlan", user.DialPlan }, { "Grant-CsConferencingPolicy", user.ConferencingPolicy },
+                { "Grant-CsClientVersionPolicy", user.ClientVersionPolicy }, { "Grant-CsPinPolicy", user.PinPolicy },
+                { "Grant-CsExternalAccessPolicy", user.ExternalAccessPolicy }, { "Grant-CsArchivingPolicy", user.ArchivingPolicy },
+                { "Grant-CsLocationPolicy", user.LocationPolicy }, { "Grant-CsClientPolicy", user.ClientPolicy },
+                { "Grant-CsPersistentChatPolicy", user.PersistentChatPolicy }, { "Grant-CsMobilityPolicy", user.MobilityPolicy }
+            });
         }
         /// <summary>
         /// Updates the user status.
@@ -193,7 +314,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserStatus(SkypeUserStatusPDto user)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsUser", user.UserName), "Enabled", !user.IsDisabled));
         }
 
         /// <summary>
@@ -203,7 +324,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto CheckUserExists(SkypeUserPDto user)
         {
-            return null;
+            return Execute(GetCommand("Get-CsUser", user.UserName));
         }
 
         /// <summary>
@@ -213,7 +334,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeUserAdvancedSettingsPDto.</returns>
         public virtual SkypeUserAdvancedSettingsPDto GetUserAdvancedSettings(SkypeUserPDto user)
         {
-            return null;
+            return Answer(() => Query<SkypeUserAdvancedSettingsPDto>(GetCommand("Get-CsUser", user.UserName), "UserName").First());
         }
 
         /// <summary>
@@ -223,9 +344,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeAdvancedUsersListPDto.</returns>
         public virtual SkypeAdvancedUsersListPDto GetSipDomainUsers(SkypeSipDomainPDto domain)
         {
-            // Returns an empty list object, not null, unlike DeleteSipDomainUsers, which returns
-            // null.
-            return new SkypeAdvancedUsersListPDto();
+            return Answer(() => new SkypeAdvancedUsersListPDto { Users = DomainUsers(domain) });
         }
 
         /// <summary>
@@ -235,9 +354,16 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeUsersListPDto.</returns>
         public virtual SkypeUsersListPDto DeleteSipDomainUsers(SkypeSipDomainPDto domain)
         {
-            // Returns null, while GetSipDomainUsers returns an empty list object. Callers must
-            // handle both conventions.
-            return null;
+            return Answer(() =>
+            {
+                SkypeUsersListPDto deleted = new SkypeUsersListPDto { Users = new List<SkypeUserPDto>() };
+                foreach (SkypeUserAdvancedSettingsPDto user in DomainUsers(domain))
+                {
+                    RunCommand(GetCommand("Disable-CsUser", user.UserName));
+                    deleted.Users.Add(user);
+                }
+                return deleted;
+            });
         }
 
         /// <summary>
@@ -247,7 +373,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AddSimpleUrl(SkypeSipDomainPDto domain)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsSimpleUrlConfiguration", "Global"), "SimpleUrl", new Hashtable { { "Add", domain.SimpleUrl } }));
         }
 
         /// <summary>
@@ -257,7 +383,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto RemoveSimpleUrl(SkypeSipDomainPDto domain)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsSimpleUrlConfiguration", "Global"), "SimpleUrl", new Hashtable { { "Remove", domain.SimpleUrl } }));
         }
 
         /// <summary>
@@ -267,8 +393,12 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeSipDomainPDto.</returns>
         public virtual SkypeSipDomainPDto GetSimpleUrl(SkypeSipDomainPDto domain)
         {
-            // Returns null, not the domain that was passed in.
-            return null;
+            return Answer(() =>
+            {
+                domain.SimpleUrl = Strings(RunCommand(GetCommand("Get-CsSimpleUrlConfiguration", "Global")).First().Properties["SimpleUrl"]?.Value)
+                    .FirstOrDefault(url => url.IndexOf(domain.DomainName, StringComparison.OrdinalIgnoreCase) >= 0);
+                return domain;
+            });
         }
 
         #region Policies
@@ -278,9 +408,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetConferencingPolicies()
         {
-            // These List-returning policy getters give null, not an empty list. A foreach over the
-            // result throws NullReferenceException unless a subclass overrides it.
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsConferencingPolicy"), "Name");
         }
 
         /// <summary>
@@ -289,7 +417,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetClientVersionPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsClientVersionPolicy"), "Name");
         }
 
         /// <summary>
@@ -298,7 +426,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetPinPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsPinPolicy"), "Name");
         }
 
         /// <summary>
@@ -307,7 +435,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetExternalAccessPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsExternalAccessPolicy"), "Name");
         }
 
         /// <summary>
@@ -316,7 +444,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetArchivingPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsArchivingPolicy"), "Name");
         }
 
 
@@ -326,7 +454,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetLocationPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsLocationPolicy"), "Name");
         }
 
         /// <summary>
@@ -335,7 +463,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetMobilityPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsMobilityPolicy"), "Name");
         }
 
         /// <summary>
@@ -344,7 +472,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetPersistentChatPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsPersistentChatPolicy"), "Name");
         }
 
         /// <summary>
@@ -353,7 +481,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetClientPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsClientPolicy"), "Name");
         }
 
         /// <summary>
@@ -362,7 +490,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetVoicePolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsVoicePolicy"), "Name");
         }
 
         /// <summary>
@@ -371,7 +499,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>List&lt;SkypeUserPolicyPDto&gt;.</returns>
         public virtual List<SkypeUserPolicyPDto> GetDialPlanPolicies()
         {
-            return null;
+            return Query<SkypeUserPolicyPDto>(GetCommand("Get-CsDialPlan"), "Name");
         }
 
         /// <summary>
@@ -382,9 +510,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignVoicePolicyToUser(string userName, string policyName)
         {
-            // The user and policy names are not checked here. Null or empty values yield the same
-            // null result.
-            return null;
+            return Execute(With(GetCommand("Grant-CsVoicePolicy", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -395,7 +521,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignDialPlanPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsDialPlan", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -406,7 +532,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignConferencingPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsConferencingPolicy", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -417,7 +543,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignClientVersionPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsClientVersionPolicy", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -428,7 +554,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignExternalAccessPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsExternalAccessPolicy", userName), "PolicyName", policyName));
         }
 
 
@@ -440,7 +566,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignArchivingPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsArchivingPolicy", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -451,7 +577,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignLocationPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsLocationPolicy", userName), "PolicyName", policyName));
         }
 
 
@@ -463,7 +589,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignClientPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsClientPolicy", userName), "PolicyName", policyName));
         }
 
 
@@ -475,7 +601,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignPinPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsPinPolicy", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -486,7 +612,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignPersistentChatPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsPersistentChatPolicy", userName), "PolicyName", policyName));
         }
 
         /// <summary>
@@ -497,7 +623,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto AssignMobilityPolicyToUser(string userName, string policyName)
         {
-            return null;
+            return Execute(With(GetCommand("Grant-CsMobilityPolicy", userName), "PolicyName", policyName));
         }
 
 
@@ -507,9 +633,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>DialPlanPolicyListPDto.</returns>
         public virtual DialPlanPolicyListPDto GetAllDialPlanPolicies()
         {
-            // The GetAll* policy methods return empty list objects, while the matching
-            // List<SkypeUserPolicyPDto> getters above return null.
-            return new DialPlanPolicyListPDto();
+            return Answer(() => new DialPlanPolicyListPDto { DialPlanPolicy = Query<DialPlanPolicyPDto>(GetCommand("Get-CsDialPlan"), "Name") });
         }
 
         /// <summary>
@@ -518,9 +642,11 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddDialPlanPolicy(DialPlanPolicyPDto inpuPDto)
         {
-            // Returns a new StatusPDto, not null. Its field values come from that type's defaults,
-            // so success cannot be assumed from a non-null result.
-            return new StatusPDto();
+            StatusPDto status = Execute(WithProperties(GetCommand("New-CsDialPlan", inpuPDto.Name), inpuPDto, "Name"));
+            foreach (NormalizationRulesPDto rule in inpuPDto.NormalizationRules ?? new List<NormalizationRulesPDto>())
+                if (status.IsSuccess)
+                    status = Execute(WithProperties(GetCommand("New-CsVoiceNormalizationRule", inpuPDto.Name + "/" + rule.Name), rule, "Name"));
+            return status;
         }
 
         /// <summary>
@@ -529,9 +655,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateDialPlanPolicy(DialPlanPolicyPDto inpuPDto)
         {
-            // Returns a new StatusPDto, like AddDialPlanPolicy, while the Remove counterpart
-            // returns null.
-            return new StatusPDto();
+            return Execute(WithProperties(GetCommand("Set-CsDialPlan", inpuPDto.Name), inpuPDto, "Name"));
         }
 
         /// <summary>
@@ -540,9 +664,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveDialPlanPolicy(string name)
         {
-            // Returns null, unlike the Add and Update dial plan methods, which return new
-            // StatusPDto instances.
-            return null;
+            return Execute(GetCommand("Remove-CsDialPlan", name));
         }
 
         /// <summary>
@@ -551,8 +673,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>NormalizationRulesListPDto.</returns>
         public virtual NormalizationRulesListPDto GetDialPlanPolicyNormalizationRules(string dialplanName)
         {
-            // Returns an empty list object for any dial plan name, including null.
-            return new NormalizationRulesListPDto();
+            return Answer(() => new NormalizationRulesListPDto { NormalizationRules = Query<NormalizationRulesPDto>(With(GetCommand("Get-CsVoiceNormalizationRule"), "Parent", dialplanName), null) });
         }
 
         /// <summary>
@@ -561,7 +682,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateDialPlanNormalizationRule(NormalizationRulesPDto inpuPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsVoiceNormalizationRule", inpuPDto.Parent + "/" + inpuPDto.Name), inpuPDto, "Name", "Parent"));
         }
 
         /// <summary>
@@ -570,7 +691,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>MobilityPolicyListPDto.</returns>
         public virtual MobilityPolicyListPDto GetAllMobilityPolicies()
         {
-            return new MobilityPolicyListPDto();
+            return Answer(() => new MobilityPolicyListPDto { MobilityPolicy = Query<MobilityPolicyPDto>(GetCommand("Get-CsMobilityPolicy"), "Name") });
         }
 
         /// <summary>
@@ -579,9 +700,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddMobilityPolicy(MobilityPolicyPDto inpuPDto)
         {
-            // Unlike the dial plan Add and Update, the mobility Add, Update and Remove all return
-            // null here.
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsMobilityPolicy", inpuPDto.Name), inpuPDto, "Name"));
         }
 
         /// <summary>
@@ -590,7 +709,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateMobilityPolicy(MobilityPolicyPDto inpuPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsMobilityPolicy", inpuPDto.Name), inpuPDto, "Name"));
         }
 
         /// <summary>
@@ -599,7 +718,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveMobilityPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsMobilityPolicy", name));
         }
 
         /// <summary>
@@ -608,7 +727,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>ConferencingPolicyListPDto.</returns>
         public virtual ConferencingPolicyListPDto GetAllConferencingPolicies()
         {
-            return new ConferencingPolicyListPDto();
+            return Answer(() => new ConferencingPolicyListPDto { ConferencingPolicy = Query<ConferencingPolicyPDto>(GetCommand("Get-CsConferencingPolicy"), "Name") });
         }
 
         /// <summary>
@@ -617,7 +736,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddConferencingPolicy(ConferencingPolicyPDto inpuPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsConferencingPolicy", inpuPDto.Name), inpuPDto, "Name"));
         }
 
         /// <summary>
@@ -626,7 +745,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateConferencingPolicy(ConferencingPolicyPDto inpuPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsConferencingPolicy", inpuPDto.Name), inpuPDto, "Name"));
         }
 
         /// <summary>
@@ -635,7 +754,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveConferencingPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsConferencingPolicy", name));
         }
 
         /// <summary>
@@ -644,7 +763,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>PersistentChatPolicyListPDto.</returns>
         public virtual PersistentChatPolicyListPDto GetAllPersistentChatPolicies()
         {
-            return new PersistentChatPolicyListPDto();
+            return Answer(() => new PersistentChatPolicyListPDto { PersistentChatPolicy = Query<PersistentChatPolicyPDto>(GetCommand("Get-CsPersistentChatPolicy"), "Name") });
         }
 
         /// <summary>
@@ -653,7 +772,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddPersistentChatPolicy(PersistentChatPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsPersistentChatPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
 
@@ -663,7 +782,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdatePersistentChatPolicy(PersistentChatPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsPersistentChatPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -672,7 +791,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemovePersistentChatPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsPersistentChatPolicy", name));
         }
 
         /// <summary>
@@ -681,7 +800,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>ArchivingPolicyListPDto.</returns>
         public virtual ArchivingPolicyListPDto GetAllArchivingPolicies()
         {
-            return new ArchivingPolicyListPDto();
+            return Answer(() => new ArchivingPolicyListPDto { ArchivingPolicy = Query<ArchivingPolicyPDto>(GetCommand("Get-CsArchivingPolicy"), "Name") });
         }
 
         /// <summary>
@@ -690,7 +809,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddArchivingPolicy(ArchivingPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsArchivingPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
 
@@ -700,7 +819,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateArchivingPolicy(ArchivingPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsArchivingPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -709,7 +828,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveArchivingPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsArchivingPolicy", name));
         }
 
 
@@ -719,7 +838,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>PinPolicyListPDto.</returns>
         public virtual PinPolicyListPDto GetAllPinPolicies()
         {
-            return new PinPolicyListPDto();
+            return Answer(() => new PinPolicyListPDto { PinPolicy = Query<PinPolicyPDto>(GetCommand("Get-CsPinPolicy"), "Name") });
         }
 
         /// <summary>
@@ -728,7 +847,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddPinPolicy(PinPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsPinPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
 
@@ -738,7 +857,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdatePinPolicy(PinPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsPinPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -747,7 +866,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemovePinPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsPinPolicy", name));
         }
 
         /// <summary>
@@ -756,9 +875,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>PstnUsageListPDto.</returns>
         public virtual PstnUsageListPDto GetPstnUsage()
         {
-            //Result pdto
-
-            return new PstnUsageListPDto();
+            return Answer(() => new PstnUsageListPDto { PstnUsage = RunCommand(GetCommand("Get-CsPstnUsage")).SelectMany(usage => Strings(usage.Properties["Usage"]?.Value)).ToList() });
         }
 
 
@@ -768,7 +885,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>LocationPolicyListPDto.</returns>
         public virtual LocationPolicyListPDto GetAllLocationPolicies()
         {
-            return new LocationPolicyListPDto();
+            return Answer(() => new LocationPolicyListPDto { LocationPolicy = Query<LocationPolicyPDto>(GetCommand("Get-CsLocationPolicy"), "Name") });
         }
 
         /// <summary>
@@ -777,7 +894,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddLocationPolicy(LocationPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsLocationPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
 
@@ -787,7 +904,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateLocationPolicy(LocationPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsLocationPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -796,7 +913,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveLocationPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsLocationPolicy", name));
         }
 
         /// <summary>
@@ -805,7 +922,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>ExternalAccessPolicyListPDto.</returns>
         public virtual ExternalAccessPolicyListPDto GetAllExternalAccessPolicies()
         {
-            return new ExternalAccessPolicyListPDto();
+            return Answer(() => new ExternalAccessPolicyListPDto { ExternalAccessPolicy = Query<ExternalAccessPolicyPDto>(GetCommand("Get-CsExternalAccessPolicy"), "Name") });
         }
 
         /// <summary>
@@ -814,7 +931,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddExternalAccessPolicy(ExternalAccessPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsExternalAccessPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
 
@@ -824,7 +941,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateExternalAccessPolicy(ExternalAccessPolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsExternalAccessPolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -833,7 +950,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveExternalAccessPolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsExternalAccessPolicy", name));
         }
 
 
@@ -843,7 +960,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>VoicePolicyListPDto.</returns>
         public virtual VoicePolicyListPDto GetAllVoicePolicies()
         {
-            return new VoicePolicyListPDto();
+            return Answer(() => new VoicePolicyListPDto { VoicePolicy = Query<VoicePolicyPDto>(GetCommand("Get-CsVoicePolicy"), "Name") });
         }
 
         /// <summary>
@@ -852,7 +969,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddVoicePolicy(VoicePolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsVoicePolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
 
@@ -862,7 +979,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateVoicePolicy(VoicePolicyPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsVoicePolicy", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -871,7 +988,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveVoicePolicy(string name)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsVoicePolicy", name));
         }
         #endregion
 
@@ -884,7 +1001,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddAllowedFederatedSipDomain(SkypeFederatedDomainPDto domain)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsAllowedDomain", domain.DomainName), domain));
         }
 
         /// <summary>
@@ -894,7 +1011,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddBlockedFederatedSipDomain(SkypeFederatedDomainPDto domain)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsBlockedDomain", domain.DomainName), domain));
         }
 
         /// <summary>
@@ -904,7 +1021,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto DeleteAllowedFederatedSipDomain(SkypeFederatedDomainPDto domain)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsAllowedDomain", domain.DomainName));
         }
 
         /// <summary>
@@ -914,7 +1031,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto DeleteBlockedFederatedSipDomain(SkypeFederatedDomainPDto domain)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsBlockedDomain", domain.DomainName));
         }
 
         /// <summary>
@@ -923,7 +1040,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeFederatedDomainListPDto.</returns>
         public virtual SkypeFederatedDomainListPDto GetAllowedFederatedSipDomains()
         {
-            return new SkypeFederatedDomainListPDto();
+            return Answer(() => new SkypeFederatedDomainListPDto { FederatedDomains = FederatedDomains(GetCommand("Get-CsAllowedDomain"), "Allowed") });
         }
 
         /// <summary>
@@ -933,7 +1050,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeFederatedDomainPDto.</returns>
         public virtual SkypeFederatedDomainPDto GetAllowedFederatedSipDomain(string domainName)
         {
-            return null;
+            return Answer(() => FederatedDomains(GetCommand("Get-CsAllowedDomain", domainName), "Allowed").First());
         }
 
         /// <summary>
@@ -942,7 +1059,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeFederatedDomainListPDto.</returns>
         public virtual SkypeFederatedDomainListPDto GetBlockedFederatedSipDomains()
         {
-            return new SkypeFederatedDomainListPDto();
+            return Answer(() => new SkypeFederatedDomainListPDto { FederatedDomains = FederatedDomains(GetCommand("Get-CsBlockedDomain"), "Blocked") });
         }
 
         /// <summary>
@@ -952,7 +1069,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeFederatedDomainPDto.</returns>
         public virtual SkypeFederatedDomainPDto GetBlockedFederatedSipDomain(string domainName)
         {
-            return null;
+            return Answer(() => FederatedDomains(GetCommand("Get-CsBlockedDomain", domainName), "Blocked").First());
         }
 
 
@@ -963,9 +1080,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeXmppFederatedDomainPDto.</returns>
         public virtual SkypeXmppFederatedDomainPDto GetXmppFederatedDomain(string domainName)
         {
-            // Returns a new SkypeXmppFederatedDomainPDto for any name, so a non-null result does
-            // not mean the domain exists. The SIP domain getters above return null instead.
-            return new SkypeXmppFederatedDomainPDto();
+            return Answer(() => Query<SkypeXmppFederatedDomainPDto>(GetCommand("Get-CsXmppAllowedPartner", domainName), "DomainName").First());
         }
 
         /// <summary>
@@ -975,8 +1090,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddXmppFederatedDomain(SkypeXmppFederatedDomainPDto domain)
         {
-            // Returns a new StatusPDto, while DeleteXmppFederatedDomain returns null.
-            return new StatusPDto();
+            return Execute(WithProperties(GetCommand("New-CsXmppAllowedPartner", domain.DomainName), domain, "DomainName"));
         }
 
         /// <summary>
@@ -986,7 +1100,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto SetXmppFederatedDomain(SkypeXmppFederatedDomainPDto domain)
         {
-            return new StatusPDto();
+            return Execute(WithProperties(GetCommand("Set-CsXmppAllowedPartner", domain.DomainName), domain, "DomainName"));
         }
 
         /// <summary>
@@ -996,8 +1110,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto DeleteXmppFederatedDomain(string domain)
         {
-            // Takes the domain as a string, while Add and Set take the DTO.
-            return null;
+            return Execute(GetCommand("Remove-CsXmppAllowedPartner", domain));
         }
 
         /// <summary>
@@ -1006,7 +1119,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeXmppFederatedDomainListPDto.</returns>
         public virtual SkypeXmppFederatedDomainListPDto GetXmppFederatedDomains()
         {
-            return new SkypeXmppFederatedDomainListPDto();
+            return Answer(() => new SkypeXmppFederatedDomainListPDto { XmppFederatedDomains = Query<SkypeXmppFederatedDomainPDto>(GetCommand("Get-CsXmppAllowedPartner"), "DomainName") });
         }
 
         #endregion
@@ -1019,7 +1132,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>MeetingConfigurationListPDto.</returns>
         public virtual MeetingConfigurationListPDto GetMeetingConfigurations()
         {
-            return new MeetingConfigurationListPDto();
+            return Answer(() => new MeetingConfigurationListPDto { MeetingConfiguration = Query<MeetingConfigurationPDto>(GetCommand("Get-CsMeetingConfiguration"), "Name") });
         }
 
         /// <summary>
@@ -1028,7 +1141,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddMeetingConfiguration(MeetingConfigurationPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("New-CsMeetingConfiguration", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -1037,7 +1150,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateMeetingConfiguration(MeetingConfigurationPDto inputPDto)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsMeetingConfiguration", inputPDto.Name), inputPDto, "Name"));
         }
 
         /// <summary>
@@ -1046,8 +1159,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto RemoveMeetingConfiguration(string siteName)
         {
-            // Identified by site name, while Add and Update take the full configuration DTO.
-            return null;
+            return Execute(GetCommand("Remove-CsMeetingConfiguration", siteName));
         }
 
         #endregion
@@ -1059,7 +1171,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return Execute(WithProperties(With(GetCommand("New-CsRgsAgentGroup", group.GroupName), "Parent", RgsService(group)), group, "GroupName", "GroupIdentity"));
         }
 
         /// <summary>
@@ -1068,7 +1180,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto DeleteResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsRgsAgentGroup", group.GroupIdentity ?? group.GroupName));
         }
 
         /// <summary>
@@ -1077,7 +1189,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsRgsAgentGroup", group.GroupIdentity ?? group.GroupName), group, "GroupName", "GroupIdentity"));
         }
 
         /// <summary>
@@ -1086,7 +1198,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeResponseGroupPDto.</returns>
         public virtual SkypeResponseGroupPDto GetResponseGroup(SkypeResponseGroupPDto group)
         {
-            return null;
+            return GetResponseGroup(group.GroupIdentity ?? group.GroupName);
         }
 
         /// <summary>
@@ -1095,9 +1207,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeResponseGroupPDto.</returns>
         public virtual SkypeResponseGroupPDto GetResponseGroup(string groupIdentity)
         {
-            // Overload by identity string. The DTO overload above is separate, and each returns
-            // null unless overridden.
-            return null;
+            return Answer(() => Query<SkypeResponseGroupPDto>(GetCommand("Get-CsRgsAgentGroup", groupIdentity), "GroupIdentity").First());
         }
 
         /// <summary>
@@ -1106,7 +1216,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto CheckResponseGroupExists(SkypeResponseGroupPDto group)
         {
-            return null;
+            return Execute(GetCommand("Get-CsRgsAgentGroup", group.GroupIdentity ?? group.GroupName));
         }
         #endregion
 
@@ -1118,7 +1228,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto AddResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return Execute(WithProperties(With(GetCommand("New-CsRgsQueue", queue.QueueName), "Parent", RgsService(queue)), queue, "QueueName", "QueueIdentity"));
         }
 
 
@@ -1128,7 +1238,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeResponseQueuePDto.</returns>
         public virtual SkypeResponseQueuePDto GetResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return GetResponseQueue(queue.QueueIdentity ?? queue.QueueName);
         }
 
         /// <summary>
@@ -1137,7 +1247,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto CheckResponseQueueExists(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return Execute(GetCommand("Get-CsRgsQueue", queue.QueueIdentity ?? queue.QueueName));
         }
 
         /// <summary>
@@ -1146,7 +1256,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto DeleteResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsRgsQueue", queue.QueueIdentity ?? queue.QueueName));
         }
 
         /// <summary>
@@ -1155,7 +1265,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateResponseQueue(SkypeResponseQueuePDto queue)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsRgsQueue", queue.QueueIdentity ?? queue.QueueName), queue, "QueueName", "QueueIdentity"));
         }
 
         /// <summary>
@@ -1164,9 +1274,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeResponseQueuePDto.</returns>
         public virtual SkypeResponseQueuePDto GetResponseQueue(string queueIdentity)
         {
-            // Overload by identity string, distinct from the DTO overload. Both return null in
-            // this class.
-            return null;
+            return Answer(() => Query<SkypeResponseQueuePDto>(GetCommand("Get-CsRgsQueue", queueIdentity), "QueueIdentity").First());
         }
 
         #endregion
@@ -1179,7 +1287,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto CreateWorkflow(SkypeCreateWorkflowPDto workflow)
         {
-            return null;
+            return Execute(WithProperties(With(GetCommand("New-CsRgsWorkflow", workflow.WorkflowName), "Parent", RgsService(workflow)), workflow, "WorkflowName"));
         }
 
         /// <summary>
@@ -1188,7 +1296,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeWorkflowDetailsPDto.</returns>
         public virtual SkypeWorkflowDetailsPDto GetWorkflowDetails(SkypeWorkflowDetailsPDto workflow)
         {
-            return null;
+            return Answer(() => Query<SkypeWorkflowDetailsPDto>(GetCommand("Get-CsRgsWorkflow", workflow.WorkflowName), "WorkflowName").First());
         }
 
         /// <summary>
@@ -1197,7 +1305,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto CheckWorkflowExists(SkypeWorkflowDetailsPDto workflow)
         {
-            return null;
+            return Execute(GetCommand("Get-CsRgsWorkflow", workflow.WorkflowName));
         }
 
         /// <summary>
@@ -1206,7 +1314,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateWorkflowStatus(SkypeWorkflowStatusPDto workflow)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), "Active", workflow.Enabled));
         }
 
         /// <summary>
@@ -1215,7 +1323,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto</returns>
         public virtual StatusPDto UpdateWorkflowFederationStatus(SkypeWorkflowStatusPDto workflow)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), "EnabledForFederation", workflow.Enabled));
         }
 
         /// <summary>
@@ -1224,7 +1332,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto</returns>
         public virtual StatusPDto UpdateWorkflowAnonymityStatus(SkypeWorkflowStatusPDto workflow)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), "Anonymous", workflow.Enabled));
         }
 
         /// <summary>
@@ -1233,7 +1341,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateWorkflowGeneralSettings(SkypeWorkflowGeneralSettingsPDto workflow)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), workflow, "WorkflowName"));
         }
 
         /// <summary>
@@ -1242,7 +1350,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateWorkflowIvrSettings(SkypeWorkflowIvrSettingsPDto workflow)
         {
-            return null;
+            return Execute(With(With(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), "DefaultAction", workflow.IsIvr ? "TransferToQuestion" : "TransferToQueue"), "Question", workflow.Question?.Prompt?.TextToSpeechPrompt));
         }
         /// <summary>
         /// Private and always null, so subclasses cannot use it.
@@ -1264,7 +1372,14 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>SkypeWorkflowIvrSettingsPDto.</returns>
         public virtual SkypeWorkflowIvrSettingsPDto GetWorkflowIvrSettings(SkypeWorkflowIvrSettingsPDto workflow)
         {
-            return null;
+            return Answer(() =>
+            {
+                PSObject found = RunCommand(GetCommand("Get-CsRgsWorkflow", workflow.WorkflowName)).First();
+                workflow.IsIvr = Equals(found.Properties["DefaultAction"]?.Value, "TransferToQuestion");
+                string question = found.Properties["Question"]?.Value?.ToString();
+                workflow.Question = question == null ? null : new SkypeResponseGroupQuestionPDto { Prompt = new SkypeResponseGroupPromptPDto { TextToSpeechPrompt = question } };
+                return workflow;
+            });
         }
 
         /// <summary>
@@ -1273,7 +1388,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto DeleteWorkflow(SkypeWorkflowDeletePDto workflow)
         {
-            return null;
+            return Execute(GetCommand("Remove-CsRgsWorkflow", workflow.WorkflowName));
         }
 
         /// <summary>
@@ -1282,7 +1397,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto</returns>
         public virtual StatusPDto UpdateWorkflowManager(SkypeWorkflowManagersSettingsPDto workflow)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), "ManagersByUri", workflow.ManagersByUri?.ToArray()));
         }
 
         /// <summary>
@@ -1291,7 +1406,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusPDto.</returns>
         public virtual StatusPDto UpdateWorkflowMusicOnHoldSettings(SkypeWorkflowMusicOnHoldSettingsPDto workflow)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), "CustomMusicOnHoldFile", workflow.IsDefaultMusicOnHold ? string.Empty : workflow.MusicFile));
         }
 
         /// <summary>
@@ -1324,7 +1439,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto UpdateWorkflowWelcomeMessageSettings(WelcomeMessageSettingsPDto workflow)
         {
-            return null;
+            return Execute(WithProperties(GetCommand("Set-CsRgsWorkflow", workflow.WorkflowName), workflow, "WorkflowName", "WorkflowId"));
         }
 
         /// <summary>
@@ -1333,7 +1448,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
 		/// <returns>WelcomeMessageSettingsPDto.</returns>
 		public virtual WelcomeMessageSettingsPDto GetWorkflowWelcomeMessageSettings(WelcomeMessageSettingsPDto workflow)
         {
-            return null;
+            return Answer(() => Query<WelcomeMessageSettingsPDto>(GetCommand("Get-CsRgsWorkflow", workflow.WorkflowName), "WorkflowName").First());
         }
 
         #endregion Workflows
@@ -1346,7 +1461,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
 		/// <returns>Skype User Pin Setting Dto.</returns>
 		public virtual SkypeUserPinSettingPDto GetUserPinSettings(string skypeUser)
         {
-            return null;
+            return Answer(() => Query<SkypeUserPinSettingPDto>(GetCommand("Get-CsClientPinInfo", skypeUser), "UserName").First());
         }
 
         /// <summary>
@@ -1355,7 +1470,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto SetSkypeUserPin(string skypeUser, string pin)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsClientPin", skypeUser), "Pin", pin));
         }
 
         /// <summary>
@@ -1364,7 +1479,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto AddSkypeUserDelegateS4B2019(SkypeUserDelegatePDto delegateMembers)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsUserDelegates", delegateMembers.UserName), "Delegates", new Hashtable { { "Add", Members(delegateMembers.Member, delegateMembers.Delegates) } }));
         }
 
         /// <summary>
@@ -1373,7 +1488,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto RemoveSkypeUserDelegateS4B2019(SkypeUserDelegatePDto delegateMembers)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsUserDelegates", delegateMembers.UserName), "Delegates", new Hashtable { { "Remove", Members(delegateMembers.Member, delegateMembers.Delegates) } }));
         }
 
         /// <summary>
@@ -1382,7 +1497,11 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Skype User Delegate Dto.</returns>
         public virtual SkypeUserDelegatePDto GetSkypeUserDelegateS4B2019(SkypeUserDelegatePDto delegateMembers)
         {
-            return null;
+            return Answer(() =>
+            {
+                delegateMembers.Delegates = Strings(RunCommand(GetCommand("Get-CsUserDelegates", delegateMembers.UserName)).First().Properties["Delegates"]?.Value).ToList();
+                return delegateMembers;
+            });
         }
 
         /// <summary>
@@ -1391,7 +1510,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto AddSkypeUserTeamMemberS4B2019(SkypeUserTeamPDto teamMember)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsUserTeamMembers", teamMember.UserName), "Team", new Hashtable { { "Add", Members(teamMember.Member, teamMember.TeamDelegates) } }));
         }
 
         /// <summary>
@@ -1400,7 +1519,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto RemoveSkypeUserTeamMemberS4B2019(SkypeUserTeamPDto teamMember)
         {
-            return null;
+            return Execute(With(GetCommand("Set-CsUserTeamMembers", teamMember.UserName), "Team", new Hashtable { { "Remove", Members(teamMember.Member, teamMember.TeamDelegates) } }));
         }
 
         /// <summary>
@@ -1409,7 +1528,11 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Skype User Team Dto.</returns>
         public virtual SkypeUserTeamPDto GetSkypeUserTeamMemberS4B2019(SkypeUserDelegatePDto delegateMembers)
         {
-            return null;
+            return Answer(() => new SkypeUserTeamPDto
+            {
+                UserName = delegateMembers.UserName,
+                TeamDelegates = Strings(RunCommand(GetCommand("Get-CsUserTeamMembers", delegateMembers.UserName)).First().Properties["Team"]?.Value).ToList()
+            });
         }
 
         /// <summary>
@@ -1418,8 +1541,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Status Dto.</returns>
         public virtual StatusPDto UpdateSkypeUserForwardingSettingsS4B2019(SkypeUserForwardingSettingsPDto user)
         {
-            // Returns a new StatusPDto, not null, unlike most other setters in this class.
-            return new StatusPDto();
+            return Execute(WithProperties(GetCommand("Set-CsUserCallForwardingSettings", user.UserName), user));
         }
 
         /// <summary>
@@ -1428,8 +1550,14 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>Skype User Forwarding Settings Dto.</returns>
         public virtual SkypeUserForwardingSettingsPDto GetSkypeUserForwardingSettingsS4B2019(SkypeUserPDto user)
         {
-            // Returns a new, empty settings object, not null, even for a null user.
-            return new SkypeUserForwardingSettingsPDto();
+            return Answer(() =>
+            {
+                SkypeUserForwardingSettingsPDto settings = Query<SkypeUserForwardingSettingsPDto>(GetCommand("Get-CsUserCallForwardingSettings", user.UserName), "UserName").FirstOrDefault()
+                    ?? new SkypeUserForwardingSettingsPDto { UserName = user.UserName };
+                settings.Members = Strings(RunCommand(GetCommand("Get-CsUserDelegates", user.UserName)).FirstOrDefault()?.Properties["Delegates"]?.Value).ToList();
+                settings.TeamDelegates = Strings(RunCommand(GetCommand("Get-CsUserTeamMembers", user.UserName)).FirstOrDefault()?.Properties["Team"]?.Value).ToList();
+                return settings;
+            });
         }
         /// <summary>
         /// Private and always null.
@@ -1440,12 +1568,23 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         }
 
         /// <summary>
-        /// Always returns true here, whether or not importSession is set. No session is created, so
-        /// a true result does not mean a runspace exists.
+        /// Opens the session on the Skype server (RpsHost, as RpsUser); with importSession its commands are
+        /// imported. A host that refuses the user throws HcPowershellInstanceException.
         /// </summary>
         protected bool InitializeRemotePowerShell(bool importSession = false)
         {
-            return true;
+            PowerShellManager = new RunspaceSession(RpsHost);
+            PowerShellManager.Open();
+            PowerShellManager.Connect(RpsHost, RpsUser, RpsUserPassword);
+            return !importSession || PowerShellManager.ImportModule(RpsHost, RpsUser, RpsUserPassword);
+        }
+
+        /// <summary>
+        /// Connects to the Skype server with the session's host and admin.
+        /// </summary>
+        public override void Connect()
+        {
+            InitializeRemotePowerShell(true);
         }
         /// <summary>
         /// Always returns true without opening a runspace.
@@ -1461,12 +1600,13 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
 
 
         /// <summary>
-        /// Command factories for subclasses. They return null here, so adding the result to a
+        /// Command factories for subclasses. GetCommand makes the named command (with -Identity in
+        /// the overload); GetCommandDc and GetCommandEx return null here, so adding their result to a
         /// pipeline fails unless a subclass overrides them.
         /// </summary>
         protected virtual Command GetCommand(string szCommandName)
         {
-            return null;
+            return new Command(szCommandName);
         }
 
         protected virtual Command GetCommandDc(string szCommandName)
@@ -1480,12 +1620,11 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         }
 
         /// <summary>
-        /// Overload that also takes an identity. It is virtual on its own, so overriding the
-        /// single-argument form does not change this one.
+        /// Overload that also takes an identity; it builds on the single-argument form.
         /// </summary>
         protected virtual Command GetCommand(string szCommandName, string szIdentity)
         {
-            return null;
+            return With(GetCommand(szCommandName), "Identity", szIdentity);
         }
 
     }
