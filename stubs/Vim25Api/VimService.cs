@@ -75,8 +75,7 @@ namespace Vim25Api
                 dc["network"] = nets.Select(n => n.Ref).ToArray();
                 var cr = Add("ComputeResource", (string)dcx.Element("host").Attribute("name"), hostFolder);
                 var host = Add("HostSystem", cr.Name); var pool = Add("ResourcePool", "Resources");
-                cr["host"] = new[] { host.Ref }; cr["resourcePool"] = pool.Ref; cr["datastore"] = dc["datastore"]; cr["network"] = dc["network"];
-                host["datastore"] = dc["datastore"]; host["network"] = dc["network"];
+                cr["host"] = new[] { host.Ref }; cr["resourcePool"] = pool.Ref;
                 foreach (var vx in dcx.Elements("vm"))
                 {
                     var ds = dsList.First(d => d.Name == (string)vx.Attribute("datastore"));
