@@ -114,9 +114,11 @@ namespace BRARENEX.Tests
             Assert.Equal(VirtualMachineState.Paused, backend.GetVirtualMachineCurrentState(vm));
             Assert.False(backend.ConfirmCommunication(vm).IsSuccess);
             Assert.True(backend.ResumeVirtualMachine(vm).IsSuccess);
+            Assert.True(backend.RestartVirtualMachine(vm).IsSuccess);
             Assert.Equal(VirtualMachineState.Started, backend.GetVirtualMachineCurrentState(vm));
             Assert.True(backend.PowerOffVirtualMachine(vm).IsSuccess);
             Assert.Equal(VirtualMachineState.Off, backend.GetVirtualMachineCurrentState(vm));
+            Assert.False(backend.RestartVirtualMachine(vm).IsSuccess);
             Assert.Equal("NotFound", backend.StartVirtualMachine(Vm(NewName())).ErrorCode);
         }
 

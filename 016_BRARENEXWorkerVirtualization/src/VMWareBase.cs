@@ -382,10 +382,21 @@ namespace BRARENEX.Worker.Virtualization
             return Run(vm.VirtualizationServer, new VirtualMachineOperationsStatusPDto(), r => _service.ShutdownGuest(FindVm(vm)));
         }
 
-        /// <summary>Restarts the guest through its tools.</summary>
+        /// <summary>Restarts the guest through its tools; a machine whose tools do not answer is reset.</summary>
         public VirtualMachineOperationsStatusPDto RestartVirtualMachine(VirtualMachinePDto vm)
         {
-            return Run(vm.VirtualizationServer, new VirtualMachineOperationsStatusPDto(), r => _service.RebootGuest(FindVm(vm)));
+            return Run(vm.VirtualizationServer, new VirtualMachineOperationsStatusPDto(), r =>
+            {
+                var mor = FindVm(vm);
+                if ((string)Prop(mor, "guest.toolsRunningStatus") == "guestToolsRunning")
+                {
+                    _service.RebootGuest(mor);
+                    return;
+                }
+                var task = _service.ResetVM_Task(mor);
+                r.LastJobId = task.Value;
+                Wait(task);
+            });
         }
 
         public VirtualMachineState GetVirtualMachineCurrentState(VirtualMachinePDto vm)
