@@ -112,6 +112,12 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
             return value == null ? Enumerable.Empty<string>() : value is string text ? new[] { text } : ((IEnumerable)value).Cast<object>().Select(item => item.ToString());
         }
 
+        private StatusPDto SetTelephony(string userName, bool audioVideoDisabled, bool remoteCallControl, bool enterpriseVoice, string lineUri, string lineServerUri)
+        {
+            return Execute(With(With(With(With(With(GetCommand("Set-CsUser", userName), "AudioVideoDisabled", audioVideoDisabled),
+                "RemoteCallControlTelephonyEnabled", remoteCallControl), "EnterpriseVoiceEnabled", enterpriseVoice), "LineURI", lineUri), "LineServerURI", lineServerUri));
+        }
+
         /// <summary>Grants each named policy (Grant-Cs* cmdlet, policy name) to the user; empty names are left as they are.</summary>
         private StatusPDto GrantPolicies(string userName, Dictionary<string, string> policies)
         {
@@ -260,7 +266,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserTelephonySettings(SkypeUserTelephonySettingsPDto user)
         {
-            return Execute(With(With(With(With(With(GetCommand("Set-CsUser", user.UserName), "AudioVideoDisabled", user.AudioVideoDisabled), "RemoteCallControlTelephonyEnabled", user.RemoteCallControlTelephonyEnabled), "EnterpriseVoiceEnabled", user.EnterpriseVoiceEnabled), "LineURI", user.LineURI), "LineServerURI", user.LineServerURI));
+            return SetTelephony(user.UserName, user.AudioVideoDisabled, user.RemoteCallControlTelephonyEnabled, user.EnterpriseVoiceEnabled, user.LineURI, user.LineServerURI);
         }
 
         /// <summary>
@@ -288,7 +294,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserTelephonySettings(SkypeUserAdvancedSettingsPDto user)
         {
-            return Execute(With(With(With(With(With(GetCommand("Set-CsUser", user.UserName), "AudioVideoDisabled", user.AudioVideoDisabled), "RemoteCallControlTelephonyEnabled", user.RemoteCallControlTelephonyEnabled), "EnterpriseVoiceEnabled", user.EnterpriseVoiceEnabled), "LineURI", user.LineURI), "LineServerURI", user.LineServerURI));
+            return SetTelephony(user.UserName, user.AudioVideoDisabled, user.RemoteCallControlTelephonyEnabled, user.EnterpriseVoiceEnabled, user.LineURI, user.LineServerURI);
         }
 
         /// <summary>
@@ -298,14 +304,7 @@ namespace BRARENEX.Worker.PowerShellCore.Skype
         /// <returns>StatusDto.</returns>
         public virtual StatusPDto UpdateUserPolicySettings(SkypeUserAdvancedSettingsPDto user)
         {
-            return GrantPolicies(user.UserName, new Dictionary<string, string>
-            {
-                { "Grant-CsVoicePolicy", user.VoicePolicy }, { "Grant-CsDialPlan", user.DialPlan }, { "Grant-CsConferencingPolicy", user.ConferencingPolicy },
-                { "Grant-CsClientVersionPolicy", user.ClientVersionPolicy }, { "Grant-CsPinPolicy", user.PinPolicy },
-                { "Grant-CsExternalAccessPolicy", user.ExternalAccessPolicy }, { "Grant-CsArchivingPolicy", user.ArchivingPolicy },
-                { "Grant-CsLocationPolicy", user.LocationPolicy }, { "Grant-CsClientPolicy", user.ClientPolicy },
-                { "Grant-CsPersistentChatPolicy", user.PersistentChatPolicy }, { "Grant-CsMobilityPolicy", user.MobilityPolicy }
-            });
+            return UpdateUserPolicySettings((SkypeUserPolicySettingsPDto)user);
         }
         /// <summary>
         /// Updates the user status.
