@@ -16,21 +16,8 @@ using System.Management.Automation.Engine;
 
 namespace System.Management.Automation.Handlers
 {
-    internal static class ExchangeLists
+    internal static partial class Exchange
     {
-        static readonly string[] RecipientNouns = { "Mailbox", "DistributionGroup", "DynamicDistributionGroup", "MailContact", "MailUser", "MailPublicFolder" };
-
-        static string Value(Dictionary<string, object> record, string name) =>
-            record != null && record.TryGetValue(name, out var v) && v != null ? Values.Text(v) : null;
-
-        static string Param(Call call, string name) => call[name] == null ? null : Values.Text(Values.ToStored(call[name]));
-
-        /// <summary>The recipient whose identity, or one of whose addresses, is id.</summary>
-        static Dictionary<string, object> Recipient(State state, string id) =>
-            RecipientNouns.Select(n => state.Table(n)).Select(t => Generic.Find(t, id) ?? t.FirstOrDefault(r =>
-                r.TryGetValue("EmailAddresses", out var a) && a is List<object> list && list.Any(x => Values.Text(x).EndsWith(":" + id, StringComparison.OrdinalIgnoreCase))))
-            .FirstOrDefault(r => r != null);
-
         [CmdletHandler("New-DistributionGroup")]
         static IEnumerable<object> NewDistributionGroup(Call call)
         {
@@ -38,7 +25,7 @@ namespace System.Management.Automation.Handlers
             var alias = Param(call, "Alias") ?? name?.Replace(" ", string.Empty);
             var primary = Param(call, "PrimarySmtpAddress") ?? call.WithState(state =>
                 alias + "@" + (state.Table("AcceptedDomain").Select(d => Value(d, "DomainName")).FirstOrDefault(d => d != null) ?? call.ConnectionKey));
-            if (call.WithState(state => Recipient(state, primary)) != null)
+            if (call.WithState(state => FindRecipient(state, primary, out _)) != null)
                 return call.Error("The proxy address \"SMTP:" + primary + "\" is already being used by another recipient.", ErrorCategory.ResourceExists, primary);
             var group = call.With("PrimarySmtpAddress", primary);
             group.Parameters["Alias"] = alias;
@@ -62,33 +49,17 @@ namespace System.Management.Automation.Handlers
         [CmdletHandler("Set-DistributionGroup")]
         static IEnumerable<object> SetDistributionGroup(Call call)
         {
-            // A new primary address leads EmailAddresses; the old one stays as a secondary address.
-            var primary = Param(call, "PrimarySmtpAddress");
-            var id = Generic.Identity(call);
-            var error = primary == null ? null : call.WithState(state =>
-            {
-                var group = id == null ? null : Generic.Find(state.Table("DistributionGroup"), id);
-                var owner = Recipient(state, primary);
-                if (group == null || (owner != null && owner != group))
-                    return group == null ? "The operation couldn't be performed because object '" + id + "' couldn't be found on '" + call.ConnectionKey + "'."
-                        : "The proxy address \"SMTP:" + primary + "\" is already being used by another recipient.";
-                var addresses = (group.TryGetValue("EmailAddresses", out var a) && a is List<object> list ? list : new List<object>()).Select(Values.Text)
-                    .Where(x => !x.EndsWith(":" + primary, StringComparison.OrdinalIgnoreCase))
-                    .Select(x => (object)(x.StartsWith("SMTP:", StringComparison.Ordinal) ? "smtp:" + x.Substring(5) : x)).ToList();
-                addresses.Insert(0, "SMTP:" + primary);
-                group["EmailAddresses"] = addresses;
-                return null;
-            });
-            if (error != null)
-                return call.Error(error, ErrorCategory.InvalidArgument, primary);
-            return GroupGeneric(call, "Identity", id);
+            // Set-Mailbox's change of the primary address, which serves every recipient noun.
+            var change = call.With("Identity", Generic.Identity(call));
+            change.Parameters.Remove("BypassSecurityGroupManagerCheck");
+            return SetMailbox(change);
         }
 
         [CmdletHandler("Add-DistributionGroupMember", "Remove-DistributionGroupMember")]
         static IEnumerable<object> ChangeMember(Call call)
         {
             var member = Param(call, "Member");
-            var address = member == null ? null : call.WithState(state => Value(Recipient(state, member), "PrimarySmtpAddress"));
+            var address = member == null ? null : call.WithState(state => Value(FindRecipient(state, member, out _), "PrimarySmtpAddress"));
             if (address == null)
                 return call.Error("Couldn't find object \"" + member + "\". Please make sure that it was spelled correctly or specify a different object.", ErrorCategory.ObjectNotFound, member);
             return GroupGeneric(call, "Member", address);
@@ -101,7 +72,7 @@ namespace System.Management.Automation.Handlers
             var export = call.Noun.StartsWith("MailboxExport", StringComparison.OrdinalIgnoreCase);
             return call.WithState(state =>
             {
-                var found = mailbox == null ? null : Recipient(state, mailbox);
+                var found = mailbox == null ? null : FindRecipient(state, mailbox, out _);
                 if (found == null)
                     return Generic.NotFound(call, mailbox);
                 var name = Param(call, "Name") ?? (export ? "MailboxExport" : "MailboxImport");
@@ -130,7 +101,7 @@ namespace System.Management.Automation.Handlers
             return call.WithState(state =>
             {
                 var table = state.Table(call.Noun.Replace("Statistics", string.Empty));
-                var mailbox = slash < 0 ? null : Recipient(state, id.Substring(0, slash));
+                var mailbox = slash < 0 ? null : FindRecipient(state, id.Substring(0, slash), out _);
                 var request = mailbox == null ? null : table.FirstOrDefault(r => string.Equals(Value(r, "Identity"), Value(mailbox, "Alias") + id.Substring(slash), StringComparison.OrdinalIgnoreCase));
                 if (request == null)
                     return Generic.NotFound(call, id);
@@ -149,7 +120,7 @@ namespace System.Management.Automation.Handlers
             var data = Values.Unwrap(call["PictureData"]) as byte[];
             return call.WithState(state =>
             {
-                var mailbox = id == null ? null : Recipient(state, id);
+                var mailbox = id == null ? null : FindRecipient(state, id, out _);
                 if (mailbox == null || !state.Table("Mailbox").Contains(mailbox))
                     return Generic.NotFound(call, id);
                 var photo = Value(mailbox, "PictureData");
